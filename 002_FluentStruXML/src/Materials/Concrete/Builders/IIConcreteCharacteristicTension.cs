@@ -1,0 +1,9 @@
+using Fluent.StruXML.Common;
+
+namespace Fluent.StruXML.Materials.Concrete.Builders
+{
+    public interface IIConcreteCharacteristicTension : IFluentInterface
+    {
+        IConcreteMeanTension SetFctk(double fctk);
+    }
+}

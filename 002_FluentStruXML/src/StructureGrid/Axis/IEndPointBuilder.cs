@@ -1,0 +1,7 @@
+namespace Fluent.StruXML.StructureGrid.Axis
+{
+    public interface IEndPointBuilder<out TBuilder>
+    {
+        TBuilder SetEndPoint(double x, double y);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fluent.StruXML.StructureGrid.Axis
+{
+    public interface IPrefixBuilder<out TBuilder>
+    {
+        TBuilder SetPrefix(string prefix);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fluent.StruXML.Supports.LineSupport
+{
+  public interface ILineSupportEndPointBuilder<out TBuilder>
+  {
+    TBuilder EndPoint(double x, double y, double z);
+  }
+}

@@ -1,0 +1,7 @@
+namespace Fluent.StruXML.Supports.LineSupport
+{
+  public interface ILineSupportStartPointBuilder<out TBuilder>
+  {
+    TBuilder StartPoint(double x, double y, double z);
+  }
+}

@@ -1,0 +1,59 @@
+namespace PribeDex.Interop.StruXml.Data
+{
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute("lnfoundation_ref_type", Namespace="urn:pribedex")]
+    public partial class Lnfoundation_ref_type {
+        
+        private System.Collections.Generic.List<System.Xml.XmlAttribute> _anyAttributeField;
+        
+        public Lnfoundation_ref_type() {
+            this._anyAttributeField = new System.Collections.Generic.List<System.Xml.XmlAttribute>();
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute("ref_wall")]
+        public string Ref_wall {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute("ref_slab")]
+        public string Ref_slab {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute("ref_support")]
+        public string Ref_support {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
+            get {
+                return this._anyAttributeField;
+            }
+            set {
+                this._anyAttributeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AnyAttributeSpecified {
+            get {
+                return ((this.AnyAttribute != null) 
+                            && (0 != this.AnyAttribute.Count));
+            }
+        }
+    }
+}

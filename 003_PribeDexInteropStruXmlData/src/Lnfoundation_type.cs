@@ -1,0 +1,199 @@
+namespace PribeDex.Interop.StruXml.Data
+{
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute("lnfoundation_type", Namespace="urn:pribedex")]
+    public partial class Lnfoundation_type {
+        
+        private string _hash_order_idField = "-1";
+        
+        private string _nameField = "F";
+        
+        private double _bedding_modulusField = 10000;
+        
+        private Foundationsystems_type _analythical_systemField = Foundationsystems_type.Simple;
+        
+        private uint _fillmodeField = 1;
+        
+        private uint _fillcolorField = 0;
+        
+        private int _stageField = 1;
+        
+        private string _end_stageField = "last_stage";
+        
+        private System.Collections.Generic.List<System.Xml.XmlAttribute> _anyAttributeField;
+        
+        public Lnfoundation_type() {
+            this._anyAttributeField = new System.Collections.Generic.List<System.Xml.XmlAttribute>();
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("bar_part")]
+        public Bar_part_type Bar_part {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("referable_parts")]
+        public Lnfoundation_ref_type Referable_parts {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("insulation")]
+        public Foundation_insulation_type Insulation {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("colouring")]
+        public Entity_color Colouring {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute("guid")]
+        public string Guid {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute("last_change", DataType="dateTime")]
+        public System.DateTime Last_change {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute("action")]
+        public Modification_type Action {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute("-1")]
+        [System.Xml.Serialization.XmlAttributeAttribute("hash_order_id")]
+        public string Hash_order_id {
+            get {
+                return this._hash_order_idField;
+            }
+            set {
+                this._hash_order_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute("F")]
+        [System.Xml.Serialization.XmlAttributeAttribute("name")]
+        public string Name {
+            get {
+                return this._nameField;
+            }
+            set {
+                this._nameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute(10000D)]
+        [System.Xml.Serialization.XmlAttributeAttribute("bedding_modulus")]
+        public double Bedding_modulus {
+            get {
+                return this._bedding_modulusField;
+            }
+            set {
+                this._bedding_modulusField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute(Foundationsystems_type.Simple)]
+        [System.Xml.Serialization.XmlAttributeAttribute("analythical_system")]
+        public Foundationsystems_type Analythical_system {
+            get {
+                return this._analythical_systemField;
+            }
+            set {
+                this._analythical_systemField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute(1L)]
+        [System.Xml.Serialization.XmlAttributeAttribute("fillmode")]
+        public uint Fillmode {
+            get {
+                return this._fillmodeField;
+            }
+            set {
+                this._fillmodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute(0L)]
+        [System.Xml.Serialization.XmlAttributeAttribute("fillcolor")]
+        public uint Fillcolor {
+            get {
+                return this._fillcolorField;
+            }
+            set {
+                this._fillcolorField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute(1)]
+        [System.Xml.Serialization.XmlAttributeAttribute("stage")]
+        public int Stage {
+            get {
+                return this._stageField;
+            }
+            set {
+                this._stageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.ComponentModel.DefaultValueAttribute("last_stage")]
+        [System.Xml.Serialization.XmlAttributeAttribute("end_stage")]
+        public string End_stage {
+            get {
+                return this._end_stageField;
+            }
+            set {
+                this._end_stageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
+            get {
+                return this._anyAttributeField;
+            }
+            set {
+                this._anyAttributeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AnyAttributeSpecified {
+            get {
+                return ((this.AnyAttribute != null) 
+                            && (0 != this.AnyAttribute.Count));
+            }
+        }
+    }
+}

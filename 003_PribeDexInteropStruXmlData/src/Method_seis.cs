@@ -1,0 +1,12 @@
+namespace PribeDex.Interop.StruXml.Data
+{    
+        [System.SerializableAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
+        [System.Xml.Serialization.XmlTypeAttribute("method_seis", Namespace="urn:pribedex")]
+        public enum Method_seis
+        {        
+            [System.Xml.Serialization.XmlEnumAttribute("factorless")]
+            Factorless,        
+            Gamma_S,        
+    }
+}

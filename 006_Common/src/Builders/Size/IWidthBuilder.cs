@@ -1,0 +1,11 @@
+using Common.InversionOfControl.FluentAPI;
+
+namespace Common.Builders.Size;
+
+/// <summary>
+/// One step of a fluent chain; returns the next facade so calls can continue.
+/// </summary>
+public interface IWidthBuilder<out TFacade> : IFluentInterface
+{
+    TFacade Width(double width);
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using Common.ViewModels.Log;
+
+
+namespace Common.Dialogs
+{
+  public partial class DialogMessageBox : BaseDialogUserControl
+  {
+    /// <summary>
+    /// Layout comes from markup; showing and closing come from BaseDialogUserControl.
+    /// </summary>
+    public DialogMessageBox()
+    {
+      InitializeComponent();
+    }
+  }
+}

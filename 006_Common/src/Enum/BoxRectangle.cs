@@ -1,0 +1,18 @@
+// ReSharper disable once CheckNamespace
+namespace Common.Enum;
+
+/// <summary>
+/// Numbered from the bottom left going clockwise, with Center last.
+/// </summary>
+public enum BoxRectangle
+{
+    LeftBottom = 1,
+    LeftMiddle = 2,
+    LeftTop = 3,
+    CenterTop = 4,
+    RightTop = 5,
+    RightMiddle = 6,
+    RightBottom = 7,
+    CenterBottom = 8,
+    Center = 9,
+}

@@ -1,0 +1,11 @@
+namespace Common.Enum;
+
+/// <summary>
+/// Names one of the three coordinate axes.
+/// </summary>
+public enum DirectionEnum
+{
+    X,
+    Y,
+    Z
+}

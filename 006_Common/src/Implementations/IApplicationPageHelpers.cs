@@ -1,0 +1,13 @@
+namespace Common.Implementations
+{
+	using System.Windows.Controls;
+	using Common.DataModels;
+
+	/// <summary>
+	/// Maps a page identifier to the user control that displays it.
+	/// </summary>
+	public interface IApplicationPageHelpers
+	{
+		UserControl ToBasePage(ApplicationPage page);
+	}
+}

@@ -1,0 +1,12 @@
+namespace Common.Interfaces.Geometry
+{
+	using global::Common.Geometry;
+
+	/// <summary>
+	/// Gives the direction as a value of type T.
+	/// </summary>
+	public interface IDirection<out T>
+	{
+		T GetDirection();
+	}
+}

@@ -1,0 +1,10 @@
+namespace Common.Services
+{
+	/// <summary>
+	/// Reports whether another instance is running.
+	/// </summary>
+	public interface IMultipleInstanceCheckerService
+	{
+		bool AreMultipleInstancesRunning();
+	}
+}

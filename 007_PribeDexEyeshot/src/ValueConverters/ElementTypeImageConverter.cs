@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using Common.ValueConverters;
+using Domain.DataTransferObject.Enums;
+
+namespace PribeDex.Eyeshot.ValueConverters
+{
+    /// <summary>
+    /// Maps an ElementType to an icon Style whose resource key equals the enum name, except
+    /// ProjectError, which uses "Tag".
+    /// </summary>
+    public class ElementTypeImageConverter : BaseValueConverter<ElementTypeImageConverter>
+    {
+        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var result = "";
+            if (value != null)
+            {
+                // Throws InvalidCastException if the bound value is not an ElementType.
+                var elementType = (ElementType) value;
+
+                switch (elementType)
+                {
+                    case ElementType.ProjectError:
+                        result = "Tag";
+                        break;
+                    case ElementType.Covers:
+                    case ElementType.Walls:
+                    case ElementType.Plates:
+                    case ElementType.Stairs:
+                    case ElementType.Beams:
+                    case ElementType.Columns:
+                    case ElementType.Trusses:
+                    case ElementType.ProfiledPlate:
+                    case ElementType.FictitiousBar:
+                    case ElementType.FictitiousShell:
+                        // Renaming any of these enum members needs a matching resource key, or the
+                        // icon silently disappears.
+                        result = elementType.ToString();
+                        break;
+                    default:
+                        // Stairs is listed above; every other type returns null without a lookup.
+                        return null;
+                }
+            }
+
+            return (Style) Application.Current.TryFindResource(result);
+        }
+
+        public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Application.Services.Build;
+using Common.ExtensionMethods.Geometry.Dimensions3D;
+using Common.Geometry;
+using Domain.Models.Dimension;
+using Domain.Models.Dimension.Mark;
+using Domain.Models.Dimension.Mark.Bars;
+using Domain.Models.Dimension.Mark.Covers;
+using Domain.Models.Dimension.OverlayNodes;
+using Domain.Services.Element;
+using Domain.UnitOfWork;
+using WelveTia.Services.Bars.Anchorage;
+using WelveTia.ViewModels.Explore.Attachment.ProtrudingAddition.Intersection;
+using WelveTia.ViewModels.Explore.ClassHandling;
+using WelveTia.ViewModels.Explore.CrossSections;
+using WelveTia.ViewModels.Explore.ElementOutline;
+using WelveTia.ViewModels.Explore.ImagesCreations;
+
+namespace PREFAB.StruXML.ExportFormat.PlaneExport
+{
+    /// <summary>
+    /// Lists the shells whose supports are ignored for a given element, which are the other shells
+    /// lying in its plane.
+    /// </summary>
+    public class LineSupportExport : ISupportGuidStruXMLExport
+    {
+        public List<Guid> GetElementGuidsToIgnore(Guid elementGuid, IEnumerable<IElementDefinition<ICoverMark>> shells)
+        {
+            var shellList = shells.ToList();
+            var mainWall = shellList.FirstOrDefault(x => x.Element.Guid == elementGuid);
+            // An unknown element Guid gives an empty list, not an exception.
+            if (mainWall == null) return new List<Guid>();
+            var plane = mainWall.GetPlane();
+            // The element itself is left out. Other shells count when IsOnSamePlane holds with a
+            // tolerance argument of 5.
+            var result = shellList.Where(x => x.Element.Guid != elementGuid && x.Element.GetPlane().IsOnSamePlane(plane, 5)).Select(x => x.Element.Guid).ToList();
+            return result;
+        }
+    }
+}

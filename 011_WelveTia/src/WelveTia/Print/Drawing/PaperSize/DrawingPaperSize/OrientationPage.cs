@@ -1,0 +1,53 @@
+using System;
+using Common.Geometry;
+using Domain.UnitOfWork;
+using FluentPDF.File;
+
+namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
+{
+    /// <summary>
+    /// Adds a sheet of the configured size with a fixed orientation taken from the Portrait or
+    /// LandScape setting.
+    /// </summary>
+    public class OrientationPage : IDrawingPaperSize
+    {
+        private readonly IUnitOfWork _unitOfWork;
+        private readonly IPdfBuilder _pdfBuilder;
+        private readonly PdfPaperSizeConverter _paperSizeConverter;
+
+        public OrientationPage(
+            IUnitOfWork unitOfWork,
+            IPdfBuilder pdfBuilder,
+            PdfPaperSizeConverter paperSizeConverter)
+        {
+            _unitOfWork = unitOfWork;
+            _pdfBuilder = pdfBuilder;
+            _paperSizeConverter = paperSizeConverter;
+        }
+
+        public void AddPage(Point2D contentSize)
+        {
+            var paperOrientationOptimization = _unitOfWork.PrintSettingsRepository.GetPaperOrientationOptimization();
+            // Only the two fixed orientations are valid. The best-fit settings go through other
+            // handlers.
+            if (!(paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.Portrait ||
+                  paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.LandScape))
+            {
+                throw new Exception("Not valid format");
+            }
+
+            var page = _pdfBuilder.Add.Page().NewPage(_paperSizeConverter.GetPdfDrawingPaperSize());
+            switch (paperOrientationOptimization)
+            {
+                case Domain.DataTransferObject.Enums.PaperOrientation.Portrait:
+                    // Portrait calls IsLandScape and LandScape calls IsPortrait. Any change here
+                    // must keep the mapping consistent with what the builder expects.
+                    page.IsLandScape();
+                    break;
+                case Domain.DataTransferObject.Enums.PaperOrientation.LandScape:
+                    page.IsPortrait();
+                    break;
+            }
+        }
+    }
+}

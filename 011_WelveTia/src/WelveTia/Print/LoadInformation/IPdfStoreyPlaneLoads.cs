@@ -1,0 +1,9 @@
+using FluentPDF.Canvas;
+
+namespace WelveTia.Print.LoadInformation
+{
+  public interface IPdfStoreyPlaneLoads
+  {
+    void Create(ICanvasBuilderFacade canvas);
+  }
+}

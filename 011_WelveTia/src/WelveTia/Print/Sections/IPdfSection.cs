@@ -1,0 +1,8 @@
+namespace WelveTia.Print.Sections
+{
+  public interface IPdfSection
+  {
+    void AddToDocument();
+    string GetSectionReference();
+  }
+}

@@ -1,0 +1,9 @@
+using FluentPDF.Canvas;
+
+namespace WelveTia.Print.StoreyFloorPlan
+{
+  public interface IPdfFloorPlans
+  {
+    void CreatePage();
+  }
+}

@@ -1,0 +1,9 @@
+using FluentPDF.Canvas;
+
+namespace WelveTia.Print.StoreyReactionInformation
+{
+  public interface IPdfElevationReactions
+  {
+    void CreatePage(ICanvasBuilderFacade canvas);
+  }
+}

@@ -1,0 +1,13 @@
+using Domain.Services.Selector;
+using WelveTia.Services.Builders.Common.Buildings;
+
+namespace WelveTia.Services.Builders.Common
+{
+  public interface ISetBuilding<out TBuilder>
+  {
+    /// <summary>
+    /// Selects the building that will be exported.
+    /// </summary>
+    TBuilder SetBuilder(IBuildingSelector building);
+  }
+}

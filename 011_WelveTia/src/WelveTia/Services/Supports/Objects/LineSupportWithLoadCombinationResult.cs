@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using Common.Enum;
+using Common.Geometry;
+using Domain.DataTransferObject.Enums;
+using Domain.Models.Dimension.DimensionResult;
+using Domain.Models.Dimension.Loads;
+using Domain.Models.Dimension.Loads.LineLoad;
+using Domain.Models.Dimension.Support;
+
+
+namespace WelveTia.Services.Supports.Objects
+{
+    /// <summary>
+    /// Turns a line support's result distributions into forces and moments about the origin, in
+    /// global coordinates.
+    /// </summary>
+    public class LineSupportWithLoadCombinationResult : ISupportWithLoadCombinationResult
+    {
+        public ILineSupport Support { get; }
+
+        private readonly IDimensionResult result;
+        private readonly Forces3D anchorageShearForces;
+        private readonly Point3D start;
+        private readonly Point3D direction;
+
+        public LineSupportWithLoadCombinationResult(ILineSupport support,
+                                                    IDimensionResult result,
+                                                    IEnumerable<ILineLoad3D> anchorageShearForces)
+        {
+            Support = support;
+            this.result = result;
+            // Anchorage shear is summed once here. Each line load adds its resultant and its
+            // moment about the origin.
+            this.anchorageShearForces = new Forces3D(new Point3D(), new Point3D());
+            foreach (var lineLoad3D in anchorageShearForces)
+            {
+                this.anchorageShearForces
+                    .Add(new Forces3D(lineLoad3D.GetResultantVector(),
+                                      lineLoad3D.GetMomentAroundPoint(new Point3D())));
+            }
+
+            // The sign is reversed so the summed load acts as a reaction. It is added to the X
+            // force result only.
+            this.anchorageShearForces
+                .Scale(-1);
+
+            start = support.Start;
+            direction = support.GetDirection();
+        }
+
+        public string GetSupportName() { return Support.Name; }
+
+        /// <summary>
+        /// Adds all six components into one Forces3D about the origin, anchorage shear included.
+        /// </summary>
+        public Forces3D GetForcesAroundOrigo()
+        {
+            var forces = GetForcesAroundOrigo(ForceType.X);
+            return forces.Add(GetForcesAroundOrigo(ForceType.Y))
+                         .Add(GetForcesAroundOrigo(ForceType.Z))
+                         .Add(GetForcesAroundOrigo(ForceType.MX))
+                         .Add(GetForcesAroundOrigo(ForceType.MY))
+                         .Add(GetForcesAroundOrigo(ForceType.MZ));
+        }
+
+
+        public Forces3D GetForcesDirections(DirectionEnum localDirection)
+        {
+            switch (localDirection)
+            {
+                case DirectionEnum.X:
+                    return GetForcesAroundOrigo(ForceType.X)
+                        .Add(GetForcesAroundOrigo(ForceType.MX));
+                case DirectionEnum.Y:
+                    return GetForcesAroundOrigo(ForceType.Y)
+                        .Add(GetForcesAroundOrigo(ForceType.MY));
+                case DirectionEnum.Z:
+                    return GetForcesAroundOrigo(ForceType.Z)
+                        .Add(GetForcesAroundOrigo(ForceType.MZ));
+                default: throw new ArgumentOutOfRangeException(nameof(localDirection), localDirection, null);
+            }
+        }
+
+        public Forces3D GetForcesAroundOrigo(ForceType forceType)
+        {
+            switch (forceType)
+            {
+                case ForceType.X:
+                    // Anchorage shear is added only here, so it appears in the X and total results
+                    // but not in Y or Z.
+                    return AddLineDistributionResult(result.ForceDistribution.X, ForceType.X)
+                        .Add(anchorageShearForces);
+                case ForceType.Y: return AddLineDistributionResult(result.ForceDistribution.Y, ForceType.Y);
+                case ForceType.Z: return AddLineDistributionResult(result.ForceDistribution.Z, ForceType.Z);
+                case ForceType.MX: return AddMomentDistributionResult(result.MomentDistribution.X, ForceType.MX);
+                case ForceType.MY: return AddMomentDistributionResult(result.MomentDistribution.Y, ForceType.MY);
+                case ForceType.MZ: return AddMomentDistributionResult(result.MomentDistribution.Z, ForceType.MZ);
+                default: throw new ArgumentOutOfRangeException(nameof(forceType), forceType, null);
+            }
+        }
+
+        private Forces3D AddLineDistributionResult(IEnumerable<ILineDistribution> lineResults, ForceType forceType)
+        {
+            var forces = new Forces3D();
+            var forceDirection = Support.ForceDirection(forceType);
+            foreach (var lineDistribution in lineResults)
+            {
+                // The lever is the point on the support line at the distribution's center. For
+                // example, a start of (1,0,0), a direction of (0,1,0) and a center of 2 give the
+                // point (1,2,0).
+                var lever = start.DeepCopy()
+                                 .Add(direction.DeepCopy()
+                                               .Scale(lineDistribution.GetCenterX()));
+                // The resultant is negated and placed along the support's direction for this
+                // component, so the force is the reaction on the structure.
+                var force = forceDirection.DeepCopy()
+                                          .Scale(-lineDistribution.GetResultant());
+                // The lever comes first in the cross product, so the moment about the origin is r
+                // × F.
+                var moment = lever.CrossProduct(force);
+
+                forces.Force.Add(force);
+                forces.Moment.Add(moment);
+            }
+
+            return forces;
+        }
+
+        /// <summary>
+        /// A moment distribution adds only to the moment; there is no force part and no lever term.
+        /// </summary>
+        private Forces3D AddMomentDistributionResult(IEnumerable<ILineDistribution> lineResults, ForceType forceType)
+        {
+            var forces = new Forces3D();
+            var forceDirection = Support.ForceDirection(forceType);
+            foreach (var lineDistribution in lineResults)
+            {
+                var moment = forceDirection.DeepCopy()
+                                           .Scale(-lineDistribution.GetResultant());
+                forces.Moment.Add(moment);
+            }
+
+            return forces;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common
+{
+    public interface IOffsetBuilder<out T>
+    {
+        T Offset(double x, double y);
+    }
+}

@@ -1,0 +1,9 @@
+namespace FluentPDF.Common
+{
+    public interface IRotationDirectionBuilder<out TBuilder> : IFluentInterface
+    {
+        TBuilder ClockWise();
+
+        TBuilder CounterClockWise();
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common
+{
+    public interface ISetObjectReference<out TBuilder>
+    {
+        TBuilder SetBuildReference(string referenceName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common.Margin
+{
+    public interface IMargin<out TBuilder> : IFluentInterface
+    {
+        IMarginBuilder<TBuilder> Margin { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common.Placement
+{
+    public interface ILeftBuilder<out TBuilder> : IFluentInterface
+    {
+        TBuilder Left(double left);
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common.Placement
+{
+    public interface IMinimumDistance<out TBuilder> : IFluentInterface
+    {
+        TBuilder SetMinimumDistance(double distance);
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common.Style
+{
+    public interface IEvenOddBuilder<out TBuilder> : IFluentInterface
+    {
+        TBuilder EvenOdd();
+    }
+}

@@ -1,0 +1,7 @@
+namespace FluentPDF.Common.Style
+{
+    public interface IOpacityBuilder<out TBuilder> : IFluentInterface
+    {
+        TBuilder Opacity(double opacity);
+    }
+}

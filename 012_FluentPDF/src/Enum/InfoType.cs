@@ -1,0 +1,9 @@
+namespace FluentPDF.Enum
+{
+    public enum InfoType
+    {
+        Approved = 1,
+        Error = 2,
+        Warning = 3,
+    }
+}

@@ -1,0 +1,9 @@
+namespace FluentPDF.Enum
+{
+    public enum VerticalAlignment
+    {
+        Top = 1,
+        Middle = 2,
+        Bottom = 3,
+    }
+}

@@ -1,0 +1,9 @@
+using FluentPDF.Common;
+
+namespace FluentPDF.File
+{
+    public interface ICloseBuilder : IFluentInterface
+    {
+        void Close();
+    }
+}

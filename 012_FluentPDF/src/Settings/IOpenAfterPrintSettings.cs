@@ -1,0 +1,7 @@
+namespace FluentPDF.Settings
+{
+    public interface IOpenAfterPrintSettings
+    {
+        bool OpenPdfAfterClose();
+    }
+}

@@ -1,0 +1,153 @@
+using FluentPDF.Common;
+using FluentPDF.Text.FontAwesome;
+using FluentPDF.Text.Regular;
+using FluentPDF.Text.Style;
+
+namespace FluentPDF.Text.ModernUI
+{
+    /// <summary>
+    /// One method per glyph of this icon font. Each returns the font builder so styling can follow
+    /// the chosen glyph.
+    /// </summary>
+    public interface IModernUI : IFluentInterface
+    {
+        IFontBuilder Image();
+        IFontBuilder ImageMultiple();
+        IFontBuilder ImageHdr();
+        IFontBuilder ImageRedeye();
+        IFontBuilder ImageFocus();
+        IFontBuilder ImageAnts();
+        /// <summary>
+        /// Names that differ only by Short, Thick, Reflection or Minus suffixes are separate
+        /// glyphs, not variants of one glyph.
+        /// </summary>
+        IFontBuilder ArrowCollapsed();
+        IFontBuilder ArrowExpand();
+        IFontBuilder VectorPen();
+        IFontBuilder VectorPenAdd();
+        IFontBuilder VectorPenMinus();
+        IFontBuilder VectorPenConvert();
+        IFontBuilder FullscreenBox();
+        IFontBuilder Fullscreen();
+        IFontBuilder DrawPencil();
+        IFontBuilder Edit();
+        IFontBuilder DrawPenReflection();
+        IFontBuilder DrawPen();
+        IFontBuilder DrawPenAdd();
+        IFontBuilder DrawPenMinus();
+        IFontBuilder DrawMarkerReflection();
+        IFontBuilder DrawMarker();
+        IFontBuilder DrawPaintbrush();
+        IFontBuilder DrawButton();
+        IFontBuilder DrawBrushReflection();
+        IFontBuilder DrawBrush();
+        IFontBuilder Dropper();
+        IFontBuilder VectorLineCurve();
+        IFontBuilder VectorLineSpline();
+        IFontBuilder VectorLine();
+        IFontBuilder VectorRectangle();
+        IFontBuilder VectorPolygon();
+        IFontBuilder VectorCircle();
+        IFontBuilder VectorStar();
+        IFontBuilder VectorGroupRemoved();
+        IFontBuilder VectorGroup();
+        IFontBuilder RedoPoint();
+        IFontBuilder UndoPoint();
+        IFontBuilder Redo();
+        IFontBuilder Undo();
+        IFontBuilder RedoCurve();
+        IFontBuilder UndoCurve();
+        IFontBuilder TransformRotateRight();
+        IFontBuilder TransformRotateLeft();
+        IFontBuilder TransformRotateCounterclockwise();
+        IFontBuilder TransformRotateClockwise();
+        IFontBuilder TransformFlipVertical();
+        IFontBuilder TransformFlipHorizontal();
+        IFontBuilder TilesPlus();
+        IFontBuilder TilesMinus();
+        IFontBuilder TilesFour();
+        IFontBuilder TilesNine();
+        IFontBuilder TilesSixteen();
+        IFontBuilder TextBold();
+        IFontBuilder TextItalic();
+        IFontBuilder TextUnderline();
+        IFontBuilder TextStrikethrough();
+        IFontBuilder TextOverline();
+        IFontBuilder TextSize();
+        IFontBuilder TextSizePlus();
+        IFontBuilder TextSizeMinus();
+        IFontBuilder TextSizeUp();
+        IFontBuilder TextSizeDown();
+        IFontBuilder TextSerif();
+        IFontBuilder TextSans();
+        IFontBuilder TextScript();
+        IFontBuilder TextAlignLeft();
+        IFontBuilder TextAlignCenter();
+        IFontBuilder TextAlignRight();
+        IFontBuilder TextAlignJustify();
+        IFontBuilder Crop();
+        IFontBuilder Crosshair();
+        IFontBuilder DimensionLineWidthShort();
+        IFontBuilder DimensionLineHeight();
+        IFontBuilder DimensionLineHeightShort();
+        IFontBuilder DimensionBoxWidth();
+        IFontBuilder DimensionBoxHeight();
+        IFontBuilder DimensionArrowLineWidthThick();
+        IFontBuilder DimensionArrowLineWidth();
+        IFontBuilder DimensionArrowLineWidthShort();
+        IFontBuilder DimensionArrowLineHeightThick();
+        IFontBuilder DimensionArrowLineHeight();
+        IFontBuilder DimensionArrowLineHeightShort();
+        IFontBuilder DimensionArrowBoxWidth();
+        IFontBuilder DimensionArrowBoxHeight();
+        IFontBuilder DimensionLineWidth();
+        IFontBuilder LayerArrangeSolidSendtoback();
+        IFontBuilder LayerArrangeSolidBringtofront();
+        IFontBuilder LayerArrangeSolidSendbackward();
+        IFontBuilder LayerArrangeSolidBringforward();
+        /// <summary>
+        /// AlignLeft to AlignJustify are distinct from the TextAlign glyphs above; both sets exist
+        /// side by side.
+        /// </summary>
+        IFontBuilder AlignLeft();
+        IFontBuilder AlignCenter();
+        IFontBuilder AlignRight();
+        IFontBuilder AlignJustify();
+        IFontBuilder Printer();
+        IFontBuilder PrinterText();
+        IFontBuilder PrinterBlank();
+        IFontBuilder Layer();
+        IFontBuilder LayerDown();
+        IFontBuilder LayerUp();
+        IFontBuilder LayerAdd();
+        IFontBuilder LayerMinus();
+        IFontBuilder LayerDelete();
+        IFontBuilder ImageExport();
+        IFontBuilder ImageGallery();
+        IFontBuilder ListOne();
+        IFontBuilder ListTwo();
+        IFontBuilder List();
+        IFontBuilder ListCreate();
+        IFontBuilder ListStar();
+        IFontBuilder ListGear();
+        IFontBuilder ListSelect();
+        IFontBuilder ListReorderDown();
+        IFontBuilder ListReorder();
+        IFontBuilder ListReorderUp();
+        IFontBuilder ListHidden();
+        IFontBuilder ListMerge();
+        IFontBuilder SectionExpandAll();
+        IFontBuilder SectionCollapseAll();
+        IFontBuilder SectionExpand();
+        IFontBuilder SectionCollapse();
+        IFontBuilder CheckmarkCross();
+        IFontBuilder CheckmarkUncrossed();
+        IFontBuilder FolderOpen();
+        IFontBuilder Folder();
+        IFontBuilder FolderLock();
+        IFontBuilder FolderEllipsis();
+        IFontBuilder Appbarcursordefault();
+        IFontBuilder Appbarcursordefaultoutline();
+        IFontBuilder Appbarcursorhand();
+    }
+}

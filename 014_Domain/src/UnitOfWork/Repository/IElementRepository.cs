@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using Domain.Models.Dimension.ElementDefinition;
+using Domain.Services.Plane;
+using Domain.Models.Dimension.Storey;
+using Domain.Services.Storey;
+
+namespace Domain.UnitOfWork.Repository
+{
+    /// <summary>
+    /// Elements can also be listed by plane and by storey through the inherited contracts.
+    /// </summary>
+    public interface IElementRepository : IRepository<IElement>, IListOnPlane<IElement>, IListOnStorey<IElement>
+    {
+        /// <summary>
+        /// Despite the plural name, returns one element for the mark Guid.
+        /// </summary>
+        IElement GetElementsWithMark(System.Guid markGuid);
+
+        IEnumerable<IElement> GetElementsFromMarkGuids(IEnumerable<System.Guid> markGuids);
+
+        /// <summary>
+        /// Maps an element to its mark; GetMarkGuids does the same for many elements.
+        /// </summary>
+        System.Guid GetMarkGuid(System.Guid elementGuid);
+
+        IEnumerable<System.Guid> GetMarkGuids(IEnumerable<System.Guid> elementGuids);
+
+        IEnumerable<IElement> GetAllStabilizingElements();
+    }
+}
