@@ -1,0 +1,19 @@
+// Stand-in for iText.Commons (not served by any registry here): the log manager that 008 calls.
+using System;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+
+namespace iText.Commons {
+    /// <summary>Hands out loggers for iText types from one logger factory.</summary>
+    public static class ITextLogManager {
+        private static ILoggerFactory loggerFactory = NullLoggerFactory.Instance;
+
+        public static void SetLoggerFactory(ILoggerFactory factory) {
+            loggerFactory = factory ?? NullLoggerFactory.Instance;
+        }
+
+        public static ILogger GetLogger(Type type) {
+            return loggerFactory.CreateLogger(type);
+        }
+    }
+}
