@@ -4,13 +4,9 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 
 namespace iText.Commons {
-    /// <summary>Hands out loggers for iText types from one logger factory.</summary>
+    /// <summary>Hands out loggers for iText types; nothing here is set up to record them.</summary>
     public static class ITextLogManager {
-        private static ILoggerFactory loggerFactory = NullLoggerFactory.Instance;
-
-        public static void SetLoggerFactory(ILoggerFactory factory) {
-            loggerFactory = factory ?? NullLoggerFactory.Instance;
-        }
+        private static readonly ILoggerFactory loggerFactory = NullLoggerFactory.Instance;
 
         public static ILogger GetLogger(Type type) {
             return loggerFactory.CreateLogger(type);

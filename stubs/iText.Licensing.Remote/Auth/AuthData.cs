@@ -1,11 +1,6 @@
 // Stand-in for iText.Licensing.Remote (not served by any registry here): the sign-in answer of the
 // reporting servers; the stand-in never receives one.
-using System;
-
 namespace iText.Licensing.Remote.Auth {
     public class AuthData {
-        public String Token { get; set; }
-
-        public long Expiration { get; set; }
     }
 }

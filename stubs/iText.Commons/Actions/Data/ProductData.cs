@@ -18,24 +18,12 @@ namespace iText.Commons.Actions.Data {
             this.toCopyrightYear = toCopyrightYear;
         }
 
-        public String GetPublicProductName() {
-            return publicProductName;
-        }
-
         public String GetProductName() {
             return productName;
         }
 
         public String GetVersion() {
             return version;
-        }
-
-        public int GetSinceCopyrightYear() {
-            return sinceCopyrightYear;
-        }
-
-        public int GetToCopyrightYear() {
-            return toCopyrightYear;
         }
     }
 }
