@@ -2,6 +2,7 @@ using System.IO;
 using System.Text;
 using iText.Licensing.Base;
 using iText.Licensing.Base.Exceptions;
+using iText.Licensing.Base.Reporting;
 using Xunit;
 
 namespace Program.Tests.iTextLicensing
@@ -52,6 +53,14 @@ namespace Program.Tests.iTextLicensing
                 () => LicenseKey.LoadLicenseFile(Text(UnsignedCoreLicense.Replace("itext-core", "pdfHtml"))));
 
             Assert.Contains("iText Core has not been loaded", e.Message);
+        }
+
+        [Fact]
+        public void RemoteReportingIsRefusedWhenTheLicenceServerTakesNoReport()
+        {
+            var e = Assert.Throws<LicenseKeyException>(() => LicenseKeyReportingConfigurer.UseRemoteReporting());
+
+            Assert.Equal("Cannot send data to remote reporting server", e.Message);
         }
 
         [Fact]
