@@ -373,8 +373,8 @@ public sealed partial class LicenseMaintenanceWorker : ILicenseMaintenanceWorker
                 _logger.LogWarning(
                     "Session renewal returned null for user {UserId} license {LicenseId} — stopping maintenance",
                     userId, license.Id);
-                _cache.Store(userId, context, LicenseStatus.CachedOffline);
-                RaiseStatusChanged(userId, LicenseStatus.CachedOffline, "Session renewal failed");
+                _cache.Store(userId, context, LicenseStatus.SessionLost);
+                RaiseStatusChanged(userId, LicenseStatus.SessionLost, "Session renewal failed");
                 // Stopping from inside the callback uses the synchronous path. Awaiting the drain
                 // here would wait on this very callback.
                 StopByKey(key);
@@ -388,8 +388,8 @@ public sealed partial class LicenseMaintenanceWorker : ILicenseMaintenanceWorker
             _logger.LogWarning(ex,
                 "Session lost for user {UserId} license {LicenseId} (max sessions reached)",
                 userId, license.Id);
-            _cache.Store(userId, context, LicenseStatus.CachedOffline);
-            RaiseStatusChanged(userId, LicenseStatus.CachedOffline, ex.Message);
+            _cache.Store(userId, context, LicenseStatus.SessionLost);
+            RaiseStatusChanged(userId, LicenseStatus.SessionLost, ex.Message);
             StopByKey(key);
             return;
         }

@@ -50,11 +50,11 @@ public class SlasconeService : SlasconeServiceBase,
                 var context = new LicenseContext(userId, "", Guid.Empty, null, entitlements, null);
                 // State is cached before the event is raised so handlers reading the cache see the
                 // offline status.
-                _licenseStateCache.Store(userId, context, LicenseStatus.OfflinePeriodActive);
-                RaiseStatusChanged(userId, LicenseStatus.OfflinePeriodActive, "Network unavailable; using offline license");
+                _licenseStateCache.Store(userId, context, LicenseStatus.OfflineFallback);
+                RaiseStatusChanged(userId, LicenseStatus.OfflineFallback, "Network unavailable; using offline license");
                 return new LicenseResult
                 {
-                    Status = LicenseStatus.OfflinePeriodActive,
+                    Status = LicenseStatus.OfflineFallback,
                     Message = "Offline license valid",
                     LicenseInfo = result.LicenseInfo
                 };

@@ -11,5 +11,7 @@ public enum LicenseStatus
     NoSeatsAvailable = 3,
     SessionLost = 4,
     NetworkUnavailable = 5,
-    OfflineFallback = 6
+    OfflineFallback = 6,
+    Invalid = 7,
+    Error = 8
 }

@@ -11,6 +11,6 @@ namespace LicenseSystemLibrary.Core.Services;
 public interface IClientManager
 {
     string GetClientId();
-    string EnsureClientId(string clientId);
+    string EnsureClientId(string clientId = null);
     Task<Guid> EnsureClientIsActivated(LicenseDto? licenseToUse, string clientId);
 }
