@@ -23,10 +23,7 @@ namespace Auth0.OidcClient
 
         public Auth0Client(Auth0ClientOptions options)
         {
-            Options = options;
         }
-
-        public Auth0ClientOptions Options { get; }
 
         public Task<LoginResult> LoginAsync(object extraParameters = null, CancellationToken cancellationToken = default)
             => Task.FromResult(new LoginResult("access_denied", Refused));
