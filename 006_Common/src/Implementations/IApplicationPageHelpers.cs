@@ -9,5 +9,10 @@ namespace Common.Implementations
 	public interface IApplicationPageHelpers
 	{
 		UserControl ToBasePage(ApplicationPage page);
+
+		/// <summary>
+		/// Drops the cached pages, so each is built again on its next use.
+		/// </summary>
+		void ClearCache();
 	}
 }
