@@ -18,7 +18,6 @@ namespace PribeDex.Interop.StruXml.Data {
             this._anyAttribute = new System.Collections.Generic.List<System.Xml.XmlAttribute>();
         }
 
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("region")]
         public Region_type Region {
             get;
@@ -26,7 +25,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("colouring")]
         public Entity_color Colouring {
             get;
@@ -34,7 +32,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("guid")]
         public string Guid {
             get;
@@ -42,7 +39,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("last_change", DataType="dateTime")]
         public System.DateTime Last_change {
             get;
@@ -50,7 +46,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("action")]
         public Modification_type Action {
             get;
@@ -59,7 +54,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("-1")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("hash_order_id")]
         public string Hash_order_id {
             get {
@@ -72,7 +66,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("A")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("name")]
         public string Name {
             get {
@@ -85,7 +78,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -97,7 +89,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -128,7 +119,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("line_segment")]
         public Labsecgeom_typeLine_segment Line_segment {
             get;
@@ -136,7 +126,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlArrayAttribute("polyline")]
         [System.Xml.Serialization.XmlArrayItemAttribute("point", Namespace="urn:pribedex")]
         public System.Collections.Generic.List<Point_type_3d> Polyline {
@@ -149,7 +138,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool PolylineSpecified {
             get {
@@ -158,7 +146,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("guid")]
         public string Guid {
             get;
@@ -166,7 +153,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("last_change", DataType="dateTime")]
         public System.DateTime Last_change {
             get;
@@ -174,7 +160,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("action")]
         public Modification_type Action {
             get;
@@ -183,7 +168,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("-1")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("hash_order_id")]
         public string Hash_order_id {
             get {
@@ -196,7 +180,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("A")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("name")]
         public string Name {
             get {
@@ -209,7 +192,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -221,7 +203,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -250,7 +231,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("start_point")]
         public Point_type_3d Start_point {
             get;
@@ -258,7 +238,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("base_point")]
         public Point_type_3d Base_point {
             get;
@@ -266,7 +245,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("end_point")]
         public Point_type_3d End_point {
             get;
@@ -275,7 +253,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(false)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("reverse_direction")]
         public bool Reverse_direction {
             get {
@@ -288,7 +265,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -300,7 +276,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -324,7 +299,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("point")]
         public System.Collections.Generic.List<Point_type_3d> Point {
             get {
@@ -351,7 +325,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("position")]
         public Point_type_3d Position {
             get;
@@ -359,7 +332,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("font")]
         public Font_type Font {
             get;
@@ -367,7 +339,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("guid")]
         public string Guid {
             get;
@@ -375,7 +346,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("last_change", DataType="dateTime")]
         public System.DateTime Last_change {
             get;
@@ -383,7 +353,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("action")]
         public Modification_type Action {
             get;
@@ -392,7 +361,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("-1")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("hash_order_id")]
         public string Hash_order_id {
             get {
@@ -405,7 +373,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("PT")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("name")]
         public string Name {
             get {
@@ -417,7 +384,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("base_entity")]
         public string Base_entity {
             get;
@@ -426,7 +392,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -438,7 +403,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -484,7 +448,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("start")]
         public Point_type_3d Start {
             get;
@@ -492,7 +455,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("end")]
         public Point_type_3d End {
             get;
@@ -500,7 +462,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("y_axis")]
         public Point_type_3d Y_axis {
             get;
@@ -508,7 +469,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("base_entity")]
         public System.Collections.Generic.List<Rl_base_type> Base_entity {
             get {
@@ -520,7 +480,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool Base_entitySpecified {
             get {
@@ -529,7 +488,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("guid")]
         public string Guid {
             get;
@@ -537,7 +495,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("last_change", DataType="dateTime")]
         public System.DateTime Last_change {
             get;
@@ -545,7 +502,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("action")]
         public Modification_type Action {
             get;
@@ -554,7 +510,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("-1")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("hash_order_id")]
         public string Hash_order_id {
             get {
@@ -567,7 +522,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("VB")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("name")]
         public string Name {
             get {
@@ -580,7 +534,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -592,7 +545,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -620,7 +572,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("x")]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         public double XValue {
@@ -629,7 +580,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         public bool XValueSpecified {
@@ -638,7 +588,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public double? X {
             get {
@@ -654,7 +603,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -666,7 +614,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -690,7 +637,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("y")]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         public double YValue {
@@ -699,7 +645,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         public bool YValueSpecified {
@@ -708,7 +653,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public double? Y {
             get {
@@ -724,7 +668,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -736,7 +679,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -760,7 +702,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("font")]
         public Font_type Font {
             get;
@@ -768,7 +709,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("colour")]
         public string Colour {
             get;
@@ -776,7 +716,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("penwidth")]
         public double Penwidth {
             get;
@@ -784,7 +723,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -796,7 +734,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -824,7 +761,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("start_point")]
         public Point_type_2d Start_point {
             get;
@@ -832,7 +768,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("end_point")]
         public Point_type_2d End_point {
             get;
@@ -840,7 +775,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("label_props")]
         public Axis_label_props Label_props {
             get;
@@ -848,7 +782,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("colouring")]
         public Entity_color Colouring {
             get;
@@ -856,7 +789,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("guid")]
         public string Guid {
             get;
@@ -864,7 +796,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("last_change", DataType="dateTime")]
         public System.DateTime Last_change {
             get;
@@ -872,7 +803,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("action")]
         public Modification_type Action {
             get;
@@ -881,7 +811,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("-1")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("hash_order_id")]
         public string Hash_order_id {
             get {
@@ -894,7 +823,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute("")]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("prefix")]
         public string Prefix {
             get {
@@ -907,7 +835,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(false)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("has_prefix")]
         public bool Has_prefix {
             get {
@@ -919,7 +846,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("id")]
         public int Id {
             get;
@@ -927,7 +853,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("id_is_letter")]
         public bool Id_is_letter {
             get;
@@ -936,7 +861,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(Priority_type.Primary)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("priority")]
         public Priority_type Priority {
             get {
@@ -949,7 +873,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(true)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("use_for_views")]
         public bool Use_for_views {
             get {
@@ -962,7 +885,6 @@ namespace PribeDex.Interop.StruXml.Data {
 
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(Axis_position.Start)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("label_position")]
         public Axis_position Label_position {
             get {
@@ -975,7 +897,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(0D)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("distance_from_end_point")]
         public double Distance_from_end_point {
             get {
@@ -988,7 +909,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -1000,7 +920,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -1030,7 +949,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("vertex")]
         public System.Collections.Generic.List<Point_type_3d> Vertex {
             get {
@@ -1057,7 +975,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("index")]
         public ushort Index {
             get;
@@ -1065,7 +982,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -1077,7 +993,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -1106,7 +1021,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("vertex")]
         public System.Collections.Generic.List<Ts_indexed_vertex_type> Vertex {
             get {
@@ -1119,7 +1033,6 @@ namespace PribeDex.Interop.StruXml.Data {
         
         /// <remarks/>
         [System.ComponentModel.DefaultValueAttribute(Visiblelinetype.Line)]
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAttributeAttribute("linetype")]
         public Visiblelinetype Linetype {
             get {
@@ -1131,7 +1044,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlAnyAttributeAttribute()]
         public System.Collections.Generic.List<System.Xml.XmlAttribute> AnyAttribute {
             get {
@@ -1143,7 +1055,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool AnyAttributeSpecified {
             get {
@@ -1167,7 +1078,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("vertex")]
         public System.Collections.Generic.List<Ts_indexed_vertex_type> Vertex {
             get {
@@ -1194,7 +1104,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("contour")]
         public System.Collections.Generic.List<Ts_contourline_type> Contour {
             get {
@@ -1221,7 +1130,6 @@ namespace PribeDex.Interop.StruXml.Data {
         }
         
         /// <remarks/>
-        [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Xml.Serialization.XmlElementAttribute("flat_face")]
         public System.Collections.Generic.List<Ts_contour_type> Flat_face {
             get {
