@@ -196,6 +196,12 @@ namespace PribeDex.Interop.StruXml.Data {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("ldcomblimitstate", Namespace="urn:pribedex")]
     public enum Ldcomblimitstate {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("uls")]
+        Uls,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("sls")]
+        Sls,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]

@@ -1,6 +1,6 @@
 // Schema types that the generated classes of this project name as element or attribute types and
 // no file declared. Nothing outside this project uses them and nothing reads their content, so
-// each is declared with its XML type name only: the serializer keeps such an element's known part.
+// each is declared with its XML type name only (an enum with the values it needs to be serializable).
 namespace PribeDex.Interop.StruXml.Data {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
@@ -415,84 +415,168 @@ namespace PribeDex.Interop.StruXml.Data {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("auto_force_sign_type", Namespace="urn:pribedex")]
     public enum Auto_force_sign_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("positive")]
+        Positive,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("negative")]
+        Negative,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("auto_force_type_type", Namespace="urn:pribedex")]
     public enum Auto_force_type_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("force")]
+        Force,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("moment")]
+        Moment,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("bar_buckling_type", Namespace="urn:pribedex")]
     public enum Bar_buckling_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("flexural_weak")]
+        Flexural_weak,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("flexural_stiff")]
+        Flexural_stiff,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("pressured_flange")]
+        Pressured_flange,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("lateral_torsional")]
+        Lateral_torsional,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("composite_prop_name", Namespace="urn:pribedex")]
     public enum Composite_prop_name {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("name")]
+        Name,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("composite_type", Namespace="urn:pribedex")]
     public enum Composite_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("beam")]
+        Beam,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("column")]
+        Column,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("cs_part_type", Namespace="urn:pribedex")]
     public enum Cs_part_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("automatic")]
+        Automatic,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("direction_2d_type", Namespace="urn:pribedex")]
     public enum Direction_2d_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("x")]
+        X,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("y")]
+        Y,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("direction_type", Namespace="urn:pribedex")]
     public enum Direction_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("x")]
+        X,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("y")]
+        Y,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("z")]
+        Z,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("eC_G2_seismic_ground_type", Namespace="urn:pribedex")]
     public enum EC_G2_seismic_ground_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("A")]
+        A,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("B")]
+        B,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("C")]
+        C,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("D")]
+        D,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("E")]
+        E,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("ec40_tc_type", Namespace="urn:pribedex")]
     public enum Ec40_tc_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item_0,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("load_dir_type", Namespace="urn:pribedex")]
     public enum Load_dir_type {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("constant")]
+        Constant,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("changing")]
+        Changing,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("method_is", Namespace="urn:pribedex")]
     public enum Method_is {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("1")]
+        Item_1,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("sj_datatype_names", Namespace="urn:pribedex")]
     public enum Sj_datatype_names {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item_0,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("XmlSchemaClassGenerator", "2.1.1162.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute("viewtype", Namespace="urn:pribedex")]
     public enum Viewtype {
+        
+        [System.Xml.Serialization.XmlEnumAttribute("plan")]
+        Plan,
     }
     
 }
