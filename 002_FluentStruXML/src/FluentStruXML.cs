@@ -63,7 +63,7 @@ namespace Fluent.StruXML
             return new AxisBuilder(this, currentDatabase);
         }
 
-        public IGuidBuilder<INameBuilder<IDimensionXBuilder<IDimensionYBuilder<IOrigoBuilder<IDirectionBuilder<IStoreyBuilder>>>>>> AddStorey()
+        public IGuidBuilder<INameBuilder<IDimensionXBuilder<IDimensionYBuilder<IOrigoBuilder<StructureGrid.Storeys.IDirectionBuilder<IStoreyBuilder>>>>>> AddStorey()
         {
             return new StoreyBuilder(this, currentDatabase);
         }

@@ -75,7 +75,7 @@ namespace Fluent.StruXML.Shells
             var slab = new Slab_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.ADD,
+                Action = Modification_type.Added,
                 Guid = Guid.NewGuid().ToString(),
                 Name = Name.RemoveSpecialLetters(),
                 Type = type,
@@ -94,7 +94,7 @@ namespace Fluent.StruXML.Shells
             var slabPart = new Slab_part_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.ADD,
+                Action = Modification_type.Added,
                 Guid = Guid.ToString(),
                 Name = "@" + Name.RemoveSpecialLetters() + ".1",
                 End = new Empty_type()
@@ -110,7 +110,7 @@ namespace Fluent.StruXML.Shells
             var virtualShell = new Virtual_shell_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.ADD,
+                Action = Modification_type.Added,
                 Guid = Guid.ToString(),
                 Name = "@" + Name.RemoveSpecialLetters()
             };
@@ -131,7 +131,7 @@ namespace Fluent.StruXML.Shells
             var panel = new Panel_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.ADD,
+                Action = Modification_type.Added,
                 Guid = Guid.ToString(),
                 Name = "@" + Name.RemoveSpecialLetters() + ".1",
                 Internal_panels = new Panel_typeInternal_panels()

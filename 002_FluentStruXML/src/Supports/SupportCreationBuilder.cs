@@ -46,7 +46,7 @@ namespace Fluent.StruXML.Supports
             Point_support_type point = new Point_support_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.NEW
+                Action = Modification_type.Added
             };
             database.Entities.Supports.Point_support.Add(point);
             return new PointSupportConnectionTypeBuilder(fluentStruXML, point);
@@ -62,7 +62,7 @@ namespace Fluent.StruXML.Supports
             Line_support_type lineSupport = new Line_support_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.NEW
+                Action = Modification_type.Added
             };
             database.Entities.Supports.Line_support.Add(lineSupport);
             return new LineSupportBuilder(fluentStruXML, lineSupport);
@@ -78,7 +78,7 @@ namespace Fluent.StruXML.Supports
             Surface_support_type surfaceSupport = new Surface_support_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.NEW
+                Action = Modification_type.Added
             };
             database.Entities.Supports.Surface_support.Add(surfaceSupport);
             return new SurfaceSupportBuilder(fluentStruXML, surfaceSupport);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Fluent.StruXML.Common;
+using Fluent.StruXML.Shells;
 using PribeDex.Interop.StruXml.Data;
 
 namespace Fluent.StruXML.Bars.Truss

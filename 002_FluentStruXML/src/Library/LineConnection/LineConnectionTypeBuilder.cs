@@ -46,7 +46,7 @@ namespace Fluent.StruXML.Library.LineConnection
             // current local time.
             this.connectionType = new Rigidity_datalib_type3
             {
-                Last_change = DateTime.Now, Action = Modification_type.INSERT, Guid = guid.ToString()
+                Last_change = DateTime.Now, Action = Modification_type.Added, Guid = guid.ToString()
             };
             return this;
         }

@@ -35,7 +35,7 @@ namespace Fluent.StruXML.Loads.LineLoad
             this.lineLoad = lineLoad;
             // Each new line load is marked as an insert with the current local time as its change
             // stamp.
-            this.lineLoad.Action = Modification_type.INSERT;
+            this.lineLoad.Action = Modification_type.Added;
             this.lineLoad.Last_change = DateTime.Now;
         }
 

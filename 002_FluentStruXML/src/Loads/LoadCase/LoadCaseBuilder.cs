@@ -23,7 +23,7 @@ namespace Fluent.StruXML.Loads.LoadCase
             loadCase = new Load_case_type
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.new_
+                Action = Modification_type.Added
             };
 
             // Each missing level of the entity tree is created, so this works on a model with no

@@ -23,7 +23,7 @@ namespace Fluent.StruXML.Loads.LoadCombination
             this.loadCombination = new Load_combination_type()
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.new_
+                Action = Modification_type.Added
             };
 
             // Missing entity, loads and combination containers are created on demand so the first

@@ -22,7 +22,7 @@ namespace Fluent.StruXML.Loads.PointLoad
             this.pointLoad = pointLoad;
 
             // Every new point load is marked as a new entity stamped with the current local time.
-            this.pointLoad.Action = Modification_type.new_;
+            this.pointLoad.Action = Modification_type.Added;
             this.pointLoad.Last_change = DateTime.Now;
         }
 

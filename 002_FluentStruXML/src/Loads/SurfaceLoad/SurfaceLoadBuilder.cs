@@ -34,7 +34,7 @@ namespace Fluent.StruXML.Loads.SurfaceLoad
 
             // Every new surface load is marked as a new entity with the current local time as its
             // last change.
-            this.surfaceLoad.Action = Modification_type.new_;
+            this.surfaceLoad.Action = Modification_type.Added;
             this.surfaceLoad.Last_change = DateTime.Now;
         }
 

@@ -3,7 +3,6 @@ using Fluent.StruXML.Common;
 using Fluent.StruXML.Geometry.Builder.Contour;
 using Fluent.StruXML.Shells.Geometry;
 using Fluent.StruXML.Shells.Panel;
-using Fluent.StruXML.Strings;
 using System;
 using PribeDex.Interop.StruXml.Data;
 
@@ -124,7 +123,7 @@ namespace Fluent.StruXML.Shells.Panel {
 
         public IMaterialGuidBuilder<IThicknessBuilder<IPlacementBuilder<ILocalXBuilder<ILocalYBuilder<IOuterGeometry<IPanelAlignmentBuilder>>>>>> SetPanelTypeConcrete()
         {
-            panelType.Type = Paneltype.concrete;
+            panelType.Type = Paneltype.Concrete;
             return this;
         }
 
@@ -134,7 +133,7 @@ namespace Fluent.StruXML.Shells.Panel {
         /// </summary>
         public IThicknessBuilder<IPlacementBuilder<ILocalXBuilder<ILocalYBuilder<IOuterGeometry<IPanelAlignmentBuilder>>>>> SetPanelTypeTimber()
         {
-            panelType.Type = Paneltype.timber;
+            panelType.Type = Paneltype.Timber;
             panelType.Complex_material = null;
             return this;
         }
@@ -244,19 +243,19 @@ namespace Fluent.StruXML.Shells.Panel {
         /// </summary>
         public IPanelDirectionBuilder Top()
         {
-            panelType.Alignment = Ver_align.top;
+            panelType.Alignment = Ver_align.Top;
             return this;
         }
 
         public IPanelDirectionBuilder Center()
         {
-            panelType.Alignment = Ver_align.center;
+            panelType.Alignment = Ver_align.Center;
             return this;
         }
 
         public IPanelDirectionBuilder Bottom()
         {
-            panelType.Alignment = Ver_align.bottom;
+            panelType.Alignment = Ver_align.Bottom;
             return this;
         }
     }

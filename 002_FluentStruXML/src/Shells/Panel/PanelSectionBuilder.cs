@@ -4,7 +4,6 @@ using Fluent.StruXML.Geometry.Builder.Contour;
 using Fluent.StruXML.Geometry.Builder.Edge.EdgeConnection;
 using Fluent.StruXML.Geometry.Contour;
 using Fluent.StruXML.Shells.Geometry;
-using Fluent.StruXML.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,7 +47,7 @@ namespace Fluent.StruXML.Shells.Panel {
             {
                 End = new Empty_type(),
                 Last_change = DateTime.Now,
-                Action = Modification_type.added
+                Action = Modification_type.Added
             };
             // Sections and its list are created lazily so the first section also works on an empty
             // database.

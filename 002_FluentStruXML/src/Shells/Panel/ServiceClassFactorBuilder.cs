@@ -1,5 +1,4 @@
 using Fluent.StruXML.Common;
-using Fluent.StruXML.Strings;
 using System;
 using PribeDex.Interop.StruXml.Data;
 

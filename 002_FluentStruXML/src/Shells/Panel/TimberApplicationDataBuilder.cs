@@ -1,7 +1,6 @@
 using Fluent.StruXML;
 using Fluent.StruXML.Common;
 using Fluent.StruXML.Shells.Panel;
-using Fluent.StruXML.Strings;
 using System;
 using PribeDex.Interop.StruXml.Data;
 

@@ -1,7 +1,6 @@
 using Fluent.StruXML;
 using Fluent.StruXML.Common;
 using Fluent.StruXML.Shells.Panel;
-using Fluent.StruXML.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +35,7 @@ namespace Fluent.StruXML.Shells.Panel {
                 Guid = guid.ToString(),
                 Name = name,
                 Last_change = DateTime.Now,
-                Action = Modification_type.added,
+                Action = Modification_type.Added,
                 Timber_panel_data = data
             };
         }

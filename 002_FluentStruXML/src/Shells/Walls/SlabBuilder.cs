@@ -93,19 +93,19 @@ namespace Fluent.StruXML.Shells.Walls
 
         public ISlabBuilder Top()
         {
-            slabPartType.Alignment = Ver_align.TOP;
+            slabPartType.Alignment = Ver_align.Top;
             return this;
         }
 
         public ISlabBuilder Center()
         {
-            slabPartType.Alignment = Ver_align.CENTER;
+            slabPartType.Alignment = Ver_align.Center;
             return this;
         }
 
         public ISlabBuilder Bottom()
         {
-            slabPartType.Alignment = Ver_align.BOTTOM;
+            slabPartType.Alignment = Ver_align.Bottom;
             return this;
         }
     }

@@ -20,7 +20,7 @@ namespace Fluent.StruXML.StructureGrid.Axis
             this.axis = new Axis_type()
             {
                 Last_change = DateTime.Now,
-                Action = Modification_type.MT_NEW
+                Action = Modification_type.Added
             };
             // Creates Entities and the axis list only when they are missing, so earlier entities
             // are kept.

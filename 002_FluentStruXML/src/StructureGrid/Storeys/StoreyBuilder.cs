@@ -20,7 +20,7 @@ namespace Fluent.StruXML.StructureGrid.Storeys
             // Marked as new and stamped with the local clock time at construction, not at Build.
             this.storey = new Storey_type() {
                 Last_change = DateTime.Now,
-                Action = Modification_type.MT_NEW
+                Action = Modification_type.Added
             };
             // Entities and the storey list are created on first use, so the first storey works on
             // an empty database and later ones append.

@@ -44,7 +44,7 @@ namespace Fluent.StruXML.Supports.LineSupport
             // the line.
             this.lineSupport.Edge = new Edge_type()
             {
-                Type = Edgetype.ET_LINE
+                Type = Edgetype.LINE
             };
             this.startPoint = new Point_type_3d(x, y, z);
             // The edge's point list must already exist after construction, because Add is called

@@ -58,4 +58,20 @@ namespace Fluent.StruXML.Bars.Truss.PlasticLimit
     {
         ITrussBuilder SetStability(double plasticLimit);
     }
+
+    /// <summary>
+    /// Every step of the truss plastic-limit chain that TrussPlasticLimitBuilder implements.
+    /// </summary>
+    public interface ITrussPlasticLimitBuilder :
+        IStartTrussPlasticLimitBuilder,
+        IFirstOrderSq,
+        IFirstOrderSf,
+        IFirstOrderSc,
+        ISecondOrderU_Ua_Us,
+        ISecondOrderSq,
+        ISecondOrderSf,
+        ISecondOrderSc,
+        IStabilityAnalysis
+    {
+    }
 }

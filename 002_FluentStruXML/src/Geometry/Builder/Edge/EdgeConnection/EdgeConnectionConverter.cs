@@ -85,9 +85,9 @@ namespace Fluent.StruXML.Geometry.Builder.Edge.EdgeConnection
             {
                 Guid = Guid.NewGuid().ToString(),
                 Predefined_rigidity = reference,
-                Action = Modification_type.ADD,
+                Action = Modification_type.Added,
                 Last_change = DateTime.Now,
-                Joined_start_point = edge.IsEndPointJoined,
+                Joined_start_point = edge.IsStartPointJoined,
                 Joined_end_point = edge.IsEndPointJoined,
                 Moving_local = edge.MovingLocal
             };

@@ -1,0 +1,13 @@
+using Fluent.StruXML.Common;
+
+namespace Fluent.StruXML.Loads.LoadCombination
+{
+    /// <summary>
+    /// Every step of the chain that the builder class implements, in order.
+    /// </summary>
+    public interface IAddLoadCase :
+        IGammaBuilder<IAddLoadCaseBuilder>,
+        IAddLoadCaseBuilder
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Fluent.StruXML.Library.LineConnection;
+
+namespace Fluent.StruXML.Supports.PointSupport.Rigidity
+{
+    /// <summary>
+    /// The last step of a custom rigidity: motions, rotations, plastic limits, detach and friction, then Build.
+    /// </summary>
+    public interface IPointSupportRigidityBuilder :
+        IFrictionConnectionBuilder<IPointSupportRigidityBuilder>
+    {
+    }
+}
