@@ -82,7 +82,7 @@ namespace iText.Kernel.Pdf.Layer
 {
     public interface IPdfOCG
     {
-        PdfObject GetPdfObject();
+        PdfDictionary GetPdfObject();
     }
 
     /// <summary>An optional content group.</summary>
@@ -103,7 +103,7 @@ namespace iText.Kernel.Pdf.Layer
             document.Layers.Add(this);
         }
 
-        PdfObject IPdfOCG.GetPdfObject() => GetPdfObject();
+        PdfDictionary IPdfOCG.GetPdfObject() => GetPdfObject();
 
         public void AddChild(PdfLayer childLayer)
         {
@@ -139,7 +139,7 @@ namespace iText.Kernel.Pdf.Layer
             GetPdfObject().Owner = this;
         }
 
-        PdfObject IPdfOCG.GetPdfObject() => GetPdfObject();
+        PdfDictionary IPdfOCG.GetPdfObject() => GetPdfObject();
 
         public void AddLayer(PdfLayer layer)
         {
