@@ -181,6 +181,7 @@ namespace iText.Layout.Renderer
                     return;
                 }
 
+                table.Flow = null;
                 FlushTable(table, true);
                 return;
             }
@@ -238,7 +239,12 @@ namespace iText.Layout.Renderer
                 PlaceRows(flow, block);
             }
 
-            table.RemoveRows(end);
+            if (table.IsLarge)
+            {
+                // Only a large table lets go of the rows it has written; a plain one keeps them.
+                table.RemoveRows(end);
+            }
+
             if (all)
             {
                 if (!flow.HeaderOnPage)

@@ -40,8 +40,9 @@ namespace iText.IO.Image
             var data = new ImageData(bytes);
             using (var image = XImage.FromStream(new MemoryStream(bytes)))
             {
-                data.Width = (float) image.PointWidth;
-                data.Height = (float) image.PointHeight;
+                // iText takes one pixel as one point.
+                data.Width = image.PixelWidth;
+                data.Height = image.PixelHeight;
             }
 
             return data;
