@@ -37,6 +37,8 @@ namespace iText.Kernel.Pdf
 
         private void WriteAll(PdfCatalog catalog)
         {
+            // Optional content needs PDF 1.5 or later.
+            pdf.Version = 17;
             foreach (var layer in document.Layers)
             {
                 Ocg(layer);
