@@ -286,17 +286,24 @@ namespace iText.Layout.Renderer
         private float PartHeight(TableFlow flow, Table part) =>
             flow.Renderer.Blocks(part, flow.Widths).Sum(b => b.Height);
 
+        /// <summary>Header and footer heights, measured once per table: they are complete before its rows are written.</summary>
+        private (float Header, float Footer) PartHeights(TableFlow flow, Table table)
+        {
+            flow.PartHeights ??= (PartHeight(flow, table.GetHeader()), PartHeight(flow, table.FooterTable));
+            return flow.PartHeights.Value;
+        }
+
         private void PlaceRows(TableFlow flow, RowBlock block)
         {
             var table = (Table) flow.Renderer.GetModelElement();
-            var footer = PartHeight(flow, table.FooterTable);
+            var (headerHeight, footer) = PartHeights(flow, table);
             if (flow.Page != GetCurrentArea().GetPageNumber())
             {
                 flow.HeaderOnPage = false;
                 flow.Page = GetCurrentArea().GetPageNumber();
             }
 
-            var header = flow.HeaderOnPage ? 0 : PartHeight(flow, table.GetHeader());
+            var header = flow.HeaderOnPage ? 0 : headerHeight;
             var needed = header + block.Height + footer;
             var pageHasRows = flow.RowsOnPage > 0 || !areaEmpty && !flow.HeaderOnPage;
             if (needed > GetCurrentArea().GetBBox().GetHeight() + 0.01f && pageHasRows)
@@ -349,6 +356,7 @@ namespace iText.Layout.Renderer
         internal int Page;
         internal bool HeaderOnPage;
         internal int RowsOnPage;
+        internal (float Header, float Footer)? PartHeights;
     }
 
     public class DocumentRenderer : RootElementRenderer
