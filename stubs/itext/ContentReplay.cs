@@ -210,16 +210,27 @@ namespace iText.Kernel.Pdf.Canvas
             var mode = State.TextRenderingMode;
             if (mode != PdfCanvasConstants.TextRenderingMode.INVISIBLE && mode != PdfCanvasConstants.TextRenderingMode.CLIP)
             {
-                // Outline modes have no PDFsharp counterpart: the glyphs are filled in the stroke colour.
+                // PDFsharp draws filled text only; for the outline modes the rendering mode, stroke
+                // colour and line width are written around its text object.
                 var outline = mode == PdfCanvasConstants.TextRenderingMode.STROKE ||
                               mode == PdfCanvasConstants.TextRenderingMode.STROKE_CLIP;
-                var color = outline ? ToXColor(State.Stroke, State.StrokeOpacity) : ToXColor(State.Fill, State.FillOpacity);
+                if (outline)
+                {
+                    var stroke = ToXColor(State.Stroke, 1);
+                    Raw(FormattableString.Invariant(
+                        $"q 1 Tr {stroke.R / 255.0:0.###} {stroke.G / 255.0:0.###} {stroke.B / 255.0:0.###} RG {State.LineWidth * Scale():0.###} w\n"));
+                }
+
                 var m = Multiply(Multiply(new M(1, 0, 0, -1, 0, 0), Multiply(State.Tm, State.Ctm)), device);
                 var state = gfx.Save();
                 gfx.MultiplyTransform(m.ToX());
-                gfx.DrawString(text, font.GetXFont(State.FontSize, State.Bold, State.Italic), new XSolidBrush(color), 0, 0,
-                    XStringFormats.BaseLineLeft);
+                gfx.DrawString(text, font.GetXFont(State.FontSize, State.Bold, State.Italic),
+                    new XSolidBrush(ToXColor(State.Fill, State.FillOpacity)), 0, 0, XStringFormats.BaseLineLeft);
                 gfx.Restore(state);
+                if (outline)
+                {
+                    Raw("Q\n");
+                }
             }
 
             var width = font.GetWidth(text, State.FontSize, State.Bold, State.Italic);
