@@ -187,14 +187,15 @@ namespace iText.Layout.Renderer
         }
 
         /// <summary>The block box for the area: the own width (or the area's), the height of the content.</summary>
-        internal LayoutResult LayoutBlock(LayoutContext layoutContext, Func<float, float, float, float> layoutContent)
+        internal LayoutResult LayoutBlock(LayoutContext layoutContext, Func<float, float, float, float> layoutContent,
+            bool widthOfArea = false)
         {
             var area = layoutContext.GetArea();
             var box = area.GetBBox();
             var marginLeft = Float(Property.MarginLeft);
             var marginRight = Float(Property.MarginRight);
             var available = box.GetWidth() - marginLeft - marginRight;
-            var width = GetProp(Property.Width) is float w ? w : available;
+            var width = !widthOfArea && GetProp(Property.Width) is float w ? w : available;
             var x = box.GetLeft() + marginLeft + AlignmentOffset(available, width);
             var contentX = x + BorderWidth(Property.BorderLeft) + Float(Property.PaddingLeft);
             var contentWidth = width - BorderWidth(Property.BorderLeft) - Float(Property.PaddingLeft) -
@@ -687,7 +688,7 @@ namespace iText.Layout.Renderer
         internal LayoutResult LayoutAt(int page, float x, float top, float width)
         {
             return LayoutBlock(new LayoutContext(new LayoutArea(page, new Rectangle(x, top - 1e6f, width, 1e6f))), (cx, ctop, cwidth) =>
-                LayoutChildren(page, cx, ctop, cwidth, top - 1e6f));
+                LayoutChildren(page, cx, ctop, cwidth, top - 1e6f), true);
         }
 
         internal override float PreferredWidth()
