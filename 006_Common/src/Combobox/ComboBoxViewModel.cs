@@ -69,7 +69,7 @@ namespace Common.Combobox
         }
 
 
-        public Enum SelectedValue
+        public System.Enum SelectedValue
         {
             get => selectedValue;
             set
@@ -85,7 +85,7 @@ namespace Common.Combobox
             }
         }
 
-        private Enum selectedValue;
+        private System.Enum selectedValue;
         private List<ComboBoxItem> comboBoxItems;
         private Func<bool> selectedValueChanged;
         private bool multipleItemsSelected;

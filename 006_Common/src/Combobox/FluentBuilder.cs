@@ -43,7 +43,7 @@ namespace Common.Combobox
         /// Starts a new item; the Text, icon, image and tooltip calls after it always modify the
         /// last item added.
         /// </summary>
-        public IComboBoxItemFacadeBuilder Enum(Enum enumInput)
+        public IComboBoxItemFacadeBuilder Enum(System.Enum enumInput)
         {
             items.Add(new ComboBoxItem { Enum = enumInput });
             return this;
@@ -174,7 +174,7 @@ namespace Common.Combobox
 
     public sealed class ComboBoxItem
     {
-        public Enum Enum { get; set; }
+        public System.Enum Enum { get; set; }
         public string Text { get; set; }
         public IIconViewModel Icon { get; set; }
         public string StaticResourceImage { get; set; }

@@ -34,11 +34,11 @@ namespace Common.Controls
     /// bound source.
     /// </summary>
     private static readonly DependencyProperty SelectedValueProperty = DependencyProperty.Register(
-      nameof(SelectedValue), typeof(Enum), typeof(DescriptionFormulaComboBox), new FrameworkPropertyMetadata {BindsTwoWayByDefault = true});
+      nameof(SelectedValue), typeof(System.Enum), typeof(DescriptionFormulaComboBox), new FrameworkPropertyMetadata {BindsTwoWayByDefault = true});
 
-    public Enum SelectedValue
+    public System.Enum SelectedValue
     {
-      get => (Enum)GetValue(SelectedValueProperty);
+      get => (System.Enum)GetValue(SelectedValueProperty);
       set => SetValue(SelectedValueProperty, value);
     }
 

@@ -5,6 +5,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
 namespace Common.Controls;
+using Math = System.Math;
 
 /// <summary>
 /// Interaction logic for RangeSlider.xaml

@@ -57,9 +57,9 @@ namespace Common.Dialogs
           DataContext = viewModel;
 
           // The dialog is excluded so that it never becomes its own owner.
-          Window activeWindow = Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive && w != dialogWindow);
+          System.Windows.Window activeWindow = Application.Current.Windows.OfType<System.Windows.Window>().FirstOrDefault(w => w.IsActive && w != dialogWindow);
 
-          Window owner = activeWindow != null && activeWindow.IsVisible ? activeWindow : Application.Current.MainWindow;
+          System.Windows.Window owner = activeWindow != null && activeWindow.IsVisible ? activeWindow : Application.Current.MainWindow;
           // WPF throws if Owner is set to a window that has not been shown yet.
           if (owner != null && owner != dialogWindow && owner.IsLoaded)
           {

@@ -12,6 +12,7 @@ using Common.Interfaces;
 using Common.Interfaces.Math;
 
 namespace Common.ExtensionMethods {
+	using Math = System.Math;
 	public static class ExtensionMethods {
 		/// <summary>
 		/// Returns an empty string for both null and empty input, so callers never receive null

@@ -5,14 +5,13 @@ using Common.Enum;
 using Common.ExtensionMethods;
 using Common.FileManagement;
 using Common.Geometry.Common;
-using Common.HelperClasses;
 using Common.Interfaces.Geometry;
 using Common.InversionOfControl;
-using MoreLinq.Extensions;
 using Newtonsoft.Json;
 
 namespace Common.Geometry
 {
+    using Math = System.Math;
     /// <summary>
     /// Axis-aligned 2D extent kept as a minimum corner, a maximum corner and their difference in
     /// Size; every mutator recomputes Size after moving a corner so the three stay consistent.

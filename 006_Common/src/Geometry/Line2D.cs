@@ -1,5 +1,4 @@
 using Common.Enum;
-using Common.Functions;
 using Common.Geometry.Builder.Common;
 using Common.Geometry.Builder.Line;
 using Common.Geometry.Common;
@@ -20,7 +19,7 @@ namespace Common.Geometry
     /// Line2D is not represented by two points since they might coincide in this case the definition would break
     /// Note: A line-point is not really applicable for a plane, use Point2D.
     /// </summary>
-    public sealed class Line2D : ILine2D<Line2D, Line3D>, IBox2DExtension,
+    public sealed class Line2D : ILine2D<Line2D, Line3D>, IBox2DExtension, IDirection<Point2D>,
         ILineRayIntersectionCount
     {
         public Point2D Point { get; }

@@ -1,6 +1,5 @@
 using Common.Enum;
 using Common.FileManagement;
-using Common.Functions;
 using Common.Geometry.Builder.Common;
 using Common.Geometry.Builder.Line3D;
 using Common.Geometry.Common;

@@ -13,10 +13,11 @@ using Common.Geometry.LineRayCalculations;
 
 namespace Common.Geometry
 {
+    using Math = System.Math;
     /// <summary>
     /// A 2D ray: a start point and a unit direction, unbounded on the direction side only.
     /// </summary>
-    public sealed class LineRay2D : ILine2DExtensions, IDirection<Point2D>, ILine2D<LineRay2D, LineRay3D>
+    public sealed class LineRay2D : ILine2DExtensions, IDirection<Point2D>, ILine2D<LineRay2D, LineRay3D>, ILineRayIntersectionCount
     {
         public Point2D Point { get; }
         public Point2D Direction { get; }

@@ -10,6 +10,7 @@ using Common.Interfaces.Geometry.Dimensions3D;
 
 namespace Common.Geometry
 {
+    using Math = System.Math;
     /// <summary>
     /// A 3D ray: a start point and a unit direction.
     /// </summary>

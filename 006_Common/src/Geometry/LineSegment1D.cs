@@ -13,6 +13,7 @@ using static Common.ExtensionMethods.ExtensionMethods;
 
 namespace Common.Geometry
 {
+    using Math = System.Math;
     /// <summary>
     /// A 1D interval from Point1 to Point2. The order is kept and gives the direction, so Point1
     /// may exceed Point2.

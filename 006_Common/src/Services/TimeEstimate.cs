@@ -11,6 +11,7 @@ using Common.Services.TimeEstimation;
 
 namespace Common.Services
 {
+    using Math = System.Math;
     /// <summary>
     /// Estimates the total and remaining run time of an iterated job. It seeds the guess from
     /// earlier runs stored per identifier in a JSON file and appends each finished run there.

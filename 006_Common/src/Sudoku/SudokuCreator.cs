@@ -5,7 +5,6 @@ using FluentPDF.File;
 using FluentPDF.Settings;
 using FluentPDF.Sudoku;
 using Common.FileManagement;
-using Common.Help;
 using Common.InversionOfControl.Base;
 
 namespace Common.Sudoku

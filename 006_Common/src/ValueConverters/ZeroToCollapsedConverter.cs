@@ -5,6 +5,7 @@ using System.Globalization;
 
 namespace Common.ValueConverters
 {
+    using Math = System.Math;
     public sealed class ZeroToCollapsedConverter : BaseValueConverter<ZeroToCollapsedConverter>
     {
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)

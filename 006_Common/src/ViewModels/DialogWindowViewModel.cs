@@ -66,7 +66,7 @@ namespace Common.ViewModels
         /// The base constructor hooks window state, the license notifier and the resizer, so each
         /// dialog window needs its own instance.
         /// </summary>
-        public DialogWindowViewModel(Window window) : base(window)
+        public DialogWindowViewModel(System.Windows.Window window) : base(window)
         {
         }
     }

@@ -14,6 +14,7 @@ using Cursor = Common.Enum.Cursor;
 
 namespace Common.ViewModels
 {
+    using Math = System.Math;
     /// <summary>
     /// Drives custom window chrome: margins, resize borders, dock state, the dim overlay and the
     /// license lock overlay.

@@ -7,6 +7,6 @@ namespace Common.Builders.Common
     /// </summary>
     public interface IIconBuilder<out T>
     {
-        T SetIcon(Enum icon);
+        T SetIcon(System.Enum icon);
     }
 }

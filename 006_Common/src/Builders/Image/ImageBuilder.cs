@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using Common.Interfaces.Document;
-using Common.Utilities;
 
 namespace Common.Builders.Image
 {

@@ -5,6 +5,7 @@ using Common.Geometry;
 using Common.Interfaces.Geometry;
 
 namespace Common.ExtensionMethods.Geometry {
+    using Math = System.Math;
     public static class BoundingBox2DExtensionMethods {
         /// <summary>
         /// The ToList makes the filter run straight away, not when the result is enumerated.

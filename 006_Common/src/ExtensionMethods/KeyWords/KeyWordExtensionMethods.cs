@@ -4,6 +4,7 @@ using System.Linq;
 using Common.Builders.Common;
 
 namespace Common.ExtensionMethods.KeyWords {
+    using Math = System.Math;
     public static class KeyWordExtensionMethods {
         /// <summary>
         /// Weights earlier keywords more heavily. A keyword found in the source adds the current

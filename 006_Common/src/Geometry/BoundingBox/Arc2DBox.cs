@@ -5,6 +5,7 @@ using System.Linq;
 
 namespace Common.Geometry.BoundingBox
 {
+    using Math = System.Math;
     /// <summary>
     /// Computes the axis-aligned bounding box of an arc from its endpoints and from any axis
     /// extremes the arc passes through.

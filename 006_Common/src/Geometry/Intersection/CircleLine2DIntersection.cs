@@ -7,6 +7,7 @@ using Common.Interfaces;
 
 namespace Common.Geometry.Intersection
 {
+    using Math = System.Math;
     // https://mathworld.wolfram.com/Circle-LineIntersection.html
     internal sealed class CircleLine2DIntersection : ICalculate<IList<Point2D>>
     {

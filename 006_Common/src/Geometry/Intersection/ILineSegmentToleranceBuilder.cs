@@ -1,7 +1,7 @@
 namespace Common.Geometry.Intersection
 {
-    using Common.Implementations.Builders;
-    using Common.Interfaces;
+    using global::Common.Implementations.Builders;
+    using global::Common.Interfaces;
 
     /// <summary>
     /// Fluent step that either calculates directly or chooses whether parallel overlaps count

@@ -1,7 +1,7 @@
 namespace Common.Geometry.LineRayCalculations
 {
     using System.Collections.Generic;
-    using Common.Interfaces;
+    using global::Common.Interfaces;
 
     /// <summary>
     /// Collects 2D geometry parts and answers ray queries against them; each query returns a

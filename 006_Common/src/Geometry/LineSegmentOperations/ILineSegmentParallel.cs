@@ -2,12 +2,11 @@ namespace Common.Geometry.LineSegmentOperations
 {
 	using System.Collections.Generic;
 	using Common;
-	using Common.Geometry;
-	using Common.Geometry.Dimensions3D;
-	using Common.Interfaces;
-	using Common.Interfaces.Geometry.Dimensions3D;
-	using Common.Interfaces.Math;
-	using Common.Math;
+	using global::Common.Geometry;
+	using global::Common.Interfaces;
+	using global::Common.Interfaces.Geometry.Dimensions3D;
+	using global::Common.Interfaces.Math;
+	using global::Common.Math;
 
 	/// <summary>
 	/// Maps parallel segments onto one shared line as 1D values and back again.

@@ -1,7 +1,6 @@
 namespace Common.Geometry.LineSegmentOperations
 {
 	using System.Collections.Generic;
-	using Common.Geometry.Dimensions3D;
 
 	/// <summary>
 	/// A point on a segment expressed as 1D values along that segment.

@@ -41,9 +41,7 @@ namespace Common.Geometry.LineSegmentOperations
                 // A single touching point is not a segment and is skipped.
                 if (overlappings.Count >= 2)
                 {
-                    var newLineSegment = LineSegment1D.NewLineSegment();
-                    newLineSegment.Point1(overlappings[0]);
-                    newLineSegment.Point2(overlappings[1]);
+                    var newLineSegment = LineSegment1D.NewLineSegment().Point1(overlappings[0]).Point2(overlappings[1]);
                     if (newLineSegment.IsPositiveDirection() != first.IsPositiveDirection())
                     {
                         newLineSegment.SwitchDirection();

@@ -20,6 +20,11 @@ namespace Common.InversionOfControl.Base
         /// </summary>
         public static ILogger Logger => GetAll<ILogger>().FirstOrDefault();
 
+        /// <summary>
+        /// The general texts; callers name progress dialogs by its keys (nameof).
+        /// </summary>
+        public static Common.Language.Default.DefaultLanguage Language => Get<Common.Language.Default.DefaultLanguage>();
+
         public static T Get<T>() => Kernel.Get<T>();
 
         public static IEnumerable<T> GetAll<T>() => Kernel.GetAll<T>();

@@ -5,6 +5,7 @@ using System.Reflection;
 
 namespace Common.Services.Settings
 {
+    using File = System.IO.File;
     /// <summary>
     /// Builds a stamp from the entry assembly's file version and UTC creation time.
     /// DataServiceSettings compares it with the saved stamp to detect a new installation.

@@ -4,10 +4,10 @@ using System.Linq;
 using Common.File.IO.Settings;
 using Common.Models.RecentFiles;
 using Common.Models.Settings;
-using MoreLinq.Extensions;
 
 namespace Common.Services.Settings
 {
+    using File = System.IO.File;
     /// <summary>
     /// Holds one settings object and one recent-files object in memory. Every Update method writes
     /// the whole settings object straight back through Save.

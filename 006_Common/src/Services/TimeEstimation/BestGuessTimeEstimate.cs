@@ -7,6 +7,7 @@ using Common.ExtensionMethods;
 
 namespace Common.Services.TimeEstimation
 {
+    using Math = System.Math;
     /// <summary>
     /// Picks an estimate for one file by fitting lines through earlier timings against size,
     /// iteration count and their product, and keeps the fit with the smallest spread of distances

@@ -15,12 +15,11 @@ using Common.ViewModels.Base;
 using Common.ViewModels.Dialogs;
 using Common.ViewModels.Dialogs.VerifyBox;
 using Common.ViewModels.Dialogs.VerifyCancelBox;
-using Common.ViewModels.Dialogs.YesNoCancelBox;
-using Common.ViewModels.Dialogs.YesNoDialogBox;
 using Common.ViewModels.Dialogs.Open;
 
 namespace Common.ViewModels.FileControl
 {
+    using File = System.IO.File;
     /// <summary>
     /// Lists recent files and imports a file picked from a dialog or from that list, asking first
     /// whether to save the file that is open now.

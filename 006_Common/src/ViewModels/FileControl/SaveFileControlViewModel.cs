@@ -9,8 +9,6 @@ using Common.Language.SaveFileControl;
 using Common.Services;
 using Common.Services.ProjectInformation;
 using Common.ViewModels.Base;
-using Common.ViewModels.Dialogs.YesNoCancelBox;
-using Common.ViewModels.Dialogs.YesNoDialogBox;
 
 
 namespace Common.ViewModels.FileControl

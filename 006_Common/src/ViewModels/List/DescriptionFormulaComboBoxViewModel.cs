@@ -11,7 +11,7 @@ namespace Common.ViewModels.List
         /// <summary>
         /// Stored as Enum, so Equals on the setter compares boxed values by type and value.
         /// </summary>
-        private Enum enumValue;
+        private System.Enum enumValue;
         private int id;
         private string primaryDescription;
         private string secondaryDescription;
@@ -25,7 +25,7 @@ namespace Common.ViewModels.List
         /// <summary>
         /// Witch enum value returns this liste item
         /// </summary>
-        public Enum Enum
+        public System.Enum Enum
         {
             get => enumValue;
             set

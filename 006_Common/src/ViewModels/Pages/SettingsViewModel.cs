@@ -19,6 +19,7 @@ using Common.ViewModels.Language;
 
 namespace Common.ViewModels.Pages
 {
+    using File = System.IO.File;
     /// <summary>
     /// View model for the settings page
     /// </summary>

@@ -9,7 +9,7 @@ namespace Common.ViewModels.Text
 	public sealed class TextStyleViewModel : InputViewModel
 	{
 		private TextStylesEnum style = TextStylesEnum.Default;
-		private TextAlignmentEnum textAlignment = TextAlignmentEnum.Default;
+		private TextAlignmentEnum textAlignment = TextAlignmentEnum.Unknown;
 		private string text;
 
 		public TextStylesEnum Style

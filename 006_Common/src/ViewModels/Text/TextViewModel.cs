@@ -10,7 +10,7 @@ namespace Common.ViewModels.Text
 	{
 		private FontSize fontSize = FontSize.None;
 		private FontWeightEnum fontWeight;
-		private TextAlignmentEnum textAlignment = TextAlignmentEnum.Default;
+		private TextAlignmentEnum textAlignment = TextAlignmentEnum.Unknown;
 		private string text;
 
 		public FontSize FontSize

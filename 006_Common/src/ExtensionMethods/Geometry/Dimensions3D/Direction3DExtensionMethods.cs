@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace Common.ExtensionMethods.Geometry.Dimensions3D
 {
+    using Math = System.Math;
     /// <summary>
     /// Direction helpers; the overloads without a tolerance use 6 decimal places.
     /// </summary>

@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace Common.ExtensionMethods.Geometry.Dimensions3D
 {
+    using Math = System.Math;
     /// <summary>
     /// Filters, deduplicates and groups 3D lines. Plane tests use 12 decimal places; line equality
     /// uses the default tolerance unless one is given.

@@ -5,6 +5,7 @@ using Common.Geometry.Builder.Common;
 
 namespace Common.Geometry.Builder.Arc
 {
+    using Math = System.Math;
     /// <summary>
     /// Fluent builder for an arc: center, radius, an optional rotation, start angle, then end
     /// angle, which triggers the build.

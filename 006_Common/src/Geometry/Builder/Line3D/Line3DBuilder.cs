@@ -6,6 +6,7 @@ using Common.Geometry.Builder.Common;
 
 namespace Common.Geometry.Builder.Line3D
 {
+    using Math = System.Math;
     /// <summary>
     /// Fluent builder for an infinite 3D line. Its rules are the same as LineRay3DBuilder: a start
     /// point, then an end point or a direction.

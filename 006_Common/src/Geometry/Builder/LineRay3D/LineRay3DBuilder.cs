@@ -7,6 +7,7 @@ using Common.Geometry.Builder.Line3D;
 
 namespace Common.Geometry.Builder.LineRay3D
 {
+    using Math = System.Math;
     /// <summary>
     /// Fluent builder for a 3D ray. It takes a start point and then either an end point or a
     /// direction vector; both paths build through Build.

@@ -4,6 +4,7 @@ using Common.InversionOfControl.FluentAPI;
 
 namespace Common.Geometry.Builder.LineSegment1D
 {
+    using Math = System.Math;
     /// <summary>
     /// Fluent builder for a 1D segment. Point1 only stores the value, and Point2 validates and
     /// builds.

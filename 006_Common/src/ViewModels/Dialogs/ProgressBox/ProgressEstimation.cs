@@ -15,6 +15,7 @@ using Newtonsoft.Json.Serialization;
 
 namespace Common.ViewModels.Dialogs.ProgressBox
 {
+    using Math = System.Math;
     public class ProgressEstimation : IProgressEstimation, INewProgressEstimationBuilder
     {
         private const string TimeFormat = "hh':'mm':'ss";

@@ -8,7 +8,7 @@ namespace Common.ViewModels.Dialogs.ProgressBox.Builders
     /// Read and control side of the progress estimates used by the progress dialog and by the
     /// working code.
     /// </summary>
-    public interface IProgressEstimation
+    public interface IProgressEstimation : INewProgressEstimationBuilder
     {
         bool IsDefined { get; set; }
     
