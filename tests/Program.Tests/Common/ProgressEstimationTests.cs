@@ -1,0 +1,31 @@
+using Common.FileManagement;
+using Common.Implementations.Document;
+using Common.InversionOfControl.Base;
+using Common.ViewModels.Dialogs.ProgressBox;
+using Xunit;
+
+namespace Program.Tests.Common
+{
+    /// <summary>
+    /// The progress box's estimation as working code drives it: a named estimate with size and
+    /// iterations, a message per iteration, and the remaining time in the box's own words.
+    /// </summary>
+    public class ProgressEstimationTests
+    {
+        [Fact]
+        public void NewEstimateShowsItsRemainingTimeAndReadingMessage()
+        {
+            using var locations = new TestFileLocations();
+            IoC.Kernel.Rebind<IDefaultFileLocations>().ToConstant(locations);
+            IoC.Kernel.Rebind<IFileManager>().To<FileManager>();
+            var estimation = new ProgressEstimation { DialogMessageBuilder = new TextStringStringBuilder() };
+
+            estimation.AddNewTimeEstimates("ImportFile").SetObjectSize(100L).SetIterations(4).ReadingMessage("Reading the model");
+
+            Assert.Equal("approximately 1 seconds left", estimation.GetStringEstimatedCompileTimeLeft());
+            estimation.StartIteration("ImportFile");
+            Assert.Equal("Reading the model", estimation.DialogMessageBuilder.Text);
+            Assert.False(estimation.CancelBackGroundWorker());
+        }
+    }
+}
