@@ -96,7 +96,7 @@ namespace Common.Services
             OnUiThread(() =>
             {
                 var dark = theme == Theme.Dark;
-                Application.Current.Resources["BackgroundBrush"] = new SolidColorBrush(dark ? Color.FromRgb(0x2D, 0x2D, 0x30) : Colors.White);
+                Application.Current.Resources["BackgroundBrush"] = new SolidColorBrush(dark ? System.Windows.Media.Color.FromRgb(0x2D, 0x2D, 0x30) : Colors.White);
                 Application.Current.Resources["ForegroundBrush"] = new SolidColorBrush(dark ? Colors.White : Colors.Black);
                 return true;
             });
