@@ -95,7 +95,7 @@ namespace Domain.Models.Dimension
         /// Builds one transfer object from the whole model. Project information is copied field by
         /// field from two sources: Guid and the calculation settings come from
         /// OtherProjectInformation, while Name, Number, DocumentNumber and Description come from
-        /// DefaultProjectInformation. Both must be set, as must PrintSettings, or this throws
+        /// DefaultProjectInformation. Both must be set, as must PrintSettings and EyeshotSettings, or this throws
         /// before any list is converted.
         /// </summary>
         public DimensionContextDto ConvertToDto()
@@ -132,6 +132,7 @@ namespace Domain.Models.Dimension
                     IsCalculated = OtherProjectInformation.IsCalculated,
                 },
                 PrintSettings = ((PrintSettings)PrintSettings).ConvertToDto(),
+                EyeshotSettings = ((EyeshotSettings)EyeshotSettings).ConvertToDto(),
                 Materials = DtoListConverter<DataTransferObject.Material.MaterialDto, IMaterial>(Materials),
                 Concrete = DtoListConverter<DataTransferObject.Material.Types.ConcreteDto, IConcrete>(Concrete),
                 Steel = DtoListConverter<DataTransferObject.Material.Types.SteelDto, ISteel>(Steel),
