@@ -70,7 +70,7 @@ namespace Domain.License
 
                 consumptionResult = await ConsumeLicenseBit(licenseType);
 
-                if (consumptionResult == LicenseBitConsumptionResult.Ok)
+                if (consumptionResult == LicenseBitConsumptionResult.Success)
                 {
                     UpdateLicenseInfo(licenseType);
                     return true;
