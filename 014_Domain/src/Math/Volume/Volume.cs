@@ -5,7 +5,7 @@ using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Interface;
 using System.Linq;
-namespace Domain.Math.Volume
+namespace Domain.Mathematics.Volume
 {
     /// <summary>
     /// Sums signed per-edge contributions of a shape's outer boundary and its holes about a plane,

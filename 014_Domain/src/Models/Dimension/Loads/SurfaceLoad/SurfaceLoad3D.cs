@@ -18,7 +18,7 @@ using Common.Services;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.Loads.SurfaceLoad;
 using Domain.Interfaces;
-using Domain.Math.Volume;
+using Domain.Mathematics.Volume;
 using Domain.Models.Dimension.GeometryParts;
 
 namespace Domain.Models.Dimension.Loads.SurfaceLoad
