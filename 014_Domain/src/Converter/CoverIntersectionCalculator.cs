@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
 using Common.Math;
-using Domain.DataRepositories;
-using Domain.Extension.Mark.Covers;
-using Domain.Extension.Mark;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Services.Element;
-using Domain.Services.Element.RealEnvironment;
 using Domain.Services.Section;
 using Domain.UnitOfWork;
-using Domain.Validation.Helper.Converter;
 using Domain.Models.Dimension.Mark.Covers;
 
 namespace Domain.Converter

@@ -1,15 +1,10 @@
 using Common.Enum;
 using Common.Geometry;
-using Domain.DataRepositories;
 using Domain.DataTransferObject.Enums;
-using Domain.Extension.Mark.Covers;
-using Domain.Extension.Mark;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Services.Element;
-using Domain.Services.Element.RealEnvironment;
 using Domain.Services.Section;
 using Domain.UnitOfWork;
-using Domain.Validation.Helper.Converter;
 using System;
 using System.Collections.Generic;
 using System.Linq;

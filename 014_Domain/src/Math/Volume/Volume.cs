@@ -3,7 +3,6 @@ using Common.Interfaces.Geometry;
 using common = Common.Math.Volume;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.GeometryParts;
-using Domain.Models.Dimension.Interface;
 using System.Linq;
 namespace Domain.Mathematics.Volume
 {

@@ -1,5 +1,4 @@
 using Common.Enum;
-using Common.Logger.Interface;
 using Common.ViewModels.Dialogs.MessageBox;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Settings.Eyeshot;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Common.Extensions;
 using Common.Geometry;
 using Domain.Models.Dimension.Mark;
 using Domain.UnitOfWork;

@@ -1,5 +1,4 @@
 using System;
-using Domain.Capacity;
 using DataStructureDimension.Enums;
 using System.Collections.Generic;
 

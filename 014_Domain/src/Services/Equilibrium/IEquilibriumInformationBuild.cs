@@ -9,7 +9,6 @@ using Domain.Models.Dimension.Mark.Covers;
 using Domain.Services.Element;
 using Common.Geometry;
 using Domain.DataTransferObject.Enums;
-using Common.Fluent.Exceptions;
 
 namespace Domain.Services.Equilibrium
 {

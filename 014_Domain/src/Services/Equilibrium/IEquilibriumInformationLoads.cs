@@ -7,7 +7,6 @@ using Domain.Models.Dimension.Mark.Covers;
 using Domain.Services.Element;
 using Common.Geometry;
 using Domain.DataTransferObject.Enums;
-using Common.Fluent.Exceptions;
 using Domain.Models.Dimension.LoadCombination;
 
 namespace Domain.Services.Equilibrium

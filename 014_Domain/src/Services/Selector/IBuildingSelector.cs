@@ -1,7 +1,6 @@
 using Common.Interfaces.Common;
 using Common.InversionOfControl.FluentAPI;
 using DataStructureDimension.Enums;
-using Domain.Models.Dimension.GeometryParts.ShellPart;
 using Domain.Services.Material.Concrete;
 using Domain.Services.Selector.Elements;
 using Domain.Services.Selector.Loads;

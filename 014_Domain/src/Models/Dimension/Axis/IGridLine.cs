@@ -1,6 +1,5 @@
 using Common.Geometry;
 using Common.Interfaces.Geometry;
-using Common.Interfaces.Geometry.Dimensions2D;
 using Common.Interfaces.Geometry.Dimensions3D;
 
 namespace Domain.Models.Dimension.Axis

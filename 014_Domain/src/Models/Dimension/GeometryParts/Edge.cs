@@ -1,11 +1,7 @@
 using Common.FileManagement;
-using Common.CExtensions.Base;
-using Common.CExtensions.Logger;
 using Common.Geometry;
 using Common.Geometry.Builder;
 using Common.Geometry.Builder.Line;
-using Common.Geometry.Builder.Start2DPoint;
-using Common.Geometry.Builder.StartAngle;
 using Common.Geometry.Common;
 using Common.Geometry.EqualityComparer;
 using Common.Geometry.LineRayCalculations;
@@ -23,7 +19,6 @@ using System.Linq;
 using System.Text;
 using Common.ExtensionMethods;
 using Common.ExtensionMethods.Geometry;
-using Common.Geometry.Common.Logger;
 
 namespace Domain.Models.Dimension.GeometryParts
 {

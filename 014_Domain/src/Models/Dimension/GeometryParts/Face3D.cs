@@ -1,4 +1,3 @@
-using Common.Domain.Models.Dimension;
 using Common.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;
 using Domain.Services.Print.ProjectViewOn2DPlane;

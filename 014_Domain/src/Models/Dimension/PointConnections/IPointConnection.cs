@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Forces;
 using Common.Geometry;
 using Common.InversionOfControl;
 using Common.FileManagement;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Domain.Models.Dimension.Stiffness;
-using Common.Forces;
 using Common.InversionOfControl;
 using Common.FileManagement;
 

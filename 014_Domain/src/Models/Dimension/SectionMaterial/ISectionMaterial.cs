@@ -1,7 +1,6 @@
 using System;
 using Common;
 using Common.FileManagement;
-using DataStructure.Material;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Section;
 using MaterialType = Domain.DataTransferObject.Enums.MaterialType;

@@ -1,4 +1,3 @@
-using DataStructure.Stiffness;
 using Domain.DataTransferObject.Stiffness;
 using System;
 using Common.FileManagement;

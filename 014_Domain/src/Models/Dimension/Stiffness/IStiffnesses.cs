@@ -1,7 +1,6 @@
 using Common.FileManagement;
 using Common.Geometry;
 using Common.Interfaces.Geometry;
-using DataStructure.Stiffness;
 using Domain.DataTransferObject.Stiffness;
 using System;
 

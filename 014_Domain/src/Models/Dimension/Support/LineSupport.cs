@@ -2,7 +2,6 @@ using Common.Geometry;
 using Common.Geometry.Builder.Quaternion;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.Support;
-using Domain.Extensions;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.DimensionResult;
 using System;

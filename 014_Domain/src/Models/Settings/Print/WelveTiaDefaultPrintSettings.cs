@@ -1,6 +1,5 @@
 using System;
 using Common.FileManagement;
-using Common.ImplicitCast;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Print;
 

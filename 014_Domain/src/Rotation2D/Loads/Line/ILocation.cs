@@ -5,7 +5,6 @@ using Common.Geometry;
 using Common.Geometry.Common;
 using Common.Interfaces;
 using Common.Interfaces.Geometry;
-using Common.Serializer;
 
 namespace Domain.Rotation2D.Loads.Line
 {

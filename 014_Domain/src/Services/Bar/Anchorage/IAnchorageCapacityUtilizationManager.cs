@@ -1,5 +1,4 @@
 using System;
-using Domain.Capacity;
 using System.Collections.Generic;
 
 namespace Domain.Services.Bar.Anchorage

@@ -1,11 +1,9 @@
 using System;
-using Common.Fluent.Exceptions;
 using Domain.Models.Dimension.Loads;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Models.Dimension.Loads.SurfaceLoad;
 using Domain.Models.Dimension.LoadCombination;
-using Domain.Services.LoadCases;
 using Domain.Services.LoadCombinations;
 
 namespace Domain.Services.LoadCombinations.Builders

@@ -1,6 +1,5 @@
 using Domain.Models.Dimension;
 using Domain.Services.Plane;
-using Domain.Models.Dimension.Plane;
 
 
 namespace Domain.UnitOfWork.Repository.Loads

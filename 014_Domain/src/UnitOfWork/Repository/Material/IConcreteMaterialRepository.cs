@@ -1,8 +1,6 @@
 using System;
 using Domain.Models.Dimension.Material.Types;
 using Common.Enum;
-using Common.Helper;
-using Domain.MapperDTOToDomain.Dimension.Material;
 using DataStructureDimension.Enums;
 
 namespace Domain.UnitOfWork.Repository.Material

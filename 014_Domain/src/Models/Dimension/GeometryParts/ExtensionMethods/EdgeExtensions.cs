@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.CAD.Anchor.Point.Enum;
 using Common.ExtensionMethods;
 using Common.FileManagement;
 using Common.Geometry;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Domain.Interfaces;
 using Domain.Models.Dimension.ElementDefinition;
-using Common.DataStructure;
 using Common.Geometry;
 using Common.Interfaces.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;

@@ -12,9 +12,6 @@ using Common.Services;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.Loads.LineLoad;
 using Domain.Models.Dimension.ElementDefinition;
-using Domain.Models.Dimension.Load;
-using Domain.Models.Dimension.Load.Case;
-using Domain.Models.Dimension.Load.Combination;
 
 namespace Domain.Models.Dimension.Loads.LineLoad
 {

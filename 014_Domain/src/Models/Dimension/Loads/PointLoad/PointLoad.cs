@@ -9,9 +9,6 @@ using Common.Services;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.Loads.PointLoad;
 using Domain.Models.Dimension.ElementDefinition;
-using Domain.Models.Dimension.Load;
-using Domain.Models.Dimension.Load.Case;
-using Domain.Models.Dimension.Load.Combination;
 using Ninject;
 
 namespace Domain.Models.Dimension.Loads.PointLoad

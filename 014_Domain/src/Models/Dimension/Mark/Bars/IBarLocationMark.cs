@@ -2,7 +2,6 @@ using Domain.Models.Dimension.EndConditions;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Interfaces;
 using Domain.Services.Element;
-using Common.Forces;
 using Common.Geometry;
 using Common.Interfaces;
 using Common.Interfaces.Forces;

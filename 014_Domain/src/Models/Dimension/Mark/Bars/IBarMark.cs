@@ -6,7 +6,6 @@ using Domain.Models.Dimension.EndConditions;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Mark.Bars.Truss;
 using Domain.Models.Dimension.Section;
-using Common.Forces;
 using Common.Geometry;
 using Common.Interfaces;
 using Common.Interfaces.Forces;

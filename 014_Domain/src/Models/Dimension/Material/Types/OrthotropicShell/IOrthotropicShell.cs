@@ -1,4 +1,3 @@
-using Common.Forces;
 using Common.Geometry;
 using Common.InversionOfControl;
 
