@@ -4,6 +4,7 @@ using Common.Geometry;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.GeometryParts;
 using GeometryMerge;
+using Contour = Domain.Models.Dimension.GeometryParts.Contour;
 
 
 namespace Domain.Services.Geometry

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common.FileManagement;
 using Common.Geometry;
-using Domain.Interfaces;
 using Domain.Models.Dimension.FEMResult;
 
 namespace Domain.Models.Dimension.BarShellResult

@@ -10,7 +10,6 @@ namespace Domain.Models.Dimension.DimensionResult
     /// Result of one load combination on one line of one element, held as force and moment
     /// distributions along that line.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IDimensionResult : IModel
     {
         Guid LoadCombinationGuid { get; set; }

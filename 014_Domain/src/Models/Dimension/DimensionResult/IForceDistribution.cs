@@ -7,7 +7,6 @@ namespace Domain.Models.Dimension.DimensionResult
     /// <summary>
     /// Force or moment along a line, split into X, Y and Z components, each a list of line pieces.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IForceDistribution : IClear<IForceDistribution>
     {
         List<ILineDistribution> X { get; set; }

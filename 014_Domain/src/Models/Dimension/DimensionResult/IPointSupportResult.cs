@@ -7,7 +7,6 @@ namespace Domain.Models.Dimension.DimensionResult
     /// <summary>
     /// Force and moment at one point support for one load combination.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IPointSupportResult : IModel, ICloneable<IPointSupportResult>
     {
         System.Guid LoadCombinationGuid { get; set; }

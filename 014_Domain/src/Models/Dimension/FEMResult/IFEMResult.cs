@@ -15,7 +15,6 @@ namespace Domain.Models.Dimension.FEMResult
     /// FEM forces and moments sampled at positions along one line of an element for one load
     /// combination.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IFEMResult : IModel, ICloneable<IFEMResult>, IObjectRotation<IFEMResult>
     {
         /// <summary>

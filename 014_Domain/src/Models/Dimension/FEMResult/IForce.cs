@@ -11,7 +11,6 @@ namespace Domain.Models.Dimension.FEMResult
     /// <summary>
     /// Force in local member system
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IForce : ICloneable<IForce>, IFloatingEquatable<IForce>, IEquatable<IForce>,
         IAddSubtractPoint<IForce, Point3D>
     {

@@ -10,7 +10,6 @@ namespace Domain.Models.Dimension.FEMResult
     /// <summary>
     /// Force and moment at one position along a member line.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface ILineResult : ICloneable<ILineResult>, IObjectRotation<ILineResult>
     {
         /// <summary>

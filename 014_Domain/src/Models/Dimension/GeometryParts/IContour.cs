@@ -14,7 +14,6 @@ namespace Domain.Models.Dimension.GeometryParts
     /// <summary>
     /// A closed loop of edges; a plate outline or a hole.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IContour : IGeometryObject<IContour>, ICloneable<IContour>, ICommonClosedGeometry2D
     {
         #region Properties

@@ -18,7 +18,6 @@ namespace Domain.Models.Dimension.GeometryParts
     /// <summary>
     /// One edge of a contour; EdgeType decides whether Points describe a line or an arc.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IEdge : IGeometryObject<IEdge>, ICloneable<IEdge>, ICommonGeometry2D,
         ILine2DExtensions, IDirection<Point2D>, ILineSegment2DExtension, ICommonClosedGeometry2D
     {

@@ -12,7 +12,6 @@ namespace Domain.Models.Dimension.GeometryParts
     /// <summary>
     /// A plate outline with holes; checks and areas treat holes as cut out.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IGeometry : IGeometryObject<IGeometry>, ICloneable<IGeometry>, ICommonClosedGeometry2D
     {
         #region Properties

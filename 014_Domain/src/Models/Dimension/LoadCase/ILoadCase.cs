@@ -6,7 +6,6 @@ namespace Domain.Models.Dimension.LoadCase
     /// <summary>
     /// A named load case with a duration class and a self weight flag.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface ILoadCase : IModel
     {
         string Name { get; set; }

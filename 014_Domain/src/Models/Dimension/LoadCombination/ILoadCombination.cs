@@ -8,7 +8,6 @@ namespace Domain.Models.Dimension.LoadCombination
     /// <summary>
     /// A load combination and its analysis settings.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface ILoadCombination : IModel
     {
         /// <summary>

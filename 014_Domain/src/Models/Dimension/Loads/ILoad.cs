@@ -13,7 +13,6 @@ namespace Domain.Models.Dimension.Loads
     /// <summary>
     /// A load belonging to one load case and possibly assigned to an element.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface ILoad : IModel, IEquilibriumVector, I3DLocationChecks, IPlaneChecks, IBox3DExtension, IMinMax<double>
     {
         Guid LoadCaseGuid { get; set; }

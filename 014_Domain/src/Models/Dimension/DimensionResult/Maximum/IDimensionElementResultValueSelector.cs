@@ -10,7 +10,6 @@ namespace Domain.Models.Dimension.DimensionResult.Maximum
     /// <summary>
     /// Collects dimension results of one element and hands out a selector per line.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IDimensionElementResultValueSelector : IAddBuilder<IDimensionElementResultValueSelector,
         IDimensionResult>, IFluentInterface
     {

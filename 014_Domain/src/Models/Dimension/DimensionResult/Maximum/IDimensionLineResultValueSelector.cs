@@ -10,7 +10,6 @@ namespace Domain.Models.Dimension.DimensionResult.Maximum
     /// <summary>
     /// Picks extreme values over the results of one line, each tied to the Guid it came from.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IDimensionLineResultValueSelector : IAddBuilder<IDimensionLineResultValueSelector,
         IDimensionResult>, IFluentInterface
     {

@@ -8,7 +8,6 @@ namespace Domain.Models.Dimension.DimensionResult.Maximum
     /// <summary>
     /// Keeps a value selector for each element, found by its element Guid.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IElementsResultValueSelector<out TValueSelector, TResultType> :
         IAddBuilder<IElementsResultValueSelector<TValueSelector, TResultType>, TResultType>, IFluentInterface
     {

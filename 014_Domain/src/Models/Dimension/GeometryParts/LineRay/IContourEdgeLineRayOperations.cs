@@ -6,7 +6,6 @@ namespace Domain.Models.Dimension.GeometryParts.LineRay
     /// <summary>
     /// Inside checks built on a ray query, after a tolerance has been set.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IContourEdgeLineRayOperations : IGeometryLineRayOperations, IToleranceBuilder<IContourEdgeLineRayOperations>
     {
         bool IsInside();

@@ -8,7 +8,6 @@ namespace Domain.Models.Dimension.GeometryParts.LineRay
     /// <summary>
     /// Results of a ray cast against a geometry.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IGeometryLineRayOperations
     {
         /// <summary>

@@ -6,7 +6,6 @@ namespace Domain.Models.Dimension.LoadCombination.LoadCase
     /// <summary>
     /// Link row: one load case taking part in one combination.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface ILoadCombinationLoadCase : IModel
     {
         /// <summary>

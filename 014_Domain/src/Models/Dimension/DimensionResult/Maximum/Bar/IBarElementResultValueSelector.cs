@@ -9,7 +9,6 @@ namespace Domain.Models.Dimension.DimensionResult.Maximum.Bar
     /// <summary>
     /// Collects FEM results of one bar element and gives a selector per force type.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IBarElementResultValueSelector : IAddBuilder<IBarElementResultValueSelector, IFEMResult>,
         IFluentInterface
     {

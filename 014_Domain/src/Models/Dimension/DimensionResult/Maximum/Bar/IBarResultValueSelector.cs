@@ -12,7 +12,6 @@ namespace Domain.Models.Dimension.DimensionResult.Maximum.Bar
     /// <summary>
     /// Picks minimum and maximum values over added FEM results, each tied to its source Guid.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IBarResultValueSelector : IAddBuilder<IBarResultValueSelector, IFEMResult>, IFluentInterface, IAnyLoad
     {
 
