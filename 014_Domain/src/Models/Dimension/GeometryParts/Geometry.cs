@@ -360,7 +360,7 @@ namespace Domain.Models.Dimension.GeometryParts
             return OuterGeometry.GetMinimumSizesXY();
         }
 
-        public IDirection2DBuilder<IEdgeLineRayOperations> LineRay(Point2D point) => new EdgeLineRayOperations(point);
+        public IDirection2DBuilder<IEdgeLineRayOperations> LineRay(Point2D point) => new EdgeLineRayOperations(point, OuterGeometry.Edges.Concat(Holes.SelectMany(hole => hole.Edges)));
 
         public BoundingBox2D GetBoundingBox2D() =>
             new BoundingBox2D(GetMinimumSizesXY(), GetMaximumSizesXY());
