@@ -7,6 +7,8 @@ using Domain.Services.Enum;
 
 namespace Domain.Services.EdgeConnectionReactions
 {
+    // Inside Domain.Services the name Plane is also the namespace Domain.Services.Plane.
+    using Plane = global::Common.Geometry.Plane;
     /// <summary>
     /// Extreme edge connection forces for one force type, gathered over a plane, a set of elements
     /// or one element.

@@ -12,6 +12,8 @@ using Domain.Models.Dimension.Storey;
 
 namespace Domain.Services.Element
 {
+    // Inside Domain.Services the name Plane is also the namespace Domain.Services.Plane.
+    using Plane = global::Common.Geometry.Plane;
     /// <summary>
     /// Element paired with its mark; TMark is covariant, so a definition with a specific mark can
     /// be used where one with IElementMark is expected.

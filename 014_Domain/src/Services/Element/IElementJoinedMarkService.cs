@@ -12,6 +12,8 @@ using Domain.Services.Bar.Anchorage;
 
 namespace Domain.Services.Element
 {
+    // Inside Domain.Services the name Plane is also the namespace Domain.Services.Plane.
+    using Plane = global::Common.Geometry.Plane;
 	/// <summary>
 	/// Element queries joined with their marks, grouped by element kind and filtered by guid, plane
 	/// or storey.

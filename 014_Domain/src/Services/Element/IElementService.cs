@@ -11,6 +11,8 @@ using Domain.Models.Dimension.Material;
 
 namespace Domain.Services.Element
 {
+    // Inside Domain.Services the name Plane is also the namespace Domain.Services.Plane.
+    using Plane = global::Common.Geometry.Plane;
 	/// <summary>
 	/// Geometry, mark and plane lookups made from element guids or element instances.
 	/// </summary>

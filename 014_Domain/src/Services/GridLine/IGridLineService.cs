@@ -3,6 +3,8 @@ using Domain.DataTransferObject.Enums;
 
 namespace Domain.Services.GridLine
 {
+    // Inside Domain.Services the name Plane is also the namespace Domain.Services.Plane.
+    using Plane = global::Common.Geometry.Plane;
     /// <summary>
     /// Gridline naming for planes.
     /// </summary>

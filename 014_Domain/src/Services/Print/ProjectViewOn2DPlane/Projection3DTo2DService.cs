@@ -6,6 +6,8 @@ using Domain.Models.Dimension.GeometryParts;
 
 namespace Domain.Services.Print.ProjectViewOn2DPlane
 {
+    // Inside Domain.Services the name Plane is also the namespace Domain.Services.Plane.
+    using Plane = global::Common.Geometry.Plane;
     public class Projection3DTo2DService
     {
         /// <summary>
