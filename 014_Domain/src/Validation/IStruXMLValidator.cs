@@ -1,4 +1,3 @@
-using C = Common.Aspects.Common;
 using System.Xml.Schema;
 
 namespace Domain.Validation

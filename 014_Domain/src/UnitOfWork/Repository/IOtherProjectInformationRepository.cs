@@ -1,7 +1,6 @@
 using Domain.Models.Dimension.ProjectInformation;
 using System;
 using Domain.DataTransferObject.Enums;
-using Ninject.Infrastructure.Disposal;
 using Ninject;
 
 namespace Domain.UnitOfWork.Repository
