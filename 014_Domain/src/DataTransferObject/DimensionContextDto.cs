@@ -10,7 +10,11 @@ namespace Domain.DataTransferObject
     {
         public ProjectInformation.ProjectInformationDto ProjectInformation { get; set; }
         public Print.PrintSettingsDto PrintSettings { get; set; }
-        public Eyeshot.EyeshotSettingsDto EyeshotSettings { get; set; }
+        /// <summary>
+        /// Starts as a default instance, so a file written without the 3D view settings still
+        /// reads (the converter builds its settings from this without a null check).
+        /// </summary>
+        public Eyeshot.EyeshotSettingsDto EyeshotSettings { get; set; } = new Eyeshot.EyeshotSettingsDto();
         public List<DataTransferObject.Material.MaterialDto> Materials { get; set; }
         public List<DataTransferObject.Material.Types.ConcreteDto> Concrete { get; set; }
         public List<DataTransferObject.Material.Types.SteelDto> Steel { get; set; }
