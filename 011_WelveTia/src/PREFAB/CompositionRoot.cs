@@ -1,8 +1,25 @@
+using Common.File.IO.Settings;
 using Common.FileManagement;
 using Common.Implementations;
+using Common.Implementations.License;
+using Common.Interfaces.License;
 using Common.InversionOfControl;
 using Common.InversionOfControl.Base;
+using Common.Language;
+using Common.Services;
+using Common.Services.ProjectInformation;
+using Common.Services.Settings;
+using Common.ViewModels;
+using Domain.File.IO;
+using Domain.Language;
+using Domain.License;
+using Domain.Settings;
+using PribeDex.Eyeshot.Command;
+using PribeDex.Eyeshot.Interfaces;
+using WelveTia;
 using WelveTia.Implementations.Common.FileManagement;
+using WelveTia.Implementations.Common.InversionOfControl;
+using WelveTia.Implementations.Domain.Settings;
 
 namespace PREFAB
 {
@@ -16,8 +33,37 @@ namespace PREFAB
         {
             // File locations come first: the logger and the settings read them.
             IoC.Kernel.Bind<IDefaultFileLocations>().To<DefaultFileLocations>().InSingletonScope();
+            IoC.Kernel.Bind<IFileLocations>().To<FileLocations>().InSingletonScope();
             IoC.Kernel.Bind<ILogger>().To<Log>().InSingletonScope();
             IoC.Kernel.Bind<IFileManager>().To<FileManager>().InSingletonScope();
+
+            // Settings of the user and of the program.
+            IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
+            IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();
+            IoC.Kernel.Bind<IDataServiceSettings>().To<DataServiceSettings>().InSingletonScope();
+            IoC.Kernel.Bind<IDecimalSettings>().To<DecimalSettings>().InSingletonScope();
+            IoC.Kernel.Bind<ISupportedLanguages>().To<SupportedLanguages>();
+            IoC.Kernel.Bind<ISupportSavingFileTypes>().To<SupportSavingFileTypes>();
+            IoC.Kernel.Bind<ISetLanguage>().To<SetLanguage>();
+            IoC.Kernel.Bind<IMultipleInstanceCheckerService>().To<MultipleInstanceCheckerService>();
+            IoC.Kernel.Bind<IDefaultProjectInformationRepository>().To<DefaultProjectInformationRepository>().InSingletonScope();
+            IoC.Kernel.Bind<IApplicationInformation>().To<ApplicationInformation>().InSingletonScope();
+
+            // The window frame.
+            IoC.Kernel.Bind<ApplicationViewModel>().ToSelf().InSingletonScope();
+
+            // Licence: the licence system itself is bound by BindLicenseSystem.
+            IoC.Kernel.Bind<ILicenseSystemAccessor>().To<LicenseSystemAccessor>().InSingletonScope();
+            IoC.Kernel.Bind<INoLicenseService>().To<NoLicenseService>();
+            IoC.Kernel.Bind<IViewerModeResolver>().To<ViewerModeResolver>();
+            IoC.Kernel.Bind<ILicenseActivationNotifier>().To<LicenseActivationNotifier>().InSingletonScope();
+            IoC.Kernel.Bind<IUserNotifier>().To<UserNotifier>().InSingletonScope();
+
+            // The 3D view.
+            IoC.Kernel.Bind<IProjectManagerCommandHandler>().To<ProjectManagerCommandHandler>().InSingletonScope();
+
+            new CommonLanguage().SetupLanguageIoC();
+            new DomainLanguage().SetupLanguageIoC();
         }
     }
 }

@@ -5,7 +5,6 @@ using Common.FileManagement;
 using Common.InversionOfControl.Base;
 using Common.Services.Settings;
 using Common.ViewModels.Pages;
-using Domain.Language;
 using Domain.License;
 using PREFAB;
 using PREFAB.FileWatch;
@@ -26,7 +25,6 @@ namespace WelveTia
             var defaultFileLocations = IoC.Get<IDefaultFileLocations>();
             Directory.CreateDirectory(defaultFileLocations.OtherSettingsPathDirectoryPath);
             ConfigureLog4Net(defaultFileLocations.LoggerPath);
-            new DomainLanguage().SetupLanguageIoC();
             IoC.Logger.Info("PREFAB starting...");
 
             // The settings view model applies the saved theme and language as it loads them.
