@@ -1,6 +1,4 @@
-using Common.FileManagement;
 using Common.Implementations.Document;
-using Common.InversionOfControl.Base;
 using Common.ViewModels.Dialogs.ProgressBox;
 using Xunit;
 
@@ -15,9 +13,7 @@ namespace Program.Tests.Common
         [Fact]
         public void NewEstimateShowsItsRemainingTimeAndReadingMessage()
         {
-            using var locations = new TestFileLocations();
-            IoC.Kernel.Rebind<IDefaultFileLocations>().ToConstant(locations);
-            IoC.Kernel.Rebind<IFileManager>().To<FileManager>();
+            Start.TheProgram.Start();
             var estimation = new ProgressEstimation { DialogMessageBuilder = new TextStringStringBuilder() };
 
             estimation.AddNewTimeEstimates("ImportFile").SetObjectSize(100L).SetIterations(4).ReadingMessage("Reading the model");

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using Common.FileManagement;
+using Common.InversionOfControl.Base;
+using PREFAB;
+
+namespace Program.Tests.Start
+{
+    /// <summary>
+    /// The main program's wiring, made once for the whole test run as App makes it at the start,
+    /// with the user's folders pointed at a temporary folder of the tests.
+    /// </summary>
+    internal static class TheProgram
+    {
+        private static readonly Lazy<string> Folder = new(() =>
+        {
+            CompositionRoot.Bind();
+            var folder = Path.Combine(Path.GetTempPath(), "prefab-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var locations = IoC.Get<IDefaultFileLocations>();
+            locations.OtherSettingsPathDirectoryPath = folder;
+            locations.DefaultSettingsFilePath = Path.Combine(folder, "Default Settings.json");
+            locations.LoggerPath = Path.Combine(folder, "PREFABLogger.log");
+            locations.UserDirectoryLocation = folder;
+            return folder;
+        });
+
+        /// <summary>The tests' folder, once the program is wired.</summary>
+        public static string Start() => Folder.Value;
+    }
+}
