@@ -23,7 +23,7 @@ namespace PREFAB.FileWatch
 
         public void SetFEMDesignCalculationWatch()
         {
-            var hasActiveLicenseAsync = licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.VIEWER_MODE).Result;
+            var hasActiveLicenseAsync = licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Viewer).Result;
             if (hasActiveLicenseAsync)
             {
                 return;
