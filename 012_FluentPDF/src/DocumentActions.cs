@@ -136,7 +136,7 @@ namespace FluentPDF
         {
             // Wrapping the element in a borderless, zero-padding single-cell table lets it be laid
             // out in isolation so only its own width and height are measured.
-            Rectangle bbox = new Table(1)
+            Rectangle bbox = new iText.Layout.Element.Table(1)
                 .SetBorder(Border.NO_BORDER)
                 .AddCell(new Cell()
                     .SetPadding(0f)

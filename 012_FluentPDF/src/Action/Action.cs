@@ -22,7 +22,7 @@ namespace FluentPDF.Action
     /// Collects what should happen when an area is clicked: tooltip, links, JavaScript, layer
     /// changes, arrow, spreadsheet export. Create turns these into one chained link annotation.
     /// </summary>
-    internal sealed class Action<TBuilder> : IAction<TBuilder>
+    internal sealed class Action<TBuilder> : IAction<TBuilder>, IContentBuilder<TBuilder>
     {
         private readonly TBuilder builder;
         private CanvasObject canvasObject;
@@ -241,7 +241,7 @@ namespace FluentPDF.Action
         /// This only stores the area and layer. ToolTips keeps the action, and the annotation is
         /// built later in Create. The default minimum of 6 matches the clickable-area minimum.
         /// </summary>
-        internal void CreateAction(IBoundingBox box, LayerService layerServiceInput, string layerNameInput = null, double minimumSizeInput = 6)
+        internal void CreateAction(IBoundingBox box, LayerService layerServiceInput = null, string layerNameInput = null, double minimumSizeInput = 6)
         {         
             boundingBox = box;
             layerName = layerNameInput;

@@ -21,7 +21,7 @@ namespace FluentPDF.Action
     /// Builds an arrow that is drawn on a hidden layer. Its CreateAction returns the toggle action
     /// that shows or hides that layer, and places a clickable link over the arrow's box.
     /// </summary>
-    internal sealed class ArrowBuilder<TBuilder>: IArrowBuilder<TBuilder>
+    internal sealed class ArrowBuilder<TBuilder>: IArrowBuilder<TBuilder>, IArrowToBuilder<IArrowBuilder<TBuilder>>
     {
         private readonly IPdfBuilder pdfBuilder;
         private readonly TBuilder builder;

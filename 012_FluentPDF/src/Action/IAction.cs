@@ -2,7 +2,6 @@ using FluentPDF.Action.Excel;
 using FluentPDF.Action.Javascript;
 using FluentPDF.Canvas.Content;
 using FluentPDF.Common;
-using FluentPDF.GoTo;
 using FluentPDF.Table.Cell;
 
 namespace FluentPDF.Action

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FluentPDF.Action.Javascript.Commands;
-using FluentPDF.Action.Javascript.OptionalContentGroup;
 using FluentPDF.Common;
 
 namespace FluentPDF.Action

@@ -13,7 +13,7 @@ namespace FluentPDF.Canvas
   /// A named group without drawing of its own. Its extent, z-index, layer and action are derived
   /// from the canvas objects that carry the same group name.
   /// </summary>
-  internal sealed class CanvasGroupBuilder : ICanvasObject
+  internal sealed class CanvasGroupBuilder : ICanvasObject, FluentPDF.Common.IActionBuilder<ICanvasBuilder>
   {
     private readonly CanvasBuilder canvasBuilder;
     private readonly FluentPDF.Action.Action<ICanvasBuilder> action;

@@ -970,7 +970,7 @@ namespace FluentPDF.Canvas
       // The elements are stacked in one borderless, padding-free table, the same way as in
       // GetBlockElementSize. This keeps the drawn content the same size as the bounding box that
       // was measured.
-      Table treeTable = new Table(1)
+      iText.Layout.Element.Table treeTable = new iText.Layout.Element.Table(1)
         .SetBorder(Border.NO_BORDER);
 
       foreach (IBlockElement blockElement in elementsObject)
@@ -998,7 +998,7 @@ namespace FluentPDF.Canvas
 
     private PdfPoint GetBlockElementSize()
     {
-      Table treeTable = new Table(1)
+      iText.Layout.Element.Table treeTable = new iText.Layout.Element.Table(1)
         .SetBorder(Border.NO_BORDER);
 
       foreach (IBlockElement blockElement in elementsObject)

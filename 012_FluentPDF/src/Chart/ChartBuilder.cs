@@ -24,7 +24,7 @@ using System.Linq;
 using IRelativeTo = FluentPDF.Common.Placement.IRelativeTo<FluentPDF.Chart.IUserChartBuilder>;
 
 namespace FluentPDF.Chart {
-    internal sealed class ChartBuilder : IChartBuilder
+    internal sealed class ChartBuilder : IChartBuilder, IBoxExcelExport<IUserChartBuilder>
     {
         private readonly CanvasObjectBuilder<Canvas.IChartCanvasBuilder> canvasObjectBuilder;
 

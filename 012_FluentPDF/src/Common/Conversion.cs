@@ -4,15 +4,12 @@ using System.Linq;
 using iText.Kernel.Colors;
 using iText.Layout.Properties;
 using FluentPDF.ColorScheme;
-using FluentPDF.Delta.Operation.Attributes;
 using FluentPDF.Enum;
 using FluentPDF.Layer;
-using FluentPDF.Rendering;
 using FluentPDF.Text.Style;
 using FontSize = FluentPDF.Enum.FontSize;
 using LocationRectangle = FluentPDF.Enum.LocationRectangle;
 using TextAlignment = iText.Layout.Properties.TextAlignment;
-using FluentPDF.Page;
 using VerticalAlignment = FluentPDF.Enum.VerticalAlignment;
 
 namespace FluentPDF.Common
@@ -78,7 +75,7 @@ namespace FluentPDF.Common
             return $"{rgbList[0]:X2}{rgbList[1]:X2}{rgbList[2]:X2}";
         }
 
-        internal static string RGBToHEX(DeviceRgb deviceRgb)
+        internal static string RGBToHEX(this DeviceRgb deviceRgb)
         {
             if (deviceRgb == null)
             {
@@ -94,7 +91,7 @@ namespace FluentPDF.Common
         /// is read as "5B9BD5". At least 6 hex digits must remain, or Substring throws. Non-hex
         /// digits throw FormatException.
         /// </summary>
-        internal static DeviceRgb HEXToRGB(string hex)
+        internal static DeviceRgb HEXToRGB(this string hex)
         {
             hex = hex.Replace("#", "");
             if (7 < hex.Length)
@@ -113,7 +110,7 @@ namespace FluentPDF.Common
         /// RGB components 0..1 become hue in degrees (0–360) and saturation and lightness in
         /// percent. Pure red (1, 0, 0) gives l = 0.5, s = 1, h = 0, so the result is (0, 100, 50).
         /// </summary>
-        internal static HslColor RBGToHSL(DeviceRgb deviceRgb)
+        internal static HslColor RBGToHSL(this DeviceRgb deviceRgb)
         {
             double r = deviceRgb.GetColorValue()[0];
             double g = deviceRgb.GetColorValue()[1];

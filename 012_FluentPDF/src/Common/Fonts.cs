@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using iText.IO.Font;
 using iText.Kernel.Font;
-using FluentPDF.Rendering;
 
 namespace FluentPDF.Common
 {
@@ -53,7 +52,7 @@ namespace FluentPDF.Common
                 // its length.
                 var tmpStream = Assembly.GetExecutingAssembly()
                     .GetManifestResourceStream($"FluentPDF.Resources.Fonts.{fontName}");
-                using (var file = File.Create(filename))
+                using (var file = System.IO.File.Create(filename))
                 {
                     CopyStream(tmpStream, file);
                 }

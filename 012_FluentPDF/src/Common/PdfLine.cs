@@ -1,5 +1,4 @@
 using System;
-using FluentPDF.Rendering;
 
 namespace FluentPDF.Common
 {

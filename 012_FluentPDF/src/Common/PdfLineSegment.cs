@@ -1,6 +1,5 @@
 using System;
 using FluentPDF.Enum;
-using FluentPDF.Rendering;
 
 namespace FluentPDF.Common
 {

@@ -157,7 +157,7 @@ namespace FluentPDF.File
             {
                 //Add Logo of Program and Version
                 cb.AddTable()
-                    .InsertionPoint()
+                    .InsertionPoint(0, 0)
                     .AddColumn()
                     .Width(-1)
                     .AddColumn()

@@ -101,7 +101,7 @@ namespace FluentPDF.File
 
                     block = new CanvasBuilder(pdfBuilder).CanvasLocation.HereAt(0)
                         .AddText()
-                        .InsertionPoint()
+                        .InsertionPoint(0, 0)
                         .Append(headerTranslation.GetPage() + " " + (i + 1) + " " + headerTranslation.GetOf() + " ")
                         .Append(pageNumber)
                         .TextAlignment(HorizontalAlignment.Right)

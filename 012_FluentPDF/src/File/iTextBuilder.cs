@@ -4,7 +4,6 @@ using FluentPDF.Common;
 using FluentPDF.File.Add;
 using FluentPDF.File.Get;
 using FluentPDF.File.Set;
-using FluentPDF.Geometry;
 using FluentPDF.Layer;
 using FluentPDF.Settings;
 
@@ -87,7 +86,9 @@ namespace FluentPDF.File
             // With no settings given, the file is always opened after closing.
             if (openAfterPrintSettings == null || openAfterPrintSettings.OpenPdfAfterClose())
             {
-                System.Diagnostics.Process.Start(PdfPath);
+                // .NET starts a document (not a program) only through the shell, which opens it
+                // in the viewer the system has for PDF files.
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(PdfPath) { UseShellExecute = true });
             }
 
             // Clearing these makes Get.IsClosed report true.

@@ -30,7 +30,7 @@ namespace FluentPDF.Images
 			ImageType imageType = Path.GetExtension(inputPath) switch
 			{
 				".svg" => ImageType.Svg,
-				_ => ImageType.Pdf
+				_ => ImageType.Other
 			};
 
 			using FileStream fileStream = System.IO.File.OpenRead(inputPath);

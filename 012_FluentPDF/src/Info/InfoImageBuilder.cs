@@ -5,7 +5,6 @@ using FluentPDF.File;
 using FluentPDF.Reference;
 using FluentPDF.Text.Style;
 using FluentPDF.Text.FontAwesome;
-using FluentPDF.Text.FontAwesome.Solid;
 
 namespace FluentPDF.Info
 {

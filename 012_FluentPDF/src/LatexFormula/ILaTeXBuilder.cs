@@ -2,8 +2,6 @@ using FluentPDF.Common;
 using FluentPDF.Reference;
 using FluentPDF.Text.Style;
 using iText.Layout.Element;
-using WpfMath;
-using WpfMath.Renderers;
 
 namespace FluentPDF.LatexFormula
 {

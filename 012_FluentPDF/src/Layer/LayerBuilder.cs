@@ -10,7 +10,7 @@ namespace FluentPDF.Layer
     /// Fluent builder. Its settings only take effect when the layer is built.
     /// </summary>
     internal sealed class
-        LayerBuilder : Layer, ILayerTypeBuilder
+        LayerBuilder : Layer, ILayerTypeBuilder, ILayerBuilder
     {
         private readonly ICanvasBuilderFacade facade;
         private readonly LayerService layerService;

@@ -3,7 +3,6 @@ using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Languages;
 using FluentPDF.Table;
-using FluentPDF.Text.Style.Convenient;
 
 namespace FluentPDF.Predefined;
 

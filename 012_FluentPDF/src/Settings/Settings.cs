@@ -22,7 +22,7 @@ internal sealed class Settings : ISettings
     private string programVersion;
     private readonly HeaderSettings headerSettings;
     private readonly JavaScriptOpenActionSettings javaScriptCommands;
-    private Languages translationLanguage = Languages.enGB;
+    private FluentPDF.Enum.Languages translationLanguage = FluentPDF.Enum.Languages.enGB;
     private bool printToolTips = true;
     private bool printLayerButtons = true;
     private bool exportExcelActions;
@@ -71,7 +71,7 @@ internal sealed class Settings : ISettings
     /// Choose a language from Languages.
     /// UK is default, but then all predefined texts will be written in English.
     /// </summary>
-    public ISettings SetLanguage(Languages language)
+    public ISettings SetLanguage(FluentPDF.Enum.Languages language)
     {
         translationLanguage = language;
 
@@ -118,7 +118,7 @@ internal sealed class Settings : ISettings
         return this;
     }
 
-    public Languages GetLanguage()
+    public FluentPDF.Enum.Languages GetLanguage()
     {
         return translationLanguage;
     }

@@ -18,7 +18,7 @@ using iText.Layout.Element;
 
 namespace FluentPDF.Sudoku
 {
-    public class SudokuBuilder : ISudokuBuilder
+    public class SudokuBuilder : ISudokuBuilder, IRelativeToPage<ISudokuBuilder, ISudokuBuilder>
     {
         private readonly IPdfBuilder pdfBuilder;
 

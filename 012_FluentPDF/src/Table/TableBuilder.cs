@@ -31,7 +31,7 @@ namespace FluentPDF.Table
     /// Collects cells, lines, header and footer state for one table and turns them into an iText
     /// table; the iText table is created lazily on first use.
     /// </summary>
-    internal class TableBuilder : ITableBuilder
+    internal class TableBuilder : ITableBuilder, IBoxExcelExport<ITableBuilder>
     {
         public CanvasBuilder Canvas { get; }
         public bool NoPageBreak { get; set; }

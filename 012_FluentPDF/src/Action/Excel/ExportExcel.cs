@@ -208,8 +208,8 @@ namespace FluentPDF.Action.Excel
             PdfPoint rightBottomShifted = leftTopShifted.DeepCopy().Add(tableSize);
 
             // Both corners are rounded so the script receives plain whole numbers.
-            leftTopShifted.Round();
-            rightBottomShifted.Round();
+            leftTopShifted.Round(0);
+            rightBottomShifted.Round(0);
             ExcelOutput output = new ExcelOutput();
             output.Javascript = string.Format("e({0}, [{1},{2},{3},{4}]);", exportArrayString, leftTopShifted.X, leftTopShifted.Y, rightBottomShifted.X, rightBottomShifted.Y);
             output.Layer = canvasBuilder.LayerService.GetLayerWithName(closeLayer).GetPdfLayer().GetPdfObject();

@@ -1,7 +1,6 @@
 using FluentPDF.Breaking.NewPage.BestFit;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
-using FluentPDF.Common.Validation;
 using FluentPDF.Enum;
 using FluentPDF.File;
 

@@ -17,7 +17,8 @@ namespace FluentPDF.Breaking.NewPage
     /// Builds a new page either with a standard paper size and orientation or with an explicit
     /// width and height. The first page size given also creates the document.
     /// </summary>
-    internal sealed class NewPageBuilder : INewPageBuilder
+    internal sealed class NewPageBuilder : INewPageBuilder, IOrientationBestFitBuilder<IPdfBuilder>,
+        INewPageWidthBuilder<INewPageHeightBuilder<IPdfBuilder>>, INewPageHeightBuilder<IPdfBuilder>
     {
         private readonly iTextBuilder pdfBuilder;
         private Enum.PaperSize paperSize;

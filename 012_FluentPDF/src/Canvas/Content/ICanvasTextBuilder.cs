@@ -8,7 +8,6 @@ using FluentPDF.File;
 using FluentPDF.Reference;
 using FluentPDF.Text.Regular;
 using FluentPDF.Text.Style;
-using FluentPDF.ToolTip;
 using iText.Layout.Element;
 using System;
 using FluentPDF.Canvas.OverLap.Group;

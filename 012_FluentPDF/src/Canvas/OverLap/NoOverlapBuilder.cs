@@ -11,7 +11,7 @@ namespace FluentPDF.Canvas.OverLap
     /// Collects the no-overlap settings for one canvas object and turns them into a box optimizer
     /// registered in the object's group once the box is known.
     /// </summary>
-    internal sealed class NoOverlapBuilder<TBuilder> : INoOverlapGroupBuilder<TBuilder>
+    internal sealed class NoOverlapBuilder<TBuilder> : INoOverlapGroupBuilder<TBuilder>, INoOverlapBuilder<TBuilder>
     {
         private readonly TBuilder builder;
         private readonly CanvasObject canvasObject;

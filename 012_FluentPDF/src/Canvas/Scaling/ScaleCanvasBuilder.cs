@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace FluentPDF.Canvas.Scaling
 {
-    internal sealed class ScaleCanvasBuilder : IScaleCanvasBuilder
+    internal sealed class ScaleCanvasBuilder : IScaleCanvasBuilder, IScaleLimit
     {
         private readonly IPdfBuilder pdfBuilder;
         private readonly CanvasBuilder canvasBuilder;

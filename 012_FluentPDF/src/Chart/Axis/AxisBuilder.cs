@@ -475,7 +475,7 @@ namespace FluentPDF.Chart.Axis
             var xParameter = GetLabelInsertionPoint();
 
             chartBuilder.ChartCanvas.AddText()
-                .InsertionPoint().RelativeToBuildReference(chartBuilder.GetGraphAreaReference()).Offset(xParameter.X, xParameter.Y).RectanglePosition(Direction == AxisDirection.X ? LocationRectangle.Bottom : LocationRectangle.Top)
+                .InsertionPoint().RelativeToBuildReference(chartBuilder.GetGraphAreaReference()).Offset(xParameter.X, xParameter.Y).RectanglePosition(Direction == AxisDirection.X ? LocationRectangle.CenterBottom : LocationRectangle.CenterTop)
                 .Append(label.GetText()).Rotate(Direction == AxisDirection.Y ? Math.PI / 2 : 0)
                 .TextStyle.Size(FontSize).Color(axisColor.RGBToHEX()).Return().AddToLayer(chartBuilder.LayerName)
                 .TextAlignment(HorizontalAlignment.Center).VerticalAlignment(VerticalAlignment.Top);
@@ -637,6 +637,15 @@ namespace FluentPDF.Chart.Axis
                 .Build();
 
             return textPoint;
+        }
+
+
+        /// <summary>
+        /// The axis caption's insertion point, as LeftLowerCorner gives it.
+        /// </summary>
+        public PdfPoint RightTopCorner()
+        {
+            return GetLabelInsertionPoint();
         }
 
 

@@ -92,6 +92,16 @@ namespace FluentPDF.Chart.Canvas {
             this.chartBuilder.Build();
         }
 
+        /// <summary>
+        /// A chart keeps the size it is given, as a table on a canvas does; scaling the canvas
+        /// leaves it as it is.
+        /// </summary>
+        public override void ScaleEverything(double scalingFactor) {
+        }
+
+        public override void ScaleEverythingExceptFontSize(double scalingFactor) {
+        }
+
         private BoundingBox2D GetBoundingBox2D() {
             PdfPoint canvasSize = this.chartBuilder.NewCanvas().GetCurrentCanvasSize(true);
             double alignX = this.chartBuilder.SetHorizontalAlignment.ToValue() * canvasSize.X;

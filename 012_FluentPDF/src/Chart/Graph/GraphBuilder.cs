@@ -103,7 +103,7 @@ namespace FluentPDF.Chart.Graph
         }
 
 
-        public IGraphBuilder Color(Color color)
+        public IGraphBuilder Color(FluentPDF.Enum.Color color)
         {
             this.color = FluentPDF.Common.Conversion.Color(color);
             return this;

@@ -18,7 +18,7 @@ namespace FluentPDF.Chart.Layout
     /// <summary>
     /// Legend builder.
     /// </summary>
-    internal sealed class ChartLegendBuilder : IChartLegendBuilder
+    internal sealed class ChartLegendBuilder : IChartLegendBuilder, IBoundaryPlacement<IChartLegendBuilder>, IFontStyleBuilder<IChartLegendBuilder>
     {
         /// <summary>
         /// Margin around a legend.

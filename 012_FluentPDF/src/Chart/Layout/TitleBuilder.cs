@@ -12,7 +12,6 @@ using FluentPDF.Text.Unicode;
 using System;
 using FluentPDF.Canvas.Content;
 using FluentPDF.Chart.Axis;
-using FluentPDF.Text.Constants;
 using Path = System.IO.Path;
 using iText.Kernel.Colors;
 
@@ -21,7 +20,7 @@ namespace FluentPDF.Chart.Layout
     /// <summary>
     /// Title builder.
     /// </summary> 
-    internal sealed class TitleBuilder : UnicodeTextBuilder<ITitleBuilder>, ITitleBuilder
+    internal sealed class TitleBuilder : UnicodeTextBuilder<ITitleBuilder>, ITitleBuilder, IBoundaryPlacement<ITitleBuilder>, IFontStyleBuilder<ITitleBuilder>
     {
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace FluentPDF.ColorScheme.ColorSchemeLegendBuilder
     /// gradient when the scheme's colours do not map one-to-one to its values.
     /// </summary>
     internal sealed class ColorSchemeLegendBuilder : CanvasObjectBuilder<IColorSchemeLegendBuilder>
-        , IColorSchemeLegendBuilder
+        , IColorSchemeLegendBuilder, IInsertionPointBuilder<IColorSchemeLegendBuilder>
     {
         private double borderMargin = 0.3;
         private double borderWidth = 0.1;

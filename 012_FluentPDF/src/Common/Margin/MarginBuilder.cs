@@ -7,7 +7,6 @@ using iText.Kernel.Geom;
 using iText.Layout.Borders;
 using iText.Layout.Element;
 using iText.Layout.Properties;
-using WpfMath;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using iText.Kernel.Colors;
-using WpfMath;
 using FluentPDF.Enum;
 using iText.Layout.Borders;
 using FluentPDF.Common.Margin;

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using FluentPDF.Action.ToolTip;
 using FluentPDF.Common;
 using FluentPDF.File;
-using FluentPDF.Images.Vector;
-using FluentPDF.Text.Specification;
 using iText.Layout.Element;
 
 namespace FluentPDF.Settings.Header;

@@ -6,7 +6,7 @@ namespace FluentPDF.Settings.Watermark;
 /// <summary>
 /// Watermark build class
 /// </summary>
-public class Watermark : IWatermark
+public class Watermark : IWatermark, IBuilder<IPdfBuilder>
 {
     /// <summary>
     /// Holds the image reference until Build hooks it into page creation.

@@ -5,14 +5,11 @@ using FluentPDF.Common;
 using FluentPDF.Common.Margin;
 using FluentPDF.Common.Padding;
 using FluentPDF.Common.Size;
-using FluentPDF.Common.Tools;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table.Column;
 using FluentPDF.Table.Renders;
-using FluentPDF.Table.Tools;
 using FluentPDF.Text.Regular;
-using FluentPDF.Text.SearchText;
 using FluentPDF.Text.Unicode;
 using HorizontalAlignment=FluentPDF.Enum.HorizontalAlignment;
 using VerticalAlignment=FluentPDF.Enum.VerticalAlignment;
@@ -26,7 +23,6 @@ using FluentPDF.Reference;
 using System.Collections.Generic;
 using System.Linq;
 using FluentPDF.Table.Cell.RowSpan;
-using FluentPDF.Table.ExcelExport;
 
 namespace FluentPDF.Table.Cell
 {

@@ -4,14 +4,13 @@ using System.Linq;
 using FluentPDF.Action.Excel.Excel;
 using FluentPDF.Canvas;
 using FluentPDF.Canvas.OverLap.Group;
-using FluentPDF.Canvas.OverLap.Group.Container;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table.Canvas;
+using FluentPDF.Table.Interface;
 using FluentPDF.Table.Layer;
-using FluentPDF.Table.Style;
 
 namespace FluentPDF.Table.Column
 {
@@ -28,7 +27,7 @@ namespace FluentPDF.Table.Column
 
 		internal ColumnBuilder(IPdfBuilder pdfBuilder, CanvasBuilder canvas)
 		{
-			canvasObject = new CanvasObject(pdfBuilder, canvas);
+			canvasObject = new CanvasObject(pdfBuilder, canvas, canvas?.NoOverLapGroups);
 
 		}
 

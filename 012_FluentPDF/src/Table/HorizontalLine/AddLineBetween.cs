@@ -27,7 +27,7 @@ namespace FluentPDF.Table.HorizontalLine
         /// <summary>
         /// Called per cell with its layout area; isHeader separates header cells from body cells.
         /// </summary>
-        void SetPosition(Cell cell, Rectangle rectangle, bool isHeader);
+        void SetPosition(iText.Layout.Element.Cell cell, Rectangle rectangle, bool isHeader);
         /// <summary>
         /// Called after positions have been collected, since the line depends on them.
         /// </summary>

@@ -1,6 +1,5 @@
 using FluentPDF.Canvas;
 using FluentPDF.Common;
-using FluentPDF.Common.Image.FullSizeImage;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Images;

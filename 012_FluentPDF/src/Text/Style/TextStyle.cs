@@ -23,7 +23,7 @@ namespace FluentPDF.Text.Style
             Color = Common.Conversion.Color(color);
         }
 
-        public TextStyle(FluentPDF.Enum.Color color, FontSize size, bool isBold, bool isItalic, bool isUnderline)
+        public TextStyle(FluentPDF.Enum.Color color, FontSize size, bool isBold, bool isItalic, bool isUnderline = false)
         {
             Color = Common.Conversion.Color(color);
             Size = Common.Conversion.FontSize(size);

@@ -286,8 +286,8 @@ namespace FluentPDF.Action.Excel.Excel
             {
                 return path
                     .MoveTo(0, 0)// point A
-                    .Arc().Center(7, 1).Radius(1).StartAngle(Math.PiDividedByTwo * 3).EndAngle(Math.TwoPi) //arc AB
-                    .Arc().Center(7, 7).Radius(1).StartAngle(0).EndAngle(Math.PiDividedByTwo) // arc BC
+                    .Arc().Center(7, 1).Radius(1).StartAngle(System.Math.PI / 2 * 3).EndAngle(2 * System.Math.PI) //arc AB
+                    .Arc().Center(7, 7).Radius(1).StartAngle(0).EndAngle(System.Math.PI / 2) // arc BC
                     .LineTo(0,8) // line CD
                     .Close()
                     .Set();
@@ -295,8 +295,8 @@ namespace FluentPDF.Action.Excel.Excel
 
             return path
                 .MoveTo(8, 8)
-                .Arc().Center(1, 7).Radius(1).StartAngle(Math.PiDividedByTwo).EndAngle(Math.Pi)
-                .Arc().Center(1, 1).Radius(1).StartAngle(Math.Pi).EndAngle(Math.PiDividedByTwo * 3)
+                .Arc().Center(1, 7).Radius(1).StartAngle(System.Math.PI / 2).EndAngle(System.Math.PI)
+                .Arc().Center(1, 1).Radius(1).StartAngle(System.Math.PI).EndAngle(System.Math.PI / 2 * 3)
                 .LineTo(8,0)
                 .Close()
                 .Set();

@@ -10,7 +10,7 @@ namespace FluentPDF.Breaking.NewPage.BestFit
     /// Collects the content size and the limits, then adds a page of the smallest standard paper
     /// size the content fits.
     /// </summary>
-    public sealed class BestFitPage : IBestFitPage
+    public sealed class BestFitPage : IBestFitPage, IWidthBuilder<IHeightBuilder<IBestFitPage>>, IHeightBuilder<IBestFitPage>
     {
         private readonly iTextBuilder textBuilder;
         private bool isOrientationSet;

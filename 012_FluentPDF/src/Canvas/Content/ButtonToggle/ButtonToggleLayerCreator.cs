@@ -20,7 +20,7 @@ namespace FluentPDF.Canvas.Content.ButtonToggle
     /// Lays out and draws the toggle button and writes the optional-content actions that flip its
     /// layers.
     /// </summary>
-    internal class ButtonToggleLayerCreator : CanvasObjectBuilder<IButtonBuilder>
+    internal abstract class ButtonToggleLayerCreator : CanvasObjectBuilder<IButtonBuilder>
     {
         protected readonly List<string> NamesOfLayersToToggle = new List<string>();
         protected readonly List<string> LayersToHide = new List<string>();

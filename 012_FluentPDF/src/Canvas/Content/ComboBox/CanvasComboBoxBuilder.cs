@@ -9,13 +9,12 @@ using FluentPDF.Common.Size;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Text.Style;
-using FluentPDF.Text.WordSearch;
 using JetBrains.Annotations;
 
 namespace FluentPDF.Canvas.Content.ComboBox
 {
     internal sealed class CanvasComboBoxBuilder :
-        CanvasObjectBuilder<IComboBoxBuilder>,
+        CanvasObjectBuilder<IComboBoxBuilder>, IInsertionPointBuilder<IComboBoxDirectionBuilder>, IComboBoxDirectionBuilder, SubHeader.IComboBoxHeaderBuilder,
         IComboBoxBuilder
     {
         internal List<IComboBoxOption> Options { get; } = new List<IComboBoxOption>();

@@ -12,7 +12,6 @@ using FluentPDF.File;
 using FluentPDF.Layer;
 using FluentPDF.Text;
 using FluentPDF.Text.Style;
-using FluentPDF.Text.WordSearch;
 
 namespace FluentPDF.Canvas.Content.ComboBox
 {
@@ -21,7 +20,7 @@ namespace FluentPDF.Canvas.Content.ComboBox
     /// again as a clickable row in the open list.
     /// </summary>
     internal sealed class CanvasComboBoxOptionBuilder :
-        IComboBoxOptionBuilder<IComboBoxBuilder>,IScaleCanvasObjects
+        IComboBoxOptionBuilder<IComboBoxBuilder>,IScaleCanvasObjects, IComboBoxOption, IBoundingBox
     {
         private readonly CanvasComboBoxBuilder canvasComboBoxBuilder;
         private readonly string optionText;

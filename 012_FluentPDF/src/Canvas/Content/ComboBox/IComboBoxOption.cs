@@ -1,6 +1,5 @@
 using FluentPDF.Canvas.Scaling;
 using FluentPDF.Common;
-using FluentPDF.Reference.Naming;
 using iText.Kernel.Pdf.Canvas;
 using iText.Kernel.Pdf.Xobject;
 using MoreLinq;

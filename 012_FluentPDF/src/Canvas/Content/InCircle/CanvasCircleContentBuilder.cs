@@ -119,7 +119,7 @@ namespace FluentPDF.Canvas.Content.InCircle
                 text.UnderLine();
             }
 
-            text.Return().AddToLayer(GetLayerName()).VerticalAlignment(VerticalAlignment.Middle).
+            text.Return().AddToLayer(GetLayerName()).VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).
               TextAlignment(HorizontalAlignment.Center).
               Build();
         }

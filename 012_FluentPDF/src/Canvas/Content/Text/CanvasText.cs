@@ -3,7 +3,6 @@ using FluentPDF.Enum;
 using FluentPDF.Text;
 using FluentPDF.Common;
 using FluentPDF.Text.Style;
-using FluentPDF.ValueCheck;
 using iText.Kernel.Font;
 using iText.Kernel.Geom;
 using iText.Kernel.Pdf.Canvas;

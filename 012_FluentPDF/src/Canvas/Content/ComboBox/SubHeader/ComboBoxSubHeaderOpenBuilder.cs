@@ -9,7 +9,7 @@ namespace FluentPDF.Canvas.Content.ComboBox.SubHeader
     /// Builds one drop-down option whose selection opens a sub-list; most calls forward to the
     /// wrapped option, and Build returns to the sub-header builder.
     /// </summary>
-    internal class ComboBoxSubHeaderOpenBuilder : IComboBoxOptionBuilder<IComboBoxSubHeaderOpenBuilder>
+    internal class ComboBoxSubHeaderOpenBuilder : IComboBoxOptionBuilder<IComboBoxSubHeaderOpenBuilder>, IComboBoxOption
     {
         private readonly CanvasComboBoxOptionBuilder option;
         private readonly ComboBoxSubHeaderBuilder comboBoxSubHeaderBuilder;
@@ -84,6 +84,11 @@ namespace FluentPDF.Canvas.Content.ComboBox.SubHeader
         public IEnumerable<string> GetTextLayerNames()
         {
             return option.GetTextLayerNames();
+        }
+
+        public string GetLastReference()
+        {
+            return option.GetLastReference();
         }
 
         public void ScaleEverything(double scalingFactor)

@@ -7,7 +7,7 @@ namespace FluentPDF.Canvas.Shape.Path.Curve {
     /// Bézier segment given by one control point and an end point. Point1 is the control point and
     /// Point3 is the end point.
     /// </summary>
-    internal sealed class CurveFromToBuilder : ICurveFromToBuilder, IBezierPoint1Builder<IBezierPoint3Builder<IPathBuilder>> {
+    internal sealed class CurveFromToBuilder : ICurveFromToBuilder, IBezierPoint1Builder<IBezierPoint3Builder<IPathBuilder>>, IBezierPoint3Builder<IPathBuilder> {
         #region Fields
 
         private readonly PathBuilder pathBuilder;

@@ -8,7 +8,7 @@ namespace FluentPDF.Canvas.Shape.Path.Curve {
    /// Cubic Bézier segment. If Point1 is never called, the two-point form is emitted. That form
    /// takes its first control point from the current point.
    /// </summary>
-   internal sealed class CurveToCommand : ICurveToBuilder, IBeginCurveToBuilder, IBezierPoint1Builder<IBezierPoint2Builder<IBezierPoint3Builder<IPathBuilder>>> {
+   internal sealed class CurveToCommand : ICurveToBuilder, IBeginCurveToBuilder, IBezierPoint1Builder<IBezierPoint2Builder<IBezierPoint3Builder<IPathBuilder>>>, IBezierPoint3Builder<IPathBuilder> {
         #region Fields
 
         private readonly PathBuilder pathBuilder;

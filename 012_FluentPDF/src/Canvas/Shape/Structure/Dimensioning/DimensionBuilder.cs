@@ -3,7 +3,6 @@ using FluentPDF.Canvas.OverLap;
 using FluentPDF.Canvas.Shape.Path;
 using FluentPDF.Canvas.Shape.Structure.Common;
 using FluentPDF.Common;
-using FluentPDF.Common.Builder;
 using FluentPDF.Common.PointBuilder;
 using FluentPDF.Common.Scaling;
 using FluentPDF.Common.Style;

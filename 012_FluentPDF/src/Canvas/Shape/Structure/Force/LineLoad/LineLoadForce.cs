@@ -1,6 +1,6 @@
 namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
 {
-    using Common;
+    using FluentPDF.Common;
     using FluentPDF.Canvas.Shape.Path;
     using FluentPDF.Canvas.Shape.Structure.Common;
     using FluentPDF.Canvas.Shape.Structure.Force.MultiLeader;
@@ -8,7 +8,6 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
     using FluentPDF.Common.Scaling;
     using FluentPDF.Common.Style;
     using FluentPDF.Enum;
-    using FluentPDF.Exceptions;
     using FluentPDF.File;
     using iText.Kernel.Colors;
     using System;

@@ -1,7 +1,7 @@
 namespace FluentPDF.Canvas.Shape.Structure.Force.LineMoment
 {
     using System;
-    using Common;
+    using FluentPDF.Common;
     using File;
 
     /// <summary>

@@ -194,9 +194,9 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineMoment
             // leader must avoid.
             if (Math.Abs(viewingDirection.X - 1) < Math.Pow(10, -6) || Math.Abs(viewingDirection.Y - 1) < Math.Pow(10, -6))
             {
-                _ = multiLeader.InvalidAreas.Add(new BoundingBox2D(LeftLowerCorner(), RightTopCorner()));
+                multiLeader.InvalidAreas.Add(new BoundingBox2D(LeftLowerCorner(), RightTopCorner()));
             }
-            _ = multiLeader.AddToCanvas(center);
+            multiLeader.AddToCanvas(center, viewingDirection);
         }
 
         public override void CreateAction()

@@ -1,9 +1,9 @@
 namespace FluentPDF.Canvas.Shape.Structure.Force.Moment
 {
     using System;
-    using Common;
-    using Common.PointBuilder;
-    using Common.Scaling;
+    using FluentPDF.Common;
+    using FluentPDF.Common.PointBuilder;
+    using FluentPDF.Common.Scaling;
     using Enum;
     using File;
     using iText.Kernel.Colors;

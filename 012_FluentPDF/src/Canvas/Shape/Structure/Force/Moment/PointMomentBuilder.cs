@@ -2,10 +2,10 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.Moment
 {
     using System;
     using MultiLeader;
-    using Common;
-    using Common.Add;
-    using Common.PointBuilder;
-    using Common.Scaling;
+    using FluentPDF.Common;
+    using FluentPDF.Common.Add;
+    using FluentPDF.Common.PointBuilder;
+    using FluentPDF.Common.Scaling;
     using Enum;
     using File;
     using Reference;
@@ -14,7 +14,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.Moment
     /// Builder for a point-moment symbol. Its radius is scaled against the largest moment in the
     /// shared moment collector, which is separate from the point-force collector.
     /// </summary>
-    internal sealed class PointMomentBuilder : CanvasObjectBuilder<IPointMomentBuilder>, IPointMomentBuilder
+    internal sealed class PointMomentBuilder : CanvasObjectBuilder<IPointMomentBuilder>, IPointMomentBuilder, IAbsoluteForce
     {
         private ForceCollector forceCollector;
         private PointMoment pointMoment;

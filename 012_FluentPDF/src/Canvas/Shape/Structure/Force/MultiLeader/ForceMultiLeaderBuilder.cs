@@ -1,7 +1,7 @@
 namespace FluentPDF.Canvas.Shape.Structure.Force.MultiLeader
 {
     using System.Collections.Generic;
-    using Common;
+    using FluentPDF.Common;
     using Content.MultiLeader;
     using File;
     using Text.Unicode;

@@ -1,9 +1,9 @@
 namespace FluentPDF.Canvas.Shape.Structure.Force.PointForce
 {
     using System;
-    using Common;
-    using Common.Add;
-    using Common.PointBuilder;
+    using FluentPDF.Common;
+    using FluentPDF.Common.Add;
+    using FluentPDF.Common.PointBuilder;
     using Enum;
     using File;
     using MultiLeader;
@@ -14,7 +14,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.PointForce
     /// absolute value held by the shared point-force collector, so every force added to the same
     /// canvas is scaled against the others.
     /// </summary>
-    internal sealed class PointForceBuilder : CanvasObjectBuilder<IPointForceBuilder>, IPointForceBuilder
+    internal sealed class PointForceBuilder : CanvasObjectBuilder<IPointForceBuilder>, IPointForceBuilder, IAbsoluteForce
     {
         private ForceCollector forceCollector;
         private PointForce pointForce;

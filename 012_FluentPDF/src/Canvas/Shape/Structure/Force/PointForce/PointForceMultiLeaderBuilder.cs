@@ -2,7 +2,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.PointForce
 {
     using System;
     using MultiLeader;
-    using Common;
+    using FluentPDF.Common;
     using File;
 
     /// <summary>
