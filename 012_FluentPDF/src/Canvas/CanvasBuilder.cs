@@ -457,9 +457,11 @@ namespace FluentPDF.Canvas
         GetOffset();
       }
 
-      foreach (var co in CanvasObjects)
+      // A force's SetGroup adds its value label to CanvasObjects, so the list is walked by index
+      // and the labels added on the way get their SetGroup too.
+      for (var i = 0; i < CanvasObjects.Count; i++)
       {
-        co.SetGroup();
+        CanvasObjects[i].SetGroup();
       }
 
       // Only non-structure objects define the area within which the no-overlap groups may be
