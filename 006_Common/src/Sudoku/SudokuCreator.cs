@@ -35,8 +35,8 @@ namespace Common.Sudoku
                 .Sudoku()
                 .RelativeToPage(105, 200)
                 .Level(level)
-                .HorizontalAlignment(HorizontalAlignment.CENTER)
-                .VerticalAlignment(VerticalAlignment.CENTER)
+                .HorizontalAlignment(HorizontalAlignment.Center)
+                .VerticalAlignment(VerticalAlignment.Middle)
                 .Build();
 
             
