@@ -88,7 +88,12 @@ namespace WebLicenseHandler.Services
                 // catch below.
                 await Task.Run(() => newPipe.Connect(options.ConnectTimeoutMs));
 
-                newPipe.ReadMode = PipeTransmissionMode.Message;
+                // Message mode exists only on Windows; elsewhere the server sends bytes, one line
+                // per message.
+                if (OperatingSystem.IsWindows())
+                {
+                    newPipe.ReadMode = PipeTransmissionMode.Message;
+                }
 
                 writer = new StreamWriter(newPipe) { AutoFlush = true };
                 reader = new StreamReader(newPipe);
@@ -299,7 +304,7 @@ namespace WebLicenseHandler.Services
         {
             if (!IsConnected)
             {
-                return Auth0LoginResult.LoginError;
+                return Auth0LoginResult.Failure;
             }
 
             try
@@ -310,7 +315,7 @@ namespace WebLicenseHandler.Services
                 if (response != null && response.Length > options.MaxMessageSize)
                 {
                     IoC.Logger.Error($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Oversized response ({response.Length} bytes), dropping.");
-                    return Auth0LoginResult.LoginError;
+                    return Auth0LoginResult.Failure;
                 }
 
                 // JSON SUCCESS carries the user. JSON FAILURE carries a reason. The plain FAILURE
@@ -324,7 +329,7 @@ namespace WebLicenseHandler.Services
                         if (responseTypeString == "SUCCESS" && jsonResponse.TryGetValue("data", out JToken dataTokenUser))
                         {
                             ProcessLogin(dataTokenUser);
-                            return Auth0LoginResult.LoginSuccess;
+                            return Auth0LoginResult.Success;
                         }
                         else if (responseTypeString == "FAILURE" && jsonResponse.TryGetValue("data", out JToken dataTokenString))
                         {
@@ -333,32 +338,32 @@ namespace WebLicenseHandler.Services
                             if (dataTokenString.ToString() == "LoginAlreadyInProgress")
                             {
                                 IoC.Logger.Info($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Login request is already in progress by another client.");
-                                return Auth0LoginResult.LoginAlreadyInProgress;
+                                return Auth0LoginResult.AlreadyInProgress;
                             }
                             else
                             {
                                 IoC.Logger.Error($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Login request came back with failure.");
-                                return Auth0LoginResult.LoginError;
+                                return Auth0LoginResult.Failure;
                             }
                         }
                     }
 
                     IoC.Logger.Error($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Login request came back with malformed JSON.");
-                    return Auth0LoginResult.LoginError;
+                    return Auth0LoginResult.Failure;
                 }
                 else if (response == "FAILURE")
                 {
                     IoC.Logger.Error($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Login request came back with failure.");
-                    return Auth0LoginResult.LoginError;
+                    return Auth0LoginResult.Failure;
                 }
                 else if (response == "INACCESSIBLE_SYSTEM")
                 {
                     IoC.Logger.Error($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Login request failed due to inaccessible system.");
-                    return Auth0LoginResult.LoginInaccessibleSystem;
+                    return Auth0LoginResult.InaccessibleLicenseSystem;
                 }
 
                 IoC.Logger.Error($"{this.GetType().Name}.{nameof(RequestLoginAsync)}: Login request came back with unrecognisable response.");
-                return Auth0LoginResult.LoginError;
+                return Auth0LoginResult.Failure;
             }
             catch (Exception ex)
             {
@@ -371,7 +376,7 @@ namespace WebLicenseHandler.Services
         {
             if (!IsConnected)
             {
-                return LicenseBitConsumptionResult.Error;
+                return LicenseBitConsumptionResult.Failure;
             }
 
             try
@@ -388,7 +393,7 @@ namespace WebLicenseHandler.Services
                 if (response != null && response.Length > options.MaxMessageSize)
                 {
                     IoC.Logger.Error($"{this.GetType().Name}.{nameof(ConsumeLicenseBitAsync)}: Oversized response ({response.Length} bytes), dropping.");
-                    return LicenseBitConsumptionResult.Error;
+                    return LicenseBitConsumptionResult.Failure;
                 }
 
                 // A null response means the request was cancelled by Cleanup, or that the client
@@ -412,12 +417,12 @@ namespace WebLicenseHandler.Services
                         }
 
                         IoC.Logger.Error($"{this.GetType().Name}.{nameof(ConsumeLicenseBitAsync)}: Bit consumption request came back with malformed JSON.");
-                        return LicenseBitConsumptionResult.Error;
+                        return LicenseBitConsumptionResult.Failure;
                     }
                 }
 
                 IoC.Logger.Error($"{this.GetType().Name}.{nameof(ConsumeLicenseBitAsync)}: Consume license bit request came back with unrecognisable response.");
-                return LicenseBitConsumptionResult.Error;
+                return LicenseBitConsumptionResult.Failure;
             }
             catch (Exception ex)
             {

@@ -43,7 +43,7 @@ namespace FlexLicenseHandler
         {
             // The tiers are listed as full, education, then viewer. Result blocks the calling
             // thread until the checkout finishes.
-            var result = CheckoutLicenseAsync(new List<LicenseType> { LicenseType.F_WelveTia, LicenseType.Education, LicenseType.Viewer }).Result;
+            var result = CheckoutLicenseAsync(new List<LicenseType> { LicenseType.Full, LicenseType.Educational, LicenseType.Viewer }).Result;
             if(result) return true;
 
             return false;
@@ -66,8 +66,8 @@ namespace FlexLicenseHandler
                 if (ReservedLicenseType != licenseType || checkout == null || checkout.IsStillCheckedOut == false)
                 {
                     var encodeVer = GetVersionEncode(licenseType);
-                    // Tiers with no encoding report Unavailable without attempting a checkout.
-                    if(encodeVer.IsNullOrEmpty()) return Task.FromResult(LicenseBitConsumptionResult.Unavailable);
+                    // Tiers with no encoding report Failure without attempting a checkout.
+                    if(encodeVer.IsNullOrEmpty()) return Task.FromResult(LicenseBitConsumptionResult.Failure);
                     var prog = ProgramLicense.FEMDesignVer();
                     checkout = new Checkout(encodeVer, prog);
                 }
@@ -77,12 +77,12 @@ namespace FlexLicenseHandler
                     return Task.FromResult(LicenseBitConsumptionResult.Success);
                 }
 
-                return Task.FromResult(LicenseBitConsumptionResult.NotCheckedOut);
+                return Task.FromResult(LicenseBitConsumptionResult.NoLicenseGeneral);
             }
             catch (Exception e)
             {
                 IoC.Logger.Error($"FlexLicenseSystem.ConsumeLicenseBit: Exception was thrown: {e.Message}");
-                return Task.FromResult(LicenseBitConsumptionResult.Unavailable);
+                return Task.FromResult(LicenseBitConsumptionResult.Failure);
             }
         }
 
@@ -103,9 +103,9 @@ namespace FlexLicenseHandler
             // unavailable.
             return licenseType switch
             {
-                LicenseType.F_WelveTia => ProgramLicense.F_WelveTia(),
+                LicenseType.Full => ProgramLicense.F_WelveTia(),
                 LicenseType.Viewer => ProgramLicense.Viewer(),
-                LicenseType.Education => ProgramLicense.Education(),
+                LicenseType.Educational => ProgramLicense.Education(),
                 _ => string.Empty
             };
         }

@@ -96,7 +96,7 @@ namespace WebLicenseHandler.Services
             }
             catch (InvalidOperationException)
             {
-                // Preserve the inaccessible signal so callers can map it to Auth0LoginResult.InaccessibleLogins.
+                // Preserve the inaccessible signal so callers can map it to Auth0LoginResult.InaccessibleLicenseSystem.
                 throw;
             }
             catch (Exception ex)
@@ -124,7 +124,7 @@ namespace WebLicenseHandler.Services
             if (result.IsError)
             {
                 // Throws rather than returning null; LoginAsync in AuthorizationManager turns this
-                // into GeneralError.
+                // into Failure.
                 throw new Exception($"Authentication failed for audience '{audience}': {result.Error}");
             }
             return result.AccessToken;

@@ -60,7 +60,7 @@ public class AuthorizationManager : IAuthorizationManager
                 IoC.Logger.Error($"AuthorizationManager.LoginAsync: Unexpected failure.");
                 // Reached when the popup login also returned null, e.g. an error result or an
                 // unexpected exception.
-                return Auth0LoginResult.GeneralError;
+                return Auth0LoginResult.Failure;
             }
 
             auth.AccessToken = loginResult.AccessToken;
@@ -116,19 +116,19 @@ public class AuthorizationManager : IAuthorizationManager
         catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
         {
             IoC.Logger.Error("AuthorizationManager.LoginAsync: Login cancelled.");
-            return Auth0LoginResult.GeneralError;
+            return Auth0LoginResult.Failure;
         }
         catch (InvalidOperationException exception)
         {
             IoC.Logger.Error($"AuthorizationManager.LoginAsync: login was inaccessible. Probably due to network issues. Exception message: {exception.Message}");
-            return Auth0LoginResult.InaccessibleLogins;
+            return Auth0LoginResult.InaccessibleLicenseSystem;
         }
         catch (Exception ex)
         {
             IoC.Logger.Error($"AuthorizationManager.LoginAsync: Exception during of type login: {ex.Message}");
             // Exceptions from token, license or portal-data calls outside the inner try end the
-            // whole login as GeneralError.
-            return Auth0LoginResult.GeneralError;
+            // whole login as Failure.
+            return Auth0LoginResult.Failure;
         }
 
         return Auth0LoginResult.Success;

@@ -86,15 +86,15 @@ namespace WebLicenseHandler.Services
             try
             {
                 // Only Running and NoLicenseTemporary accept consumption; any other state gives
-                // OtherError without calling the service.
+                // Failure without calling the service.
                 if (State != LicenserState.Running && State != LicenserState.NoLicenseTemporary)
                 {
-                    return LicenseBitConsumptionResult.OtherError;
+                    return LicenseBitConsumptionResult.Failure;
                 }
 
                 if (CheckLimitation(limitationName))
                 {
-                    return LicenseBitConsumptionResult.OK;
+                    return LicenseBitConsumptionResult.Success;
                 }
 
                 // A temporarily lost license gets one immediate heartbeat retry before the consume
@@ -106,7 +106,7 @@ namespace WebLicenseHandler.Services
 
                 if (State != LicenserState.Running)
                 {
-                    return LicenseBitConsumptionResult.OtherError;
+                    return LicenseBitConsumptionResult.Failure;
                 }
 
                 return await licenseService.ConsumeLimitationAsync(limitationName);
@@ -114,7 +114,7 @@ namespace WebLicenseHandler.Services
             catch (Exception ex)
             {
                 IoC.Logger.Error($"LicenseManager.ConsumeLimitations: Exception during consumption: {ex.Message}");
-                return LicenseBitConsumptionResult.OtherError;
+                return LicenseBitConsumptionResult.Failure;
             }
             finally
             {

@@ -43,7 +43,7 @@ namespace WebLicenseHandler.Services
                 if (string.IsNullOrEmpty(limitationName) || slasconeService == null || string.IsNullOrEmpty(auth.User.Subject))
                 {
                     IoC.Logger.Error($"LicenseService.ConsumeLimitationsAsync: Missing data to check license.");
-                    return LicenseBitConsumptionResult.Error;
+                    return LicenseBitConsumptionResult.Failure;
                 }
 
                 IoC.Logger.Info($"LicenseService.ConsumeLimitationsAsync: attempting to fetch license bit from Slascone.");
@@ -71,20 +71,20 @@ namespace WebLicenseHandler.Services
                 if (licenseCheckResult.StatusCode == 404)
                 {
                     IoC.Logger.Info($"LicenseService.ConsumeLimitationsAsync: License bit consumption unsuccessful for type {limitationName} due to no available license for user.");
-                    return LicenseBitConsumptionResult.NoLicenseForUser;
+                    return LicenseBitConsumptionResult.NoLicensePurchased;
                 }
                 if(licenseCheckResult.StatusCode == 409)
                 {
                     IoC.Logger.Info($"LicenseService.ConsumeLimitationsAsync: License bit consumption unsuccessful for types {limitationName} due to all seats taken on license.");
-                    return LicenseBitConsumptionResult.AllSeatsTaken;
+                    return LicenseBitConsumptionResult.NoLicenseSeatTaken;
                 }
                 IoC.Logger.Info($"LicenseService.ConsumeLimitationsAsync: License bit consumption unsuccessful for types {limitationName}.");
-                return LicenseBitConsumptionResult.Fail;
+                return LicenseBitConsumptionResult.NoLicenseGeneral;
             }
             catch (System.Exception ex)
             {
                 IoC.Logger.Error($"LicenseService.CheckLicenseAsync: Exception {ex.Message}");
-                return LicenseBitConsumptionResult.Error;
+                return LicenseBitConsumptionResult.Failure;
             }
         }
 

@@ -1,11 +1,9 @@
 using Auth0.OidcClient;
 using Common.InversionOfControl.Base;
 using Domain.License;
-using LicenseSystemLibrary.Desktop.Auth0LoginPage;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LicenseSystemLibrary.Desktop.ErrorHandling;
 using ILogger = Common.InversionOfControl.ILogger;
 using System;
 using System.Collections.Generic;
@@ -16,7 +14,6 @@ using System.Security.Principal;
 using System.Threading;
 using System.Threading.Tasks;
 using WebLicenseHandler.Models;
-using WebLicenseHandler.Providers;
 using WebLicenseHandler.Services;
 
 namespace WebLicenseServiceApp.Services
@@ -112,23 +109,38 @@ namespace WebLicenseServiceApp.Services
             // off, and a fresh instance is created for the next client.
             while (!cancellationToken.IsCancellationRequested)
             {
-                PipeSecurity security = new PipeSecurity();
-                // Only the identity running the service gets access, so clients must run under the
-                // same Windows user.
-                security.AddAccessRule(new PipeAccessRule(
-                    WindowsIdentity.GetCurrent().User,
-                    PipeAccessRights.FullControl,
-                    AccessControlType.Allow));
+                NamedPipeServerStream pipe;
+                if (OperatingSystem.IsWindows())
+                {
+                    PipeSecurity security = new PipeSecurity();
+                    // Only the identity running the service gets access, so clients must run under
+                    // the same Windows user.
+                    security.AddAccessRule(new PipeAccessRule(
+                        WindowsIdentity.GetCurrent().User,
+                        PipeAccessRights.FullControl,
+                        AccessControlType.Allow));
 
-                // Message transmission mode with asynchronous options allows the connection wait
-                // below to be interrupted by cancellation.
-                NamedPipeServerStream pipe = new NamedPipeServerStream(
-                    pipeName,
-                    PipeDirection.InOut,
-                    NamedPipeServerStream.MaxAllowedServerInstances,
-                    PipeTransmissionMode.Message,
-                    PipeOptions.Asynchronous,
-                    0, 0, security);
+                    // Message transmission mode with asynchronous options allows the connection
+                    // wait below to be interrupted by cancellation.
+                    pipe = NamedPipeServerStreamAcl.Create(
+                        pipeName,
+                        PipeDirection.InOut,
+                        NamedPipeServerStream.MaxAllowedServerInstances,
+                        PipeTransmissionMode.Message,
+                        PipeOptions.Asynchronous,
+                        0, 0, security);
+                }
+                else
+                {
+                    // Elsewhere a pipe has no Windows ACL and no message mode; each message is one
+                    // line either way.
+                    pipe = new NamedPipeServerStream(
+                        pipeName,
+                        PipeDirection.InOut,
+                        NamedPipeServerStream.MaxAllowedServerInstances,
+                        PipeTransmissionMode.Byte,
+                        PipeOptions.Asynchronous);
+                }
 
                 var iar = pipe.BeginWaitForConnection(null, null);
                 // Blocks until either a client connects or Stop cancels the token, whichever comes
@@ -258,10 +270,10 @@ namespace WebLicenseServiceApp.Services
                             // Parse json
                             if (TryParseJson(message, out JObject parsed))
                             {
-                                // The header is read from the "requestHeader" field; a missing
-                                // field gives null, which falls through to the unknown-command
-                                // reply.
-                                string command = parsed["requestHeader"]?.ToString();
+                                // The header is read from the "requestType" field the client
+                                // writes; a missing field gives null, which falls through to the
+                                // unknown-command reply.
+                                string command = parsed["requestType"]?.ToString();
 
                                 if (command == "CONSUME_LICENSE_BIT")
                                 {
@@ -354,7 +366,7 @@ namespace WebLicenseServiceApp.Services
                 var loginResult = await authorizationManager.LoginAsync();
                 loginInProgress = false;
 
-                if (loginResult == Auth0LoginResult.SUCCESS)
+                if (loginResult == Auth0LoginResult.Success)
                 {
                     await semaphore.WaitAsync();
                     try
@@ -375,7 +387,7 @@ namespace WebLicenseServiceApp.Services
                     // already-logged-in path.
                     await licenseBitConsumptionManager.InitHeartbeat();
                 }
-                else if (loginResult == Auth0LoginResult.INACCESSIBLE_SYSTEM)
+                else if (loginResult == Auth0LoginResult.InaccessibleLicenseSystem)
                 {
                     logger.Info("WebLicenseServiceApp.HandleLoginAsync: login failed, inaccessible system.");
                     await semaphore.WaitAsync();
@@ -445,7 +457,7 @@ namespace WebLicenseServiceApp.Services
         {
             try
             {
-                string licenseBitTypeStr = parsed["licenseType"]?.ToString() ?? string.Empty;
+                string licenseBitTypeStr = parsed["data"]?.ToString() ?? string.Empty;
                 // A missing or empty license type is answered as an unknown command rather than
                 // passed to the consumption manager.
                 if (string.IsNullOrEmpty(licenseBitTypeStr))
@@ -464,7 +476,7 @@ namespace WebLicenseServiceApp.Services
                 }
 
                 LicenseBitConsumptionResult result = await licenseBitConsumptionManager.ConsumeLimitation(licenseBitType.GetDescription());
-                if (result == LicenseBitConsumptionResult.SUCCESS)
+                if (result == LicenseBitConsumptionResult.Success)
                 {
                     logger.Info("WebLicenseServiceApp.HandleConsumeLicenseBitAsync: consuming " +
                         $"license bit of type {licenseBitTypeStr} successful.");
@@ -590,9 +602,9 @@ namespace WebLicenseServiceApp.Services
 
         private string CreateResponse(string responseType, object data)
         {
-            // Structured replies are JSON objects with ResponseType and Data, while some replies
-            // such as PONG, DONE and SUCCESS are sent as bare strings.
-            return JsonConvert.SerializeObject(new { ResponseType = responseType, Data = data });
+            // Structured replies are JSON objects with responseType and data, the keys the client
+            // reads, while some replies such as PONG, DONE and SUCCESS are sent as bare strings.
+            return JsonConvert.SerializeObject(new { responseType = responseType, data = data });
         }
 
         private bool TryParseJson(string json, out JObject result)
