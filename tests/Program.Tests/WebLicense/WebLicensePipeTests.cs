@@ -6,16 +6,12 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using Common.Implementations;
-using Common.Implementations.License;
-using Common.Interfaces.License;
-using Common.InversionOfControl;
 using Common.InversionOfControl.Base;
-using Common.Services.ProjectInformation;
 using Domain.License;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Ninject;
+using Program.Tests.Start;
 using WebLicenseHandler.Models;
 using WebLicenseHandler.Services;
 using WebLicenseServiceApp.Services;
@@ -66,9 +62,9 @@ namespace Program.Tests.WebLicense
 
         public WebLicensePipeTests()
         {
-            IoC.Kernel.Rebind<ILogger>().ToConstant(new Log(null));
-
-            // The service program's bindings, as App.SetupIoC makes them.
+            // The main program's wiring; the licence service program's own bindings follow, as
+            // its App.SetupIoC makes them (that App is a WPF class, which does not load here).
+            TheProgram.Start();
             IoC.Kernel.Rebind<IAuth>().To<Auth>().InSingletonScope();
             IoC.Kernel.Rebind<IAuthorizationClientService>().To<Auth0ClientService>().InSingletonScope();
             IoC.Kernel.Rebind<IAuthorizationManager>().To<AuthorizationManager>().InSingletonScope();
@@ -87,10 +83,8 @@ namespace Program.Tests.WebLicense
             IoC.Kernel.Rebind<IWebLicensePipeServer>().To<WebLicensePipeServer>().InSingletonScope()
                 .WithConstructorArgument("pipeName", pipeName);
 
-            // The main program's side: the pipe client with a quick PING, and the notifiers.
+            // The main program's web licence over this test's pipe, with a quick PING.
             IoC.Kernel.Rebind<PipeClientOptions>().ToConstant(new PipeClientOptions { PipeName = pipeName, PingIntervalMs = 100, PongWatchdogMs = 1000 });
-            IoC.Kernel.Rebind<IUserNotifier>().To<UserNotifier>().InSingletonScope();
-            IoC.Kernel.Rebind<ILicenseActivationNotifier>().To<LicenseActivationNotifier>().InSingletonScope();
             IoC.Kernel.Rebind<IWebLicensePipeClient>().To<WebLicensePipeClient>().InSingletonScope();
         }
 
@@ -148,6 +142,24 @@ namespace Program.Tests.WebLicense
                 await writer.WriteLineAsync("STOP");
             }
             Assert.True(serviceLifetime.ShutDown.Wait(5000));
+            server.Stop();
+        }
+
+        [Fact]
+        public async Task WebLicenseSystemWithRefusedSignInAsksTheUserAndHasNoLicence()
+        {
+            var server = StartServer();
+            var noLicenseService = new DecliningNoLicenseService();
+            IoC.Kernel.Rebind<INoLicenseService>().ToConstant(noLicenseService);
+            // Asked only when a licence is lost, which never happens here.
+            IoC.Kernel.Rebind<ILicenseLostSaveService>().ToMethod(ctx => null);
+            var licenseSystem = IoC.Get<WebLicenseSystem>();
+
+            Assert.False(await licenseSystem.InitAsync());
+
+            Assert.Equal(new[] { LicenseBitConsumptionResult.Failure }, noLicenseService.Prompts);
+            Assert.False(await licenseSystem.HasActiveLicenseAsync());
+            await licenseSystem.CloseAsync();
             server.Stop();
         }
     }
