@@ -1,5 +1,6 @@
 using Common.File.IO.Settings;
 using Common.FileManagement;
+using Common.FileManagement.SupportedFile;
 using Common.Implementations;
 using Common.Implementations.License;
 using Common.Interfaces.License;
@@ -10,16 +11,20 @@ using Common.Services;
 using Common.Services.ProjectInformation;
 using Common.Services.Settings;
 using Common.ViewModels;
+using Common.ViewModels.Pages;
 using Domain.File.IO;
 using Domain.Language;
 using Domain.License;
 using Domain.Settings;
+using FlexLicenseHandler;
+using Ninject;
 using PribeDex.Eyeshot.Command;
 using PribeDex.Eyeshot.Interfaces;
 using WelveTia;
 using WelveTia.Implementations.Common.FileManagement;
 using WelveTia.Implementations.Common.InversionOfControl;
 using WelveTia.Implementations.Domain.Settings;
+using WebLicenseHandler.Services;
 
 namespace PREFAB
 {
@@ -36,6 +41,8 @@ namespace PREFAB
             IoC.Kernel.Bind<IFileLocations>().To<FileLocations>().InSingletonScope();
             IoC.Kernel.Bind<ILogger>().To<Log>().InSingletonScope();
             IoC.Kernel.Bind<IFileManager>().To<FileManager>().InSingletonScope();
+            IoC.Kernel.Bind<ISupportedFileTypes>().To<Implementations.Common.FileManagement.SupportedFile.SupportedFileTypes>();
+            IoC.Kernel.Bind<ISaveFileService>().To<SaveFileService>();
 
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
@@ -49,8 +56,10 @@ namespace PREFAB
             IoC.Kernel.Bind<IDefaultProjectInformationRepository>().To<DefaultProjectInformationRepository>().InSingletonScope();
             IoC.Kernel.Bind<IApplicationInformation>().To<ApplicationInformation>().InSingletonScope();
 
-            // The window frame.
+            // The window frame and the settings page, which applies the saved theme and language
+            // as it loads them. The dialogs (IUIManager) are WPF views: App binds them.
             IoC.Kernel.Bind<ApplicationViewModel>().ToSelf().InSingletonScope();
+            IoC.Kernel.Bind<SettingsViewModel>().ToSelf().InSingletonScope();
 
             // Licence: the licence system itself is bound by BindLicenseSystem.
             IoC.Kernel.Bind<ILicenseSystemAccessor>().To<LicenseSystemAccessor>().InSingletonScope();
@@ -58,12 +67,29 @@ namespace PREFAB
             IoC.Kernel.Bind<IViewerModeResolver>().To<ViewerModeResolver>();
             IoC.Kernel.Bind<ILicenseActivationNotifier>().To<LicenseActivationNotifier>().InSingletonScope();
             IoC.Kernel.Bind<IUserNotifier>().To<UserNotifier>().InSingletonScope();
+            IoC.Kernel.Bind<ILicenseLostSaveService>().To<LicenseLostSaveService>();
+            IoC.Kernel.Bind<PipeClientOptions>().ToSelf().InSingletonScope();
+            IoC.Kernel.Bind<IWebLicensePipeClient>().To<WebLicensePipeClient>().InSingletonScope();
+            IoC.Kernel.Bind<WebLicenseSystem>().ToSelf().InSingletonScope();
+            IoC.Kernel.Bind<IUserLicenseSystem>().ToMethod(ctx => ctx.Kernel.Get<WebLicenseSystem>());
 
             // The 3D view.
             IoC.Kernel.Bind<IProjectManagerCommandHandler>().To<ProjectManagerCommandHandler>().InSingletonScope();
 
             new CommonLanguage().SetupLanguageIoC();
             new DomainLanguage().SetupLanguageIoC();
+        }
+
+        /// <summary>
+        /// Binds the licence system the settings choose; the accessor resolves it anew on each use,
+        /// so a switch in the settings takes effect at once.
+        /// </summary>
+        public static void BindLicenseSystem(LicenseSystemType licenseSystemType)
+        {
+            if (licenseSystemType == LicenseSystemType.Web)
+                IoC.Kernel.Rebind<ILicenseSystem>().ToMethod(ctx => ctx.Kernel.Get<WebLicenseSystem>());
+            else
+                IoC.Kernel.Rebind<ILicenseSystem>().To<FlexLicenseSystem>().InSingletonScope();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows;
 using Common.FileManagement;
 using Common.InversionOfControl.Base;
+using Common.Services;
 using Common.Services.Settings;
 using Common.ViewModels.Pages;
 using Domain.License;
@@ -22,6 +23,7 @@ namespace WelveTia
             ShutdownMode = ShutdownMode.OnExplicitShutdown;
 
             CompositionRoot.Bind();
+            IoC.Kernel.Bind<IUIManager>().To<UIManager>().InSingletonScope();
             var defaultFileLocations = IoC.Get<IDefaultFileLocations>();
             Directory.CreateDirectory(defaultFileLocations.OtherSettingsPathDirectoryPath);
             ConfigureLog4Net(defaultFileLocations.LoggerPath);

@@ -13,6 +13,7 @@ namespace Program.Tests.Start
     /// The start: everything the composition root binds can be built, and the file manager the
     /// project files go through writes and reads both of its formats.
     /// </summary>
+    [Collection("IoC")]
     public class CompositionRootTests
     {
         private static readonly string[] ProgramAssemblies =

@@ -3,7 +3,8 @@ using System.Threading.Tasks;
 using Common.InversionOfControl.Base;
 using Domain.License;
 using FlexLicenseHandler;
-using Ninject;
+using Common.Services.Settings;
+using PREFAB;
 using Program.Tests.Start;
 using Xunit;
 
@@ -39,7 +40,9 @@ namespace Program.Tests.WebLicense
             var noLicenseService = new RetryOnceNoLicenseService();
             TheProgram.Start();
             IoC.Kernel.Rebind<INoLicenseService>().ToConstant(noLicenseService);
-            var licenseSystem = IoC.Get<FlexLicenseSystem>();
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
+            var licenseSystem = IoC.Get<ILicenseSystemAccessor>().Current;
+            Assert.IsType<FlexLicenseSystem>(licenseSystem);
 
             Assert.False(await licenseSystem.InitAsync());
 

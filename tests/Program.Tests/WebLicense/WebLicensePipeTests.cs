@@ -15,6 +15,8 @@ using Program.Tests.Start;
 using WebLicenseHandler.Models;
 using WebLicenseHandler.Services;
 using WebLicenseServiceApp.Services;
+using Common.Services.Settings;
+using PREFAB;
 using Xunit;
 
 namespace Program.Tests.WebLicense
@@ -153,7 +155,11 @@ namespace Program.Tests.WebLicense
             IoC.Kernel.Rebind<INoLicenseService>().ToConstant(noLicenseService);
             // Asked only when a licence is lost, which never happens here.
             IoC.Kernel.Rebind<ILicenseLostSaveService>().ToMethod(ctx => null);
-            var licenseSystem = IoC.Get<WebLicenseSystem>();
+            // Built anew, so it takes the answers above and the test's pipe.
+            IoC.Kernel.Rebind<WebLicenseSystem>().ToSelf().InSingletonScope();
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Web);
+            var licenseSystem = IoC.Get<ILicenseSystemAccessor>().Current;
+            Assert.IsType<WebLicenseSystem>(licenseSystem);
 
             Assert.False(await licenseSystem.InitAsync());
 

@@ -19,17 +19,20 @@ namespace Common.Models.RecentFiles
 
 		public string DateTimeToString() => LastTimeOpenedDateTime.ToString("g");
 
+		/// <summary>
+		/// The type the import list tags a file with: project files and models under StruXML, a
+		/// calculation of the analysis program under strFEM.
+		/// </summary>
 		public FileTypes FullPathToFileTypes()
 		{
 			switch (Path.GetExtension(FullPath)?.ToLower())
 			{
 				case ".pfp":
 				case ".prefab":
-					return FileTypes.PREFAB;
-				case ".strfem":
-					return FileTypes.strFEM;
 				case ".struxml":
 					return FileTypes.StruXML;
+				case ".strfem":
+					return FileTypes.strFEM;
 				default:
 					return FileTypes.Unknown;
 			}

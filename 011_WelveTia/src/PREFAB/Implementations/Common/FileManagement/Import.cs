@@ -76,7 +76,7 @@ namespace PREFAB.Implementations.Common.FileManagement
         private bool struXMLFilePathExist;
         private string filePath;
         private bool isFromFEMDesign = false;
-        private FileTypes fileType = FileTypes.NONE;
+        private FileTypes fileType = FileTypes.Unknown;
 
         public Import(IUnitOfWork unitOfWork,
             IConvertStruXML convertStruXML, 
@@ -215,10 +215,10 @@ namespace PREFAB.Implementations.Common.FileManagement
                         dialogImportStruXML.FinishFEMDesignResults();
                     }
 
-                    // NONE means no branch in ReadFile chose a type, for example an unlicensed
+                    // Unknown means no branch in ReadFile chose a type, for example an unlicensed
                     // viewer file opened through a PREFAB licence. In that case the stored file
                     // type is left unchanged.
-                    if (fileType != FileTypes.NONE)
+                    if (fileType != FileTypes.Unknown)
                     {
                         defaultProjectInformationRepository.UpdateFileType(fileType);
                     }
@@ -321,7 +321,7 @@ namespace PREFAB.Implementations.Common.FileManagement
         {
             FileTypes fileType = unitOfWork.DefaultProjectInformationRepository.GetFileType();
             // Analysis imports never get these support defaults.
-            if (fileType == FileTypes.FEMDesign || fileType == FileTypes.FEMDesignViewerMode)
+            if (fileType == FileTypes.StruXML || fileType == FileTypes.strFEM)
             {
                 return;
             }
@@ -361,7 +361,7 @@ namespace PREFAB.Implementations.Common.FileManagement
 
                     StruXMLFileFormat();
                     isFromFEMDesign = true;
-                    this.fileType = FileTypes.FEMDesign;
+                    this.fileType = FileTypes.StruXML;
                     break;
                 case ".strfem":
                     // A .strfem file is read through its struxml copy, not directly.
@@ -373,7 +373,7 @@ namespace PREFAB.Implementations.Common.FileManagement
 
                     StruXMLFileFormat();
                     isFromFEMDesign = true;
-                    this.fileType = FileTypes.FEMDesignViewerMode;
+                    this.fileType = FileTypes.strFEM;
                     break;
                 case ".pfp":
                 case ".prefab":
@@ -394,7 +394,7 @@ namespace PREFAB.Implementations.Common.FileManagement
                     }
 
                     // A viewer file with no viewer licence can still be opened with a PREFAB
-                    // licence. fileType then stays NONE.
+                    // licence. fileType then stays Unknown.
                     if (fileSupport == LicenseType.VIEWER_MODE && !hasLicense)
                     {
                         hasLicense = licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.PREFAB).Result;

@@ -60,9 +60,9 @@ namespace WelveTia.Implementations.Common.FileManagement
             {
                 case FileTypes.StruXML:
                     return StruXMLFileFormat();
-                case FileTypes.Dimension:
+                case FileTypes.PREFAB:
                     return DimensionFileFormat();
-                case FileTypes.Backup:
+                case FileTypes.ViewerMode:
                     // Viewer mode is set and the current page reloaded before the save starts, so
                     // the saved data carries the viewer flag.
                     unitOfWork.DefaultProjectInformationRepository.UpdateIsInViewerMode(true);
@@ -80,9 +80,9 @@ namespace WelveTia.Implementations.Common.FileManagement
             {
                 case FileTypes.StruXML:
                     return StruXMLFileFormatAsync();
-                case FileTypes.Dimension:
+                case FileTypes.PREFAB:
                     return DimensionFileFormatAsync();
-                case FileTypes.Backup:
+                case FileTypes.ViewerMode:
                     unitOfWork.DefaultProjectInformationRepository.UpdateIsInViewerMode(true);
                     applicationViewModel.GoToPage(applicationViewModel.CurrentPage, true);
                     return DimensionFileFormatAsync();

@@ -27,11 +27,11 @@ namespace PREFAB.Implementations.Common.FileManagement.SupportedFile
 			return new List<global::Common.FileManagement.SupportedFile.SupportedFile>
 			{
 				// The first entry is the combined filter. Its extensions must stay the union of
-				// the entries below it. The .pfp and .prefab entries are tagged FEMDesign here,
+				// the entries below it. The .pfp and .prefab entries are tagged StruXML here,
 				// but ReadFile decides the real type from the licence.
-				new global::Common.FileManagement.SupportedFile.SupportedFile { FileType = FileTypes.FEMDesign, Name = fileSupportLanguage.AllSupportedFiles, Extensions = new List<string> { "PREFAB", "pfp", "strFEM" } },
-				new global::Common.FileManagement.SupportedFile.SupportedFile { FileType = FileTypes.FEMDesign, Name = "PREFAB", Extensions = new List<string> { "PREFAB", "pfp" } },
-				new global::Common.FileManagement.SupportedFile.SupportedFile { FileType = FileTypes.FEMDesignViewerMode, Name = "FEM-Design Calculation", Extensions = new List<string> { "strFEM" } }
+				new global::Common.FileManagement.SupportedFile.SupportedFile { FileType = FileTypes.StruXML, Name = fileSupportLanguage.AllSupportedFiles, Extensions = new List<string> { "PREFAB", "pfp", "strFEM" } },
+				new global::Common.FileManagement.SupportedFile.SupportedFile { FileType = FileTypes.StruXML, Name = "PREFAB", Extensions = new List<string> { "PREFAB", "pfp" } },
+				new global::Common.FileManagement.SupportedFile.SupportedFile { FileType = FileTypes.strFEM, Name = "FEM-Design Calculation", Extensions = new List<string> { "strFEM" } }
 				
 			};
 		}
