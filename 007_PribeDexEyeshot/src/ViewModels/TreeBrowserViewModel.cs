@@ -5,13 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Common.ViewModels.Base;
-using Domain.Models.Core;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.Axis;
 using Domain.UnitOfWork;
 using PribeDex.Eyeshot.Element;
 using PribeDex.Eyeshot.Interfaces;
-using PribeDex.Eyeshot.Properties;
 using PribeDex.Eyeshot.Selection;
 using PribeDex.Eyeshot.ViewModels.TreeBrowser;
 

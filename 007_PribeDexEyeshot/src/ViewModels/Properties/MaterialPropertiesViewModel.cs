@@ -1,13 +1,10 @@
 using Common.Builders.Math;
-using Common.Extensions.DoubleExtension;
 using Common.InversionOfControl.Base;
 using Common.Language.MaterialProperties;
 using Common.Math.Comparer;
 using Common.ViewModels.Base;
 using Domain.DataTransferObject;
 using Domain.DataTransferObject.Enums;
-using Domain.Extensions.IAnchorage;
-using Domain.Extensions.IElementMarkExtensions;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Models.Dimension.Material;

@@ -9,8 +9,6 @@ using Common.Services;
 using Common.ViewModels.Dialogs.Save;
 using Common.ViewModels.Pages;
 using Domain.Language.NewFeatures;
-using Domain.Services.UI.Dialogs;
-using Domain.Services.UI.Dialogs.Enums;
 using Domain.UnitOfWork;
 using PREFAB.Print.SlideShow;
 

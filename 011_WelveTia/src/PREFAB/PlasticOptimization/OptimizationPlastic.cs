@@ -8,26 +8,20 @@ using Domain.Models.Dimension.BarShellResult;
 using Domain.Models.Dimension.DimensionResult;
 using Domain.Models.Dimension.FEMResult;
 using Domain.Models.Dimension.Mark;
-using Domain.Models.Dimension.Mark.Blocks;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Panels;
 using Domain.Models.Dimension.Mark.Slabs;
-using Domain.Models.Dimension.Mark.Trusses;
-using Domain.Models.Dimension.Service;
 using Domain.Models.Dimension.Storey;
-using Domain.Services.Dimension;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
 using PREFAB.PlasticOptimization.Dialog;
 using PREFAB.PlasticOptimization.OptimizationModes;
-using PREFAB.PlasticOptimization.Service;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using Common.Language.Mechanics;
 using Domain.Services.StruXML;
-using Domain.Services.StruXML.FemDesign;
 using System;
 
 namespace PREFAB.PlasticOptimization

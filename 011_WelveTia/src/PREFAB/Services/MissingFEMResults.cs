@@ -8,14 +8,11 @@ using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.FEMResult;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.UnitOfWork;
-using PREFAB.ExtensionMethods.Geometry.Dimensions3D;
 using PREFAB.PlasticOptimization.Elements;
 using PREFAB.PlasticOptimization.Services.Builder;
 using PREFAB.PlasticOptimization.Services.Builder.Supports;
 using WelveTia.ExtensionMethods.Load;
-using PREFAB.PlasticOptimization.Models.Stirrups;
 using DimModels = Domain.Models.Dimension;
-using PREFAB.ExtensionMethods;
 
 namespace PREFAB.Services
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
-using Common.Tolerance;
 using Google.OrTools.LinearSolver;
 using PREFAB.PlasticOptimization.Geometry;
 using PREFAB.PlasticOptimization.Utilization.Plastic;

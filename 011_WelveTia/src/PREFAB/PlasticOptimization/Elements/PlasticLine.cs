@@ -13,7 +13,6 @@ using Domain.Models.Dimension.Stiffness;
 using Domain.Services.Bar.Anchorage;
 using Google.OrTools.LinearSolver;
 using PREFAB.PlasticOptimization.Connections;
-using PREFAB.PlasticOptimization.Services.Bars;
 using PREFAB.PlasticOptimization.Utilization;
 using PREFAB.PlasticOptimization.Utilization.Constraints;
 using PREFAB.PlasticOptimization.Utilization.Plastic;

@@ -7,10 +7,8 @@ using Domain.Models.Dimension.EdgeConnection;
 using Domain.Models.Dimension.Stiffness;
 using Domain.Models.Dimension.Support;
 using PREFAB.PlasticOptimization.Geometry;
-using PREFAB.PlasticOptimization.Interfaces;
 using PREFAB.PlasticOptimization.Utilization.Constraints;
 using PREFAB.PlasticOptimization.Utilization.Plastic;
-using PREFAB.PlasticOptimization.Utilization.Variables.Edges;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 
 namespace PREFAB.PlasticOptimization.Elements

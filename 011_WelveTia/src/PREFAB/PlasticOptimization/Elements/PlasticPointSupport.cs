@@ -13,7 +13,6 @@ using Domain.Models.Dimension.Stiffness;
 using Domain.Models.Dimension.Support;
 using Google.OrTools.LinearSolver;
 using PREFAB.PlasticOptimization.Connections;
-using PREFAB.PlasticOptimization.Interfaces;
 using PREFAB.PlasticOptimization.Utilization.Variables;
 using PREFAB.PlasticOptimization.Utilization.Variables.Truss;
 

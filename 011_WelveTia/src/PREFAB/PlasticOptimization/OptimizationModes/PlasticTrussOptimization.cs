@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
-using Common.ExtensionMethods.Geometry.Dimensions2D;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
 using Common.Geometry.Builder;
 using Common.Interfaces.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;
-using Domain.Models.Dimension.Length;
 using Domain.Models.Dimension.Loads;
-using Domain.Models.Dimension.Mark.Trusses;
 using Domain.Models.Dimension.Stiffness;
 using Domain.Services.Element;
 using Google.OrTools.LinearSolver;
 using PREFAB.PlasticOptimization.Connections;
 using PREFAB.PlasticOptimization.Elements;
-using PREFAB.PlasticOptimization.Helpers;
 using WelveTia.Services;
 
 namespace PREFAB.PlasticOptimization.OptimizationModes

@@ -1,8 +1,5 @@
-using PREFAB.Services.JoinedMarks;
-using Common.Util;
 using System.Collections.Generic;
 using System.Linq;
-using Domain.Constants;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.Axis;

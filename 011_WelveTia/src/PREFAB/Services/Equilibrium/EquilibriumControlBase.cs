@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.ExtensionMethods.Base;
 using Common.Geometry;
 using Common.Interfaces.Geometry;
 using Domain.DataTransferObject.Enums;

@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.ExtensionMethods.FileManagement;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
 using Common.InversionOfControl.FluentAPI;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Mark.Covers;
-using Domain.Models.Dimension.Sections;
 using Domain.Services.Element;
 using Domain.Services.Selector.Common;
 using Domain.UnitOfWork;
-using Domain.Utilities.UtilityClasses;
 using PREFAB.Services.Element;
 using PREFAB.Services.Reactions;
 using WelveTia.Converters.FEMDesignResults.FixEquilibrium;

@@ -10,7 +10,6 @@ using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Panels;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
-using PREFAB.ExtensionMethods.Geometry.Dimensions3D;
 using WelveTia.Converters.FEMDesignResults.FixEquilibrium;
 using WelveTia.Services.Element;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
-using Common.Extensions.List;
 using Common.Interfaces.Geometry.Dimensions3D;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Support;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.ExtensionMethods.Collections;
 using Common.ExtensionMethods.Geometry;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
@@ -20,7 +19,6 @@ using JetBrains.Annotations;
 using WelveTia.Services.Shell;
 using WelveTia.Converters.FEMDesignResults.FixEquilibrium;
 using WelveTia.ExtensionMethods.Load;
-using WelveTia.ExtensionMethods.SortFilterTransforAndMirror;
 using WelveTia.StruXML.Results;
 
 namespace PREFAB.Services.Reactions

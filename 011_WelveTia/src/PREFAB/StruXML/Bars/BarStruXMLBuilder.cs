@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Factories.Color;
 using Common.FileManagement;
-using Common.Scopes.Presets;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.Mark;
 using Domain.Models.Dimension.Mark.Bars;
@@ -12,8 +10,6 @@ using Domain.Services.Element;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
 using Fluent.StruXML.Bars;
-using Fluent.StruXML.Bars.Shapes;
-using Fluent.StruXML.StruXMLExtensions;
 using JetBrains.Annotations;
 
 namespace PREFAB.StruXML.Bars

@@ -1,9 +1,6 @@
-using Common.Interfaces.Geometry.Mesh.Converter;
 using Domain.DataTransferObject.Enums;
-using Domain.DataTransferObject.Geometry;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Mark.Covers;
-using Domain.Models.Factory;
 using Fluent.StruXML.Geometry.Builder.Contour;
 using Fluent.StruXML.Shells.Geometry;
 using System;

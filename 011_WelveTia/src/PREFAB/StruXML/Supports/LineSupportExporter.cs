@@ -1,9 +1,7 @@
-using Domain.Constants.General;
 using Domain.Models.Dimension.Support;
 using Fluent.StruXML;
 using System;
 using Common.Geometry;
-using Common.Guids;
 
 namespace PREFAB.StruXML.Supports
 {

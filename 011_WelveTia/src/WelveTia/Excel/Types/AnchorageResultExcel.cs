@@ -6,7 +6,6 @@ using Common.ExtensionMethods;
 using Common.Language.Default;
 using Common.Language.Mechanics;
 using Domain.Models.Dimension;
-using Domain.Models.Dimension.Mark.FEM;
 using Domain.Services.Bar.Anchorage;
 using Domain.Services.Bar.Truss;
 using Domain.Services.Element;

@@ -7,7 +7,6 @@ using Common.Language.Mechanics;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.ElementTypes;
 using Domain.Models.Dimension.Loads.LineLoad;
-using Domain.Services.Loads.LineLoad;
 using Domain.UnitOfWork;
 using WelveTia.Excel.Loads;
 using ClosedXML.Excel;

@@ -5,7 +5,6 @@ using Domain.Language.ImportStruXML;
 using Domain.Validation;
 using System.Linq;
 using System.Text;
-using PribeDex.Interop.StruXml.Enums;
 using Common.ExtensionMethods;
 using Common.InversionOfControl.Base;
 

@@ -26,7 +26,6 @@ using FluentPDF;
 using WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers;
 using WelveTia.Print.Drawing.Storey;
 using WelveTia.Print.Drawing.Storey.Loads.PrintTypes;
-using WelveTia.Print.Drawing.Storey.Loads.Values;
 using Common.Language.Architecture;
 using Common.Language.BuildingElements;
 using Common.Language.Default;

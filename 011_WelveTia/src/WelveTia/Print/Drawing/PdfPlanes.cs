@@ -8,7 +8,6 @@ using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Services.Element;
-using Domain.Services.Extensions.Element.Section.Properties;
 using Domain.Services.Selector;
 using Domain.Services.Selector.Elements;
 using Domain.UnitOfWork;

@@ -1,10 +1,7 @@
 using Domain.DataTransferObject.Enums;
 using Domain.Language.Printing;
-using Domain.Language.Report;
-using Domain.Services.Extensions.Element.Section.Properties;
 using Domain.Services.LoadCombinations;
 using Domain.Services.Selector;
-using Domain.Services.WindowContent.TreeView.TreeViewItem;
 using WelveTia.Print.Dialog;
 using WelveTia.Print.LoadInformation;
 using Common.InversionOfControl.Base;

@@ -1,11 +1,8 @@
 using System.Linq;
 using Common.InversionOfControl.Base;
 using Domain.Language.Printing;
-using Domain.Language.Properties;
 using Domain.Services.Element;
-using Domain.Services.KeyEvent;
 using Domain.Services.Selector;
-using Domain.Services.WindowContent.DataGrid.Size;
 
 namespace WelveTia.Print.Drawing
 {

@@ -2,7 +2,6 @@ using System.Reflection;
 using Common.File.IO.Settings;
 using Common.InversionOfControl;
 using Common.InversionOfControl.Base;
-using Common.Language.User;
 using Common.Services.Settings;
 using Domain.File.IO;
 using Domain.UnitOfWork;

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.ExtensionMethods;
 using Common.Language.Default;
-using Common.Language.Document;
 using Domain.Models;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Services.Element;
-using Domain.Services.Elements.Covers;
 using Domain.Services.Selector;
-using Domain.Utils;
-using FluentPDF.Canvas.Content.Plane;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
 using FluentPDF.Enum;
@@ -18,7 +14,6 @@ using FluentPDF.File;
 using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.StoreyInformation.Text;
 using WelveTia.Print.StoreyReactionInformation;
-using WelveTia.Print.Tables.Manager;
 using PdfConstants = FluentPDF.Utils.Constants;
 
 namespace WelveTia.Print.StoreyInformation

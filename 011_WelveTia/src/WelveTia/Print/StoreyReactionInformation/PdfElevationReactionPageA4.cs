@@ -1,15 +1,10 @@
 using Common.ExtensionMethods;
-using Common.Language.Document;
 using Domain.DataTransferObject.Enums;
 using Domain.Models;
 using Domain.Services.Element;
-using Domain.Services.Elements.Beams;
-using Domain.Services.Services.Forces;
 using Domain.UnitOfWork;
-using Domain.Utils;
 using FluentPDF.Breaking.NewPage;
 using FluentPDF.Canvas;
-using FluentPDF.Canvas.Content.Plane;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using WelveTia.Print.Page;

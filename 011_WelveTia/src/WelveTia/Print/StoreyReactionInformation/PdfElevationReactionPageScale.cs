@@ -1,12 +1,10 @@
 using Common.Geometry;
 using FluentPDF.Canvas;
-using FluentPDF.Canvas.Content.Plane;
 using FluentPDF.Common.Size;
 using FluentPDF.File;
 using WelveTia.Print.Tables;
 using Domain.Models;
 using Domain.Services.Element;
-using Domain.Services.Elements.Beams;
 using Domain.Services.Geometry;
 using PdfConstants = FluentPDF.Utils.Constants;
 

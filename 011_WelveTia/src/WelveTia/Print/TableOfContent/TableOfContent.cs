@@ -28,13 +28,11 @@ using Domain.Services.Material;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using FluentPDF.Action;
-using FluentPDF.BlockElements.Image;
 using FluentPDF.Common;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Column;
-using FluentPDF.Table.Row.HeaderFooter;
 using FluentPDF.Text;
 using FluentPDF.Text.Regular;
 using FluentPDF.Text.Sections;
@@ -46,7 +44,6 @@ using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.Drawing.Icons;
 using WelveTia.Print.Summary.Text;
 using WelveTia.Print.StoreyFloorPlan;
-using PREFAB.Enums.Status;
 using PREFAB.Services.GridLine;
 
 namespace WelveTia.Print.TableOfContent

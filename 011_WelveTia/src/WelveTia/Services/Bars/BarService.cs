@@ -19,7 +19,6 @@ using Domain.Services.Element;
 using Domain.Services.Material;
 using Domain.UnitOfWork;
 using WelveTia.Converters.Section;
-using WelveTia.Services.Section;
 using System;
 using System.Collections.Generic;
 using System.Linq;

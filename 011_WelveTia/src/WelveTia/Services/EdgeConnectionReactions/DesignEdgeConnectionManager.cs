@@ -2,19 +2,13 @@ using System;
 using System.Linq;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.EdgeConnection;
-using Domain.Models.Dimension.EdgeConnection.Coil;
-using Domain.Models.Dimension.EdgeConnection.Hinge;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Material;
-using Domain.Models.Dimension.Source;
-using Domain.Models.Dimension.Source.LiftingAnchor;
-using Domain.Models.Dimension.Source.MakeFast;
 using Domain.Models.Dimension.Stiffness;
 using Domain.Models.Dimension.Support;
 using Domain.Services.Element;
 using Domain.Services.EdgeConnectionReactions;
 using Domain.Services.Material.Concrete;
-using PREFAB.Utils;
 using Domain.UnitOfWork;
 
 namespace WelveTia.Services.EdgeConnectionReactions

@@ -1,6 +1,5 @@
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
-using Common.Interfaces.Geometry.Dimensions2D;
 using Common.InversionOfControl.Base;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension;

@@ -8,7 +8,6 @@ using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Rotation2D.Reactions;
-using Domain.Services.Common.ProjectInformation;
 using Domain.Services.Element;
 using Domain.Services.Selector;
 using Domain.Services.Selector.Elements;

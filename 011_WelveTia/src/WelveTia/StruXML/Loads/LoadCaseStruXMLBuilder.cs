@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Domain.DataTransferObject.Enums;
-using Domain.Models.Dimension.Loads.LoadCase;
 using Fluent.StruXML;
 using Fluent.StruXML.Loads.LoadCase;
 using PribeDex.Interop.StruXml.Data;

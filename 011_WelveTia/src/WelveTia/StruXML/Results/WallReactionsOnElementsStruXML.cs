@@ -11,7 +11,6 @@ namespace WelveTia.StruXML.Results
     using Domain.Models.Dimension.Mark.Slabs;
     using Domain.Services.Element;
     using Domain.Services.LoadCombinations;
-    using Domain.Visitors.Shapes;
 
     /// <summary>
     /// Turns solid-slab edge reactions into line loads on walls, in the load cases mapped from each

@@ -1,9 +1,7 @@
 using Common.DataModels;
-using Common.DataTransferObject.LoadCombination;
 using Common.ExtensionMethods;
 using Common.FileManagement;
 using Common.FileManagement.SupportedFile;
-using Common.FileManagement.SupportedFileTypes;
 using Common.InversionOfControl.Base;
 using Common.Language.Architecture;
 using Common.Language.Default;

@@ -6,7 +6,6 @@ using Common.Geometry;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.Support;
 using Domain.Models.Dimension;
-using Domain.Models.Dimension.Element;
 using Domain.Models.Dimension.EdgeConnection;
 using Domain.Models.Dimension.LoadCombination;
 using Domain.Models.Dimension.Mark.Fictitious;

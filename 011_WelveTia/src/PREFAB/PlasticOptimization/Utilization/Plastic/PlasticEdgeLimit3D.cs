@@ -3,7 +3,6 @@ using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.FileManagement;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Slabs;
-using Domain.Models.Dimension.Solid;
 using Domain.Models.Dimension.Stiffness;
 using DataStructure.Graph;
 

@@ -20,7 +20,6 @@ using Domain.Models.Dimension.Mark;
 using Domain.Services.Bar;
 using FluentPDF.Enum;
 using WelveTia.Print.Element;
-using WelveTia.Print.ElementInformation;
 using WelveTia.Print.Drawing.Object;
 using System.Collections.Generic;
 using System.Linq;

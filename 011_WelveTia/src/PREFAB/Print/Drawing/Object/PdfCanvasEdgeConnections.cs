@@ -13,7 +13,6 @@ using FluentPDF.File;
 using FluentPDF.Canvas;
 using System.Collections.Generic;
 using System.Linq;
-using Domain.Models.Dimension.GeometryParts.Curves;
 using Elevation;
 using FluentPDF.Canvas.Shape.Path;
 

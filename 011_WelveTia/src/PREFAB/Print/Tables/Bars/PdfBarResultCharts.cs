@@ -20,7 +20,6 @@ using Domain.UnitOfWork;
 using FluentPDF;
 using FluentPDF.Canvas.Content.ComboBox;
 using FluentPDF.Common;
-using FluentPDF.Common.Unit;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Layer;

@@ -3,7 +3,6 @@ using System.Linq;
 using PREFAB.Print.Tables;
 using FluentPDF.File;
 using Common.ExtensionMethods;
-using Common.Language.Tables.Output.Tables;
 using Common.Math;
 using PREFAB.Print.Tables.Bars.TableOfContent;
 using Common.Language.Mechanics;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
-using Common.ExtensionMethods.FileManagement;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
-using Common.ExtensionMethods.Geometry.Euclidean;
 using Domain.Models.Dimension.Loads.LineLoad;
 
 namespace PREFAB.Services.LineResults.Optimization;

@@ -1,8 +1,5 @@
-using Domain.Constants.Hierarchies;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Mark.Covers;
-using Domain.Models.Dimension.Mark.Findings;
-using Domain.Models.Dimension.Mark.Supports;
 using Domain.Services.Element;
 
 namespace PREFAB.StruXML.ExportFormat.PlaneExport

@@ -10,9 +10,7 @@ using Domain.Models.Dimension.Mark;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Fictitious;
-using Domain.Models.Dimension.Mark.Lines;
 using Domain.Models.Dimension.Mark.Panels;
-using Domain.Models.Dimension.Mark.Points;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Services.Element;
 

@@ -1,22 +1,14 @@
 using System.Collections.Generic;
-using Common.Constants;
 using Common.Geometry;
 using Common.Interfaces.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;
-using Common.Services.Plane;
-using Domain.Factory;
 using Domain.Models.Dimension.Loads.LineLoad;
-using Domain.Models.Dimension.Loads.MomentLoad;
 using Domain.Models.Dimension.Loads.PointLoad;
-using Domain.Models.Dimension.Loads.PointLoad.Support;
 using Domain.Models.Dimension.Loads.SurfaceLoad;
-using Domain.Models.Dimension.Loads.SurfaceLoad.Support;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Fictitious;
-using Domain.Models.Dimension.Mark.Lines;
 using Domain.Models.Dimension.Mark.Panels;
-using Domain.Models.Dimension.Mark.Points;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Services.Element;
 

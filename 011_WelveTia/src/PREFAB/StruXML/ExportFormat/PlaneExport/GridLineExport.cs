@@ -10,15 +10,10 @@ using Domain.Models.Dimension.Axis;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Services.Element;
-using Domain.Services.Linr;
 using Domain.UnitOfWork;
 using JetBrains.Annotations;
 using Ninject;
 using WelveTia.Services.Bars.Anchorage;
-using WelveTia.ViewModels.Explore.Booleans.Association;
-using WelveTia.ViewModels.Explore.Booleans.OverlapChecks;
-using WelveTia.ViewModels.Explore.ClassHandling;
-using WelveTia.ViewModels.Explore.ImagesCreations;
 
 namespace PREFAB.StruXML.ExportFormat.PlaneExport
 {

@@ -8,15 +8,9 @@ using Domain.Models.Dimension;
 using Domain.Models.Dimension.Mark;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;
-using Domain.Models.Dimension.OverlayNodes;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
 using WelveTia.Services.Bars.Anchorage;
-using WelveTia.ViewModels.Explore.Attachment.ProtrudingAddition.Intersection;
-using WelveTia.ViewModels.Explore.ClassHandling;
-using WelveTia.ViewModels.Explore.CrossSections;
-using WelveTia.ViewModels.Explore.ElementOutline;
-using WelveTia.ViewModels.Explore.ImagesCreations;
 
 namespace PREFAB.StruXML.ExportFormat.PlaneExport
 {

@@ -4,27 +4,17 @@ using System.Linq;
 using Application.Services.Build;
 using Common.Extensions;
 using Common.Interfaces.Geometry.Dimensions3D;
-using Domain.DataTransferObject.Load;
 using Domain.Models.Dimension.ElementDefinition;
 using Domain.Models.Dimension.Loads;
-using Domain.Models.Dimension.Loads.Enum;
 using Domain.Models.Dimension.Loads.LineLoad;
-using Domain.Models.Dimension.Loads.NodalLoad;
-using Domain.Models.Dimension.Profile;
 using Domain.Models.Dimension.Storey;
 using Domain.Services.Bar.Anchorage;
 using Domain.Services.Element;
-using Domain.Services.Linr;
-using Domain.Services.LoadCombination;
-using Domain.Services.PrintSettings;
-using Domain.Services.Surfaces;
 using Domain.UnitOfWork;
 using JetBrains.Annotations;
 using Logger;
 using Ninject;
 using WelveTia.Services.Bars.Anchorage;
-using WelveTia.ViewModels.Add.Structure.Model;
-using WelveTia.ViewModels.Add.Structure.Model.Loads;
 
 namespace PREFAB.StruXML.ExportFormat.PlaneExport
 {

@@ -1,6 +1,5 @@
 using Common.Geometry;
 using Domain.Models.Dimension.Mark.Covers;
-using Domain.Models.Dimension.Section.LineSection;
 using Domain.Services.Element;
 
 namespace PREFAB.StruXML.ExportFormat.SingleElement {

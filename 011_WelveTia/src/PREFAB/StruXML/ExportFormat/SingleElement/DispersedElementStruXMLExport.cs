@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
-using Common.Interfaces.FileManagement;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;
@@ -10,7 +9,6 @@ using Domain.Models.Dimension.Mark.Fictitious;
 using Domain.Models.Dimension.Mark.Panels;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Models.Dimension.Storey;
-using Domain.Models.Dimension.Unit;
 using Domain.Services.Element;
 using log4net;
 

@@ -3,12 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Constants;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
 using Common.Geometry.Builder.Quaternion;
 using Common.Interfaces.Geometry.Dimensions3D;
-using Domain.Constants.Hierarchies;
 using Domain.DataTransferObject.ElementDefinition;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.EndConditions;

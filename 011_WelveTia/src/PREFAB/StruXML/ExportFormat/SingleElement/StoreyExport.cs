@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Constants;
 using Common.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;
 using Domain.DataTransferObject.Enums;

@@ -30,7 +30,6 @@ using PREFAB.Converters.FEMDesignResults.FixEquilibrium;
 using PREFAB.PlasticOptimization;
 using PREFAB.Services.Reactions;
 using PREFAB.StruXML.Loads;
-using WelveTia.Dialogs.PREFABResult;
 using WelveTia.StruXML.Results;
 
 namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Common.Extends;
 using Common.Geometry;
 using Common.Math.Comparer;
 using Domain.DataTransferObject.Enums;

@@ -5,9 +5,7 @@ using System.Text;
 using System.Windows;
 using Common.Geometry;
 using Common.InversionOfControl.Base;
-using Common.ViewModels.Dialog.ProcessData;
 using Common.ViewModels.Dialogs.MessageBox;
-using Common.ViewModels.Interface.UI;
 using DataStructure.Utility;
 using Domain.Converter.Results;
 using Domain.DataTransferObject.DimensionResult;
@@ -33,7 +31,6 @@ using Domain.Services.Element;
 using Domain.UnitOfWork;
 using PREFAB.Services;
 using WelveTia.Converters.FEMDesignResults.AnalysisResults.Definition;
-using WelveTia.Converters.FEMDesignResults.AssignedPointLoads;
 using LoadFEMResults = WelveTia.Converters.FEMDesignResults.FEMResult.LoadFEMResults;
 using FEMResultModel = Domain.Models.Dimension.FEMResult.FEMResult;
 

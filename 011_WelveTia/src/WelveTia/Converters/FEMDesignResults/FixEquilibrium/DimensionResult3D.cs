@@ -4,7 +4,6 @@
 using Common.FileManagement;
 using Common.Geometry;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
-using Common.ExtensionMethods.Math;
 using Common.Interfaces;
 using Common.Interfaces.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;

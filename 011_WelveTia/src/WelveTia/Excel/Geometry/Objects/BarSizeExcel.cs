@@ -7,7 +7,6 @@ using Common.Language.Mechanics;
 using Common.Language.VariableNames;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.ElementTypes;
-using Domain.Models.Dimension.Bar;
 using Domain.Models.Dimension.ElementDefinition;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Services.Element;

@@ -10,7 +10,6 @@ using Domain.Services.Element;
 using Domain.Services.Print.Bars;
 using Common.ExtensionMethods;
 using Common.Interfaces.Document;
-using Common.ViewModels.Drawing.Bar.PartialUpdatableViewModel;
 using Domain.DataTransferObject.Enums;
 using Fluent;
 using FluentPDF.File;

@@ -6,7 +6,6 @@ using WelveTia.Print.Drawing.Object.Load.Point;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.FEMResult;
 using Domain.Models.Dimension.Loads.PointLoad;
-using Domain.Services.ExportData.Excel.Results;
 using Domain.Services.LoadCombinations;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;

@@ -13,7 +13,6 @@ using Domain.Interfaces;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Rotation2D.Loads.Line;
-using Domain.Services.ExportData.Excel.Results;
 using Domain.Services.LoadCombinations;
 using Domain.Services.Selector;
 using Domain.Settings;

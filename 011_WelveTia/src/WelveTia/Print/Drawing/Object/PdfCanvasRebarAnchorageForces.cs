@@ -4,7 +4,6 @@ using System.Linq;
 using Common.Geometry;
 using Common.Interfaces.Common;
 using Common.InversionOfControl.FluentAPI;
-using Domain.Extensions;
 using Domain.Language.Printing;
 using Domain.Models.Dimension.FEMResult;
 using Domain.Models.Dimension.LoadCombination;

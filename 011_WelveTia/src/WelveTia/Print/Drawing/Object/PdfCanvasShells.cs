@@ -6,7 +6,6 @@ using Domain.UnitOfWork;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using WelveTia.Print.Element;
-using WelveTia.Print.ElementInformation;
 using PREFAB.Print.Drawing.Elevation;
 
 namespace WelveTia.Print.Drawing.Object {

@@ -3,7 +3,6 @@ using System.Linq;
 using Common.Geometry;
 using Common.Geometry.Builder.Common;
 using Common.Geometry.Builder.Line;
-using Common.Geometry.Builder.Rectangle;
 using Common.Geometry.EqualityComparer;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.GeometryParts;

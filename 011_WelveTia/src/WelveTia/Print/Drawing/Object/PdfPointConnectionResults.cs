@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Common.Interfaces.Common;
-using Domain.DataTransferObject.Results;
-using Domain.Language.Units;
 using Domain.Language.PrintElements;
 using Domain.Services.LoadCombinations;
 using Domain.Services.Selector;
@@ -11,8 +9,6 @@ using Domain.UnitOfWork.Repository.Loads;
 using FluentPDF.File;
 using WelveTia.Items.Reactions;
 using Common.Language.Mechanics;
-using Domain.Language.Markings;
-using Domain.Services.Bar.Load;
 using WelveTia.Print.Drawing.Object.Load.Point;
 
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using Domain.Models.Dimension.Material;
 using Domain.Models.Dimension.SectionMaterial;
-using Domain.Models.PredefinedSections;
 using Domain.UnitOfWork;
 using FluentPDF.File;
 using WelveTia.Print.Dialog;

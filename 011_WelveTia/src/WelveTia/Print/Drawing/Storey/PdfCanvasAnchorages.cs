@@ -10,7 +10,6 @@ using Domain.Services.Selector;
 using FluentPDF.Canvas;
 using FluentPDF.File;
 using WelveTia.Print.Drawing.Icons;
-using WelveTia.Print.ElementInformation;
 using WelveTia.Print.Drawing.Object;
 using PREFAB.Print.Drawing.Storey;
 using FluentPDF.Enum;

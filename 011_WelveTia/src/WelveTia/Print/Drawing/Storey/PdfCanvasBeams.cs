@@ -23,7 +23,6 @@ using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Fictitious;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
-using WelveTia.Print.ElementInformation;
 using WelveTia.Print.Element;
 using WelveTia.Print.Drawing.Object;
 

@@ -14,7 +14,6 @@ using FluentPDF.File;
 using PREFAB.Print.Drawing.Storey;
 using WelveTia.Print.Drawing.Object;
 using WelveTia.Print.Element;
-using WelveTia.Print.ElementInformation;
 using WelveTia.Print.StoreyFloorPlan;
 using static FluentPDF.Common.Fonts;
 

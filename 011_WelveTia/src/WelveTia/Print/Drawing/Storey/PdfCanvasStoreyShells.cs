@@ -16,7 +16,6 @@ using FluentPDF.Enum;
 using FluentPDF.File;
 using PREFAB.Print.Drawing.Storey;
 using WelveTia.Print.Element;
-using WelveTia.Print.ElementInformation;
 using static FluentPDF.Common.Fonts;
 
 namespace WelveTia.Print.Drawing.Storey

@@ -2,7 +2,6 @@ using FluentPDF.File;
 using FluentPDF.Enum;
 using WelveTia.Print.Drawing.Object;
 using WelveTia.Print.Element;
-using WelveTia.Print.ElementInformation;
 using Domain.Services.Element;
 using Domain.Models.Dimension.Mark.Covers;
 using PREFAB.Print.Drawing.Object;
@@ -12,7 +11,6 @@ using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Models.Dimension.Mark;
 using Domain.Models.Dimension.Mark.Panels;
 using Domain.Models.Dimension.Mark.Fictitious;
-using PREFAB.Print.Element;
 
 namespace WelveTia.Print.SingleElement.Shell
 {

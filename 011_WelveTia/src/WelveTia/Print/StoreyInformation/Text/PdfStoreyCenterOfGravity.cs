@@ -8,7 +8,6 @@ using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Services;
 using Domain.Services.Element;
-using Domain.Services.Elements.Covers;
 using FluentPDF.File;
 
 namespace WelveTia.Print.StoreyInformation.Text

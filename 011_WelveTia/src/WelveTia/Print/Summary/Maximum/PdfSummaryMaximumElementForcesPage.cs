@@ -1,14 +1,7 @@
-using Common.Language.Document;
 using Domain.DataTransferObject.Enums;
-using Domain.Models.Geometry;
-using Domain.Services.Services.Forces;
-using Domain.Services.Services.Selector;
 using Domain.Services.Selector;
-using Domain.Services.Utils;
 using Domain.UnitOfWork;
-using Domain.Utils;
 using FluentPDF.Canvas;
-using FluentPDF.Canvas.Content.Plane;
 using FluentPDF.Canvas.Content.Section;
 using FluentPDF.Enum;
 using FluentPDF.File;
@@ -16,13 +9,11 @@ using FluentPDF.Text.Sections;
 using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.Drawing.Elevation.Maximum;
 using WelveTia.Print.Dialog;
-using WelveTia.Print.Summary.Maximum.Table;
 using WelveTia.Print.Tables;
 using System.Linq;
 using Common.ExtensionMethods;
 using Domain.Language.Printing;
 using Domain.Services;
-using Domain.Utils.Math;
 using FluentPDF.Breaking.NewPage;
 using PdfConstants = FluentPDF.Utils.Constants;
 

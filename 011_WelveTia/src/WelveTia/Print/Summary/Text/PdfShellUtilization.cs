@@ -2,7 +2,6 @@ using FluentPDF;
 using FluentPDF.Action;
 using FluentPDF.Canvas;
 using FluentPDF.Common;
-using FluentPDF.Common.Area;
 using static FluentPDF.Common.Fonts;
 using FluentPDF.Enum;
 using FluentPDF.File;

@@ -7,14 +7,12 @@ using Domain.Language.Printing;
 using Domain.Models.Dimension.BarShellResult;
 using Domain.Models.Dimension.FEMResult;
 using Domain.Models.Dimension.Storey;
-using Domain.Models.Dimension.Storey.Building.StoreyStandardPlane;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using Common.ExtensionMethods;
 using Common.Geometry;
 using DataStructure.Script;
 using FluentPDF.Common;
-using FluentPDF.Common.Location;
 using FluentPDF.Common.Size;
 using FluentPDF.Enum;
 using FluentPDF.File;
@@ -23,10 +21,8 @@ using FluentPDF.Table.Cell;
 using FluentPDF.Table.Column;
 using MoreLinq;
 using WelveTia.Items.Reactions;
-using WelveTia.Utils;
 using iText.Layout.Element;
 using Common.Language.Architecture;
-using Common.Language.Element;
 using Common.Language.Default;
 
 namespace WelveTia.Print.Tables.Bars

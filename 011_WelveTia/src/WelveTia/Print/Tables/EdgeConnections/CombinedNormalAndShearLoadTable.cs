@@ -14,7 +14,6 @@ using Domain.Services.Element;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using Domain.UnitOfWork.Repository.Print;
-using Domain.Utill.Settings.Print;
 using FluentPDF;
 using FluentPDF.Breaking.NewPage;
 using FluentPDF.Canvas;

@@ -1,4 +1,3 @@
-using Common.Compressor;
 using Common.Geometry;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.Loads.LineLoad;

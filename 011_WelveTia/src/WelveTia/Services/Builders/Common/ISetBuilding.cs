@@ -1,5 +1,4 @@
 using Domain.Services.Selector;
-using WelveTia.Services.Builders.Common.Buildings;
 
 namespace WelveTia.Services.Builders.Common
 {

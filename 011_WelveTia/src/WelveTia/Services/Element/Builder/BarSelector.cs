@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Common.ExtensionMethods.Collection.IEnumerable;
 using Common.Geometry;
 using Domain.Models.Dimension.Mark;
 using Domain.Services.Bar.Anchorage;

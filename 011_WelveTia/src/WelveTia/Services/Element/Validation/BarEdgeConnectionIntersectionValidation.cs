@@ -9,7 +9,6 @@ using WelveTia.Converters.FEMDesignResults.FixEquilibrium;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Mark.Bars;
-using Domain.Services.Element.Mark;
 
 namespace WelveTia.Services.Element.Validation
 {

@@ -6,7 +6,6 @@ using Domain.Services.Loads;
 using System.Collections.Generic;
 using Common.FileManagement;
 using Domain.Models.Dimension.ElementDefinition;
-using Domain.Services.SelectPart;
 using JetBrains.Annotations;
 
 namespace WelveTia.Services.Loads.Join

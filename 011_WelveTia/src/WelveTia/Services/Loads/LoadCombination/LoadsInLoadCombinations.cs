@@ -15,10 +15,6 @@ using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Models.Dimension.Loads.SurfaceLoad;
 using Domain.Models.Dimension.LoadCombination.LoadCase;
 using Domain.Models.Dimension.Mark.Covers;
-using Domain.Models.Dimension.Mark.Traves;
-using Domain.Models.Dimension.Mark.Travs;
-using Domain.Models.Dimension.Mark.Vigas;
-using Domain.Models.Dimension.Mark.Zapatas;
 using Domain.Services.Loads;
 using Domain.UnitOfWork;
 

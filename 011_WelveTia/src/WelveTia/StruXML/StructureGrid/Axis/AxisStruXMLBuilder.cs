@@ -1,6 +1,5 @@
 using Domain.Models.Dimension.Axis;
 using Fluent.StruXML;
-using Fluent.StruXML.Fluent;
 using System;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using Domain.Models.Dimension.Storey;
 using Domain.Services.Building;
 using Domain.Services.Element;
 using Fluent.StruXML;
-using Fluent.StruXML.Fluent;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Common.Extensions;
 using Common.ViewModels.Base;
-using Domain.Language.Minutes;
 using Domain.Language.Printing;
 using Domain.UnitOfWork;
 using Domain.UnitOfWork.Repository.Print;

@@ -12,7 +12,6 @@ using Domain.UnitOfWork;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.Column;
 using FluentPDF.Text.Regular;
-using FluentPDF.Text.Special;
 using FluentPDF.Text.Style;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.FEMResult;
@@ -21,7 +20,6 @@ using Domain.Services.Bar.Anchorage;
 using FluentPDF.Canvas.Content;
 using WelveTia.Print.Drawing.Icons;
 using WelveTia.Print.Drawing.Storey;
-using WelveTia.Print.Paths.Table;
 using WelveTia.Print.Tables.Loads.PointLoads;
 
 namespace PREFAB.Print.Tables.Bars.TableOfContent

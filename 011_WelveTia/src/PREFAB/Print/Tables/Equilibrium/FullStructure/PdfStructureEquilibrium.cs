@@ -1,8 +1,6 @@
-using Common.Constants.PrintExcelSheetNameConstants;
 using Domain.Language.EquilibriumPdf;
 using Domain.Language.Printing;
 using Domain.Models.Dimension.Loads;
-using Domain.UnitOfWork.Repository.Results.ResultSetting.Equilibrium;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using WelveTia.Print.Equilibrium.FullStructure.Tables;
@@ -15,7 +13,6 @@ using Results.Save;
 using Results.Save.EquilibriumCalculationPdf;
 using Results.Save.EquilibriumCalculationPdf.Abstract;
 using Common.ExtensionMethods;
-using Common.Language.ApplicationUi;
 
 namespace PREFAB.Print.Tables.Equilibrium.FullStructure
 {

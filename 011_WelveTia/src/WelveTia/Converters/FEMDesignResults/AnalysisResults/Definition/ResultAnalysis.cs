@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
 using WelveTia.Converters.FEMDesignResults.AnalysisResults.Enums;
-using WelveTia.Converters.FEMDesignResults.AnalysisResults.Functions;
 
 // ReSharper disable once CheckNamespace
 namespace WelveTia.Converters.FEMDesignResults.AnalysisResults.Definition;

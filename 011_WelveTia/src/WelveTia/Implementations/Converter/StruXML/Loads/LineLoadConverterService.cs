@@ -4,7 +4,6 @@ using System.Linq;
 using Common.ExtensionMethods.Geometry;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
-using Common.InversionOfControl.Attributes;
 using Domain.Converter.StruXML.Loads;
 using Domain.DataTransferObject.Loads.LineLoad;
 using Domain.File.IO;

@@ -11,7 +11,6 @@ using Domain.Converter;
 using Domain.Converter.StruXML.Loads;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.GeometryParts;
-using Domain.Extensions;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Loads.SurfaceLoad;

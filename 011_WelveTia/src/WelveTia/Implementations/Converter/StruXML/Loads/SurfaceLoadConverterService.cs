@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
 using Common.Geometry.EqualityComparer;
-using Common.Geometry.Sizes;
 using Domain.Converter.StruXML;
 using Domain.Converter.StruXML.Loads;
 using Domain.File.IO;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Loads.SurfaceLoad;
 using WelveTia.Implementations.Converter.StruXML.DefaultPropertyConverter;
-using WelveTia.Implementations.File.IO;
 using PribeDex.Interop.StruXml.Data;
 
 namespace WelveTia.Implementations.Converter.StruXML.Loads

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
-using Common.InversionOfControl.Attributes;
 using Domain.Converter.StruXML.Elements;
 using Domain.DataTransferObject.PointConnections;
 using Domain.File.IO;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.InversionOfControl.Attributes;
 using Common.InversionOfControl.Base;
 using Domain.Converter.StruXML;
 using Domain.File.IO;

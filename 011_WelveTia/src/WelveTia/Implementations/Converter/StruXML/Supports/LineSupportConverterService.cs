@@ -6,7 +6,6 @@ using Common.Geometry;
 using Domain.Converter.StruXML;
 using Domain.Converter.StruXML.Supports;
 using Domain.File.IO;
-using Domain.Models.Data;
 using Domain.Models.Dimension.EdgeConnection;
 using Domain.Models.Dimension.Stiffness;
 using Domain.Models.Dimension.Support;

@@ -1,5 +1,4 @@
 using WelveTia.Print.Drawing.Object;
-using WelveTia.Print.SingleElement.Loads;
 
 namespace WelveTia.Print.SingleElement.Shell.Loads
 {

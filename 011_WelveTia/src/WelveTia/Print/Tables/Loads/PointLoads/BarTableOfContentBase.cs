@@ -14,7 +14,6 @@ using Domain.Models.Dimension.Mark;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Fictitious;
 using Domain.Models.Dimension.Storey;
-using Domain.Models.Material.Profile;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
 using DotNetExtensions.Extensions;
@@ -33,15 +32,11 @@ using System.Linq;
 using ClosedXML.Excel;
 using Common.Math;
 using DataAccess.ADO.NET.FEMResult;
-using Domain.Models.Dimension.Structure;
 using MoreLinq;
 using PREFAB.Print.Tables.Bars.TableOfContent;
-using WelveTia.Print.Drawing.ColorManager;
-using WelveTia.Print.Drawing.Entity;
 using WelveTia.Print.Drawing.Icons;
 using WelveTia.Print.Drawing.Storey;
 using WelveTia.Print.StoreyFloorPlan;
-using Fluent.Structures;
 
 
 namespace WelveTia.Print.Tables.Loads.PointLoads

@@ -15,11 +15,7 @@ using Domain.UnitOfWork;
 using WelveTia.Print.Drawing.Icons;
 using WelveTia.Print.Drawing.Storey;
 using static Common.ExtensionMethods.ExtensionMethods;
-using FluentPDF.Text.Image;
-using FluentPDF.UtilityClass.ImageLoader;
-using FluentPDF.UtilityClass.Mark;
 using FluentPDF.Enum;
-using WelveTia.Print.Structures.Columns;
 
 namespace WelveTia.Print.Tables.Loads.PointLoads
 {

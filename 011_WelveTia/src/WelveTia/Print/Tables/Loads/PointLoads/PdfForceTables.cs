@@ -7,7 +7,6 @@ using Common.Language.Architecture;
 using Common.Language.Mechanics;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.ElementTypes;
-using Domain.Language.ElementTypes.Covers;
 using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;

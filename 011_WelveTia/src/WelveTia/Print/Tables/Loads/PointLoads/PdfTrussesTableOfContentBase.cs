@@ -16,7 +16,6 @@ using WelveTia.Print.Drawing.Icons;
 using WelveTia.Print.Drawing.Storey;
 using static Common.ExtensionMethods.ExtensionMethods;
 using FluentPDF.Enum;
-using FluentPDF.UtilityClass.Mark;
 
 namespace WelveTia.Print.Tables.Loads.PointLoads
 {

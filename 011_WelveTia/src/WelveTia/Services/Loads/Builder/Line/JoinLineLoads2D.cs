@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.ExtensionMethods;
 using Common.ExtensionMethods.Geometry;
-using Common.Geometry.Mathematics;
-using Domain.Extensions;
 using Domain.Rotation2D.Loads.Line;
 using FluentPDF.File;
 

@@ -11,7 +11,6 @@ using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Models.Dimension.Loads.SurfaceLoad;
 using Domain.Models.Dimension.LoadCase;
 using Domain.Models.Dimension.ElementDefinition;
-using Domain.Services.SelectPart;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
 using JetBrains.Annotations;

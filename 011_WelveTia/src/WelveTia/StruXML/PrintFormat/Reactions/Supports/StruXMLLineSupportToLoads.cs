@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Extensions.LineSegmentExtension;
 using Common.Geometry;
 using Domain.Models.Dimension.DimensionResult;
 using Domain.Models.Dimension.Loads.LineLoad;

@@ -1,7 +1,6 @@
 using System;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Loads;
-using Domain.Models.Dimension.Loads.Base;
 using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;

@@ -1,6 +1,5 @@
 using System;
 using Domain.UnitOfWork;
-using FluentPDF.Canvas.Shape.Text;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Text.Regular;

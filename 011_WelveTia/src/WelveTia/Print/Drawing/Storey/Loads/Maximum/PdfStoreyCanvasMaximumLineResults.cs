@@ -14,7 +14,6 @@ using Domain.Services.LoadCombinations;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using FluentPDF.Canvas;
-using FluentPDF.Canvas.Color;
 using FluentPDF.Canvas.OverLap;
 using FluentPDF.Common;
 using FluentPDF.File;

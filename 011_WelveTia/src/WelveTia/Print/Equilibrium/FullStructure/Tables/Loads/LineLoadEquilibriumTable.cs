@@ -5,18 +5,15 @@ using Common.ExtensionMethods;
 using Common.Geometry;
 using Common.Language.Geometry;
 using Common.Language.Mechanics;
-using Common.Translate;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.ElementTypes;
 using Domain.Language.Printing;
 using Domain.Models.Dimension.ElementDefinition;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.UnitOfWork;
-using FluentPDF.BlockElementActions;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Text.Style;
-using WelveTia.PrettyPrint.Interface;
 using PREFAB.Print.Tables;
 using Enum = FluentPDF.Enum;
 

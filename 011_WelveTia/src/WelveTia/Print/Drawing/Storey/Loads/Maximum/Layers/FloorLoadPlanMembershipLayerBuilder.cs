@@ -4,7 +4,6 @@ using Domain.DataTransferObject.Enums;
 using FluentPDF.Canvas.Content.MultiLeader;
 using FluentPDF.Enum;
 using FluentPDF.File;
-using FluentPDF.Text.Font;
 using FluentPDF.Text.Regular;
 
 namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers

@@ -1,4 +1,3 @@
-using WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers.LayerButtons;
 using WelveTia.Print.StoreyFloorPlan;
 
 namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers

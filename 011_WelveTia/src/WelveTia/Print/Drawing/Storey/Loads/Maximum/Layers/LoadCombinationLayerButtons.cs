@@ -5,7 +5,6 @@ using Common.Language.Mechanics;
 using DataStructureDimension.Enums;
 using Domain.Services.LoadCombinations;
 using FluentPDF.Enum;
-using FluentPDF.Extensions;
 using FluentPDF.File;
 using WelveTia.Print.Drawing.Layers.Force;
 using WelveTia.Print.StoreyFloorPlan;

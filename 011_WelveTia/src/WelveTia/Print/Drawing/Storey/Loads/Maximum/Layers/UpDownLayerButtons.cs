@@ -2,7 +2,6 @@ using Common.ExtensionMethods;
 using Common.Language.Geometry;
 using Domain.Language.Printing;
 using FluentPDF.Enum;
-using FluentPDF.Extensions;
 using WelveTia.Print.StoreyFloorPlan;
 
 namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers

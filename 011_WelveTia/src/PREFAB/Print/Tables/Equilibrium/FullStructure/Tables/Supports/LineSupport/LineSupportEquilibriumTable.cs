@@ -1,14 +1,11 @@
 using System.Linq;
 using Common.Enum;
 using Common.ExtensionMethods;
-using Common.Language.ApplicationUi;
-using Common.Language.Articles;
 using Common.Language.Mechanics;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.HorizontalLine;
-using WelveTia.Services.Supports.LineSupports.Results;
 using WelveTia.Services.Supports.Objects;
 using Results.ResultsContainer.Support;
 using Results.Save.EquilibriumCalculationPdf;
