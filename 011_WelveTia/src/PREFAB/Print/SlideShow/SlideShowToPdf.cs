@@ -172,7 +172,7 @@ public class SlideShowToPdf
                 pdfBuilder.Add.Images()
                 .ImageFromStream().ReadStream(
                     Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.PREFAB-24logo-transparent Inverted.svg"),
-                    ImageType.SVG,
+                    ImageType.Svg,
                     "PFPlogo")
                 .Width(8)
                 .Build()
@@ -184,7 +184,7 @@ public class SlideShowToPdf
             .InsertionPoint()
             .RelativeToBuildReference("logo")
             .Offset(5, 0)
-            .RectanglePosition(LocationRectangle.BottomRight)
+            .RectanglePosition(LocationRectangle.RightBottom)
             .Append("PREFAB")
             .Append(versionNumber)
             .VerticalAlignment(VerticalAlignment.Middle)
@@ -194,7 +194,7 @@ public class SlideShowToPdf
             .TextStyle
             .Color(Color.DarkBlue)
             .Bold()
-            .Size(FontSize.Font8)
+            .Size(FontSize.tiny)
             .Return()
             .Build()
             // Company link
@@ -208,7 +208,7 @@ public class SlideShowToPdf
             .TextStyle
             .Color(Color.DarkBlue)
             .Bold()
-            .Size(FontSize.Font8)
+            .Size(FontSize.tiny)
             .Return()
             .Build()
             .Build();
@@ -221,7 +221,7 @@ public class SlideShowToPdf
         var canvas = pdfBuilder.Add
             .Canvas()
             .RelativeToPage(198.5, 105)
-            .RectanglePosition(LocationRectangle.Middle);
+            .RectanglePosition(LocationRectangle.Center);
 
         AddLayers();
 
@@ -245,7 +245,7 @@ public class SlideShowToPdf
         // The canvas size must be measured after all slides are added and before it is
         // repositioned next to the panel.
         ScaleSlideArea(canvas);
-        canvas.BuildDoNotRelease().RelativeToPage(0, 105).RectanglePosition(LocationRectangle.MiddleLeftMargin);
+        canvas.BuildDoNotRelease().RelativeToPage(0, 105).RectanglePosition(LocationRectangle.LeftMiddle);
         // The panel titles and arrows are added after this point at scale 1, so they keep their
         // size when the slides are shrunk.
         canvas.Scaling().ScaleAtBuild(1);
@@ -259,7 +259,7 @@ public class SlideShowToPdf
     private void CreateAllSlideNavigationButtons(ICanvasBuilderFacade canvas)
     {
         // The arrows sit near the bottom, centred under the slide area.
-        canvas.BuildDoNotRelease().RelativeToPage(198.5, 7.5).RectanglePosition(LocationRectangle.TopCenter);
+        canvas.BuildDoNotRelease().RelativeToPage(198.5, 7.5).RectanglePosition(LocationRectangle.CenterTop);
         for (int i = 0; i < slides.Count; i++)
         {
             CreateSlideNavigationButtons(i, canvas);
@@ -348,7 +348,7 @@ public class SlideShowToPdf
                     {
                         blockElement = pdfBuilder.Add.Images()
                             .ImageFromStream()
-                            .ReadStream(myFileStream, ImageType.Jpeg, generatedImageName)
+                            .ReadStream(myFileStream, ImageType.Other, generatedImageName)
                             .Width(Math.Min(slideImage.Width, SlideWidth) / scaleY * scaleX)
                             .Height(Math.Min(slideImage.Height, 150))
                             .Margin.SetAll(0)
@@ -361,7 +361,7 @@ public class SlideShowToPdf
                         .Build();
                     break;
                 case Common.Builders.SlideShow.LatexFunction.SlideShowLatexFunction slideLatex:
-                    var latex = pdfBuilder.Add.LaTeXFormula(slideLatex.FunctionString).Size(FontSize.Font10);
+                    var latex = pdfBuilder.Add.LaTeXFormula(slideLatex.FunctionString).Size(FontSize.Scriptsize);
                 
                     slideItems.AddCell(pdfBuilder.Add.Table().AddColumn().Width(-1).Build().AddCell(latex.Build()).Build().Build())
                         .TextAlignment(HorizontalAlignment.Center)
@@ -422,7 +422,7 @@ public class SlideShowToPdf
             {
                 var currentTitle = slides.SelectMany(x => x.Items).OfType<Common.Builders.SlideShow.Title.SlideShowTitle1>().First(x => x.Guid == title1.Key);
                 var color = title1.Key == activeSlide ? Color.DarkBlue : Color.Black;
-                var text = pdfBuilder.Add.Text(currentTitle.Text).TextStyle.Color(color).Size(FontSize.Font6).Return();
+                var text = pdfBuilder.Add.Text(currentTitle.Text).TextStyle.Color(color).Size(FontSize.tiny).Return();
 
                 // Clicking a title shows that title's slide and hides every other slide. Exclude
                 // drops just that one index.
