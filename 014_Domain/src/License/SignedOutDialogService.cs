@@ -53,7 +53,7 @@ namespace Domain.License
                         // The sign-in button re-runs licence system initialisation.
                         await licenseSystemAccessor.Current.InitAsync();
                         return;
-                    case YesNoCancel.Canceled:
+                    case YesNoCancel.Cancel:
                         Application.Current.Shutdown();
                         return;
                 }

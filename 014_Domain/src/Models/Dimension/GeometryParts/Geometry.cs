@@ -335,7 +335,7 @@ namespace Domain.Models.Dimension.GeometryParts
 
         public Point2D GetStaticalMoment()
         {
-            var sum = OuterGeometry.StaticalMoment();
+            var sum = OuterGeometry.StaticalMoment(false);
             foreach (var hole in Holes)
             {
                 sum.Add(hole.StaticalMoment(true));
@@ -859,7 +859,7 @@ namespace Domain.Models.Dimension.GeometryParts
                 this.GetBoundingBox2D().IsBoxInside(otherGeometry.GetBoundingBox2D()) ||
                 otherGeometry.GetBoundingBox2D().IsBoxInside(this.GetBoundingBox2D()))
             {
-                var unionedClip = new Domain.Services.Geometry.ToClippingConverter(this)
+                var unionedClip = new Domain.Services.Geometry.ToClippingConverter(this, Math.Pow(10, -Tolerance))
                     .Clipping(new List<IGeometry> {otherGeometry}).UnionCascaded();
                 return new Domain.Services.Geometry.ClippedGeometryConverter(unionedClip)
                     .ConvertToGeometry();
@@ -874,7 +874,7 @@ namespace Domain.Models.Dimension.GeometryParts
                 return this;
             }
 
-            var unionedClip = new Domain.Services.Geometry.ToClippingConverter(this)
+            var unionedClip = new Domain.Services.Geometry.ToClippingConverter(this, Math.Pow(10, -Tolerance))
                 .Clipping(otherGeometries).UnionCascaded();
             return new Domain.Services.Geometry.ClippedGeometryConverter(unionedClip)
                 .ConvertToGeometry();
@@ -882,7 +882,7 @@ namespace Domain.Models.Dimension.GeometryParts
 
         public IEnumerable<IGeometry> Intersection(IGeometry otherGeometry)
         {
-            var intersectingClippedGeometries = new Domain.Services.Geometry.ToClippingConverter(this)
+            var intersectingClippedGeometries = new Domain.Services.Geometry.ToClippingConverter(this, Math.Pow(10, -Tolerance))
                 .Clipping(new List<IGeometry> {otherGeometry}).Intersection();
             // Results with an area of 10^-5 or less are treated as clipping slivers and dropped.
             return intersectingClippedGeometries.Where(x => 1e-5 < x.Area()).Select(x =>
@@ -891,7 +891,7 @@ namespace Domain.Models.Dimension.GeometryParts
 
         public IEnumerable<IGeometry> Subtract(IGeometry otherGeometry)
         {
-            var subtractingClippedGeometries = new Domain.Services.Geometry.ToClippingConverter(this)
+            var subtractingClippedGeometries = new Domain.Services.Geometry.ToClippingConverter(this, Math.Pow(10, -Tolerance))
                 .Clipping(new List<IGeometry> {otherGeometry}).Subtract();
             return subtractingClippedGeometries.Where(x => 1e-5 < x.Area()).Select(x =>
                 new Domain.Services.Geometry.ClippedGeometryConverter(x).ConvertToGeometry());
@@ -907,7 +907,7 @@ namespace Domain.Models.Dimension.GeometryParts
                 return new List<IGeometry> {this};
             }
 
-            var subtractedGeometryList = new Domain.Services.Geometry.ToClippingConverter(this)
+            var subtractedGeometryList = new Domain.Services.Geometry.ToClippingConverter(this, Math.Pow(10, -Tolerance))
                 .Clipping(geometries).Subtract();
             return subtractedGeometryList.Where(x => 1e-5 < x.Area()).Select(x =>
                 new Domain.Services.Geometry.ClippedGeometryConverter(x).ConvertToGeometry());

@@ -190,6 +190,23 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
             return this;
         }
 
+        public ISurfaceLoad3D GetForceInDirection(Point3D direction)
+        {
+            var newLoad = DeepCopy();
+            newLoad.ScaleForce(Direction.DotProduct(direction));
+            newLoad.Direction = direction.DeepCopy();
+            return newLoad;
+        }
+
+        public ISurfaceLoad3D Rotate(Quaternion quaternion)
+        {
+            // Same turn as RotateToNewElementLocation from the identity rotation at the origin.
+            Quaternion.Multiply(quaternion);
+            Placement.Rotate(quaternion);
+            Direction.Rotate(quaternion);
+            return this;
+        }
+
         public ISurfaceLoad3D ScaleForce(double scale)
         {
             if (IsForceConstant())
