@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Enum.Projects;
 using Common.Geometry;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
-using Common.ExtensionMethods.Geometry.Dimensions3D.Geometry;
-using Common.ExtensionMethods.LinQ;
 using Common.Services;
 using Common.Services.ProjectInformation;
-using Common.Settings.PrefabSettings;
 using Domain.DataTransferObject;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.Axis;

@@ -1,12 +1,7 @@
 using Domain.DataTransferObject.Eyeshot;
-using Domain.DbContext;
-using Domain.Entities.Eyeshot;
-using Domain.EntityMaps.Eyeshot;
-using Domain.Exceptions;
 using Domain.Models.Settings;
 using Domain.Models.Settings.Eyeshot;
 using Domain.UnitOfWork.Repository.Eyeshot;
-using Domain.UnitOfWork.Repository.Git;
 
 namespace PREFAB.Implementations.Domain.UnitOfWork.Repositories
 {

@@ -3,8 +3,8 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Common.ExtensionMethods;
-    using Common.Geometry;
+    using global::Common.ExtensionMethods;
+    using global::Common.Geometry;
     using global::Domain.Models.Dimension.DimensionResult.Maximum;
     using global::Domain.Models.Dimension.DimensionResult.Maximum.Bar;
     using global::Domain.Models.Dimension.FEMResult;

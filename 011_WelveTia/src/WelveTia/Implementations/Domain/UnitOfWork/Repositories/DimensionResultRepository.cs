@@ -90,12 +90,12 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
             GetDimensionResult(loadCombinationGuid, elementGuid, lineIndex) is { } dimensionResult
                 ? forceType switch
                 {
-                    global::Domain.DataTransferObject.Enums.ForceType.XForce => dimensionResult.ForceDistribution.X,
-                    global::Domain.DataTransferObject.Enums.ForceType.YForce => dimensionResult.ForceDistribution.Y,
-                    global::Domain.DataTransferObject.Enums.ForceType.ZForce => dimensionResult.ForceDistribution.Z,
-                    global::Domain.DataTransferObject.Enums.ForceType.XMoment => dimensionResult.MomentDistribution.X,
-                    global::Domain.DataTransferObject.Enums.ForceType.YMoment => dimensionResult.MomentDistribution.Y,
-                    global::Domain.DataTransferObject.Enums.ForceType.ZMoment => dimensionResult.MomentDistribution.Z,
+                    global::Domain.DataTransferObject.Enums.ForceType.ForceX => dimensionResult.ForceDistribution.X,
+                    global::Domain.DataTransferObject.Enums.ForceType.ForceY => dimensionResult.ForceDistribution.Y,
+                    global::Domain.DataTransferObject.Enums.ForceType.ForceZ => dimensionResult.ForceDistribution.Z,
+                    global::Domain.DataTransferObject.Enums.ForceType.MomentX => dimensionResult.MomentDistribution.X,
+                    global::Domain.DataTransferObject.Enums.ForceType.MomentY => dimensionResult.MomentDistribution.Y,
+                    global::Domain.DataTransferObject.Enums.ForceType.MomentZ => dimensionResult.MomentDistribution.Z,
                     _ => new List<ILineDistribution>()
                 }
                 : new List<ILineDistribution>();

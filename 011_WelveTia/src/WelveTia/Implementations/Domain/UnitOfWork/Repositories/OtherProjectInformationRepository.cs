@@ -56,8 +56,8 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
             otherProjectInformation ??= new OtherProjectInformation();
 
             // Fix for single element is loaded==default values for reading in PREFAB 18.2->25
-            if (otherProjectInformation.Solution == SolutionEnum.NotDefined ||
-                otherProjectInformation.Method == MethodEnum.NotDefined)
+            if (otherProjectInformation.Solution == SolutionEnum.None ||
+                otherProjectInformation.Method == MethodEnum.None)
             {
                 // Compression zone and redistribution type previously
                 (MethodEnum method, SolutionEnum solution)
@@ -93,7 +93,7 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
         public bool IsPlasticOptimized()
         {
             // Every method other than Elastic counts as plastic optimized, NotDefined included.
-            if (Method == MethodEnum.Elastic)
+            if (Method == MethodEnum.BasedOnFEMDesign)
             {
                 return false;
             }
@@ -148,17 +148,17 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
             // for the whole application.
             switch (solution)
             {
-                case SolutionEnum.FullModel:
+                case SolutionEnum.FullStructure:
                     IoC.Kernel.Rebind<IPlasticDialogOptimizationProgress>().To<PlasticDialogOptimizeFullModelMode>();
                     IoC.Kernel.Rebind<PREFAB.PlasticOptimization.OptimizationModes.IOptimizeModel>().To<PREFAB.PlasticOptimization.OptimizationModes.OptimizeFullModelMode>();
                     break;
-                case SolutionEnum.Storey:
+                case SolutionEnum.PerStorey:
                     IoC.Kernel.Rebind<IPlasticDialogOptimizationProgress>().To<PlasticDialogStoreyMode>();
                     IoC.Kernel.Rebind<PREFAB.PlasticOptimization.OptimizationModes.IOptimizeModel>().To<PREFAB.PlasticOptimization.OptimizationModes.OptimizeByStoreyMode>();
                     break;
-                case SolutionEnum.NotDefined:
-                case SolutionEnum.Elastic:
-                case SolutionEnum.ElasticFromPlasticPost:
+                case SolutionEnum.None:
+                case SolutionEnum.ElasticCompressionZones:
+                case SolutionEnum.PlasticCompressionZones:
                 // Other solutions leave the current bindings as they are, so the last plastic mode
                 // stays bound.
                 default:
@@ -185,23 +185,23 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
         private static (MethodEnum method, SolutionEnum solution) OldTypeVersion25(CompressionZoneEnum compressionZone, RedistributionTypeEnum redistributionType)
         {
             // A rigid compression zone wins over any redistribution type.
-            if (compressionZone == CompressionZoneEnum.Rigid)
+            if (compressionZone == CompressionZoneEnum.ElasticityClass)
             {
-                return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.Elastic, SolutionEnum.Elastic);
+                return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.BasedOnFEMDesign, SolutionEnum.ElasticCompressionZones);
             }
 
-            if (redistributionType == RedistributionTypeEnum.StartZero)
+            if (redistributionType == RedistributionTypeEnum.FEMDesign)
             {
-                return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.Elastic, SolutionEnum.ElasticFromPlasticPost);
+                return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.BasedOnFEMDesign, SolutionEnum.PlasticCompressionZones);
             }
 
-            if (redistributionType == RedistributionTypeEnum.StartOne)
+            if (redistributionType == RedistributionTypeEnum.PlasticOptimized)
             {
-                return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.LinearPlastic, SolutionEnum.FullModel);
+                return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.PrefabPlasticRedistribution, SolutionEnum.FullStructure);
             }
 
             // Any redistribution type other than StartZero or StartOne maps to plastic by storey.
-            return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.LinearPlastic, SolutionEnum.Storey);
+            return new ValueTuple<MethodEnum, SolutionEnum>(MethodEnum.PrefabPlasticRedistribution, SolutionEnum.PerStorey);
         }
     }
 }

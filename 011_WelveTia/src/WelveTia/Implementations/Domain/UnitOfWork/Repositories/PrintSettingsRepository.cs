@@ -64,9 +64,9 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
 
         protected bool AssignLoadToStruXML = true;
 
-        protected FloorPlanLineLoadStyle FloorPlanLineLoadStyle = FloorPlanLineLoadStyle.Polygon;
+        protected FloorPlanLineLoadStyle FloorPlanLineLoadStyle = FloorPlanLineLoadStyle.Graph;
 
-        protected PrintFormat PrintFormat = PrintFormat.PDF;
+        protected PrintFormat PrintFormat = PrintFormat.FullSizeFormat;
 
         protected PaperOrientation PaperOrientation = global::Domain.DataTransferObject.Enums.PaperOrientation.Portrait;
 

@@ -32,12 +32,12 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories.Loads
 
 		public IEnumerable<T> GetAllLoadsAssignedToElement()
 		{
-			return GetAll().Where(load => load.ElementGuids.Any());
+			return GetAll().Where(load => load.AssignedToElementGuid != Guid.Empty);
 		}
 
 		public IEnumerable<T> GetAllLoadsNotAssignedToElement()
 		{
-			return GetAll().Where(load => !load.ElementGuids.Any());
+			return GetAll().Where(load => load.AssignedToElementGuid == Guid.Empty);
 		}
 
 		public IEnumerable<T> GetLoadsAssignedToElement(Guid elementGuid)
@@ -77,6 +77,28 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories.Loads
 				results.AddRange(GetForcesInLoadCase(loadCaseGuid));
 			}
 			return results;
+		}
+
+		public Point3D GetLoadCaseForce(Guid loadCaseGuid)
+		{
+			var force = new Point3D(0, 0, 0);
+			foreach (var load in GetForcesInLoadCase(loadCaseGuid))
+			{
+				force.Add(load.GetResultantVector());
+			}
+
+			return force;
+		}
+
+		public Point3D GetLoadCaseMomentAroundOrigo(Guid loadCaseGuid)
+		{
+			var moment = new Point3D(0, 0, 0);
+			foreach (var load in GetForcesInLoadCase(loadCaseGuid))
+			{
+				moment.Add(load.GetMomentAroundPoint(new Point3D(0, 0, 0)));
+			}
+
+			return moment;
 		}
 
 		public Forces3D GetLoadCaseForcesAroundOrigo(Guid loadCaseGuid)

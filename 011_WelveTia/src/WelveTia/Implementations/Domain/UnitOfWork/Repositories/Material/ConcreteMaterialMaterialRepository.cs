@@ -46,7 +46,7 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories.Material
 			double strength = concreteMaterial.CharacteristicCompressiveCylinderStrength;
 			switch (nationalAnnex)
 			{
-				case NationalAnnexEnum.NoAnnex:
+				case NationalAnnexEnum.Common:
 				case NationalAnnexEnum.Denmark:
 				case NationalAnnexEnum.Sweden:
 					// Example: strength 30 gives 0.6 * (1 - 30/250) = 0.528.

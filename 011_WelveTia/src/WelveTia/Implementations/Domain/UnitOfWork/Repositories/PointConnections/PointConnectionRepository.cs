@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using DataStructureDimension;
 using DataStructureDimension.Enums;
-using Domain.Factory.Dimension;
 using Domain.Models.Dimension;
 using Domain.Models.Dimension.Mark;
-using Domain.Models.Dimension.PDFReader;
 using Domain.Models.Dimension.PointConnections;
 using Domain.UnitOfWork;
 using Domain.UnitOfWork.Repository.PointConnections;

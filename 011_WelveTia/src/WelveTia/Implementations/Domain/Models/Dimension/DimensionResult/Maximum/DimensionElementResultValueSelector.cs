@@ -24,12 +24,12 @@ namespace WelveTia.Implementations.Domain.Models.Dimension.DimensionResult.Maxim
         /// </summary>
         public IDimensionElementResultValueSelector Add(IDimensionResult toAdd)
         {
-            AddResult(toAdd, ForceType.Fx);
-            AddResult(toAdd, ForceType.Fy);
-            AddResult(toAdd, ForceType.Fz);
-            AddResult(toAdd, ForceType.Mx);
-            AddResult(toAdd, ForceType.My);
-            AddResult(toAdd, ForceType.Mz);
+            AddResult(toAdd, ForceType.ForceX);
+            AddResult(toAdd, ForceType.ForceY);
+            AddResult(toAdd, ForceType.ForceZ);
+            AddResult(toAdd, ForceType.MomentX);
+            AddResult(toAdd, ForceType.MomentY);
+            AddResult(toAdd, ForceType.MomentZ);
 
             return this;
         }
@@ -95,17 +95,17 @@ namespace WelveTia.Implementations.Domain.Models.Dimension.DimensionResult.Maxim
         {
             switch (forceType)
             {
-                case ForceType.Fx:
+                case ForceType.ForceX:
                     return fx;
-                case ForceType.Fy:
+                case ForceType.ForceY:
                     return fy;
-                case ForceType.Fz:
+                case ForceType.ForceZ:
                     return fz;
-                case ForceType.Mx:
+                case ForceType.MomentX:
                     return mx;
-                case ForceType.My:
+                case ForceType.MomentY:
                     return my;
-                case ForceType.Mz:
+                case ForceType.MomentZ:
                     return mz;
                 default:
                     // Only the six listed components have a list; any other enum value throws

@@ -113,7 +113,7 @@ namespace WelveTia.Implementations.Domain.Models.Dimension.DimensionResult.Maxim
       {
          switch (type)
          {
-            case ExtremumType.AbsoluteMaximum:
+            case ExtremumType.MaximumAbsolute:
                return resultant.GetAbsoluteMaximum();
             case ExtremumType.Maximum:
                return resultant.GetMaximum();
@@ -139,7 +139,7 @@ namespace WelveTia.Implementations.Domain.Models.Dimension.DimensionResult.Maxim
       {
          switch (type)
          {
-            case ExtremumType.AbsoluteMaximum:
+            case ExtremumType.MaximumAbsolute:
                return lineDistribution.GetAbsoluteMaximum();
             case ExtremumType.Maximum:
                return lineDistribution.GetMaximum();

@@ -56,7 +56,7 @@ namespace WelveTia.Implementations.Domain.Models.Dimension.DimensionResult.Maxim
       {
          switch (type)
          {
-            case ExtremumType.AbsoluteMaximum:
+            case ExtremumType.MaximumAbsolute:
                return force.GetAbsoluteMaximum();
             case ExtremumType.Maximum:
                return force.GetMaximum();
