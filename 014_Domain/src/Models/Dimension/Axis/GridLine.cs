@@ -7,7 +7,7 @@ namespace Domain.Models.Dimension.Axis
     /// <summary>
     /// Ids are 1-based when shown as letters: 1 is A, 26 is Z, 27 is AA.
     /// </summary>
-    public class GridLine : GridLineDto, IGridLine
+    public class GridLine : GridLineDto, IGridLine, IDto<GridLineDto>
     {
         public GridLine() { }
 

@@ -11,7 +11,7 @@ namespace Domain.Models.Dimension.BarShellResult
     /// Force and Moment are stored as Force but typed IForce. ConvertToDto casts back to Force, so
     /// other IForce implementations will fail there.
     /// </summary>
-    public class BarShellResult : IBarShellResult
+    public class BarShellResult : IBarShellResult, IDto<BarShellResultDto>
     {
         public Guid Guid { get; set; }
         public Guid PointConnectionGuid { get; set; }

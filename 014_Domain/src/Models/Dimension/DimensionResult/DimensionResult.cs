@@ -6,7 +6,7 @@ using Domain.DataTransferObject.Enums;
 
 namespace Domain.Models.Dimension.DimensionResult
 {
-    public class DimensionResult : IDimensionResult
+    public class DimensionResult : IDimensionResult, IDto<DimensionResultDto>
     {
         public Guid Guid { get; set; } = Guid.NewGuid();
 

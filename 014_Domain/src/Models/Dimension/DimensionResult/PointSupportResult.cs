@@ -8,7 +8,7 @@ namespace Domain.Models.Dimension.DimensionResult
     /// Force and moment are 3D vectors in their own right, so these results have state that can be
     /// changed.
     /// </summary>
-    public class PointSupportResult : PointSupportResultDto, IPointSupportResult
+    public class PointSupportResult : PointSupportResultDto, IPointSupportResult, IDto<PointSupportResultDto>
     {
         #region Constructors
 

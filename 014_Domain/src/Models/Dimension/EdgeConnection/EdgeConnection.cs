@@ -5,7 +5,7 @@ using Domain.Models.Dimension.Stiffness;
 
 namespace Domain.Models.Dimension.EdgeConnection
 {
-    public class EdgeConnection : IEdgeConnection
+    public class EdgeConnection : IEdgeConnection, IDto<Domain.DataTransferObject.EdgeConnection.EdgeConnectionDto>
     {
         public Guid Guid { get; set; } = Guid.NewGuid();
 

@@ -3,7 +3,7 @@ using Domain.Models.Dimension.FEMResult;
 
 namespace Domain.Models.Dimension.ElementDefinition
 {
-    public class Element : Domain.DataTransferObject.ElementDefinition.ElementDto, IElement
+    public class Element : Domain.DataTransferObject.ElementDefinition.ElementDto, IElement, IDto<DataTransferObject.ElementDefinition.ElementDto>
     {
         public Element()
         {

@@ -19,7 +19,7 @@ namespace Domain.Models.Dimension.FEMResult
     /// point, middle point, end point. The middle point carries the constant value for that
     /// segment, so the count is expected to be a multiple of three.
     /// </summary>
-    public class FEMResult : IFEMResult
+    public class FEMResult : IFEMResult, IDto<FEMResultDto>
     {
         public Guid Guid { get; set; } = Guid.NewGuid();
 

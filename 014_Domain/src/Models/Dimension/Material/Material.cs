@@ -5,7 +5,7 @@ namespace Domain.Models.Dimension.Material {
     /// The model is its own transfer object, so conversion hands back this instance rather than a
     /// copy.
     /// </summary>
-    public class Material : MaterialDto, IMaterial {
+    public class Material : MaterialDto, IMaterial, IDto<MaterialDto> {
         public Material() {
 
         }

@@ -10,7 +10,7 @@ namespace Domain.Models.Dimension.PointConnections {
     /// Model of a point connection type: identity (Guid, Name), detach mode, and the stiffness and
     /// plastic limit sets it owns.
     /// </summary>
-    public class PointConnectionType : IPointConnectionType {
+    public class PointConnectionType : IPointConnectionType, IDto<PointConnectionTypeDto> {
 
 
         public PointConnectionType() {

@@ -4,7 +4,7 @@ using Domain.DataTransferObject.Storey;
 
 namespace Domain.Models.Dimension.Storey
 {
-    public class Storey:StoreyDto, IStorey
+    public class Storey:StoreyDto, IStorey, IDto<StoreyDto>
     {
         public Storey()
         {

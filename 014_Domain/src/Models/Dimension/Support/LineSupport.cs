@@ -14,7 +14,7 @@ namespace Domain.Models.Dimension.Support
     /// Takes its fields from LineSupportDto and returns itself as its own transfer object, so
     /// changes made to that object after conversion also change this support.
     /// </summary>
-    public class LineSupport : LineSupportDto, ILineSupport
+    public class LineSupport : LineSupportDto, ILineSupport, IDto<LineSupportDto>
     {
         public LineSupport() { }
         /// <summary>

@@ -10,7 +10,7 @@ namespace Domain.Models.Dimension.Support
     /// Returns itself as its own transfer object, so changes to that object after conversion also
     /// change this support.
     /// </summary>
-    public class PointSupport : PointSupportDto, IPointSupport
+    public class PointSupport : PointSupportDto, IPointSupport, IDto<PointSupportDto>
     {
         #region Constructors
         public PointSupport() : base() { }

@@ -19,7 +19,7 @@ namespace Domain.Models.Dimension.Loads.LineLoad
     /// A line load varying linearly from StartValue at Start to EndValue at End, acting along
     /// Direction.
     /// </summary>
-    public class LineLoad3D : LineLoadDto, ILineLoad3D
+    public class LineLoad3D : LineLoadDto, ILineLoad3D, IDto<LineLoadDto>
     {
         /// <summary>
         /// Default constructor for instantiating new objects

@@ -17,7 +17,7 @@ namespace Domain.Models.Dimension.Loads.PointLoad
     /// A point load: a single force or moment of size Value acting along Direction at Placement,
     /// bound to one load case and one element.
     /// </summary>
-    public class PointLoad : PointLoadDto, IPointLoad
+    public class PointLoad : PointLoadDto, IPointLoad, IDto<PointLoadDto>
     {
         public PointLoad() { }
 

@@ -27,7 +27,7 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
     /// Load on a flat surface: Geometry is 2D in the local frame given by Placement and Quaternion,
     /// and LocalLoadIntensityPlane gives the intensity as its Z over that local XY area.
     /// </summary>
-    public class SurfaceLoad3D : ISurfaceLoad3D
+    public class SurfaceLoad3D : ISurfaceLoad3D, IDto<SurfaceLoadDto>
     {
         public SurfaceLoad3D()
         {

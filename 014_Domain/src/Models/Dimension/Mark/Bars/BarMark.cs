@@ -23,7 +23,7 @@ namespace Domain.Models.Dimension.Mark.Bars
     /// Linear bar mark along one Edge, with section guids, tension and compression plastic limits
     /// and an end condition at each end; also prints tables of bar elements.
     /// </summary>
-    public class BarMark : ElementMarkPhysical, IBarMark, ITextTableBuilder<IElementDefinition<IBarLocationMark>>
+    public class BarMark : ElementMarkPhysical, IBarMark, ITextTableBuilder<IElementDefinition<IBarLocationMark>>, IDto<BarMarkDto>
     {
         public SectionType SectionType { get; set; }
         public IEnumerable<ITrussPlasticLimit> TensionLimit { get; set; } = new List<ITrussPlasticLimit>();

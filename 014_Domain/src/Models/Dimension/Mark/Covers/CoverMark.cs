@@ -17,7 +17,7 @@ namespace Domain.Models.Dimension.Mark.Covers
     /// Base mark for planar covers: one Geometry, a thickness and a physical alignment offset.
     /// Edge-connection lookups throw here and are overridden by marks that support them.
     /// </summary>
-    public class CoverMark : ElementMark, ICoverMark
+    public class CoverMark : ElementMark, ICoverMark, IDto<CoverMarkDto>
     {
         public IGeometry Geometry { get; set; } = new GeometryParts.Geometry();
         /// <summary>

@@ -12,7 +12,7 @@ namespace Domain.Models.Dimension.Mark.Fictitious
     /// Shell mark whose stiffness is given directly as membrane, flexural and shear matrices, plus
     /// density and T1, T2, Alfa1, Alfa2, on a single Geometry.
     /// </summary>
-    public class FictitiousShellMark : CoverMark, IFictitiousShellMark
+    public class FictitiousShellMark : CoverMark, IFictitiousShellMark, IDto<FictitiousShellMarkDto>
     {
         public FictitiousShellMark()
         {

@@ -6,7 +6,7 @@ namespace Domain.Models.Dimension.Material.Types {
     /// Concrete material; it is its own transfer object and adds design strength by load
     /// combination.
     /// </summary>
-    public class Concrete : ConcreteDto, IConcrete {
+    public class Concrete : ConcreteDto, IConcrete, IDto<ConcreteDto> {
 
 
         public Concrete() {

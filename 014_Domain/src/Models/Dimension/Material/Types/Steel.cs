@@ -9,7 +9,7 @@ namespace Domain.Models.Dimension.Material.Types {
     /// Steel material; it is its own transfer object. The Fyk and Fuk groups hold yield and
     /// ultimate strengths that are compared and reduced as sets.
     /// </summary>
-    public class Steel : SteelDto, ISteel {
+    public class Steel : SteelDto, ISteel, IDto<SteelDto> {
 
 
         public Steel() {

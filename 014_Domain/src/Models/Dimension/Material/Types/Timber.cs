@@ -5,7 +5,7 @@ namespace Domain.Models.Dimension.Material.Types {
     /// Timber material with characteristic strengths, moduli and densities; it is its own transfer
     /// object.
     /// </summary>
-    public class Timber : TimberDto, ITimber {
+    public class Timber : TimberDto, ITimber, IDto<TimberDto> {
         public Timber() {
 
         }

@@ -7,7 +7,7 @@ namespace Domain.Models.Dimension.Material.Types.CrossLaminatedTimber {
     /// Cross-laminated timber material factors; it is its own transfer object and compares within a
     /// tolerance.
     /// </summary>
-    public class CrossLaminatedTimber : CrossLaminatedTimberDto, ICrossLaminatedTimber {
+    public class CrossLaminatedTimber : CrossLaminatedTimberDto, ICrossLaminatedTimber, IDto<CrossLaminatedTimberDto> {
 
         public CrossLaminatedTimber() {
 

@@ -5,7 +5,7 @@ namespace Domain.Models.Dimension.Material.Types.CrossLaminatedTimber {
     /// One layer of a cross-laminated timber build-up, linked to the material through
     /// GuidCrossLaminatedMaterial.
     /// </summary>
-    public class CrossLaminatedTimberLayer : CrossLaminatedTimberLayerDto, ICrossLaminatedTimberLayer {
+    public class CrossLaminatedTimberLayer : CrossLaminatedTimberLayerDto, ICrossLaminatedTimberLayer, IDto<CrossLaminatedTimberLayerDto> {
 
 
         public CrossLaminatedTimberLayer() {

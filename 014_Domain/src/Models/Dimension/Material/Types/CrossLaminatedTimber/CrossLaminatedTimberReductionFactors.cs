@@ -5,7 +5,7 @@ namespace Domain.Models.Dimension.Material.Types.CrossLaminatedTimber {
     /// Reduction factors for a cross-laminated timber material, linked to it through
     /// GuidCrossLaminatedMaterial.
     /// </summary>
-    public class CrossLaminatedTimberReductionFactors : CrossLaminatedTimberReductionFactorsDto, ICrossLaminatedTimberReductionFactors {
+    public class CrossLaminatedTimberReductionFactors : CrossLaminatedTimberReductionFactorsDto, ICrossLaminatedTimberReductionFactors, IDto<CrossLaminatedTimberReductionFactorsDto> {
 
 
         public CrossLaminatedTimberReductionFactors() {

@@ -4,7 +4,7 @@ namespace Domain.Models.Dimension.Material.Types.CrossLaminatedTimber {
     /// <summary>
     /// The kdef factors for a cross-laminated timber material, one per index 1 to 3.
     /// </summary>
-    public class CrossLaminatedTimberServiceFactors : CrossLaminatedTimberServiceFactorsDto, ICrossLaminatedTimberServiceFactors {
+    public class CrossLaminatedTimberServiceFactors : CrossLaminatedTimberServiceFactorsDto, ICrossLaminatedTimberServiceFactors, IDto<CrossLaminatedTimberServiceFactorsDto> {
 
 
         public CrossLaminatedTimberServiceFactors() {

@@ -7,7 +7,7 @@ namespace Domain.Models.Dimension.Material.Types.OrthotropicShell {
     /// Orthotropic shell material factors; it is its own transfer object and compares within a
     /// tolerance.
     /// </summary>
-    public class OrthotropicShell : OrthotropicShellDto, IOrthotropicShell {
+    public class OrthotropicShell : OrthotropicShellDto, IOrthotropicShell, IDto<OrthotropicShellDto> {
 
         public OrthotropicShell() {
 

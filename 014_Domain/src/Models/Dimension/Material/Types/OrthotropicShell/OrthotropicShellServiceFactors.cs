@@ -6,7 +6,7 @@ namespace Domain.Models.Dimension.Material.Types.OrthotropicShell {
     /// GuidOrthotropicShellMaterial. The numbered suffixes give one value per index 1 to 3 for each
     /// factor.
     /// </summary>
-    public class OrthotropicShellServiceFactors : OrthotropicShellServiceFactorsDto, IOrthotropicShellServiceFactors {
+    public class OrthotropicShellServiceFactors : OrthotropicShellServiceFactorsDto, IOrthotropicShellServiceFactors, IDto<OrthotropicShellServiceFactorsDto> {
 
 
         public OrthotropicShellServiceFactors() {

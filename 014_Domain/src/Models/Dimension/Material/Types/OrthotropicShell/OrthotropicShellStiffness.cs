@@ -5,7 +5,7 @@ namespace Domain.Models.Dimension.Material.Types.OrthotropicShell {
     /// Stiffness values of an orthotropic shell material, linked to it through
     /// GuidOrthotropicShellMaterial.
     /// </summary>
-    public class OrthotropicShellStiffness : OrthotropicShellStiffnessDto, IOrthotropicShellStiffness {
+    public class OrthotropicShellStiffness : OrthotropicShellStiffnessDto, IOrthotropicShellStiffness, IDto<OrthotropicShellStiffnessDto> {
 
 
         public OrthotropicShellStiffness() {

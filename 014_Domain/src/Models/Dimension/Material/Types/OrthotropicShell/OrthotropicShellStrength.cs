@@ -5,7 +5,7 @@ namespace Domain.Models.Dimension.Material.Types.OrthotropicShell {
     /// Characteristic strengths of an orthotropic shell material, linked to it through
     /// GuidOrthotropicShellMaterial.
     /// </summary>
-    public class OrthotropicShellStrength : OrthotropicShellStrengthDto, IOrthotropicShellStrength {
+    public class OrthotropicShellStrength : OrthotropicShellStrengthDto, IOrthotropicShellStrength, IDto<OrthotropicShellStrengthDto> {
 
 
         public OrthotropicShellStrength() {
