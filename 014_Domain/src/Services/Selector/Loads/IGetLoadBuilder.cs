@@ -1,5 +1,4 @@
 using Common.InversionOfControl.FluentAPI;
-using Domain.Models.Dimension.Loads.Common;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Models.Dimension.Loads.SurfaceLoad;
