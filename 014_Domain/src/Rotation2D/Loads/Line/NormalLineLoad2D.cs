@@ -205,9 +205,9 @@ namespace Domain.Rotation2D.Loads.Line
                 return 0d;
             }
 
-            // The sum of the two end intensities times the length is returned without halving. For
-            // example, loads 2 and 4 over length 3 give 18.
-            return ((this.GetLoadAtPoint(point1, decimalTolerance) + this.GetLoadAtPoint(point2, decimalTolerance))) *
+            // The mean of the two end intensities times the length. For example, loads 2 and 4
+            // over length 3 give 9.
+            return ((this.GetLoadAtPoint(point1, decimalTolerance) + this.GetLoadAtPoint(point2, decimalTolerance))) / 2 *
                    new Point2D(point1, point2).GetLength();
         }
 
