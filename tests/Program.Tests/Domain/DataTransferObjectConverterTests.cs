@@ -53,8 +53,8 @@ namespace Program.Tests.Domain
             var loadCase = Guid.NewGuid();
             return new DimensionContextDto
             {
-                ProjectInformation = new global::Domain.DataTransferObject.ProjectInformation.ProjectInformationDto { Guid = Guid.NewGuid(), Name = "Tower", Number = "17" },
-                PrintSettings = new global::Domain.DataTransferObject.Print.PrintSettingsDto(),
+                ProjectInformation = new global::Domain.DataTransferObject.ProjectInformation.ProjectInformationDto { Guid = Guid.NewGuid(), Name = "Tower", Number = "17", Method = MethodEnum.PrefabPlasticRedistribution, Solution = SolutionEnum.PerStorey },
+                PrintSettings = new global::Domain.DataTransferObject.Print.PrintSettingsDto { FloorPlanLineLoadStyle = FloorPlanLineLoadStyle.Graph },
                 Materials = new List<MaterialDto> { new MaterialDto { Guid = Guid.NewGuid(), Name = "C35/45", MaterialType = MaterialType.Concrete, MaterialPropertyGuid = concrete } },
                 Concrete = new List<ConcreteDto> { new ConcreteDto { Guid = concrete, CharacteristicCompressiveCylinderStrength = 35, Density = 25 } },
                 Steel = new(), Timber = new(), CrossLaminatedTimber = new(), CrossLaminatedTimberLayer = new(),

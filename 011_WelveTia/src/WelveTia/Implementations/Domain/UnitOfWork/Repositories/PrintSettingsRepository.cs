@@ -160,10 +160,14 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
         /// </summary>
         public IPrintSettings GetAllPrintSettings()
         {
-            // The three floor plan load combination options, FloorPlanLineLoadStyle,
-            // PaperOrientation and AssignLoadToStruXML are not set in this initializer.
+            // PaperOrientation and AssignLoadToStruXML are not set in this initializer; like
+            // SetAllPrintSettings, it carries every setting a project file holds.
             PrintSettings printSettings = new PrintSettings
             {
+                PrintFloorPlanMaximumLoadCombinationType = FloorPlanMaximumLoadCombinationType,
+                PrintFloorPlanLoadCombinationPerPage = FloorPlanOneLoadCombinationPerPage,
+                PrintFloorPlanAllLoadCombinationsInOne = FloorPlanAllLoadCombinationsInOne,
+                FloorPlanLineLoadStyle = FloorPlanLineLoadStyle,
                 PrintFormat = PrintFormat,
                 DrawingPaperSize = DrawingPaperSize,
                 PrintUserInformation = PrintUserInformation,
