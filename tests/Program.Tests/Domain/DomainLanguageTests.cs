@@ -13,6 +13,8 @@ namespace Program.Tests.Domain
     /// the culture of every text group and then refreshes the WPF providers. WPF does not load
     /// here, so the refresh fails after the cultures are set.
     /// </summary>
+    // The text classes' culture is static: tests that set it run one after another.
+    [Collection("Text culture")]
     public class DomainLanguageTests
     {
         [Fact]

@@ -11,6 +11,8 @@ namespace Program.Tests.Domain
     /// itself switches them once the IoC of Common is in the build; until then the classes are
     /// read directly.
     /// </summary>
+    // The text classes' culture is static: tests that set it run one after another.
+    [Collection("Text culture")]
     public class TextClassTests
     {
         [Fact]
