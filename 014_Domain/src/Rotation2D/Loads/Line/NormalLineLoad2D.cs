@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using Common;
 using Common.Enum;
-using Common.ExtensionMethods.Akka;
 using Common.ExtensionMethods.Geometry;
 using Common.FileManagement;
 using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Common.Interfaces.Geometry;
-using Common.Logger.Interface;
 using Common.ViewModels.Dialogs.MessageBox;
 using Domain.DataTransferObject.Enums;
-using Domain.ExtensionMethods.Domain;
 using Domain.Interfaces;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Settings;
@@ -208,9 +205,9 @@ namespace Domain.Rotation2D.Loads.Line
                 return 0d;
             }
 
-            // The sum of the two end intensities times the length is returned without halving. For
-            // example, loads 2 and 4 over length 3 give 18.
-            return ((this.GetLoadAtPoint(point1, decimalTolerance) + this.GetLoadAtPoint(point2, decimalTolerance))) *
+            // The mean of the two end intensities times the length. For example, loads 2 and 4
+            // over length 3 give 9.
+            return ((this.GetLoadAtPoint(point1, decimalTolerance) + this.GetLoadAtPoint(point2, decimalTolerance))) / 2 *
                    new Point2D(point1, point2).GetLength();
         }
 

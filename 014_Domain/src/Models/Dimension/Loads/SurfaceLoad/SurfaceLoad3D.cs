@@ -27,7 +27,7 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
     /// Load on a flat surface: Geometry is 2D in the local frame given by Placement and Quaternion,
     /// and LocalLoadIntensityPlane gives the intensity as its Z over that local XY area.
     /// </summary>
-    public class SurfaceLoad3D : ISurfaceLoad3D
+    public class SurfaceLoad3D : ISurfaceLoad3D, IDto<SurfaceLoadDto>
     {
         public SurfaceLoad3D()
         {
@@ -187,6 +187,23 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
                 .Rotate(directionOfRotation)
                 .Rotate(newRotation);
 
+            return this;
+        }
+
+        public ISurfaceLoad3D GetForceInDirection(Point3D direction)
+        {
+            var newLoad = DeepCopy();
+            newLoad.ScaleForce(Direction.DotProduct(direction));
+            newLoad.Direction = direction.DeepCopy();
+            return newLoad;
+        }
+
+        public ISurfaceLoad3D Rotate(Quaternion quaternion)
+        {
+            // Same turn as RotateToNewElementLocation from the identity rotation at the origin.
+            Quaternion.Multiply(quaternion);
+            Placement.Rotate(quaternion);
+            Direction.Rotate(quaternion);
             return this;
         }
 
