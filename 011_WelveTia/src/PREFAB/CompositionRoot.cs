@@ -12,6 +12,7 @@ using Common.Services.ProjectInformation;
 using Common.Services.Settings;
 using Common.ViewModels;
 using Common.ViewModels.Pages;
+using Domain.Converter;
 using Domain.File.IO;
 using Domain.Language;
 using Domain.License;
@@ -43,6 +44,7 @@ namespace PREFAB
             IoC.Kernel.Bind<IFileManager>().To<FileManager>().InSingletonScope();
             IoC.Kernel.Bind<ISupportedFileTypes>().To<Implementations.Common.FileManagement.SupportedFile.SupportedFileTypes>();
             IoC.Kernel.Bind<ISaveFileService>().To<SaveFileService>();
+            IoC.Kernel.Bind<IDataTransferObjectConverter>().To<Implementations.Converter.DataTransferObjectConverter>();
 
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();

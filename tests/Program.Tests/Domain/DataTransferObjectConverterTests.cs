@@ -13,23 +13,24 @@ using Domain.DataTransferObject.Material;
 using Domain.DataTransferObject.Material.Types;
 using Domain.DataTransferObject.Storey;
 using Newtonsoft.Json;
-using PREFAB.Implementations.Converter;
+using Common.InversionOfControl.Base;
+using Domain.Converter;
 using Xunit;
 
 namespace Program.Tests.Domain
 {
     /// <summary>
     /// A project file is read into a DTO, turned into the working DimensionContext by
-    /// DataTransferObjectConverter, and written back through DimensionContext.ConvertToDto. The
-    /// composition root does not bind the converter yet; it has no constructor arguments, so it is
-    /// made here as the container would make it.
+    /// DataTransferObjectConverter, and written back through DimensionContext.ConvertToDto; the
+    /// converter comes from the program's composition root.
     /// </summary>
     public class DataTransferObjectConverterTests
     {
         [Fact]
         public void AProjectGoesToItsContextAndBackToTheSameDto()
         {
-            var converter = new DataTransferObjectConverter();
+            Start.TheProgram.Start();
+            var converter = IoC.Get<IDataTransferObjectConverter>();
             var context = converter.ConvertDtoToContext(Project(), false);
 
             var saved = context.ConvertToDto();

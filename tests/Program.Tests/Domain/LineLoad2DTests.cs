@@ -1,21 +1,23 @@
 using System;
 using Common.Geometry;
 using Domain.Rotation2D.Loads.Line;
-using WelveTia.Implementations.Domain.Settings;
+using Common.InversionOfControl.Base;
+using Domain.Settings;
 using Xunit;
 
 namespace Program.Tests.Domain
 {
     /// <summary>
-    /// A line load put on a plane for the load drawings and tables. The decimal settings are the
-    /// program's own class, made as the container would make it (no constructor arguments).
+    /// A line load put on a plane for the load drawings and tables, with the program's decimal
+    /// settings from its composition root.
     /// </summary>
     public class LineLoad2DTests
     {
         [Fact]
         public void ALoadGivenEndFirstIsTurnedAndItsResultantIsTheTrapezoidArea()
         {
-            var load = new NormalLineLoad2D(new DecimalSettings(), new Point2D(3, 0), new Point2D(0, 0), 2, 4, Guid.Empty);
+            Start.TheProgram.Start();
+            var load = new NormalLineLoad2D(IoC.Get<IDecimalSettings>(), new Point2D(3, 0), new Point2D(0, 0), 2, 4, Guid.Empty);
 
             // The points are put in fixed order; the values swap and change sign with them.
             Assert.True(load.GetStartPoint().Equals(new Point2D(0, 0), 6));

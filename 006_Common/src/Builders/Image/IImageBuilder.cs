@@ -26,3 +26,10 @@ public interface ISetImage<out TBuilder>
     /// </summary>
     TBuilder SetImage(System.Drawing.Bitmap image);
 }
+
+/// <summary>
+/// The whole save chain in one type: image, then format, then path.
+/// </summary>
+public interface IImageBuilder<TBuilder> : ISetImage<IImageFormat<TBuilder>>, IImageFormat<TBuilder>, IPathBuilder<TBuilder>
+{
+}

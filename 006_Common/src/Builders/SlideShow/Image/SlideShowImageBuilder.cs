@@ -10,7 +10,7 @@ namespace Common.Builders.SlideShow.Image
     /// The returned interface types fix the call order as Width, Height, SetPath, Build. Each step
     /// returns this same instance.
     /// </summary>
-    public class SlideShowImageBuilder<T> : ISlideShowItemBuilder, ISizeBuilder<IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>>, IWidthBuilder<IHeightBuilder<IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>>>, IHeightBuilder<IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>>, IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>
+    public class SlideShowImageBuilder<T> : ISlideShowItemBuilder, ISizeBuilder<IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>>, IWidthBuilder<IHeightBuilder<IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>>>, IHeightBuilder<IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>>, IPathBuilder<IBuilder<ISlideShowPageBuilder<T>>>, IBuilder<ISlideShowPageBuilder<T>>
     {
         private readonly SlideShowPageBuilder<T> slideShowPageBuilder;
         private readonly SlideShowImage slideShowImage;
