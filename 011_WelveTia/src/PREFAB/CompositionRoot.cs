@@ -13,6 +13,9 @@ using Common.Services.Settings;
 using Common.ViewModels;
 using Common.ViewModels.Pages;
 using Domain.Converter;
+using Domain.Converter.StruXML.Loads;
+using Fluent.StruXML;
+using FluentPDF.Settings;
 using Domain.File.IO;
 using Domain.Language;
 using Domain.License;
@@ -24,6 +27,8 @@ using PribeDex.Eyeshot.Interfaces;
 using WelveTia;
 using WelveTia.Implementations.Common.FileManagement;
 using WelveTia.Implementations.Common.InversionOfControl;
+using WelveTia.Implementations.Converter.StruXML.Loads;
+using WelveTia.Implementations.FluentPDF.Settings;
 using WelveTia.Implementations.Domain.Settings;
 using WebLicenseHandler.Services;
 
@@ -45,6 +50,12 @@ namespace PREFAB
             IoC.Kernel.Bind<ISupportedFileTypes>().To<Implementations.Common.FileManagement.SupportedFile.SupportedFileTypes>();
             IoC.Kernel.Bind<ISaveFileService>().To<SaveFileService>();
             IoC.Kernel.Bind<IDataTransferObjectConverter>().To<Implementations.Converter.DataTransferObjectConverter>();
+            IoC.Kernel.Bind<ICoverSubtractionService>().To<CoverSubtractionService>();
+            IoC.Kernel.Bind<ILoadAdjustmentErrorReporter>().To<LoadAdjustmentErrorReporter>();
+            IoC.Kernel.Bind<ILineLoadAdjustmentService>().To<Implementations.Converter.StruXML.Loads.LineLoadAdjustmentService>();
+            IoC.Kernel.Bind<IPointLoadAdjustmentService>().To<PointLoadAdjustmentService>();
+            IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>();
+            IoC.Kernel.Bind<IOpenAfterPrintSettings>().To<OpenAfterPrintSettings>();
 
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
@@ -69,6 +80,7 @@ namespace PREFAB
             IoC.Kernel.Bind<IViewerModeResolver>().To<ViewerModeResolver>();
             IoC.Kernel.Bind<ILicenseActivationNotifier>().To<LicenseActivationNotifier>().InSingletonScope();
             IoC.Kernel.Bind<IUserNotifier>().To<UserNotifier>().InSingletonScope();
+            IoC.Kernel.Bind<ISignedOutDialogService>().To<SignedOutDialogService>();
             IoC.Kernel.Bind<ILicenseLostSaveService>().To<LicenseLostSaveService>();
             IoC.Kernel.Bind<PipeClientOptions>().ToSelf().InSingletonScope();
             IoC.Kernel.Bind<IWebLicensePipeClient>().To<WebLicensePipeClient>().InSingletonScope();
@@ -77,6 +89,19 @@ namespace PREFAB
 
             // The 3D view.
             IoC.Kernel.Bind<IProjectManagerCommandHandler>().To<ProjectManagerCommandHandler>().InSingletonScope();
+
+            // The new-features slide shows, shown at the start from the newest the user has not seen.
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2204>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2301>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2303>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2304>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2305>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2403>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2404>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2405>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2408>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2502>();
+            IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2503>();
 
             new CommonLanguage().SetupLanguageIoC();
             new DomainLanguage().SetupLanguageIoC();

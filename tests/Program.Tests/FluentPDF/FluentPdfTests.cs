@@ -7,6 +7,10 @@ using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Settings;
 using FluentPDF.Sudoku;
+using Common.FileManagement;
+using Common.InversionOfControl.Base;
+using Common.Sudoku;
+using Domain.File.IO;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Tokens;
 using Xunit;
@@ -49,23 +53,21 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// The chain of SudokuCreator.CreatePdf: an A8 page, the puzzle on it. The given digits
-        /// and the number bar are the only digits drawn outside any layer; every other digit
+        /// SudokuCreator.CreatePdf writes an A8 sheet into the program's Sudoku folder. The given
+        /// digits and the number bar are the only digits drawn outside any layer; every other digit
         /// (pencil marks, entered values) sits in a layer that the reader switches on.
         /// </summary>
         [Fact]
         public void SudokuSheetHoldsThePuzzlesGivenDigits()
         {
             SetLicenceLoaded(true);
-            var path = System.IO.Path.Combine(folder, "sudoku.pdf");
-            var pdfBuilder = new iTextBuilder(new DoNotOpen());
-            pdfBuilder.Path(path).Settings.Header.SkipHeaderThisPage().Build().Add.Page().NewPage(PaperSize.A8)
-                .IsPortrait();
+            Start.TheProgram.Start();
+            IoC.Get<IFileLocations>();
+            IoC.Get<IDefaultFileLocations>().SudokuPdfDirectory = folder;
 
-            pdfBuilder.Add.Sudoku().RelativeToPage(105, 200).Level(SudokuLevel.Medium)
-                .HorizontalAlignment(HorizontalAlignment.Center).VerticalAlignment(VerticalAlignment.Middle).Build();
-            pdfBuilder.Close();
+            new SudokuCreator(new DoNotOpen()).CreatePdf(SudokuLevel.Medium);
 
+            var path = Assert.Single(Directory.GetFiles(folder, "sudoku_*.pdf"));
             using var document = PdfDocument.Open(path);
             var page = document.GetPage(1);
             Assert.Equal(74 * 72 / 25.4, page.Height, 1);
