@@ -17,6 +17,10 @@ using PribeDex.Eyeshot.Interfaces;
 using PribeDex.Eyeshot.ViewPort;
 using Font = devDept.Graphics.Font;
 using Point = System.Drawing.Point;
+using Plane = devDept.Geometry.Plane;
+using Point2D = devDept.Geometry.Point2D;
+using Point3D = devDept.Geometry.Point3D;
+using MouseButton = devDept.Eyeshot.MouseButton;
 using Cursors = System.Windows.Forms.Cursors;
 using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
@@ -619,7 +623,7 @@ namespace PribeDex.Eyeshot
 				mouseDownLocation = e.Location;
 
 				// Handle select mode
-				if (Keyboard.Modifiers.HasFlag(ModifierKeys.Shift))
+				if (Keyboard.Modifiers.HasFlag(System.Windows.Input.ModifierKeys.Shift))
 					currentPickState = PickState.Line;
 				else
 					currentPickState = PickState.Pick;
@@ -717,7 +721,7 @@ namespace PribeDex.Eyeshot
 					return;
 				}
 
-				if (Keyboard.Modifiers.HasFlag(ModifierKeys.Control))
+				if (Keyboard.Modifiers.HasFlag(System.Windows.Input.ModifierKeys.Control))
 				{
 					var entitiesToSelect = new List<Guid>();
 					var entitiesToDeselect = new List<Guid>();

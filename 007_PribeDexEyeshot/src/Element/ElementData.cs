@@ -13,9 +13,9 @@ namespace PribeDex.Eyeshot.Element
         public ElementType ElementType { get; }
 
         /// <summary>
-        /// The element type defaults to Undefined when the caller does not know it.
+        /// The element type defaults to Unknown when the caller does not know it.
         /// </summary>
-        public ElementData(Guid elementGuid, string elementMark, ElementType elementType = ElementType.Undefined)
+        public ElementData(Guid elementGuid, string elementMark, ElementType elementType = ElementType.Unknown)
         {
             ElementGuid = elementGuid;
             ElementMark = elementMark;

@@ -9,6 +9,7 @@ using Domain.Models.Dimension.Axis;
 using Domain.Models.Dimension.ElementDefinition;
 using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Material;
+using Domain.Models.Dimension.Mark;
 using Domain.Models.Dimension.Mark.Bars;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Fictitious;
@@ -270,16 +271,15 @@ public class ModelBuilderLoadModel
                 return ConcreteColor;
 
             case MaterialType.Steel:
-            case MaterialType.SteelHull:
-            case MaterialType.SteelBoltedConnection:
-            case MaterialType.SteelWeldedConnection:
+            case MaterialType.SteelRolled:
+            case MaterialType.SteelColdWorked:
+            case MaterialType.SteelWelded:
                 return SteelColor;
 
             case MaterialType.Timber:
                 return TimberColor;
 
             case MaterialType.CrossLaminatedTimber:
-            case MaterialType.CrossLaminatedTimberWall:
                 return CrossLaminatedTimberColor;
 
             default:
@@ -415,7 +415,6 @@ public class ModelBuilderLoadModel
         switch (coverMark.Mark.Type)
         {
             case ElementType.Wall:
-            case ElementType.CrossLaminatedTimber:
                 return true;
         }
 
@@ -496,7 +495,7 @@ public class ModelBuilderLoadModel
                 return "Cover";
 
             case ElementType.FictitiousBar:
-            case ElementType.FictitiousSurface:
+            case ElementType.FictitiousShell:
                 return "FictitiousColor";
 
             default:

@@ -141,7 +141,7 @@ namespace PribeDex.Eyeshot.ViewModels
 			AnchorageCapacityUtilizationManager = anchorageCapacityUtilizationManager;
 			this.loadCombinationService = loadCombinationService;
 
-			FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == Domain.DataTransferObject.Enums.MethodEnum.Fem;
+			FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == Domain.DataTransferObject.Enums.MethodEnum.BasedOnFEMDesign;
 			anchorages = ElementJoinedMarkService.GetRebarTrussElements();
 
 			IoC.Logger.Info("Set storey for elements with none");
@@ -1130,7 +1130,7 @@ namespace PribeDex.Eyeshot.ViewModels
 					case ElementType.EmbedPlate:
 					case ElementType.UnionEdge:
 						return true;
-					case ElementType.Undefined:
+					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
 					case ElementType.Void:
@@ -1170,7 +1170,7 @@ namespace PribeDex.Eyeshot.ViewModels
 					case ElementType.EmbedPlate:
 					case ElementType.UnionEdge:
 						return true;
-					case ElementType.Undefined:
+					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
 					case ElementType.Void:
@@ -1212,7 +1212,7 @@ namespace PribeDex.Eyeshot.ViewModels
 					case ElementType.Top:
 					case ElementType.EmbedPlate:
 						return true;
-					case ElementType.Undefined:
+					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
 					case ElementType.Void:
@@ -1250,7 +1250,7 @@ namespace PribeDex.Eyeshot.ViewModels
 					case Domain.DataTransferObject.Enums.ElementType.Bar:
 					case Domain.DataTransferObject.Enums.ElementType.EmbedPlate:
 						return true;
-					case ElementType.Undefined:
+					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
 					case ElementType.Void:
@@ -1293,7 +1293,7 @@ namespace PribeDex.Eyeshot.ViewModels
 					case ElementType.Bar:
 					case ElementType.EmbedPlate:
 						return true;
-					case Domain.DataTransferObject.Enums.ElementType.Undefined:
+					case Domain.DataTransferObject.Enums.ElementType.Unknown:
 					case Domain.DataTransferObject.Enums.ElementType.Cover:
 					case Domain.DataTransferObject.Enums.ElementType.Wall:
 					case Domain.DataTransferObject.Enums.ElementType.Void:

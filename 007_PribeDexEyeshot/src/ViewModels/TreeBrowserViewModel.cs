@@ -50,7 +50,7 @@ namespace PribeDex.Eyeshot.ViewModels
             // This reads the repository through unitOfWork, which is never checked for null. A
             // null unitOfWork throws NullReferenceException here, not ArgumentNullException.
             FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() ==
-                                   Domain.DataTransferObject.Enums.MethodEnum.FemDesign;
+                                   Domain.DataTransferObject.Enums.MethodEnum.BasedOnFEMDesign;
             AnyAxis = unitOfWork.GridLineRepository.GetAll().Any();
             Axis = ReadAxis();
         }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using Common;
 using Common.ViewModels.Base;
+using JetBrains.Annotations;
 using devDept.Eyeshot;
 using Domain.DataTransferObject.Enums;
 using Domain.Services.Selector;
@@ -44,7 +45,7 @@ namespace PribeDex.Eyeshot.ViewModels
         {
             // The calculation method is read once at construction; later changes to the project
             // method are not picked up here.
-            FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.FEM_Design;
+            FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.BasedOnFEMDesign;
             _viewportWrapper = new();
             CommandHandler = commandHandler ?? throw new ArgumentNullException(nameof(commandHandler));
             _elementHandler = elementHandler ?? throw new ArgumentNullException(nameof(elementHandler));

@@ -235,7 +235,7 @@ namespace PribeDex.Eyeshot.ViewPort
                 using var bitmap = new Bitmap(prefabViewport.RenderToBitmap(new Size((int) (1080 * imageResolutionMultiplier), (int) (800 * imageResolutionMultiplier))), 1080, 800);
                 var filePath = System.IO.Path.Combine(ProjectManagerAppDataPath, eyeshotViewModel.ImageSettings.FileName);
 
-                ImageBuilder.SaveImage()
+                Common.Builders.Image.ImageBuilder.SaveImage()
                     .SetImage(bitmap)
                     .Png()
                     .SetPath(filePath);
@@ -294,7 +294,7 @@ namespace PribeDex.Eyeshot.ViewPort
 
                     if (!HiddenIds.IsNullOrEmpty())
                     {
-                        prefabViewport.HideById(HiddenIds);
+                        prefabViewport.HideById(HiddenIds, true);
                     }
                 }
                 catch (Exception e)
@@ -344,7 +344,7 @@ namespace PribeDex.Eyeshot.ViewPort
                 }
                 else if (eyeshotViewModel.ImageSettings.ColorBasedOnUtilization)
                 {
-                    if (highlightedBlockReference.Key.Mark.Type == Domain.DataTransferObject.Enums.ElementType.VerticalBracing ||
+                    if (highlightedBlockReference.Key.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Truss ||
                         highlightedBlockReference.Key.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Column)
                     {
                         var elementGuid = highlightedBlockReference.Key.Element.Guid;

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Prefab.Domain.UtilitiesDataBase;
 
 namespace PribeDex.Eyeshot.Controls.Properties
 {

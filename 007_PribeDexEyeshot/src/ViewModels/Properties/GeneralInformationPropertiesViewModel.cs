@@ -11,7 +11,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
     using Domain.Models.Dimension.ElementDefinition;
     using Domain.Services.Element;
     using Domain.UnitOfWork;
-    using global::Eyeshot.Prefab.Selection;
+    using global::PribeDex.Eyeshot.Selection;
     using JetBrains.Annotations;
     using Selection;
 

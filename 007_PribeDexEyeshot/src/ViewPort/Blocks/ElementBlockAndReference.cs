@@ -9,6 +9,7 @@ using Domain.UnitOfWork;
 using PribeDex.Eyeshot.ModelBuilderData;
 using PribeDex.Eyeshot.ViewPort.Blocks.Solid;
 using Point3D = devDept.Geometry.Point3D;
+using Plane = devDept.Geometry.Plane;
 
 namespace PribeDex.Eyeshot.ViewPort.Blocks
 {
@@ -200,7 +201,7 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks
 
             // Real shells get a second, backward-facing label on the opposite face, offset by
             // depth plus 100 along the cross vector.
-            if (shell.ElementType != ElementType.Fictitious)
+            if (shell.ElementType != ElementType.FictitiousShell)
             {
                 var paralelText = text.Clone() as Text;
                 var depth = shell.Depth + 100;

@@ -13,6 +13,7 @@ using devDept.Geometry;
 
 using Plane = devDept.Geometry.Plane;
 using Point3D = devDept.Geometry.Point3D;
+using Region = devDept.Eyeshot.Entities.Region;
 
 namespace PribeDex.Eyeshot.ViewPort.Blocks
 {

@@ -58,7 +58,7 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
         {
             var fictitiousBar = unitOfWork.FictitiousBarRepository.Get(element.ElementMarkGuid);
             var geometric = fictitiousBar.ConvertPropertiesToSection().Geometry;
-            maxSize.MaximumSize(geometric.GetBoundingBox2D().GetLocationAt(Common.Enum.BoxRectangle.TopRight));
+            maxSize.MaximumSize(geometric.GetBoundingBox2D().GetLocationAt(Common.Enum.BoxRectangle.RightTop));
 
             // Fictitious bars have no material, so their single solid goes under a fixed
             // placeholder key.
@@ -88,7 +88,7 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
                 // Shifts the section by the centre line so the shape is placed relative to the bar
                 // axis.
                 var invisibleBeamShape = geometry.Subtract(beamCenterLine);
-                maxSize.MaximumSize(invisibleBeamShape.GetBoundingBox2D().GetLocationAt(Common.Enum.BoxRectangle.TopRight));
+                maxSize.MaximumSize(invisibleBeamShape.GetBoundingBox2D().GetLocationAt(Common.Enum.BoxRectangle.RightTop));
                 var barSolid = GeometrySolid.Create(plane, invisibleBeamShape, element.Length);
 
                 if (barSolid != null)

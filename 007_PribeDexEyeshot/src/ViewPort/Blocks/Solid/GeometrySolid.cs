@@ -97,11 +97,10 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
             switch (edge.EdgeType)
             {
                 case EdgeType.Line:
-                case EdgeType.StraightEdge:
                     return new List<ICurve> { CreateLine(edge, plane) };
-                case EdgeType.Circle:
+                case EdgeType.Arc:
                     return CircularEdgesToLines(edge, plane);
-                case EdgeType.CircularEdge:
+                case EdgeType.Circle:
                     return new List<ICurve> { CreateCircle(edge, plane) };
                 default:
                     throw new ArgumentOutOfRangeException(nameof(edge.EdgeType), edge.EdgeType, "Unsupported edge type.");
