@@ -14,7 +14,8 @@ namespace PribeDex.Eyeshot.ImageBuilder
   /// <summary>
   /// Fluent builder that stores picture settings on the shared view model and then saves a preview.
   /// </summary>
-  public class ImageBuilder : IImageBuilderFacade
+  public class ImageBuilder : IImageBuilderFacade, IWidthBuilder<IHeightBuilder<IFileNameBuilder<IImageBuilderFacade>>>,
+    IHeightBuilder<IFileNameBuilder<IImageBuilderFacade>>, IFileNameBuilder<IImageBuilderFacade>
   {
     private readonly IEyeshotViewModel eyeshotViewModel = IoC.Get<IEyeshotViewModel>();
 

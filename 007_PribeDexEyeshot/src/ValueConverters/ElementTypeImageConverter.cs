@@ -22,16 +22,15 @@ namespace PribeDex.Eyeshot.ValueConverters
 
                 switch (elementType)
                 {
-                    case ElementType.ProjectError:
+                    case ElementType.Unknown:
                         result = "Tag";
                         break;
-                    case ElementType.Covers:
-                    case ElementType.Walls:
-                    case ElementType.Plates:
-                    case ElementType.Stairs:
-                    case ElementType.Beams:
-                    case ElementType.Columns:
-                    case ElementType.Trusses:
+                    case ElementType.Cover:
+                    case ElementType.Wall:
+                    case ElementType.Plate:
+                    case ElementType.Beam:
+                    case ElementType.Column:
+                    case ElementType.Truss:
                     case ElementType.ProfiledPlate:
                     case ElementType.FictitiousBar:
                     case ElementType.FictitiousShell:
@@ -40,7 +39,7 @@ namespace PribeDex.Eyeshot.ValueConverters
                         result = elementType.ToString();
                         break;
                     default:
-                        // Stairs is listed above; every other type returns null without a lookup.
+                        // Every other type returns null without a lookup.
                         return null;
                 }
             }

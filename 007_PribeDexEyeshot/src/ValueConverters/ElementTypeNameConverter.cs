@@ -24,19 +24,19 @@ namespace PribeDex.Eyeshot.ValueConverters
             switch (elementType)
             {
                 // ProjectError returns the fixed text "Tag", matching the icon key.
-                case ElementType.ProjectError:
+                case ElementType.Unknown:
                     return "Tag";
-                case ElementType.Covers:
+                case ElementType.Cover:
                     return language.Covers;
-                case ElementType.Walls:
+                case ElementType.Wall:
                     return language.Walls;
-                case ElementType.Plates:
+                case ElementType.Plate:
                     return language.Plates;
-                case ElementType.Beams:
+                case ElementType.Beam:
                     return language.Beams;
-                case ElementType.Columns:
+                case ElementType.Column:
                     return language.Columns;
-                case ElementType.Trusses:
+                case ElementType.Truss:
                     return language.Trusses;
                 case ElementType.ProfiledPlate:
                     return language.ProfiledPlate;
@@ -45,8 +45,7 @@ namespace PribeDex.Eyeshot.ValueConverters
                 case ElementType.FictitiousShell:
                     return language.FictitiousShell;
                 default:
-                    // Includes Stairs, which has an icon in ElementTypeImageConverter but no name
-                    // here.
+                    // Every other type has no name here.
                     return "Error";
             }
         }

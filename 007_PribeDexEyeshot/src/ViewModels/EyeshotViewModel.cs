@@ -1123,18 +1123,14 @@ namespace PribeDex.Eyeshot.ViewModels
 			{
 				switch (elementTypeEnum)
 				{
-					case ElementType.Shell:
+					case ElementType.Plate:
 					case ElementType.FictitiousShell:
-					case ElementType.Panel:
-					case ElementType.Bar:
-					case ElementType.EmbedPlate:
-					case ElementType.UnionEdge:
+					case ElementType.ProfiledPlate:
+					case ElementType.Beam: case ElementType.Column: case ElementType.Truss:
 						return true;
 					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
-					case ElementType.Void:
-					case ElementType.FictitiousVoid:
 						break;
 					default:
 						throw new ArgumentOutOfRangeException();
@@ -1163,20 +1159,14 @@ namespace PribeDex.Eyeshot.ViewModels
 			{
 				switch (elementTypeEnum)
 				{
-					case ElementType.Shell:
+					case ElementType.Plate:
 					case ElementType.FictitiousShell:
-					case ElementType.Panel:
-					case ElementType.Bar:
-					case ElementType.EmbedPlate:
-					case ElementType.UnionEdge:
+					case ElementType.ProfiledPlate:
+					case ElementType.Beam: case ElementType.Column: case ElementType.Truss:
 						return true;
 					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
-					case ElementType.Void:
-					case ElementType.FictitiousVoid:
-					case ElementType.Bottom:
-					case ElementType.Top:
 						continue;
 					default:
 						throw new ArgumentOutOfRangeException();
@@ -1199,25 +1189,18 @@ namespace PribeDex.Eyeshot.ViewModels
 				return false;
 			}
 
-			// Bottom and Top can be printed here, but UnionEdge cannot.
 			foreach (var elementTypeEnum in selection)
 			{
 				switch (elementTypeEnum)
 				{
-					case ElementType.Shell:
+					case ElementType.Plate:
 					case ElementType.FictitiousShell:
-					case ElementType.Panel:
-					case ElementType.Bar:
-					case ElementType.Bottom:
-					case ElementType.Top:
-					case ElementType.EmbedPlate:
+					case ElementType.ProfiledPlate:
+					case ElementType.Beam: case ElementType.Column: case ElementType.Truss:
 						return true;
 					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
-					case ElementType.Void:
-					case ElementType.FictitiousVoid:
-					case ElementType.UnionEdge:
 						continue;
 					default:
 						throw new ArgumentOutOfRangeException();
@@ -1244,20 +1227,14 @@ namespace PribeDex.Eyeshot.ViewModels
 			{
 				switch (elementTypeEnum)
 				{
-					case Domain.DataTransferObject.Enums.ElementType.Shell:
+					case Domain.DataTransferObject.Enums.ElementType.Plate:
 					case Domain.DataTransferObject.Enums.ElementType.FictitiousShell:
-					case Domain.DataTransferObject.Enums.ElementType.Panel:
-					case Domain.DataTransferObject.Enums.ElementType.Bar:
-					case Domain.DataTransferObject.Enums.ElementType.EmbedPlate:
+					case Domain.DataTransferObject.Enums.ElementType.ProfiledPlate:
+					case Domain.DataTransferObject.Enums.ElementType.Beam: case Domain.DataTransferObject.Enums.ElementType.Column: case Domain.DataTransferObject.Enums.ElementType.Truss:
 						return true;
 					case ElementType.Unknown:
 					case ElementType.Cover:
 					case ElementType.Wall:
-					case ElementType.Void:
-					case ElementType.FictitiousVoid:
-					case ElementType.Bottom:
-					case ElementType.Top:
-					case ElementType.UnionEdge:
 						continue;
 					default:
 						throw new ArgumentOutOfRangeException();
@@ -1281,26 +1258,20 @@ namespace PribeDex.Eyeshot.ViewModels
 				return false;
 			}
 
-			// Any shell, panel, bar or embed plate in the selection enables the StruXML exports.
+			// Any shell (plate), profiled plate or bar in the selection enables the StruXML exports.
 			foreach (var elementTypeEnum in selection)
 			{
 				switch (elementTypeEnum)
 				{
-					case ElementType.Shell:
+					case ElementType.Plate:
 					case ElementType.FictitiousShell:
 						return true;
-					case ElementType.Panel:
-					case ElementType.Bar:
-					case ElementType.EmbedPlate:
+					case ElementType.ProfiledPlate:
+					case ElementType.Beam: case ElementType.Column: case ElementType.Truss:
 						return true;
 					case Domain.DataTransferObject.Enums.ElementType.Unknown:
 					case Domain.DataTransferObject.Enums.ElementType.Cover:
 					case Domain.DataTransferObject.Enums.ElementType.Wall:
-					case Domain.DataTransferObject.Enums.ElementType.Void:
-					case Domain.DataTransferObject.Enums.ElementType.FictitiousVoid:
-					case Domain.DataTransferObject.Enums.ElementType.Bottom:
-					case Domain.DataTransferObject.Enums.ElementType.Top:
-					case ElementType.UnionEdge:
 						continue;
 					default:
 						throw new ArgumentOutOfRangeException();
@@ -1488,7 +1459,7 @@ namespace PribeDex.Eyeshot.ViewModels
 			}
 			// Only these types feed the export. Panels and bars pass the can-execute check but are
 			// not collected here.
-			var slabGuids = ElementHandler.GetSelectionData().Where(x => x.ElementType == ElementType.Shell || x.ElementType == ElementType.FictitiousShell || x.ElementType == ElementType.EmbedPlate || x.ElementType == ElementType.UnionEdge)
+			var slabGuids = ElementHandler.GetSelectionData().Where(x => x.ElementType == ElementType.Plate || x.ElementType == ElementType.FictitiousShell)
 				.Select(x => x.ElementGuid).ToList();
 
 			if (!slabGuids.Any())
@@ -1585,7 +1556,7 @@ namespace PribeDex.Eyeshot.ViewModels
 			{
 				return;
 			}
-			var slabGuids = ElementHandler.GetSelectionData().Where(x => x.ElementType == ElementType.Shell || x.ElementType == ElementType.FictitiousShell || x.ElementType == ElementType.EmbedPlate || x.ElementType == ElementType.UnionEdge)
+			var slabGuids = ElementHandler.GetSelectionData().Where(x => x.ElementType == ElementType.Plate || x.ElementType == ElementType.FictitiousShell)
 				.Select(x => x.ElementGuid).ToList();
 			if (!slabGuids.Any())
 			{
@@ -1643,7 +1614,7 @@ namespace PribeDex.Eyeshot.ViewModels
 			{
 				return;
 			}
-			var slabGuids = ElementHandler.GetSelectionData().Where(x => x.ElementType == ElementType.Shell || x.ElementType == ElementType.FictitiousShell || x.ElementType == ElementType.EmbedPlate || x.ElementType == ElementType.UnionEdge)
+			var slabGuids = ElementHandler.GetSelectionData().Where(x => x.ElementType == ElementType.Plate || x.ElementType == ElementType.FictitiousShell)
 				.Select(x => x.ElementGuid).ToList();
 			if (!slabGuids.Any())
 			{

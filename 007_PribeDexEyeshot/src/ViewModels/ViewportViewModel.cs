@@ -342,9 +342,9 @@ namespace PribeDex.Eyeshot.ViewModels
             _buildingSelector.Location.Set.GridLine(axisGuid).SetLocation(true);
 
             var elementGuidsToSelect = new List<Guid>();
-            elementGuidsToSelect.AddRange(_buildingSelector.Elements.Shells().SelectAll()
+            elementGuidsToSelect.AddRange(_buildingSelector.Shells().SelectAll()
                .Select(x => x.Element.Guid));
-            elementGuidsToSelect.AddRange(_buildingSelector.Elements.Bars().SelectAll()
+            elementGuidsToSelect.AddRange(_buildingSelector.Bars().SelectAll()
                .Select(x => x.Element.Guid));
 
             // Only ids that also exist in the tree's element dictionary are isolated, so elements

@@ -491,7 +491,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 
 				// Concrete rows are computed only when at least one wall or floor is selected.
 				// Each setter filters to walls and floors again on its own.
-				if( elementSelection.Any(x => x.Mark.Type == ElementType.WallOrFloor) )
+				if( elementSelection.Any(x => (x.Mark.Type == ElementType.Wall || x.Mark.Type == ElementType.Plate)) )
 				{
 					this.SetConcreteCompressionUtilization(elementSelection, this.EyeshotViewModel.SelectedLoadCombination.Guid);
 					this.SetConcreteTensionUtilization(elementSelection, this.EyeshotViewModel.SelectedLoadCombination.Guid);
@@ -514,7 +514,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 				List<IAnchorage>             anchorages            = new List<IAnchorage>();
 				// Rebar without an anchorage entry is skipped. If no selected rebar has one, the
 				// anchorage rows stay hidden.
-				foreach( Guid guid in elementSelection.Where(x => x.Mark.Type == ElementType.Rebar).Select(x => x.Element.Guid) )
+				foreach( Guid guid in elementSelection.Where(x => x.Mark.Type == ElementType.RebarAnchorage).Select(x => x.Element.Guid) )
 				{
 					if( anchoragesInSelection.TryGetValue(guid, out IAnchorage anchorage) )
 					{
@@ -564,7 +564,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 				return;
 			}
 
-			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => x.Mark.Type == ElementType.WallOrFloor).ToList();
+			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => (x.Mark.Type == ElementType.Wall || x.Mark.Type == ElementType.Plate)).ToList();
 
 			List<double> utilizations;
 
@@ -621,7 +621,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 				return;
 			}
 
-			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => x.Mark.Type == ElementType.WallOrFloor).ToList();
+			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => (x.Mark.Type == ElementType.Wall || x.Mark.Type == ElementType.Plate)).ToList();
 
 			List<double> utilizations;
 
@@ -661,7 +661,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 				return;
 			}
 
-			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => x.Mark.Type == ElementType.WallOrFloor).ToList();
+			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => (x.Mark.Type == ElementType.Wall || x.Mark.Type == ElementType.Plate)).ToList();
 
 			List<double> utilizations;
 
@@ -704,7 +704,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 				return;
 			}
 
-			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => x.Mark.Type == ElementType.WallOrFloor).ToList();
+			List<IElementDefinition<IElementMark>> wallsAndFloorsInSelection = elements.Where(x => (x.Mark.Type == ElementType.Wall || x.Mark.Type == ElementType.Plate)).ToList();
 			
 			List<double> utilizations;
 

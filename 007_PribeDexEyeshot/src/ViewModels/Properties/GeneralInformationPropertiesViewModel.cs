@@ -283,7 +283,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
             this.IsStabilizingElementVisible = this.stabilizingElements.Count != 0;
             // Plane printing is offered for FEM shells and the plate and orthotropic shell types,
             // independent of the FEM mark used for the values.
-            this.IsPrintShellElementPlaneVisible = elementSelection.Any(x => x.Mark.IsFEMShell() || x.Mark.Type == ElementType.PlateDiagonal || x.Mark.Type == ElementType.PlateOrthotropic || x.Mark.Type == ElementType.ShellOrthotropic);
+            this.IsPrintShellElementPlaneVisible = elementSelection.Any(x => x.Mark.IsFEMShell() || x.Mark.Type == ElementType.ProfiledPlate);
         }
 
         /// <summary>

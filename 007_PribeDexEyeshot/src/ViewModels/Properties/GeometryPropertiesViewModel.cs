@@ -211,8 +211,8 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
             SetCoverSizes(elementSelection.ToList());
             // The section stays visible for a shell selection even when no size text could be
             // built.
-            GeometryIsVisible = !string.IsNullOrEmpty(Width) || !string.IsNullOrEmpty(Height) || !string.IsNullOrEmpty(ShellThickness) || !string.IsNullOrEmpty(Length) || elementSelection.Any(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Shell);
-            IsSetPhysicalAlignmentForCoverVisible = elementSelection.Any(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Shell);
+            GeometryIsVisible = !string.IsNullOrEmpty(Width) || !string.IsNullOrEmpty(Height) || !string.IsNullOrEmpty(ShellThickness) || !string.IsNullOrEmpty(Length) || elementSelection.Any(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Cover);
+            IsSetPhysicalAlignmentForCoverVisible = elementSelection.Any(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Cover);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
         /// </summary>
         private void SetCoverSizes(List<IElementDefinition<IElementMark>> elements)
         {
-            var coverElements = elements.Where(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Shell).ToList();
+            var coverElements = elements.Where(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Cover).ToList();
             var thicknesses = coverElements.Select(x => x.CastMark<IThicknessMark>().Thickness * 1000).Distinct().ToList();
             var alignments = coverElements.Select(x => x.CastMark<CoverMark>().GetAlignment()).Distinct().ToList();
 

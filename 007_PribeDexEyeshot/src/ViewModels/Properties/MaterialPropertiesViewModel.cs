@@ -617,10 +617,10 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
             var materialsPropertyGuids = materials.Select(x => x.MaterialPropertyGuid);
             switch (materialType)
             {
-                case MaterialType.SteelRebar:
-                case MaterialType.SteelProfile:
-                case MaterialType.SteelReinforcedMeshEd:
-                case MaterialType.SteelReinforcedMesh:
+                case MaterialType.Steel:
+                case MaterialType.SteelRolled:
+                case MaterialType.SteelWelded:
+                case MaterialType.SteelColdWorked:
                     this.SetSteel(materialsPropertyGuids, elementSelection, rebars);
                     break;
                 case MaterialType.Concrete:
@@ -734,7 +734,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
             {
                 var material = rebar.Truss.GetMaterial();
                 // Each anchorage must reference rebar steel, or the whole selection update throws.
-                if (material.MaterialType != MaterialType.SteelRebar)
+                if (material.MaterialType != MaterialType.Steel)
                     throw new Exception("qrqr");
 
                 var rebarProperty = this.unitOfWork.SteelMaterialRepositoryRepository.Get(material.MaterialPropertyGuid);

@@ -37,13 +37,13 @@ namespace PribeDex.Eyeshot.ViewModels.TreeBrowser
             {
                 case Domain.DataTransferObject.Enums.ElementType.Unknown:
                     return et.Unknown;
-                case Domain.DataTransferObject.Enums.ElementType.EdgeProtection:
+                case Domain.DataTransferObject.Enums.ElementType.Cover:
                     return et.Covers;
                 case Domain.DataTransferObject.Enums.ElementType.Wall:
                     return et.Walls;
-                case Domain.DataTransferObject.Enums.ElementType.Slab:
+                case Domain.DataTransferObject.Enums.ElementType.Plate:
                     return et.Plates;
-                case Domain.DataTransferObject.Enums.ElementType.ProfiledSlab:
+                case Domain.DataTransferObject.Enums.ElementType.ProfiledPlate:
                     return et.ProfiledPlate;
                 case Domain.DataTransferObject.Enums.ElementType.Beam:
                     return et.Beams;
@@ -51,13 +51,10 @@ namespace PribeDex.Eyeshot.ViewModels.TreeBrowser
                     return et.Columns;
                 case Domain.DataTransferObject.Enums.ElementType.Truss:
                     return et.Trusses;
-                case Domain.DataTransferObject.Enums.ElementType.Gridline:
+                case Domain.DataTransferObject.Enums.ElementType.FictitiousBar:
                     return et.FictitiousBar;
-                case Domain.DataTransferObject.Enums.ElementType.FictFrame:
+                case Domain.DataTransferObject.Enums.ElementType.FictitiousShell:
                     return et.FictitiousShell;
-                // CoreWall gets a literal label rather than a localised one.
-                case Domain.DataTransferObject.Enums.ElementType.CoreWall:
-                    return "Unknown";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(elementType), elementType, null);
             }
