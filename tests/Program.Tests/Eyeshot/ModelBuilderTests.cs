@@ -88,6 +88,20 @@ namespace Program.Tests.Eyeshot
         }
 
         [Fact]
+        public void Repeated_marks_get_one_block_each()
+        {
+            TheProgram.Start();
+            var data = Data();
+            data.Walls[0].ElementMark = "p1";
+            data.FixNames();
+
+            var result = new ModelBuilder(null, data, () => false, null).GenerateModelParallel();
+
+            Assert.Equal(new[] { "P1.1", "p1.2" }, result.BlockReferences.Select(reference => reference.BlockName));
+            Assert.Equal(result.Blocks.Count, result.Blocks.Select(block => block.Name).Distinct().Count());
+        }
+
+        [Fact]
         public void A_cancelled_build_yields_nothing()
         {
             TheProgram.Start();
