@@ -92,7 +92,6 @@ namespace devDept.Eyeshot.Entities
 
         public string BlockName { get; set; }
 
-        public Point3D InsertionPoint => Vertices[0];
     }
 
     public class Line : Entity, ICurve
@@ -126,8 +125,8 @@ namespace devDept.Eyeshot.Entities
             Vertices.Add(start);
         }
 
-        public double Radius { get; }
-        public Point3D Center => Vertices[0];
+        internal double Radius { get; }
+        internal Point3D Center => Vertices[0];
 
         /// <summary>A full circle starts and ends at the same point.</summary>
         public Point3D StartPoint => Vertices[1];
@@ -141,7 +140,7 @@ namespace devDept.Eyeshot.Entities
             Curves = curves.ToList();
         }
 
-        public List<ICurve> Curves { get; }
+        internal List<ICurve> Curves { get; }
 
         public Point3D StartPoint => Curves[0].StartPoint;
         public Point3D EndPoint => Curves[Curves.Count - 1].EndPoint;
@@ -177,7 +176,7 @@ namespace devDept.Eyeshot.Entities
                 : new[] { contour.StartPoint.Clone(), contour.EndPoint.Clone() });
         }
 
-        public ICurve Contour { get; }
+        internal ICurve Contour { get; }
 
         public static Region CreateRectangle(double x, double y, double width, double height)
         {
@@ -207,7 +206,7 @@ namespace devDept.Eyeshot.Entities
             Vertices.AddRange(points);
         }
 
-        public textureMappingType? TextureMapping { get; private set; }
+        internal textureMappingType? TextureMapping { get; private set; }
 
         /// <summary>
         /// Boolean difference. Without a modelling kernel the body keeps its outline: the answer is
@@ -286,12 +285,12 @@ namespace devDept.Eyeshot.Entities
             Vertices.Add(insertionPoint.Clone());
         }
 
-        public Plane Plane { get; }
-        public string TextString { get; set; }
-        public double Height { get; set; }
+        internal Plane Plane { get; }
+        internal string TextString { get; }
+        internal double Height { get; }
         public alignmentType Alignment { get; set; }
         public bool Billboard { get; set; }
         public bool Backward { get; set; }
-        public Point3D InsertionPoint => Vertices[0];
+        internal Point3D InsertionPoint => Vertices[0];
     }
 }

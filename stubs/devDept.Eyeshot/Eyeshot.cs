@@ -53,8 +53,8 @@ namespace devDept.Eyeshot
 
     public class EntityList : List<Entity>
     {
-        /// <summary>The largest corner over every entity, or null when none has points.</summary>
-        public Point3D BoxMax { get; private set; }
+        /// <summary>The largest corner over every visible entity, or null when none has points.</summary>
+        internal Point3D BoxMax { get; private set; }
 
         public void UpdateBoundingBox()
         {
@@ -67,20 +67,17 @@ namespace devDept.Eyeshot
 
     public class BlockKeyedCollection : List<Block>
     {
-        public Block this[string name] => this.FirstOrDefault(b => b.Name == name);
     }
 
     public class LayerKeyedCollection : List<Layer>
     {
-        public Layer this[string name] => this.FirstOrDefault(l => l.Name == name);
-
         public void TurnOn(string name) => SetVisible(name, true);
 
         public void TurnOff(string name) => SetVisible(name, false);
 
         private void SetVisible(string name, bool visible)
         {
-            var layer = this[name];
+            var layer = this.FirstOrDefault(l => l.Name == name);
             if (layer != null)
             {
                 layer.Visible = visible;
@@ -209,8 +206,8 @@ namespace devDept.Eyeshot
             ModifierKey = modifier;
         }
 
-        public MouseButtons Button { get; }
-        public modifierKeys ModifierKey { get; }
+        internal MouseButtons Button { get; }
+        internal modifierKeys ModifierKey { get; }
     }
 
     public class PanSettings
@@ -228,9 +225,9 @@ namespace devDept.Eyeshot
             RotationCenter = rotationCenter;
         }
 
-        public MouseButton MouseButton { get; }
-        public rotationType RotationMode { get; }
-        public rotationCenterType RotationCenter { get; }
+        internal MouseButton MouseButton { get; }
+        internal rotationType RotationMode { get; }
+        internal rotationCenterType RotationCenter { get; }
     }
 
     public class ZoomSettings
@@ -242,8 +239,8 @@ namespace devDept.Eyeshot
             ZoomStyle = zoomStyle;
         }
 
-        public MouseButton MouseButton { get; }
-        public zoomStyleType ZoomStyle { get; }
+        internal MouseButton MouseButton { get; }
+        internal zoomStyleType ZoomStyle { get; }
     }
 
     public class Viewport
@@ -272,24 +269,24 @@ namespace devDept.Eyeshot
 
     public class WorkCompletedEventArgs : EventArgs
     {
-        public WorkCompletedEventArgs(WorkUnit workUnit)
+        internal WorkCompletedEventArgs(WorkUnit workUnit)
         {
             WorkUnit = workUnit;
         }
 
-        public WorkUnit WorkUnit { get; }
+        internal WorkUnit WorkUnit { get; }
     }
 
     public class WorkFailedEventArgs : EventArgs
     {
-        public WorkFailedEventArgs(WorkUnit workUnit, Exception error)
+        internal WorkFailedEventArgs(WorkUnit workUnit, Exception error)
         {
             WorkUnit = workUnit;
             Error = error;
         }
 
-        public WorkUnit WorkUnit { get; }
-        public Exception Error { get; }
+        internal WorkUnit WorkUnit { get; }
+        internal Exception Error { get; }
     }
 
     /// <summary>A job run by <see cref="ViewportLayout.StartWork"/>: DoWork, then WorkCompleted on the layout.</summary>
@@ -334,7 +331,6 @@ namespace devDept.Eyeshot
         public bool ShowLabels { get; set; }
         public actionType ActionMode { get; set; }
         public viewType InitialView { get; set; }
-        public viewType View { get; private set; }
         public VisibleItem OriginSymbol { get; } = new VisibleItem();
         public VisibleItem CoordinateSystemIcon { get; } = new VisibleItem();
         public ViewCubeIcon ViewCubeIcon { get; } = new ViewCubeIcon();
@@ -387,14 +383,16 @@ namespace devDept.Eyeshot
             Entities.UpdateBoundingBox();
         }
 
-        public void SetView(viewType view) => View = view;
+        public void SetView(viewType view)
+        {
+        }
 
         /// <summary>Nothing is rendered: a blank bitmap of the size asked.</summary>
         public Bitmap RenderToBitmap(Size size) => new Bitmap(size.Width, size.Height);
 
-        public bool UpdateSuspended { get; private set; }
-
-        public void SuspendUpdate(bool suspend = true) => UpdateSuspended = suspend;
+        public void SuspendUpdate(bool suspend = true)
+        {
+        }
 
         public void Clear()
         {

@@ -24,8 +24,8 @@ namespace devDept.Geometry
             P1 = p1;
         }
 
-        public Point2D P0 { get; }
-        public Point2D P1 { get; }
+        internal Point2D P0 { get; }
+        internal Point2D P1 { get; }
     }
 
     public class Point3D
@@ -59,7 +59,7 @@ namespace devDept.Geometry
             Z = z;
         }
 
-        public Point3D Clone() => new Point3D(X, Y, Z);
+        internal Point3D Clone() => new Point3D(X, Y, Z);
     }
 
     public class Vector3D
@@ -85,7 +85,7 @@ namespace devDept.Geometry
         /// <summary>Angle between the vector and the XY plane, in radians.</summary>
         public double AngleFromXY => Math.Atan2(Z, Math.Sqrt(X * X + Y * Y));
 
-        public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
+        internal double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
 
         public static Vector3D Cross(Vector3D a, Vector3D b) =>
             new Vector3D(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
@@ -110,7 +110,7 @@ namespace devDept.Geometry
             AxisZ = Vector3D.Cross(xAxis, yAxis);
         }
 
-        public Point3D Origin { get; }
+        internal Point3D Origin { get; }
         public Vector3D AxisX { get; }
         public Vector3D AxisY { get; }
         public Vector3D AxisZ { get; }
@@ -127,7 +127,7 @@ namespace devDept.Geometry
         }
 
         /// <summary>The 3D point of plane coordinates (u, v).</summary>
-        public Point3D PointAt(double u, double v) =>
+        internal Point3D PointAt(double u, double v) =>
             new Point3D(Origin.X + AxisX.X * u + AxisY.X * v, Origin.Y + AxisX.Y * u + AxisY.Y * v,
                 Origin.Z + AxisX.Z * u + AxisY.Z * v);
     }
@@ -137,7 +137,7 @@ namespace devDept.Geometry
     {
         private readonly double[,] m = new double[3, 4];
 
-        public Transformation()
+        internal Transformation()
         {
             m[0, 0] = m[1, 1] = m[2, 2] = 1;
         }
@@ -150,7 +150,7 @@ namespace devDept.Geometry
             Set(2, xAxis.Z, yAxis.Z, zAxis.Z, origin.Z);
         }
 
-        public static Transformation Translation(double dx, double dy, double dz)
+        internal static Transformation Translation(double dx, double dy, double dz)
         {
             var t = new Transformation();
             t.m[0, 3] = dx;
@@ -160,7 +160,7 @@ namespace devDept.Geometry
         }
 
         /// <summary>Rotation by angle (radians) about the axis through center (Rodrigues).</summary>
-        public static Transformation Rotation(double angle, Vector3D axis, Point3D center)
+        internal static Transformation Rotation(double angle, Vector3D axis, Point3D center)
         {
             var l = axis.Length;
             double x = axis.X / l, y = axis.Y / l, z = axis.Z / l, c = Math.Cos(angle), s = Math.Sin(angle), k = 1 - c;
@@ -183,7 +183,7 @@ namespace devDept.Geometry
             m[row, 3] = d;
         }
 
-        public (double X, double Y, double Z) Apply(double x, double y, double z) =>
+        internal (double X, double Y, double Z) Apply(double x, double y, double z) =>
             (m[0, 0] * x + m[0, 1] * y + m[0, 2] * z + m[0, 3],
              m[1, 0] * x + m[1, 1] * y + m[1, 2] * z + m[1, 3],
              m[2, 0] * x + m[2, 1] * y + m[2, 2] * z + m[2, 3]);

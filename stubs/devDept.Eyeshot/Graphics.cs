@@ -44,16 +44,16 @@ namespace devDept.Graphics
             Diffuse = diffuse;
         }
 
-        public string Name { get; }
-        public Color Diffuse { get; set; }
+        internal string Name { get; }
+        internal Color Diffuse { get; }
     }
 
     public class RenderContextBase
     {
         public bool IsDirect3D { get; protected set; }
-        public float LineSize { get; private set; }
-        public Color WireframeColor { get; private set; }
-        public bool LineStippleEnabled { get; private set; }
+        internal float LineSize { get; private set; }
+        internal Color WireframeColor { get; private set; }
+        internal bool LineStippleEnabled { get; private set; }
 
         public void SetLineSize(float size, bool smooth = true, bool reset = false) => LineSize = size;
 

@@ -12,7 +12,7 @@ namespace devDept.Eyeshot.Labels
             Text = text;
         }
 
-        public string Text { get; set; }
+        internal string Text { get; }
         public bool Visible { get; set; } = true;
     }
 }
