@@ -336,7 +336,7 @@ namespace PribeDex.Eyeshot.ViewPort
             {
                 // A highlight colour takes precedence over utilisation. Utilisation colouring
                 // applies only to vertical bracings and columns: above 1 (over capacity) they turn
-                // dark red, otherwise green. Other types keep their colour.
+                // dark red, otherwise green. Other types keep their colour. (Vertical bracings are trusses.)
                 var blockReferences = highlightedBlockReference.Value.ToList();
                 if (eyeshotViewModel.ImageSettings.ColorHighlightedElements)
                 {
