@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using Common;
 using Common.ViewModels.Base;
+using JetBrains.Annotations;
 using devDept.Eyeshot;
 using Domain.DataTransferObject.Enums;
 using Domain.Services.Selector;
@@ -44,7 +45,7 @@ namespace PribeDex.Eyeshot.ViewModels
         {
             // The calculation method is read once at construction; later changes to the project
             // method are not picked up here.
-            FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.FEM_Design;
+            FEMDesignCalculation = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.BasedOnFEMDesign;
             _viewportWrapper = new();
             CommandHandler = commandHandler ?? throw new ArgumentNullException(nameof(commandHandler));
             _elementHandler = elementHandler ?? throw new ArgumentNullException(nameof(elementHandler));
@@ -341,9 +342,9 @@ namespace PribeDex.Eyeshot.ViewModels
             _buildingSelector.Location.Set.GridLine(axisGuid).SetLocation(true);
 
             var elementGuidsToSelect = new List<Guid>();
-            elementGuidsToSelect.AddRange(_buildingSelector.Elements.Shells().SelectAll()
+            elementGuidsToSelect.AddRange(_buildingSelector.Shells().SelectAll()
                .Select(x => x.Element.Guid));
-            elementGuidsToSelect.AddRange(_buildingSelector.Elements.Bars().SelectAll()
+            elementGuidsToSelect.AddRange(_buildingSelector.Bars().SelectAll()
                .Select(x => x.Element.Guid));
 
             // Only ids that also exist in the tree's element dictionary are isolated, so elements

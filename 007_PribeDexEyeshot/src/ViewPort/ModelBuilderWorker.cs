@@ -235,7 +235,7 @@ namespace PribeDex.Eyeshot.ViewPort
                 using var bitmap = new Bitmap(prefabViewport.RenderToBitmap(new Size((int) (1080 * imageResolutionMultiplier), (int) (800 * imageResolutionMultiplier))), 1080, 800);
                 var filePath = System.IO.Path.Combine(ProjectManagerAppDataPath, eyeshotViewModel.ImageSettings.FileName);
 
-                ImageBuilder.SaveImage()
+                Common.Builders.Image.ImageBuilder.SaveImage()
                     .SetImage(bitmap)
                     .Png()
                     .SetPath(filePath);
@@ -294,7 +294,7 @@ namespace PribeDex.Eyeshot.ViewPort
 
                     if (!HiddenIds.IsNullOrEmpty())
                     {
-                        prefabViewport.HideById(HiddenIds);
+                        prefabViewport.HideById(HiddenIds, true);
                     }
                 }
                 catch (Exception e)
@@ -336,7 +336,7 @@ namespace PribeDex.Eyeshot.ViewPort
             {
                 // A highlight colour takes precedence over utilisation. Utilisation colouring
                 // applies only to vertical bracings and columns: above 1 (over capacity) they turn
-                // dark red, otherwise green. Other types keep their colour.
+                // dark red, otherwise green. Other types keep their colour. (Vertical bracings are trusses.)
                 var blockReferences = highlightedBlockReference.Value.ToList();
                 if (eyeshotViewModel.ImageSettings.ColorHighlightedElements)
                 {
@@ -344,7 +344,7 @@ namespace PribeDex.Eyeshot.ViewPort
                 }
                 else if (eyeshotViewModel.ImageSettings.ColorBasedOnUtilization)
                 {
-                    if (highlightedBlockReference.Key.Mark.Type == Domain.DataTransferObject.Enums.ElementType.VerticalBracing ||
+                    if (highlightedBlockReference.Key.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Truss ||
                         highlightedBlockReference.Key.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Column)
                     {
                         var elementGuid = highlightedBlockReference.Key.Element.Guid;
