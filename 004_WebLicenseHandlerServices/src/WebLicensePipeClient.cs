@@ -174,11 +174,13 @@ namespace WebLicenseHandler.Services
                 }
             }
             catch (ObjectDisposedException) { }
-            catch (Exception ex)
+            // A read broken by Stop's own cleanup is the expected close as well.
+            catch (Exception ex) when (IsConnected)
             {
                 IoC.Logger.Error($"{this.GetType().Name}.{nameof(ReaderLoopAsync)}: {ex.Message}");
                 OnConnectionLost();
             }
+            catch (Exception) { }
         }
 
         /// <summary>

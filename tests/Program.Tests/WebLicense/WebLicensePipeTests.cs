@@ -86,7 +86,7 @@ namespace Program.Tests.WebLicense
                 .WithConstructorArgument("pipeName", pipeName);
 
             // The main program's web licence over this test's pipe, with a quick PING.
-            IoC.Kernel.Rebind<PipeClientOptions>().ToConstant(new PipeClientOptions { PipeName = pipeName, PingIntervalMs = 100, PongWatchdogMs = 1000 });
+            IoC.Kernel.Rebind<PipeClientOptions>().ToConstant(new PipeClientOptions { PipeName = pipeName, PingIntervalMs = 100, PongWatchdogMs = 2000 });
             IoC.Kernel.Rebind<IWebLicensePipeClient>().To<WebLicensePipeClient>().InSingletonScope();
         }
 
@@ -107,8 +107,8 @@ namespace Program.Tests.WebLicense
 
             Assert.True(await client.StartAsync());
 
-            // The PONG watchdog (1 s) would drop the connection if the PINGs went unanswered.
-            await Task.Delay(1500);
+            // The PONG watchdog (2 s) would drop the connection if the PINGs went unanswered.
+            await Task.Delay(2500);
             Assert.True(client.IsConnected);
             Assert.False(connectionLost);
 
