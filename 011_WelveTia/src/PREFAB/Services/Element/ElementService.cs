@@ -17,7 +17,6 @@ using Domain.Services.Element;
 using Common.InversionOfControl.Base;
 using Common.Geometry;
 using Common.Interfaces.Geometry.Dimensions3D;
-using DataStructure;
 using Domain.Services.Bar.Anchorage;
 using Common.Geometry.Common;
 

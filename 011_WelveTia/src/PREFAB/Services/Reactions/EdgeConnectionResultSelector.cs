@@ -17,6 +17,7 @@ using System.Linq;
 using System.Numerics;
 using Domain.DataTransferObject.Enums;
 using Line = Common.Geometry.Line;
+using Plane = Common.Geometry.Plane;
 
 
 namespace PREFAB.Services.Reactions

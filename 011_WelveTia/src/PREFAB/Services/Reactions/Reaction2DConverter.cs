@@ -6,7 +6,6 @@ using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Common.Interfaces.Geometry.Dimensions3D;
-using DataStructure.Collections.RTreeCollections.Search;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Support;

@@ -7,6 +7,7 @@ using Domain.Models.Dimension.Section;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
 using Fluent.StruXML.Bars.Section;
+using Fluent.StruXML.Bars.Section.Interface;
 using Fluent.StruXML.Geometry.Builder.Contour;
 using Fluent.StruXML.Geometry.Builder.Edge;
 using Fluent.StruXML.Geometry.Builder.Edge.EdgeConnection;

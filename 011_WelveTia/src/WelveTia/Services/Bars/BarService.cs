@@ -4,7 +4,6 @@ using Common.FileManagement;
 using Common.Geometry;
 using Common.Geometry.Builder;
 using Common.Geometry.LineRayCalculations;
-using DataStructure.DataStructures;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.GeometryParts;
 using Domain.DataTransferObject.Loads.LineLoad;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Domain.DataTransferObject.Enums;
+using Domain.Models.Dimension.LoadCase;
 using Fluent.StruXML;
 using Fluent.StruXML.Loads.LoadCase;
 using PribeDex.Interop.StruXml.Data;

@@ -7,7 +7,6 @@ using Domain.UnitOfWork;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices.WindowsRuntime;
 using System.Text;
 
 namespace WelveTia.StruXML.Validation {

@@ -2,7 +2,6 @@ using Common.Interfaces;
 using Common.InversionOfControl.Base;
 using Common.ViewModels.Dialogs.MessageBox;
 using Common.ViewModels.Dialogs.ProgressBox;
-using System.Runtime.InteropServices.WindowsRuntime;
 
 namespace WelveTia.StruXML.Validation {
     public class ModelValidation : IValidation {

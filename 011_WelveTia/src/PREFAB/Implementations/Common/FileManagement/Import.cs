@@ -10,7 +10,6 @@ using Common.ViewModels;
 using Common.ViewModels.Dialogs.MessageBox;
 using Common.ViewModels.Dialogs.MessageLogBox;
 using Common.ViewModels.Dialogs.ProgressBox;
-using Core.Result;
 using Domain.Converter;
 using Domain.Converter.Results;
 using Domain.DataTransferObject.Enums;

@@ -4,7 +4,6 @@ using Common.FileManagement;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Models.Dimension.Stiffness;
-using DataStructure.Graph;
 
 namespace PREFAB.PlasticOptimization.Utilization.Plastic
 {

@@ -1,6 +1,5 @@
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Services.Element;
-using PrefabStandard.Value;
 
 namespace PREFAB.StruXML.ExportFormat.Custom
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Application.Services.Build;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Common.Geometry;
 using Domain.Models.Dimension;

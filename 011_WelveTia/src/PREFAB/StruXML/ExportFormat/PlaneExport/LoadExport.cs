@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Application.Services.Build;
 using Common.Extensions;
 using Common.Interfaces.Geometry.Dimensions3D;
 using Domain.Models.Dimension.ElementDefinition;
@@ -12,7 +11,6 @@ using Domain.Services.Bar.Anchorage;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
 using JetBrains.Annotations;
-using Logger;
 using Ninject;
 using WelveTia.Services.Bars.Anchorage;
 

@@ -1,6 +1,7 @@
 using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Domain.Converter;
+using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.LoadCase;
 using Domain.Models.Dimension.Mark.Covers;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Geometry;
-using DataStructure.GeometryExtensions;
-using DataStructure.ModelExtension;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.DimensionResult;
 using Domain.Models.Dimension.ElementDefinition;

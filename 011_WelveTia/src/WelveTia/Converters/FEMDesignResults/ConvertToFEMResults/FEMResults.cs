@@ -6,7 +6,6 @@ using System.Windows;
 using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Common.ViewModels.Dialogs.MessageBox;
-using DataStructure.Utility;
 using Domain.Converter.Results;
 using Domain.DataTransferObject.DimensionResult;
 using Domain.DataTransferObject.Enums;

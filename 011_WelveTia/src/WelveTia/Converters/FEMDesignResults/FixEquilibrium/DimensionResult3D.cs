@@ -1,6 +1,9 @@
 #nullable enable
 #region
 
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Common.FileManagement;
 using Common.Geometry;
 using Common.ExtensionMethods.Geometry.Dimensions3D;

@@ -50,9 +50,9 @@ namespace WelveTia.Implementations.Converter.StruXML
         private readonly ILoadCaseConverterService loadCaseConverterService;
         private readonly ISectionConverterService sectionConverterService;
         private readonly ISectionMaterialConverterService sectionMaterialConverterService;
-        private readonly Domain.Converter.StruXML.Loads.IPointLoadConverterService pointLoadConverterService;
-        private readonly Domain.Converter.StruXML.Loads.ILineLoadConverterService lineLoadConverterService;
-        private readonly Domain.Converter.StruXML.Loads.ISurfaceLoadConverterService surfaceLoadConverterService;
+        private readonly global::Domain.Converter.StruXML.Loads.IPointLoadConverterService pointLoadConverterService;
+        private readonly global::Domain.Converter.StruXML.Loads.ILineLoadConverterService lineLoadConverterService;
+        private readonly global::Domain.Converter.StruXML.Loads.ISurfaceLoadConverterService surfaceLoadConverterService;
         private readonly IEdgeTypeConverter edgeTypeConverter;
         private readonly IPointConnectionTypeLibraryConverter pointConnectionTypeLibraryConverter;
         private readonly IPointConnectionConverterService pointConnectionConverterService;
@@ -74,9 +74,9 @@ namespace WelveTia.Implementations.Converter.StruXML
             ILoadCaseConverterService loadCaseConverterService,
             ISectionConverterService sectionConverterService,
             ISectionMaterialConverterService sectionMaterialConverterService,
-            Domain.Converter.StruXML.Loads.IPointLoadConverterService pointLoadConverterService,
-            Domain.Converter.StruXML.Loads.ILineLoadConverterService lineLoadConverterService,
-            Domain.Converter.StruXML.Loads.ISurfaceLoadConverterService surfaceLoadConverterService,
+            global::Domain.Converter.StruXML.Loads.IPointLoadConverterService pointLoadConverterService,
+            global::Domain.Converter.StruXML.Loads.ILineLoadConverterService lineLoadConverterService,
+            global::Domain.Converter.StruXML.Loads.ISurfaceLoadConverterService surfaceLoadConverterService,
             IEdgeTypeConverter edgeTypeConverter,
             IPointConnectionTypeLibraryConverter pointConnectionTypeLibraryConverter,
             IPointConnectionConverterService pointConnectionConverterService,

@@ -16,7 +16,7 @@ namespace WelveTia.Implementations.Converter.StruXML;
 
 public class MaterialConverterService : IMaterialConverterService
 {
-   private readonly Domain.File.IO.IDatabaseStruXML databaseStruXML;
+   private readonly global::Domain.File.IO.IDatabaseStruXML databaseStruXML;
    private readonly ICrossLaminatedTimberConverterService crossLaminatedTimberConverterService;
    private readonly IOrthotropicShellConverterService orthotropicShellConverterService;
 
@@ -24,7 +24,7 @@ public class MaterialConverterService : IMaterialConverterService
    private List<ISteel> steelList;
    private List<ITimber> timberList;
 
-   public MaterialConverterService(Domain.File.IO.IDatabaseStruXML databaseStruXML,
+   public MaterialConverterService(global::Domain.File.IO.IDatabaseStruXML databaseStruXML,
       ICrossLaminatedTimberConverterService crossLaminatedTimberConverterService, IOrthotropicShellConverterService orthotropicShellConverterService)
    {
       this.databaseStruXML = databaseStruXML;

@@ -7,7 +7,6 @@ using Common.FileManagement;
 using Common.Geometry;
 using Common.Interfaces.Forces;
 using Common.Interfaces.Geometry;
-using DataStructure.Vectors;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.Loads;
 using Domain.Models.Dimension.Loads.LineLoad;

@@ -5,7 +5,6 @@ using Common.Geometry;
 using Domain.Models.Dimension.DimensionResult;
 using Domain.Models.Dimension.Loads.LineLoad;
 using PREFAB.PlasticOptimization.Elements;
-using PrefabApplication.DataStructure.Collections.IDictionary;
 
 namespace PREFAB.PlasticOptimization.Supports.LineSupport.Results
 {

@@ -3,9 +3,9 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Bars
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Common.Geometry;
-    using Common.InversionOfControl.Base;
-    using Common.ViewModels.Dialogs.MessageBox;
+    using global::Common.Geometry;
+    using global::Common.InversionOfControl.Base;
+    using global::Common.ViewModels.Dialogs.MessageBox;
     using global::Domain.Converter.StruXML;
     using global::Domain.File.IO;
     using global::Domain.Models.Dimension.ElementDefinition;

@@ -3,7 +3,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Common.Geometry;
+    using global::Common.Geometry;
     using global::Domain.Models.Dimension.ElementDefinition;
     using global::Domain.Models.Dimension.Mark.Panels;
     using PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.Shells;
