@@ -9,5 +9,6 @@ public enum NationalAnnexEnum
     Common,
     Denmark,
     Sweden,
-    Norway
+    Norway,
+    Finland
 }

@@ -216,7 +216,7 @@ namespace PREFAB.PlasticOptimization
 		private bool OptimizeSolution(ILoadCombination loadCombination, double gammaSelfWeight)
 		{
 			var objective = plasticElements.SetLoadCombination(loadCombination, gammaSelfWeight,
-				unitOfWork.OtherProjectInformationRepository.GetSolutionEnum() == SolutionEnum.UpperBound);
+				unitOfWork.OtherProjectInformationRepository.GetSolutionEnum() == SolutionEnum.FullStructure);
 			// OptimizeElements appears to return a remaining-capacity percentage, so 100 minus it
 			// is the utilization; infinity or NaN here is taken as "no feasible solution" for the
 			// whole model.

@@ -52,10 +52,10 @@ namespace PREFAB.Services
             // Surround and support elements never receive placeholders, but their edges still
             // count as neighbours for other shells.
             foreach (IElementDefinition<ICoverMark> shell in this.shells
-                         .Where(x => x.Mark.Type != ElementType.Surround && !(x.Mark.Type == ElementType.Support)))
+                         .Where(x => x.Mark.Type != ElementType.Cover && !(x.Mark.Type == ElementType.Unknown)))
             {
                 List<IEdge> edgesWithEdgeConnection = shell.Mark.GetAllEdgesWithoutEdgeConnection()
-                    .Where(x => x.EdgeType == EdgeType.Cover).ToList();
+                    .Where(x => x.EdgeType == EdgeType.Line).ToList();
                 if (!edgesWithEdgeConnection.Any())
                 {
                     continue;
@@ -120,7 +120,7 @@ namespace PREFAB.Services
                     {
                         Guid = this.missingEdgeConnectionGuid,
                         Name = "Missing Edge Connection",
-                        Stiffnesses = new Stiffnesses(StiffnessPredefined.Infinite)
+                        Stiffnesses = new Stiffnesses(StiffnessPredefined.Rigid)
                     });
             }
 
@@ -179,7 +179,7 @@ namespace PREFAB.Services
             {
                 List<Edge3D<ICoverMark>> edges = new List<Edge3D<ICoverMark>>();
                 foreach (IEdge edge in shell.Mark.GetAllEdgesWithEdgeConnection()
-                             .Where(x => x.EdgeType == EdgeType.Cover))
+                             .Where(x => x.EdgeType == EdgeType.Line))
                 {
                     Edge3D<ICoverMark> edge3D = edge.ToEdge3D(shell);
                     edges.Add(edge3D);
@@ -202,7 +202,7 @@ namespace PREFAB.Services
             {
                 List<Edge3D<ICoverMark>> edges = new List<Edge3D<ICoverMark>>();
                 foreach (IEdge edge in shell.Mark.GetAllEdgesWithoutEdgeConnection()
-                             .Where(x => x.EdgeType == EdgeType.Cover))
+                             .Where(x => x.EdgeType == EdgeType.Line))
                 {
                     Edge3D<ICoverMark> edge3D = edge.ToEdge3D(shell);
                     edges.Add(edge3D);

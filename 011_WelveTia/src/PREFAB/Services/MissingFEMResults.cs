@@ -203,7 +203,7 @@ namespace PREFAB.Services
                     // Dead loads are summed into Force and all other load types into Moment. The
                     // signs are flipped because this edge receives the reaction to its neighbours'
                     // loads.
-                    if (distribution.LoadType == LoadType.Dead)
+                    if (distribution.LoadType == LoadType.Force)
                     {
                         additionalForce.X -= distribution.GetForceInDirection(left).StartValue;
                         additionalForce.Y -= distribution.GetForceInDirection(up).StartValue;

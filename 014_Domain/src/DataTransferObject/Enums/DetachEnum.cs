@@ -17,6 +17,8 @@ namespace Domain.DataTransferObject.Enums
 
         ZLocalDirectionCompression = 6,
 
-        ZLocalDirectionTension = 7
+        ZLocalDirectionTension = 7,
+
+        BothSides = 8
     }
 }

@@ -24,7 +24,7 @@ namespace PREFAB.PlasticOptimization.Elements {
             Guid = shellElement.GetElementGuid();
             IsFakeEdge = isFakeEdge;
             this.shellElement = shellElement;
-            PlasticEdgeLimits = new PlasticEdgeLimits3D(this, shellElement.MaterialLimits, Resultant, edgeConnection.PlasticLimits, edgeConnection.Stiffnesses, edgeConnection.Detach == Domain.DataTransferObject.Enums.DetachEnum.UPLIFT, edgeConnection.FrictionCoefficient);
+            PlasticEdgeLimits = new PlasticEdgeLimits3D(this, shellElement.MaterialLimits, Resultant, edgeConnection.PlasticLimits, edgeConnection.Stiffnesses, edgeConnection.Detach == Domain.DataTransferObject.Enums.DetachEnum.YLocalDirectionTension, edgeConnection.FrictionCoefficient);
         }
 
         public PlasticShellElement GetShellElement() {
@@ -280,7 +280,7 @@ namespace PREFAB.PlasticOptimization.Elements {
         internal void SetLimit(Domain.Models.Dimension.EdgeConnection.IEdgeConnection edgeConnection) {
             // The limits are rebuilt from the given connection, but EdgeConnection itself is not
             // replaced.
-            PlasticEdgeLimits = new PlasticEdgeLimits3D(this, shellElement.MaterialLimits, Resultant, edgeConnection.PlasticLimits, edgeConnection.Stiffnesses, edgeConnection.Detach == Domain.DataTransferObject.Enums.DetachEnum.UPLIFT, edgeConnection.FrictionCoefficient);
+            PlasticEdgeLimits = new PlasticEdgeLimits3D(this, shellElement.MaterialLimits, Resultant, edgeConnection.PlasticLimits, edgeConnection.Stiffnesses, edgeConnection.Detach == Domain.DataTransferObject.Enums.DetachEnum.YLocalDirectionTension, edgeConnection.FrictionCoefficient);
         }
 
         public override void SetId(int elementId) {

@@ -132,7 +132,7 @@ namespace PREFAB.PlasticOptimization.Elements
             {
                 AssignedToElementGuid = pointSupport.Guid,
                 LoadCaseGuid = setLoadCombinationGuid,
-                LoadType = LoadType.Strength,
+                LoadType = LoadType.Force,
                 Placement = Position,
                 Direction = new Point3D(resultantDirection.X, resultantDirection.Y, resultantDirection.Z),
                 Value = resultant.GetLength()

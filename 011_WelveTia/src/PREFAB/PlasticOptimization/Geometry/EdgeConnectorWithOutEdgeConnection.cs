@@ -32,7 +32,7 @@ namespace PREFAB.PlasticOptimization.Geometry
             // movement, both ways, to 10^7.
             fakeEdgeConnection = new EdgeConnection
             {
-                Stiffnesses = new Stiffnesses(StiffnessPredefined.AllDirectionsFree)
+                Stiffnesses = new Stiffnesses(StiffnessPredefined.Free)
             };
             fakeEdgeConnection.Stiffnesses.MovingLocalX.Negative = Math.Pow(10,7);
             fakeEdgeConnection.Stiffnesses.MovingLocalX.Positive = Math.Pow(10,7);

@@ -153,7 +153,7 @@ namespace PREFAB.PlasticOptimization.Services
             var connectedEdges = connectedElements.SelectMany(
                     x => x.GetEdges().Where(e => element.Mark.Geometry.GetAllEdges()
                         .Where(edge =>
-                            edge.EdgeType == EdgeType.Plane &&
+                            edge.EdgeType == EdgeType.Line &&
                             edge.IsEdgeConnection()).Any(y =>
                             y.GetLineSegment3D(element).GetParallelIntersections(e.Get3DLineSegment()).Count == 2)))
                 .ToList();

@@ -404,12 +404,12 @@ namespace PREFAB.Services.Bars
                         // X used for forces elsewhere.
                         switch (loadOnBar.LoadType)
                         {
-                            case LoadType.Free:
+                            case LoadType.Force:
                                 lineResult.Force.X += result.X;
                                 lineResult.Force.Y -= result.Y;
                                 lineResult.Force.Z -= result.Z;
                                 break;
-                            case LoadType.Reverse:
+                            case LoadType.Moment:
                                 lineResult.Moment.X += result.X;
                                 lineResult.Moment.Y -= result.Y;
                                 lineResult.Moment.Z -= result.Z;

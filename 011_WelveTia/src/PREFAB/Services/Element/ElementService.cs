@@ -46,9 +46,9 @@ namespace PREFAB.Services.Element
     public bool IsPlane(System.Guid elementGuid)
     {
       ElementType type = GetElementType(elementGuid);
-      return type == ElementType.CoverElement || type == ElementType.SlabElement ||
-             type == ElementType.FictitiousShellElement || type == ElementType.PanelElement
-              || type == ElementType.FEMShellElement;
+      return type == ElementType.Cover || type == ElementType.Plate ||
+             type == ElementType.FictitiousShell || type == ElementType.ProfiledPlate
+              || type == ElementType.Wall;
     }
 
     public IGeometry GetGeometry(IElement element)
@@ -414,7 +414,7 @@ namespace PREFAB.Services.Element
       ICoverMark mark = GetCoverMarkFromGuid(elementGuid);
 
       // Returns the mark only when it is not an FEM shell, despite the method name.
-      return mark.Type != ElementType.FEMShellElement ? mark : null;
+      return mark.Type != ElementType.FictitiousShell ? mark : null;
     }
 
     /// <summary>
@@ -425,7 +425,7 @@ namespace PREFAB.Services.Element
     {
       var physicalPlanes = new List<Plane>();
       foreach (var element in unitOfWork.ElementRepository.GetAll().Where(
-        x => GetElementType(x.Guid) != ElementType.FEMShellElement))
+        x => GetElementType(x.Guid) != ElementType.FictitiousShell))
       {
         if (IsPlane(element.Guid))
         {
@@ -441,7 +441,7 @@ namespace PREFAB.Services.Element
       var physicalPlanes = new List<Plane>();
       // Same as GetPhysicalPlanes, but limited to elements flagged for printing.
       foreach (var element in unitOfWork.ElementRepository.GetAll().Where(
-        x => x.IsElementPrinted && GetElementType(x.Guid) != ElementType.FEMShellElement))
+        x => x.IsElementPrinted && GetElementType(x.Guid) != ElementType.FictitiousShell))
       {
         if (IsPlane(element.Guid))
         {

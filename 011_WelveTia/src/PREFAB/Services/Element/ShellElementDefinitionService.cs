@@ -23,7 +23,7 @@ namespace PREFAB.Services.Element
 
       // Each plain edge (not an edge connection) is cut out of every current piece, so what is
       // left is inside but off the outline.
-      foreach (IEdge edge in shell.Mark.GetGeometries().SelectMany(x => x.GetAllEdges()).Where(x=> x.EdgeType == EdgeType.Edge))
+      foreach (IEdge edge in shell.Mark.GetGeometries().SelectMany(x => x.GetAllEdges()).Where(x=> x.EdgeType == EdgeType.Line))
       {
         LineSegment2D geometryLineSegment = edge.GetLineSegment();
 

@@ -141,7 +141,7 @@ namespace PREFAB.Services.Equilibrium
             var deadLoad = new PointLoad
             {
                 Placement = shell.GetCenterOfGravity(), AssignedToElementGuid = shell.Element.Guid, Direction = new Point3D(0, 0, -1),
-                LoadType = LoadType.DeadLoad, Value = shell.GetWeight() * selfWeightPartialCoefficient
+                LoadType = LoadType.Force, Value = shell.GetWeight() * selfWeightPartialCoefficient
             };
 
             return new Forces3D(deadLoad.GetResultantVector(), deadLoad.GetMomentAroundPoint(momentAround));

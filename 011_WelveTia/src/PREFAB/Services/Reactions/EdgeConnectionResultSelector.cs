@@ -70,7 +70,7 @@ namespace PREFAB.Services.Reactions
         /// </summary>
         public IEnumerable<DimensionResult3D> GetElementLoads(IElementDefinition<ICoverMark> element)
         {
-            if (element.Mark.Type == ElementType.Panel)
+            if (element.Mark.Type == ElementType.ProfiledPlate)
             {
                 var mark = element.CastMark<IPanelMark>();
                 return PanelResults(new ElementDefinition<IPanelMark>(unitOfWork)

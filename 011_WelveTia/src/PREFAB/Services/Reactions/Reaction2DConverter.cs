@@ -186,7 +186,7 @@ namespace PREFAB.Services.Reactions
 
                 // An edge matches when the load's local segment overlaps it in more than one point
                 // (tolerance 5), not just at a shared corner.
-                foreach (var edge in element.GetAllEdges().Where(x => x.EdgeType == EdgeType.ShearReaction && x.IsEdgeConnection()).Where(x => 1 < lineSegment2D.ParallelIntersections(x.GetLineSegment()).Tolerance(5).Count()))
+                foreach (var edge in element.GetAllEdges().Where(x => x.EdgeType == EdgeType.Line && x.IsEdgeConnection()).Where(x => 1 < lineSegment2D.ParallelIntersections(x.GetLineSegment()).Tolerance(5).Count()))
                 {
                     var isClockWise = element.Mark.GetContour(edge).Clockwise();
                     var dir = edge.GetDirection();
@@ -225,7 +225,7 @@ namespace PREFAB.Services.Reactions
                                 // First throws if the other shell has no matching shear edge
                                 // connection, so that edge must exist whenever the comment names
                                 // that shell.
-                                var otherEdge = otherShell.GetAllEdges().Where(x => x.EdgeType == EdgeType.ShearReaction && x.IsEdgeConnection()).First(x => 1 < otherLineSegment2D.GetParallelIntersections(x.GetLineSegment(), 5).Count);
+                                var otherEdge = otherShell.GetAllEdges().Where(x => x.EdgeType == EdgeType.Line && x.IsEdgeConnection()).First(x => 1 < otherLineSegment2D.GetParallelIntersections(x.GetLineSegment(), 5).Count);
                                 var index = otherShell.Mark.GetEdgeConnectionLineIndex(otherEdge);
                                 reactionShearLoad2D.AddReaction(new ElementEdgeSelector(unitOfWork, otherShell.Element.Guid, otherEdge.EdgeConnectionType, index));
 

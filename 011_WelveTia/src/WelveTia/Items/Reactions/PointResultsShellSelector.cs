@@ -44,7 +44,7 @@ namespace WelveTia.Items.Reactions
 
             PointLoad pointForce = new PointLoad()
             {
-                LoadType = Domain.DataTransferObject.Enums.LoadType.PointForce,
+                LoadType = Domain.DataTransferObject.Enums.LoadType.Force,
                 Placement = point,
                 Value = forceDirection.GetLength(),
                 Direction = forceDirection.ConvertToUnitVector()
@@ -52,7 +52,7 @@ namespace WelveTia.Items.Reactions
 
             PointLoad pointMoment = new PointLoad()
             {
-                LoadType = Domain.DataTransferObject.Enums.LoadType.PointMoment,
+                LoadType = Domain.DataTransferObject.Enums.LoadType.Moment,
                 Placement = point,
                 Value = momentDirection.GetLength(),
                 Direction = momentDirection.ConvertToUnitVector()

@@ -381,11 +381,11 @@ namespace WelveTia.Services.Bars
             switch (material.MaterialType)
             {
                 case MaterialType.Steel:
-                case MaterialType.Lead:
-                case MaterialType.Concrete:
-                case MaterialType.Composite:
+                case MaterialType.SteelRolled:
+                case MaterialType.SteelColdWorked:
+                case MaterialType.SteelWelded:
                     return unitOfWork.SteelMaterialRepositoryRepository.Get(material.MaterialPropertyGuid).Density;
-                case MaterialType.CompositeSteelConcrete:
+                case MaterialType.Concrete:
                     return unitOfWork.ConcreteMaterialRepository.Get(material.MaterialPropertyGuid).Density;
                 case MaterialType.Timber:
                     return unitOfWork.TimberMaterialRepository.Get(material.MaterialPropertyGuid).Density;

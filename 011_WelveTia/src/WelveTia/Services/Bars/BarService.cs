@@ -99,7 +99,7 @@ namespace WelveTia.Services.Bars
                         // points along negative global Z.
                         selfLoads.Add(new LineLoad3D
                         {
-                            LoadType = LoadType.SelfLoad,
+                            LoadType = LoadType.Force,
                             LoadCaseGuid = lc.Guid,
                             Start = lineSegment.Point1,
                             End = lineSegment.Point2,

@@ -59,7 +59,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
             var material = unitOfWork.MaterialRepository.Get(materialGuid);
             // Only concrete (Betong) has a design value; the factor 1000 scales it, e.g. 20
             // becomes 20000 before multiplying by thickness.
-            if (material.MaterialType == MaterialType.Betong) return concreteDesignValues.DesignCompressionZoneValue(material.Guid, loadCombinationGuid) * 1000;
+            if (material.MaterialType == MaterialType.Concrete) return concreteDesignValues.DesignCompressionZoneValue(material.Guid, loadCombinationGuid) * 1000;
             return Math.Pow(10, 6);
         }
 
@@ -181,7 +181,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
         public double ShearMaterial(Guid materialGuid, Guid loadCombinationGuid)
         {
             var material = unitOfWork.MaterialRepository.Get(materialGuid);
-            if (material.MaterialType == MaterialType.Betong) return concreteDesignValues.UpperShearLimit(material.Guid, loadCombinationGuid) * 1000;
+            if (material.MaterialType == MaterialType.Concrete) return concreteDesignValues.UpperShearLimit(material.Guid, loadCombinationGuid) * 1000;
             return Math.Pow(10, 6);
         }
         
@@ -192,7 +192,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
         public double ShearDetach(Domain.Models.Dimension.DimensionResult.IDimensionResult dimensionResult, IEdgeConnection edgeConnection)
         {
             var shear = Math.Pow(10, 6);
-            if (edgeConnection.Detach != DetachEnum.Yes) return shear;
+            if (edgeConnection.Detach == DetachEnum.None) return shear;
             foreach (var line in dimensionResult.ForceDistribution.X)
                 shear = Math.Min(shear, ShearDetach(line, dimensionResult, edgeConnection));
             return shear;
@@ -201,7 +201,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
         public double ShearDetach(Domain.Models.Dimension.DimensionResult.ILineDistribution shearResult, Domain.Models.Dimension.DimensionResult.IDimensionResult dimensionResult, IEdgeConnection edgeConnection)
         {
             var shear = Math.Pow(10, 6);
-            if (edgeConnection.Detach != DetachEnum.Yes) return shear;
+            if (edgeConnection.Detach == DetachEnum.None) return shear;
             var normalForce = 0.0;
             var frictionCoefficient = edgeConnection.FrictionCoefficient;
             // Normal force is the resultant of every Y distribution over the shear segment's span

@@ -161,12 +161,12 @@ namespace WelveTia.Services.EdgeConnectionReactions
 		{
 			return forceType switch
 			{
-				ForceType.XForce => dimensionResult.ForceDistribution.X,
-				ForceType.YForce => dimensionResult.ForceDistribution.Y,
-				ForceType.ZForce => dimensionResult.ForceDistribution.Z,
-				ForceType.XMoment => dimensionResult.MomentDistribution.X,
-				ForceType.YMoment => dimensionResult.MomentDistribution.Y,
-				ForceType.ZMoment => dimensionResult.MomentDistribution.Z,
+				ForceType.ForceX => dimensionResult.ForceDistribution.X,
+				ForceType.ForceY => dimensionResult.ForceDistribution.Y,
+				ForceType.ForceZ => dimensionResult.ForceDistribution.Z,
+				ForceType.MomentX => dimensionResult.MomentDistribution.X,
+				ForceType.MomentY => dimensionResult.MomentDistribution.Y,
+				ForceType.MomentZ => dimensionResult.MomentDistribution.Z,
 				_ => throw new ArgumentOutOfRangeException(nameof(forceType), forceType, null)
 			};
 		}
@@ -188,9 +188,9 @@ namespace WelveTia.Services.EdgeConnectionReactions
 			// PMaximum 0.
 			return extremumType switch
 			{
-				ExtremumType.Max => MaximumAbsoluteForce(distribution),
-				ExtremumType.NMaximum => MaximumForce(distribution) is not < 0 and var nMaximumForce ? nMaximumForce : 0,
-				ExtremumType.PMaximum => MinimumForce(distribution) is not > 0 and var minimumForce ? Math.Abs(minimumForce) : 0,
+				ExtremumType.MaximumAbsolute => MaximumAbsoluteForce(distribution),
+				ExtremumType.Maximum => MaximumForce(distribution) is not < 0 and var nMaximumForce ? nMaximumForce : 0,
+				ExtremumType.Minimum => MinimumForce(distribution) is not > 0 and var minimumForce ? Math.Abs(minimumForce) : 0,
 				_ => throw new ArgumentOutOfRangeException(nameof(extremumType), extremumType, null)
 			};
 		}

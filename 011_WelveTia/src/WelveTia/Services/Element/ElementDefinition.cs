@@ -64,7 +64,7 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
         {
             // Panels have a section but take their material from the mark, so they skip the
             // section lookup and go on to the slab branch below.
-            if (Mark.Type != ElementType.Panel)
+            if (Mark.Type != ElementType.ProfiledPlate)
             {
                 var sectionMaterialGuid = unitOfWork.SectionMaterialRepository
                     .GetAllSectionMaterialsInSection(CastMark<IBarMark>().StartSection).First().MaterialGuid;
@@ -117,20 +117,20 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
             return true;
         if (Mark.Type == ElementType.Column)
             return true;
-        if (Mark.Type == ElementType.Panel)
+        if (Mark.Type == ElementType.ProfiledPlate)
             return true;
-        if (Mark.Type == ElementType.Pole)
+        if (Mark.Type == ElementType.Truss)
             return true;
-        if (Mark.Type == ElementType.Fictitious)
+        if (Mark.Type == ElementType.FictitiousBar)
             return true;
         return false;
     }
 
     public bool HasMaterial()
     {
-        if (Mark.Type == ElementType.Opening)
+        if (Mark.Type == ElementType.Unknown)
             return false;
-        if (Mark.Type == ElementType.None)
+        if (Mark.Type == ElementType.Unknown)
             return false;
         if (Mark.Type == ElementType.FictitiousShell)
             return false;
@@ -139,13 +139,13 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
 
     public bool HasThickness()
     {
-        if (Mark.Type == ElementType.Floor)
+        if (Mark.Type == ElementType.Plate)
             return true;
         if (Mark.Type == ElementType.Cover)
             return true;
-        if (Mark.Type == ElementType.Panel)
+        if (Mark.Type == ElementType.ProfiledPlate)
             return true;
-        if (Mark.Type == ElementType.HeavyDeck)
+        if (Mark.Type == ElementType.Wall)
             return true;
         return false;
     }
@@ -183,7 +183,7 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
             return weight.Value;
         }
 
-        if (Mark.Type == ElementType.Panel)
+        if (Mark.Type == ElementType.ProfiledPlate)
         {
             var mark = CastMark<IPanelMark>();
             // A panel with a section is a profiled plate, weighed by the volume of its profile; a
@@ -580,9 +580,9 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
         switch (material.MaterialType)
         {
             case MaterialType.Steel:
-            case MaterialType.Metal:
-            case MaterialType.PolyCarbonate:
-            case MaterialType.Plastic:
+            case MaterialType.SteelRolled:
+            case MaterialType.SteelColdWorked:
+            case MaterialType.SteelWelded:
                 return unitOfWork.SteelMaterialRepositoryRepository
                     .Get(material.MaterialPropertyGuid).Density;
             case MaterialType.Concrete:

@@ -677,6 +677,21 @@ namespace WelveTia.Services.Element
         /// <summary>
         /// Marks whose merge gives null are dropped, so the result can be shorter than the input.
         /// </summary>
+        /// <summary>
+        /// Joins one mark with the element that uses it; null when the mark is null or no element
+        /// uses it.
+        /// </summary>
+        private IElementDefinition<T> MergeElementWithMark<T>(T mark) where T : IElementMark
+        {
+            if (mark == null)
+            {
+                return null;
+            }
+
+            var element = this.unitOfWork.ElementRepository.GetElementsWithMark(mark.Guid);
+            return element == null ? null : new ElementDefinition<T>(this.unitOfWork) { Element = element, Mark = mark };
+        }
+
         private IEnumerable<IElementDefinition<T>> MergeElementWithMark<T>(IEnumerable<T> marks) where T : IElementMark
         {
             var elements = new List<IElementDefinition<T>>();

@@ -114,7 +114,7 @@ public class GetLocationBuilder : IGetLocationBuilder
     {
         var quaternion = buildingSelector.Location.Get.Quaternion();
         var boundingBoxes = buildingSelector.Shells().SelectAll()
-            .Where(x => x.Mark.Type != Domain.DataTransferObject.Enums.ElementType.ShellStrip)
+            .Where(x => x.Mark.Type != Domain.DataTransferObject.Enums.ElementType.Cover)
             .Select(element => element.GetBoundingBox2D(quaternion)).ToList();
 
         if (quaternion is not null)

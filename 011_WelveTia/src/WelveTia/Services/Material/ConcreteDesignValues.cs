@@ -84,11 +84,9 @@ namespace WelveTia.Services.Material
             NationalAnnexEnum nationalAnnex = unitOfWork.OtherProjectInformationRepository.GetNationalAnnex();
             switch (nationalAnnex)
             {
-                case NationalAnnexEnum.DenmarkReadyValue:
-                case NationalAnnexEnum.DenmarkSpecifyValueForStirrups:
-                case NationalAnnexEnum.DenmarkSpecifyValueForOtherCalculations:
+                case NationalAnnexEnum.Denmark:
                     return 0.6 * (1 - (concreteCharacteristicCompressiveCylinderStrength / 250));
-                case NationalAnnexEnum.FinlandUseOption1:
+                case NationalAnnexEnum.Finland:
                     return Math.Max((0.7 - (concreteCharacteristicCompressiveCylinderStrength / 200)), 0.45);
                 default:
                     return 0.6 * (1 - (concreteCharacteristicCompressiveCylinderStrength / 250));

@@ -142,10 +142,10 @@ public class MaterialService : IMaterialService
         // surfaces as a null dereference, not as 0.
         switch (material.MaterialType)
         {
-            case Domain.DataTransferObject.Enums.MaterialType.UndefinedSteel:
-            case Domain.DataTransferObject.Enums.MaterialType.RebarSteel:
-            case Domain.DataTransferObject.Enums.MaterialType.StructuralSteel:
-            case Domain.DataTransferObject.Enums.MaterialType.WeldMaterial:
+            case Domain.DataTransferObject.Enums.MaterialType.Steel:
+            case Domain.DataTransferObject.Enums.MaterialType.SteelColdWorked:
+            case Domain.DataTransferObject.Enums.MaterialType.SteelRolled:
+            case Domain.DataTransferObject.Enums.MaterialType.SteelWelded:
                 return GetSteel(material).Density;
             case Domain.DataTransferObject.Enums.MaterialType.Concrete:
                 return GetConcrete(material).Density;

@@ -201,7 +201,7 @@ namespace WelveTia.Services.Reactions
                 if (nodeLocation.Equals(pointLoad.Placement))
                 {
                     Point3D resultVector = pointLoad.GetResultantVector();
-                    if (LoadType.Local == pointLoad.LoadType)
+                    if (LoadType.Force == pointLoad.LoadType)
                     {
                         lineResult.Force.X += resultVector.X;
                         lineResult.Force.Y += resultVector.Y;

@@ -29,7 +29,7 @@ namespace WelveTia.Services.Shell
     /// Fluent entry point for selecting elements, locations, loads and reactions. The selection
     /// state lives in the shared state objects until Clear runs.
     /// </summary>
-    public class BuildingSelector : IBuildingSelector, ILoadBuilder
+    public class BuildingSelector : IBuildingSelector, ILoadBuilder, ILocationBuilder
     {
         internal readonly IUnitOfWork UnitOfWork;
         internal readonly IElementJoinedMarkService ElementJoinedMarkService;

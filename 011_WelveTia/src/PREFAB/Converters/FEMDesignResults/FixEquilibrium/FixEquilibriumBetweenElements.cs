@@ -47,7 +47,7 @@ namespace PREFAB.Converters.FEMDesignResults.FixEquilibrium
         {
             // Nothing is done when there are no FEM results or when the solution type is Eyeshot.
             bool isFEMResultEmpty = !unitOfWork.FEMResultRepository.GetAll().Any();
-            if (isFEMResultEmpty || unitOfWork.OtherProjectInformationRepository.GetSolutionEnum() == Domain.DataTransferObject.Enums.SolutionEnum.Eyeshot)
+            if (isFEMResultEmpty || unitOfWork.OtherProjectInformationRepository.GetSolutionEnum() == Domain.DataTransferObject.Enums.SolutionEnum.None)
             {
                 return;
             }

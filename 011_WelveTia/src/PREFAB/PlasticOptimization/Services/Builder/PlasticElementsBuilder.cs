@@ -55,7 +55,7 @@ public class PlasticElementsBuilder : IPlasticElementsBuilder
     // Panels are treated as slab marks and combined with slabs before building.
     IEnumerable<IElementDefinition<ISlabMark>> slabMarks = Enumerable.Concat(elementJoinedMarkService.GetSlabElements(guids), elementJoinedMarkService.GetPanelElements(guids));
 
-    return plasticShellBuilder.GetShells(slabMarks, elementJoinedMarkService.GetFictitiousShellElements(guids));
+    return plasticShellBuilder.GetShells(slabMarks, elementJoinedMarkService.GetFictitiousShellElements(guids), null);
   }
 
   public IList<PlasticAnchorage> GetAllAnchorages()
@@ -77,7 +77,7 @@ public class PlasticElementsBuilder : IPlasticElementsBuilder
     IEnumerable<IElementDefinition<ISlabMark>> slabMarks = Enumerable.Concat(elementJoinedMarkService.GetSlabElements(shellGuidsSet), elementJoinedMarkService.GetPanelElements(shellGuidsSet));
 
     return plasticShellBuilder.GetShells(slabMarks,
-      elementJoinedMarkService.GetFictitiousShellElements(shellGuidsSet), addConnections: false);
+      elementJoinedMarkService.GetFictitiousShellElements(shellGuidsSet), null);
   }
 
   public IList<PlasticShellElement> GetShells(IStorey storey, PlasticElements allPlasticElements)
@@ -116,13 +116,13 @@ public class PlasticElementsBuilder : IPlasticElementsBuilder
     // Only Slab and ShellFictitious shells are passed on; other types, such as panels, are dropped
     // at this step.
     IEnumerable<IElementDefinition<ISlabMark>> slabMarks = plasticShells
-      .Where(x => x.GetShell().Mark.Type == ElementType.Slab)
+      .Where(x => x.GetShell().Mark.IsPhysicalPlane())
       .Select(x => x.GetShell().CastElementDefinition<ISlabMark>());
     IEnumerable<IElementDefinition<IFictitiousShellMark>> fictitiousShellMarks = plasticShells
-      .Where(x => x.GetShell().Mark.Type == ElementType.ShellFictitious)
+      .Where(x => x.GetShell().Mark.Type == ElementType.FictitiousShell)
       .Select(x => x.GetShell().CastElementDefinition<IFictitiousShellMark>());
 
-    return plasticShellBuilder.GetShells(slabMarks, fictitiousShellMarks, allPlasticElements, addConnections: false);
+    return plasticShellBuilder.GetShells(slabMarks, fictitiousShellMarks, allPlasticElements);
   }
 
   public IList<PlasticAnchorage> GetAnchorages(IList<PlasticShellElement> shells,

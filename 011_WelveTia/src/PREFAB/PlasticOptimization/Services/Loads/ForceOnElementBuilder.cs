@@ -81,7 +81,7 @@ namespace PREFAB.PlasticOptimization.Services.Loads
                 {
                     // Only variable loads add to the resultant force. Loads of every type add to
                     // the moment, so the two vectors can cover different sets of loads.
-                    if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Variable)
+                    if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Force)
                     {
                         resultantForce.Add(load.GetResultantVector());
                     }
@@ -89,7 +89,7 @@ namespace PREFAB.PlasticOptimization.Services.Loads
                 }
                 foreach (var load in pointLoads.Where(x => x.LoadCaseGuid == loadCase.Guid))
                 {
-                    if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Variable)
+                    if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Force)
                     {
                         // The direction is copied before scaling so that the load's own direction
                         // is left unchanged. For example, a unit direction (0,0,-1) with value 5
@@ -100,7 +100,7 @@ namespace PREFAB.PlasticOptimization.Services.Loads
                 }
                 foreach (var load in surfaceLoads.Where(x => x.LoadCaseGuid == loadCase.Guid))
                 {
-                    if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Variable)
+                    if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Force)
                     {
                         resultantForce.Add(load.GetResultantVector());
                     }
@@ -135,7 +135,7 @@ namespace PREFAB.PlasticOptimization.Services.Loads
                 IoC.Logger.Warn($"The following point loads is assigned to supports:\r\n{str}");
                 var dialog = new MessageLogBoxDialogViewModel {
                     Title = plasticOptimizationModelingLanguage.PointLoadsOnSupportTitle,
-                    Icon = Common.Enum.InformationTypeEnum.Alert
+                    Icon = Common.Enum.InformationTypeEnum.Warning
                 };
                 dialog.MessageStringBuilder.Append(plasticOptimizationModelingLanguage.PointLoadAssignedToSupport);
                 // Uses the thread-safe call, so the dialog is shown through the UI even when this
@@ -148,7 +148,7 @@ namespace PREFAB.PlasticOptimization.Services.Loads
                 IoC.Logger.Warn($"The following line loads is assigned to supports:\r\n{str}");
                 var dialog = new MessageLogBoxDialogViewModel {
                     Title = plasticOptimizationModelingLanguage.LineLoadsOnSupportTitle,
-                    Icon = Common.Enum.InformationTypeEnum.Alert
+                    Icon = Common.Enum.InformationTypeEnum.Warning
                 };
                 dialog.MessageStringBuilder.Append(plasticOptimizationModelingLanguage.LineLoadAssignedToSupport);
                 IoC.UI.ShowMessageLogThreadSafe(dialog);

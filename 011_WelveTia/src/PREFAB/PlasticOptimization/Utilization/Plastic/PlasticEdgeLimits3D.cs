@@ -52,7 +52,7 @@ namespace PREFAB.PlasticOptimization.Utilization.Plastic{
         /// tension gets both limit sets marked before either is returned.
         /// </summary>
         public PlasticEdgeLimit3D GetPlasticLimitForLoadCombination(ILoadCombination loadCombination) {
-            if (!edge.IsSupport() && !this.ultimate.IsDetachedTensionY() && edge.ConnectedTo.Count == 1 && edge.ConnectedTo.First().EdgeConnection.Detach == Domain.DataTransferObject.Enums.DetachEnum.TensionY) {
+            if (!edge.IsSupport() && !this.ultimate.IsDetachedTensionY() && edge.ConnectedTo.Count == 1 && edge.ConnectedTo.First().EdgeConnection.Detach == Domain.DataTransferObject.Enums.DetachEnum.YLocalDirectionTension) {
                 ultimate.SetDetach();
                 other.SetDetach();
             }

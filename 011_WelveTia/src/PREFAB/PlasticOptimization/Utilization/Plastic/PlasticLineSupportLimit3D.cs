@@ -52,11 +52,11 @@ namespace PREFAB.PlasticOptimization.Utilization.Plastic{
         }
 
         public bool IsDetachedTensionY(){
-            return detachDirection == DetachEnum.TensionY;
+            return detachDirection == DetachEnum.YLocalDirectionTension;
         }
 
         public bool IsDetachedTensionZ(){
-            return detachDirection == DetachEnum.TensionZ;
+            return detachDirection == DetachEnum.ZLocalDirectionTension;
         }
 
         /// <summary>

@@ -59,13 +59,13 @@ namespace PREFAB.Services.EdgeConnectionReactions.ForceTypes {
 
 		protected override double GetMaxForce(IDimensionResult dimensionResult) {
 			// Compression is read as the largest Y value of the line's force distribution.
-			return forceEdgeConnectionManager.GetLineDistributionExtremum(ExtremumType.MaxY, dimensionResult.ForceDistribution.Y);
+			return forceEdgeConnectionManager.GetLineDistributionExtremum(ExtremumType.Maximum, dimensionResult.ForceDistribution.Y);
 		}
 
 		private ISlabMark GetSlab(ICoverMark coverMark) {
 			// The cover's Guid is stored before the checks, even when no slab is returned.
 			slabGuid = coverMark.Guid;
-			if (coverMark.Type == ElementType.Panel) {
+			if (coverMark.Type == ElementType.ProfiledPlate) {
 				return null;
 			}
 			ISlabMark myFloorResult = coverMark.Cast<ISlabMark>();

@@ -389,7 +389,7 @@ namespace PREFAB.Services.EdgeConnectionReactions.ForceTypes
 
                 // Detach is only evaluated when the caller asks for it and the connection allows
                 // detaching.
-                if (addDetachAboveUtilization && edgeConnection.Detach == DetachEnum.DetachAllowed)
+                if (addDetachAboveUtilization && edgeConnection.Detach != DetachEnum.None)
                 {
                     double detachUtilization =
                         DetachUtilization(shear, dimensionResult.ForceDistribution.Y, edgeConnection);
@@ -423,7 +423,7 @@ namespace PREFAB.Services.EdgeConnectionReactions.ForceTypes
             [NotNull] IEdgeConnection edgeConnection)
         {
             double result = 0;
-            if (edgeConnection.Detach != DetachEnum.DetachAllowed)
+            if (edgeConnection.Detach == DetachEnum.None)
             {
                 return result;
             }

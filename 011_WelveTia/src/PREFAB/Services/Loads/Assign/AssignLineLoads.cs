@@ -244,7 +244,7 @@ namespace PREFAB.Services.Loads.Assign
                         // A load crossing a spacer edge is kept even when it is not fully inside
                         // the outline; the split in GetLineLoadSegments then keeps only the inside
                         // pieces.
-                        if (shellDefinition.Mark.Geometry.OuterGeometry.Edges.Any(edge => edge.EdgeType == Domain.DataTransferObject.Enums.EdgeType.Spacer && edge.IsIntersecting(lineSegment)))
+                        if (shellDefinition.Mark.Geometry.OuterGeometry.Edges.Any(edge => edge.EdgeType == Domain.DataTransferObject.Enums.EdgeType.Line && edge.IsIntersecting(lineSegment)))
                         {
                             resultingShells.Add(shellDefinition);
                         }

@@ -91,7 +91,7 @@ namespace PREFAB.Services.Loads.Assign
                 }
 
                 load.AssignedToElementGuid = element.Element.Guid;
-                if (element.Mark.Type != Domain.DataTransferObject.Enums.ElementType.Bar)
+                if (element.Mark.Type != Domain.DataTransferObject.Enums.ElementType.Beam)
                 {
                     // Stays set once any matching element is not a bar, so later matches keep the
                     // test active.

@@ -491,7 +491,7 @@ public class DimensionResult3D : ILineSegment3DExtension, ILine3DExtensions, IDi
         {
             LineLoad3D lineLoad = new LineLoad3D
             {
-                LoadType = Domain.DataTransferObject.Enums.LoadType.Uniform,
+                LoadType = Domain.DataTransferObject.Enums.LoadType.Force,
                 Start = startPoint.DeepCopy().Add(GetDirection().Scale(lineDistribution.x1)),
                 End = startPoint.DeepCopy().Add(GetDirection().Scale(lineDistribution.x2)),
                 StartValue = lineDistribution.y1,
@@ -606,7 +606,7 @@ public class DimensionResult3D : ILineSegment3DExtension, ILine3DExtensions, IDi
             Guid = Guid.NewGuid(),
             Start = startPoint.DeepCopy().Add(globalX.DeepCopy().Scale(distribution.x1)),
             End = startPoint.DeepCopy().Add(globalX.DeepCopy().Scale(distribution.x2)),
-            LoadType = Domain.DataTransferObject.Enums.LoadType.Uniform,
+            LoadType = Domain.DataTransferObject.Enums.LoadType.Force,
             StartValue = distribution.y1,
             EndValue = distribution.y2,
             AssignedToElementGuid = GetElementGuid(),

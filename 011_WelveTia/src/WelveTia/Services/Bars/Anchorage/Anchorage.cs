@@ -295,7 +295,7 @@ namespace WelveTia.Services.Bars.Anchorage
                     .First(x => x.LoadCombinationGuid == loadCombinationGuid);
 
             // Only the first normal force value of the result is used.
-            var normalForce = result.GetForceValues(ForceType.Normal).First();
+            var normalForce = result.GetForceValues(ForceType.ForceX).First();
             // The start panel gets N along the bar's left axis and the end panel gets -N, so the
             // pair is equal and opposite. If both ends are the same element, the start branch
             // wins.
@@ -422,7 +422,7 @@ namespace WelveTia.Services.Bars.Anchorage
                         Direction = new Point3D(0, 0, -1),
                         Value = load,
                         LoadCaseGuid = loadCase.Guid,
-                        LoadType = LoadType.Plast,
+                        LoadType = LoadType.Force,
                         Placement = point.Point1
                     });
                 }
@@ -438,7 +438,7 @@ namespace WelveTia.Services.Bars.Anchorage
                         Direction = new Point3D(0, 0, -1),
                         Value = load,
                         LoadCaseGuid = loadCase.Guid,
-                        LoadType = LoadType.Plast,
+                        LoadType = LoadType.Force,
                         Placement = point.Point2
                     });
                 }
@@ -476,7 +476,7 @@ namespace WelveTia.Services.Bars.Anchorage
                 Direction = new Point3D(0, 0, -1),
                 Start = centerPoint,
                 End = intersectionGlobal,
-                LoadType = LoadType.Plast,
+                LoadType = LoadType.Force,
                 StartValue = load,
                 EndValue = load,
                 Comment = Truss.Element.Name + " dead load",
@@ -532,7 +532,7 @@ namespace WelveTia.Services.Bars.Anchorage
                     StartValue = 0,
                     EndValue = 0,
                     LoadCaseGuid = loadCombinationGuid,
-                    LoadType = LoadType.Plast
+                    LoadType = LoadType.Force
                 };
                 return lineLoadEmpty;
             }
@@ -585,7 +585,7 @@ namespace WelveTia.Services.Bars.Anchorage
                 StartValue = lengthLineLoad,
                 EndValue = lengthLineLoad,
                 LoadCaseGuid = loadCombinationGuid,
-                LoadType = LoadType.Plast
+                LoadType = LoadType.Force
             };
             return lineLoad;
         }
@@ -760,12 +760,12 @@ namespace WelveTia.Services.Bars.Anchorage
             var forward = Truss.Element.Quaternion.GetForwardVector();
             var point = new Point3D();
 
-            foreach (var yValue in result.GetForceValues(ForceType.YDirection))
+            foreach (var yValue in result.GetForceValues(ForceType.ForceY))
             {
                 point.Add(up.DeepCopy().Scale(yValue));
             }
 
-            foreach (var zValue in result.GetForceValues(ForceType.ZDirection))
+            foreach (var zValue in result.GetForceValues(ForceType.ForceZ))
             {
                 point.Add(forward.DeepCopy().Scale(zValue));
             }

@@ -203,9 +203,9 @@ namespace WelveTia.Services.Bars.Anchorage
                     return steel.gammaM0Accident;
                 // Service, fatigue, none and any unlisted type all fall back to the accident
                 // factor.
-                case LoadCombinationType.None:
-                case LoadCombinationType.Service:
-                case LoadCombinationType.Fatigue:
+                case LoadCombinationType.Unknown:
+                case LoadCombinationType.Characteristic:
+                case LoadCombinationType.Frequent:
                 default :      
                     return steel.gammaM0Accident;
             }
@@ -220,7 +220,7 @@ namespace WelveTia.Services.Bars.Anchorage
         {
             var materialIds = unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(truss.StartSection);
             var startMaterial = unitOfWork.MaterialRepository.Get(materialIds.First());
-            if (startMaterial.MaterialType <= MaterialType.None || startMaterial.MaterialType > MaterialType.Steel)
+            if (startMaterial.MaterialType <= MaterialType.Unknown || startMaterial.MaterialType > MaterialType.Steel)
             {
                 var messageBoxDialogViewModel = new MessageBoxDialogViewModel { CancelText = "OK", Title = "Material not supported for anchoring" };
                 messageBoxDialogViewModel.MessageStringBuilder.Append($"We are working on supporting anchorage of other types than steel.");

@@ -25,9 +25,9 @@ namespace WelveTia.Services.EnumConverters.Loads
                     return mechanicsLanguage.QuasiPermanent.UppercaseFirst() + " (Sq)";
                 case LoadCombinationType.Ultimate:
                     return mechanicsLanguage.UltimateState.UppercaseFirst() + " (U)";
-                case LoadCombinationType.AccidentLimitState:
+                case LoadCombinationType.Accident:
                     return mechanicsLanguage.AccidentLimitState.UppercaseFirst() + " (Ua)";
-                case LoadCombinationType.SeismicLimitState:
+                case LoadCombinationType.AccidentSeismic:
                     return mechanicsLanguage.SeismicLimitState.UppercaseFirst() + " (Us)";
                 default:
                     // Throws for any value not listed above, so a newly added LoadCombinationType

@@ -39,7 +39,7 @@ namespace WelveTia.Services.Loads.Builder
             // of null, so callers can always read its Guid.
             return loadCombination ?? new Domain.Models.Dimension.LoadCombination.LoadCombination
             {
-                LoadCombinationType = DataStructureDimension.Enums.LoadCombinationType.Test
+                LoadCombinationType = DataStructureDimension.Enums.LoadCombinationType.Unknown
             };
         }
 

@@ -39,8 +39,8 @@ namespace WelveTia.Services.Loads.Join
                     linesWithDirection.Where(x => x.AssignedToElementGuid == elementGuid)
                         .ToList();
 
-                joinedLoads.AddRange(JoinLineLoadsSameDirection(potentialJoinLoads.Where(x => x.LoadType == LoadType.PointLine).ToList()));
-                joinedLoads.AddRange(JoinLineLoadsSameDirection(potentialJoinLoads.Where(x => x.LoadType == LoadType.PointForce).ToList()));
+                joinedLoads.AddRange(JoinLineLoadsSameDirection(potentialJoinLoads.Where(x => x.LoadType == LoadType.Force).ToList()));
+                joinedLoads.AddRange(JoinLineLoadsSameDirection(potentialJoinLoads.Where(x => x.LoadType == LoadType.Moment).ToList()));
             }
 
 

@@ -34,8 +34,8 @@ namespace WelveTia.Services.Loads.Join
 
             // Only Imposes and Wind loads are kept; each type is joined separately so loads of
             // different types are never summed together.
-            joinedLoads.AddRange(JoinPointLoadsSameDirection(loads.Where(x => x.LoadType == LoadType.Imposes).ToList()));
-            joinedLoads.AddRange(JoinPointLoadsSameDirection(loads.Where(x => x.LoadType == LoadType.Wind).ToList()));
+            joinedLoads.AddRange(JoinPointLoadsSameDirection(loads.Where(x => x.LoadType == LoadType.Force).ToList()));
+            joinedLoads.AddRange(JoinPointLoadsSameDirection(loads.Where(x => x.LoadType == LoadType.Moment).ToList()));
 
             return joinedLoads;
         }

@@ -125,7 +125,7 @@ namespace WelveTia.Services.Loads.LoadCombination
             // moment.
             foreach (var lineLoad3D in GetLineLoadsAssignedToElement(elementGuid, loadCombinationGuid).ToList())
             {
-                if (lineLoad3D.LoadType == LoadType.UniformLoad)
+                if (lineLoad3D.LoadType == LoadType.Force)
                 {
                     forces.Add(lineLoad3D.GetResultantVector());
                 }
@@ -134,7 +134,7 @@ namespace WelveTia.Services.Loads.LoadCombination
 
             foreach (var pointLoad in GetPointLoadsAssignedToElement(elementGuid, loadCombinationGuid).ToList())
             {
-                if (pointLoad.LoadType == LoadType.UniformLoad)
+                if (pointLoad.LoadType == LoadType.Force)
                 {
                     // The direction is copied before scaling so the load's own direction vector is
                     // not changed.
@@ -146,7 +146,7 @@ namespace WelveTia.Services.Loads.LoadCombination
             // Surface loads are included here but not in the rotated overload below.
             foreach (var surfaceLoad3D in GetSurfaceLoadsAssignedToElement(elementGuid, loadCombinationGuid).ToList())
             {
-                if (surfaceLoad3D.LoadType == LoadType.UniformLoad)
+                if (surfaceLoad3D.LoadType == LoadType.Force)
                 {
                     forces.Add(surfaceLoad3D.GetResultantVector());
                 }
@@ -170,7 +170,7 @@ namespace WelveTia.Services.Loads.LoadCombination
                 // The rotation is applied to a copy. The load type and value are still read from
                 // the unrotated load, since rotation does not change them.
                 var rotatedLineLoad = lineLoad3D.DeepCopy().Rotate(quaternion);
-                if (lineLoad3D.LoadType == LoadType.UniformLoad)
+                if (lineLoad3D.LoadType == LoadType.Force)
                 {
                     forces.Add(rotatedLineLoad.GetResultantVector());
                 }
@@ -180,7 +180,7 @@ namespace WelveTia.Services.Loads.LoadCombination
             foreach (var pointLoad in GetPointLoadsAssignedToElement(elementGuid, loadCombinationGuid))
             {
                 var rotatedPointLoad = pointLoad.DeepCopy().Rotate(quaternion);
-                if (pointLoad.LoadType == LoadType.UniformLoad)
+                if (pointLoad.LoadType == LoadType.Force)
                 {
                     // The force is the rotated direction scaled by the already factored value.
                     forces.Add(rotatedPointLoad.Direction.DeepCopy().Scale(pointLoad.Value));

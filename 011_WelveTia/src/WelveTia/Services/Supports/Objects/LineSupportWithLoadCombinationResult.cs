@@ -56,12 +56,12 @@ namespace WelveTia.Services.Supports.Objects
         /// </summary>
         public Forces3D GetForcesAroundOrigo()
         {
-            var forces = GetForcesAroundOrigo(ForceType.X);
-            return forces.Add(GetForcesAroundOrigo(ForceType.Y))
-                         .Add(GetForcesAroundOrigo(ForceType.Z))
-                         .Add(GetForcesAroundOrigo(ForceType.MX))
-                         .Add(GetForcesAroundOrigo(ForceType.MY))
-                         .Add(GetForcesAroundOrigo(ForceType.MZ));
+            var forces = GetForcesAroundOrigo(ForceType.ForceX);
+            return forces.Add(GetForcesAroundOrigo(ForceType.ForceY))
+                         .Add(GetForcesAroundOrigo(ForceType.ForceZ))
+                         .Add(GetForcesAroundOrigo(ForceType.MomentX))
+                         .Add(GetForcesAroundOrigo(ForceType.MomentY))
+                         .Add(GetForcesAroundOrigo(ForceType.MomentZ));
         }
 
 
@@ -70,14 +70,14 @@ namespace WelveTia.Services.Supports.Objects
             switch (localDirection)
             {
                 case DirectionEnum.X:
-                    return GetForcesAroundOrigo(ForceType.X)
-                        .Add(GetForcesAroundOrigo(ForceType.MX));
+                    return GetForcesAroundOrigo(ForceType.ForceX)
+                        .Add(GetForcesAroundOrigo(ForceType.MomentX));
                 case DirectionEnum.Y:
-                    return GetForcesAroundOrigo(ForceType.Y)
-                        .Add(GetForcesAroundOrigo(ForceType.MY));
+                    return GetForcesAroundOrigo(ForceType.ForceY)
+                        .Add(GetForcesAroundOrigo(ForceType.MomentY));
                 case DirectionEnum.Z:
-                    return GetForcesAroundOrigo(ForceType.Z)
-                        .Add(GetForcesAroundOrigo(ForceType.MZ));
+                    return GetForcesAroundOrigo(ForceType.ForceZ)
+                        .Add(GetForcesAroundOrigo(ForceType.MomentZ));
                 default: throw new ArgumentOutOfRangeException(nameof(localDirection), localDirection, null);
             }
         }
@@ -86,16 +86,16 @@ namespace WelveTia.Services.Supports.Objects
         {
             switch (forceType)
             {
-                case ForceType.X:
+                case ForceType.ForceX:
                     // Anchorage shear is added only here, so it appears in the X and total results
                     // but not in Y or Z.
-                    return AddLineDistributionResult(result.ForceDistribution.X, ForceType.X)
+                    return AddLineDistributionResult(result.ForceDistribution.X, ForceType.ForceX)
                         .Add(anchorageShearForces);
-                case ForceType.Y: return AddLineDistributionResult(result.ForceDistribution.Y, ForceType.Y);
-                case ForceType.Z: return AddLineDistributionResult(result.ForceDistribution.Z, ForceType.Z);
-                case ForceType.MX: return AddMomentDistributionResult(result.MomentDistribution.X, ForceType.MX);
-                case ForceType.MY: return AddMomentDistributionResult(result.MomentDistribution.Y, ForceType.MY);
-                case ForceType.MZ: return AddMomentDistributionResult(result.MomentDistribution.Z, ForceType.MZ);
+                case ForceType.ForceY: return AddLineDistributionResult(result.ForceDistribution.Y, ForceType.ForceY);
+                case ForceType.ForceZ: return AddLineDistributionResult(result.ForceDistribution.Z, ForceType.ForceZ);
+                case ForceType.MomentX: return AddMomentDistributionResult(result.MomentDistribution.X, ForceType.MomentX);
+                case ForceType.MomentY: return AddMomentDistributionResult(result.MomentDistribution.Y, ForceType.MomentY);
+                case ForceType.MomentZ: return AddMomentDistributionResult(result.MomentDistribution.Z, ForceType.MomentZ);
                 default: throw new ArgumentOutOfRangeException(nameof(forceType), forceType, null);
             }
         }

@@ -34,14 +34,14 @@ namespace WelveTia.Services.Supports.Objects
             switch (localDirection)
             {
                 case DirectionEnum.X:
-                    return GetForcesAroundOrigo(ForceType.X)
-                        .Add(GetForcesAroundOrigo(ForceType.MX));
+                    return GetForcesAroundOrigo(ForceType.ForceX)
+                        .Add(GetForcesAroundOrigo(ForceType.MomentX));
                 case DirectionEnum.Y:
-                    return GetForcesAroundOrigo(ForceType.Y)
-                        .Add(GetForcesAroundOrigo(ForceType.MY));
+                    return GetForcesAroundOrigo(ForceType.ForceY)
+                        .Add(GetForcesAroundOrigo(ForceType.MomentY));
                 case DirectionEnum.Z:
-                    return GetForcesAroundOrigo(ForceType.Z)
-                        .Add(GetForcesAroundOrigo(ForceType.MZ));
+                    return GetForcesAroundOrigo(ForceType.ForceZ)
+                        .Add(GetForcesAroundOrigo(ForceType.MomentZ));
                 default: throw new ArgumentOutOfRangeException(nameof(localDirection), localDirection, null);
             }
         }
@@ -50,12 +50,12 @@ namespace WelveTia.Services.Supports.Objects
         {
             switch (forceType)
             {
-                case ForceType.X: return AddForceResult(result, ForceType.X);
-                case ForceType.Y: return AddForceResult(result, ForceType.Y);
-                case ForceType.Z: return AddForceResult(result, ForceType.Z);
-                case ForceType.MX: return AddMomentResult(result, ForceType.MX);
-                case ForceType.MY: return AddMomentResult(result, ForceType.MY);
-                case ForceType.MZ: return AddMomentResult(result, ForceType.MZ);
+                case ForceType.ForceX: return AddForceResult(result, ForceType.ForceX);
+                case ForceType.ForceY: return AddForceResult(result, ForceType.ForceY);
+                case ForceType.ForceZ: return AddForceResult(result, ForceType.ForceZ);
+                case ForceType.MomentX: return AddMomentResult(result, ForceType.MomentX);
+                case ForceType.MomentY: return AddMomentResult(result, ForceType.MomentY);
+                case ForceType.MomentZ: return AddMomentResult(result, ForceType.MomentZ);
                 default: throw new ArgumentOutOfRangeException(nameof(forceType), forceType, null);
             }
         }

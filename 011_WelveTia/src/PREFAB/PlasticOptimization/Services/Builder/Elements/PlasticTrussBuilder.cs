@@ -196,7 +196,7 @@ namespace PREFAB.PlasticOptimization.Services.Builder.Elements
                 Domain.Models.Dimension.Loads.Forces3D forces3D;
                 // A point load gives a force. Any other load type puts its resultant in the second
                 // vector of Forces3D.
-                if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Point)
+                if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Force)
                 {
                     forces3D = new Domain.Models.Dimension.Loads.Forces3D(load.GetResultantVector(), new Point3D(0, 0, 0));
                     // Self-weight is added only alongside point loads. With several point loads in

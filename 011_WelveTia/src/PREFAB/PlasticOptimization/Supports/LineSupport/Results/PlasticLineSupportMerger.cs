@@ -6,7 +6,7 @@ using Domain.Models.Dimension.DimensionResult;
 using Domain.Models.Dimension.Loads.LineLoad;
 using PREFAB.PlasticOptimization.Elements;
 using System.Collections.Generic;
-using MoreLinq.Extensions;
+using Common.Interfaces.Geometry.Dimensions3D;
 
 namespace PREFAB.PlasticOptimization.Supports.LineSupport.Results
 {

@@ -32,7 +32,7 @@ namespace WelveTia.Services.Loads.Builder.Line
             var normalLineLoad2D = new List<NormalLineLoad2D>();
             // Only Line loads count here; Moment loads are handled by
             // GetJoinedLineMomentParallelToAxis.
-            foreach (var lineLoad3D in loads.Where(x => x.LoadType == LoadType.Line))
+            foreach (var lineLoad3D in loads.Where(x => x.LoadType == LoadType.Force))
             {
                 var lineLoad2D = new NormalLineLoad2D(lineLoad3D: lineLoad3D,
                                                       quaternion: quaternion,
@@ -55,7 +55,7 @@ namespace WelveTia.Services.Loads.Builder.Line
 
             // The same Line loads as the normal method are read here, so one 3D load can give both
             // a normal and a parallel part.
-            foreach (var lineLoad3D in loads.Where(x => (x.LoadType == LoadType.Line)))
+            foreach (var lineLoad3D in loads.Where(x => (x.LoadType == LoadType.Force)))
             {
                 var lineLoad2D = new LoadParallelToLine2D(lineLoad3D: lineLoad3D,
                                                           quaternion: quaternion,

@@ -122,13 +122,13 @@ namespace WelveTia.Services.Loads.LoadCombination.Plane
                 // For PointLine the force counts as out of plane when its component along the
                 // normal exceeds 0.001. With a unit normal (0,0,1) and force (5,0,0.002) the
                 // component is 0.002, which is out of plane.
-                case LoadType.PointLine:
+                case LoadType.Force:
                     return Math.Pow(10, -3) < Math.Abs(force.DotProduct(normalVector));
                 // For PointForce the test is whether the force is parallel to the normal: the
                 // normal component differs from the full length by more than 0.001. Force (0,0,-5)
                 // gives |-5|-5 = 0, which is not reported; force (3,0,4) gives 4-5 = -1, which is
                 // reported.
-                case LoadType.PointForce:
+                case LoadType.Moment:
                     return Math.Abs(Math.Abs(force.DotProduct(normalVector)) - force.GetLength()) > Math.Pow(10, -3);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(loadType), loadType, null);
