@@ -57,6 +57,12 @@ namespace PREFAB
             IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>();
             IoC.Kernel.Bind<IOpenAfterPrintSettings>().To<OpenAfterPrintSettings>();
 
+            // The project held in memory: every import fills the unit of work, every save reads it.
+            IoC.Kernel.Bind<global::Domain.File.IO.IDatabasePrefabSettings>().To<WelveTia.Implementations.Domain.File.IO.Dimension.DatabasePrefabSettings>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.PrefabSettings.IPrefabSettingsRepository>().To<Implementations.Domain.UnitOfWork.Repositories.PrefabSettingsRepository>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.IElementRepository>().ToMethod(ctx => new WelveTia.Implementations.Domain.UnitOfWork.Repositories.ElementRepository(new System.Collections.Generic.List<global::Domain.Models.Dimension.ElementDefinition.IElement>()));
+            IoC.Kernel.Bind<global::Domain.UnitOfWork.IUnitOfWork>().To<WelveTia.Implementations.Domain.UnitOfWork.UnitOfWork>().InSingletonScope();
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();

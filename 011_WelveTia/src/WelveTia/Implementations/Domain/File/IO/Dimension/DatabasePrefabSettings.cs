@@ -83,20 +83,20 @@ namespace WelveTia.Implementations.Domain.File.IO.Dimension
       private static (MethodEnum Method, SolutionEnum Solution) OldTypeVersion25(CompressionZoneEnum compressionZone,
          RedistributionTypeEnum redistributionType)
       {
-         if (compressionZone == CompressionZoneEnum.Rectangle)
+         if (compressionZone == CompressionZoneEnum.ElasticityClass)
          {
-            return (MethodEnum.ElasticUndoublyReinforcedSolution, SolutionEnum.ExistingBars);
+            return (MethodEnum.BasedOnFEMDesign, SolutionEnum.ElasticCompressionZones);
          }
-         if (redistributionType == RedistributionTypeEnum.NoRedistribution)
+         if (redistributionType == RedistributionTypeEnum.FEMDesign)
          {
-            return (MethodEnum.ElasticUndoublyReinforcedSolution, SolutionEnum.MinimumBars);
+            return (MethodEnum.BasedOnFEMDesign, SolutionEnum.PlasticCompressionZones);
          }
-         if (redistributionType == RedistributionTypeEnum.MaximumDifference)
+         if (redistributionType == RedistributionTypeEnum.PlasticOptimized)
          {
-            return (MethodEnum.RedistributedUndoublyReinforcedSolution, SolutionEnum.PlasticHingeRedistribution);
+            return (MethodEnum.PrefabPlasticRedistribution, SolutionEnum.DirectConstantByElement);
          }
 
-         return (MethodEnum.RedistributedUndoublyReinforcedSolution, SolutionEnum.EqualDistributionRedistribution);
+         return (MethodEnum.PrefabPlasticRedistribution, SolutionEnum.PerStorey);
       }
    }
 }

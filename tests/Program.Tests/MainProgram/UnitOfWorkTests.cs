@@ -1,0 +1,43 @@
+using System.Linq;
+using System.Reflection;
+using Common.Geometry;
+using Common.InversionOfControl.Base;
+using Domain.Converter;
+using Domain.DataTransferObject;
+using Domain.UnitOfWork;
+using Program.Tests.Domain;
+using Xunit;
+
+namespace Program.Tests.MainProgram
+{
+    /// <summary>
+    /// J1/J3: an opened project goes into the unit of work (ImportData) and a save reads it back
+    /// out (ExportData) with what was imported.
+    /// </summary>
+    [Collection("IoC")]
+    public class UnitOfWorkTests
+    {
+        private static DimensionContextDto Project() =>
+            (DimensionContextDto)typeof(DataTransferObjectConverterTests)
+                .GetMethod("Project", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, null);
+
+        [Fact]
+        public void ImportDataThenExportDataKeepsTheProject()
+        {
+            Start.TheProgram.Start();
+            var context = IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(Project(), false);
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+
+            unitOfWork.ImportData(context);
+            var saved = unitOfWork.ExportData();
+
+            Assert.Equal("Level 1", saved.Storeys.Single().Name);
+            Assert.Equal(new Point3D(1, 2, 0), saved.Elements.Single().Placement);
+            Assert.Equal(35, saved.Concrete.Single().CharacteristicCompressiveCylinderStrength);
+            Assert.Equal(-7.5, saved.LineLoads.Single().EndValue);
+            Assert.Equal(12, saved.PointLoads.Single().Value);
+            Assert.Equal(4, saved.DimensionResults.Single().ForceDistribution.Y.Single().y2);
+            Assert.Equal("Tower", saved.ProjectInformation.Name);
+        }
+    }
+}
