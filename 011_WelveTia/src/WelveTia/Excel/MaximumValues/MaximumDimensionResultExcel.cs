@@ -134,7 +134,7 @@ namespace WelveTia.Excel.MaximumValues
                     // Edge indices are taken from the X force results only; every other force type
                     // is assumed to hold a result for the same line index, otherwise GetValue's
                     // First throws.
-                    foreach (var lineResultIndex in elementResult.GetResults(ForceType.X).Select(x => x.GetLineIndex()))
+                    foreach (var lineResultIndex in elementResult.GetResults(ForceType.ForceX).Select(x => x.GetLineIndex()))
                     {
                         // The fields shell, lineIndex, start, end and edgeConnectionType hold the
                         // current loop state that Row and GetValue read, so they must be set
@@ -210,14 +210,14 @@ namespace WelveTia.Excel.MaximumValues
             IMinMax<GuidValue> minmax = isResultant ? line.MinMaxResultant() : line.MinMaxLineDistributionValue();
             switch (extremumType)
             {
-                case ExtremumType.Absolute:
+                case ExtremumType.MaximumAbsolute:
                     return minmax.GetAbsoluteMaximum();
-                case ExtremumType.Max:
+                case ExtremumType.Maximum:
                     // A negative maximum is reported as zero but keeps the combination Guid, so
                     // the Max row never shows a negative value; Min is passed through unchanged.
                     if (minmax.GetMaximum().Value < 0) return new GuidValue { Guid = minmax.GetMaximum().Guid, Value = 0 };
                     return minmax.GetMaximum();
-                case ExtremumType.Min:
+                case ExtremumType.Minimum:
                     return minmax.GetMinimum();
                 default:
                     throw new ArgumentOutOfRangeException(nameof(extremumType), extremumType, null);
@@ -231,14 +231,14 @@ namespace WelveTia.Excel.MaximumValues
         {
             switch (forceType)
             {
-                case ForceType.X:
-                case ForceType.MX:
+                case ForceType.ForceX:
+                case ForceType.MomentX:
                     return "X";
-                case ForceType.Y:
-                case ForceType.MY:
+                case ForceType.ForceY:
+                case ForceType.MomentY:
                     return "Y";
-                case ForceType.Z:
-                case ForceType.MZ:
+                case ForceType.ForceZ:
+                case ForceType.MomentZ:
                     return "Z";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(forceType), forceType, null);
@@ -254,14 +254,14 @@ namespace WelveTia.Excel.MaximumValues
             string forceTypeString;
             switch (forceType)
             {
-                case ForceType.X:
-                case ForceType.Y:
-                case ForceType.Z:
+                case ForceType.ForceX:
+                case ForceType.ForceY:
+                case ForceType.ForceZ:
                     forceTypeString = mechanicsLanguage.Force;
                     break;
-                case ForceType.MX:
-                case ForceType.MY:
-                case ForceType.MZ:
+                case ForceType.MomentX:
+                case ForceType.MomentY:
+                case ForceType.MomentZ:
                     forceTypeString = mechanicsLanguage.Moment;
                     break;
                 default:
@@ -274,13 +274,13 @@ namespace WelveTia.Excel.MaximumValues
         {
             switch (forceType)
             {
-                case ForceType.X:
-                case ForceType.Y:
-                case ForceType.Z:
+                case ForceType.ForceX:
+                case ForceType.ForceY:
+                case ForceType.ForceZ:
                     return isResultant ? $"kN" : $"kN/m";
-                case ForceType.MX:
-                case ForceType.MY:
-                case ForceType.MZ:
+                case ForceType.MomentX:
+                case ForceType.MomentY:
+                case ForceType.MomentZ:
                     return isResultant ? $"kNm" : $"kNm/m";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(forceType), forceType, null);

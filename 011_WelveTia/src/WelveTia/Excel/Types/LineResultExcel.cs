@@ -199,7 +199,7 @@ namespace WelveTia.Excel.Types
             // In "qRd [kN/m]" the part "Rd" becomes a subscript. The text from character 3 onward,
             // the unit, is then restored to normal. The two calls must run in this order.
             table.HeadersRow().Cell(18).GetRichText().Substring(1).VerticalAlignment = XLFontVerticalTextAlignmentValues.Subscript;
-            table.HeadersRow().Cell(18).GetRichText().Substring(3).VerticalAlignment = XLFontVerticalTextAlignmentValues.Normal;
+            table.HeadersRow().Cell(18).GetRichText().Substring(3).VerticalAlignment = XLFontVerticalTextAlignmentValues.Baseline;
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace WelveTia.Excel.Types
         {
             IXLCell headerCell = table.HeadersRow().Cell(columnIndex);
             headerCell.GetRichText().Substring(1).VerticalAlignment = XLFontVerticalTextAlignmentValues.Subscript;
-            headerCell.GetRichText().Substring(2).VerticalAlignment = XLFontVerticalTextAlignmentValues.Normal;
+            headerCell.GetRichText().Substring(2).VerticalAlignment = XLFontVerticalTextAlignmentValues.Baseline;
         }
     }
 }

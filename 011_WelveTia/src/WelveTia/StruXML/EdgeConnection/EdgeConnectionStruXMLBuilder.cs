@@ -203,28 +203,28 @@ namespace WelveTia.StruXML.EdgeConnection
 		}
 
 		/// <summary>
-		/// DetachEnum.None and any value not listed here fall through to Detach_type.None. A new
+		/// DetachEnum.None and any value not listed here fall through to Detach_type.Empty. A new
 		/// enum member is therefore exported as no detach until a case is added for it.
 		/// </summary>
 		private Detach_type ConvertDetachType(DetachEnum detachEnum)
 		{
 			switch (detachEnum)
 			{
-				case DetachEnum.XCompression:
+				case DetachEnum.XLocalDirectionCompression:
 					return Detach_type.X_comp;
-				case DetachEnum.XTension:
+				case DetachEnum.XLocalDirectionTension:
 					return Detach_type.X_tens;
-				case DetachEnum.YCompression:
+				case DetachEnum.YLocalDirectionCompression:
 					return Detach_type.Y_comp;
-				case DetachEnum.YTension:
+				case DetachEnum.YLocalDirectionTension:
 					return Detach_type.Y_tens;
-				case DetachEnum.ZCompression:
+				case DetachEnum.ZLocalDirectionCompression:
 					return Detach_type.Z_comp;
-				case DetachEnum.ZTension:
+				case DetachEnum.ZLocalDirectionTension:
 					return Detach_type.Z_tens;
 				case DetachEnum.None:
 				default:
-					return Detach_type.None;
+					return Detach_type.Empty;
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Domain.DataTransferObject.Enums;
 using Domain.Models.Dimension.LoadCase;
+using LoadCaseType = Fluent.StruXML.Loads.LoadCase.LoadCaseType;
 using Fluent.StruXML;
 using Fluent.StruXML.Loads.LoadCase;
 using PribeDex.Interop.StruXml.Data;
@@ -16,10 +17,10 @@ namespace WelveTia.StruXML.Loads {
 		public void AddLoadCases(IEnumerable<ILoadCase> loadCases) {
 			foreach (ILoadCase loadCase in loadCases) {
 				// Self-weight cases get their own type; all other cases are written as
-				// characteristic.
+				// static.
 				LoadCaseType loadCaseType = loadCase.SelfWeight
-					? LoadCaseType.SelfWeight
-					: LoadCaseType.Characteristic;
+					? LoadCaseType.DeadLoad
+					: LoadCaseType.Static;
 
 				fluentStruXML.AddLoadCase().SetGuid(loadCase.Guid).SetName(loadCase.Name).SetLoadCaseType(loadCaseType)
 					.DurationClass(ConvertDurationClass(loadCase.DurationClass))

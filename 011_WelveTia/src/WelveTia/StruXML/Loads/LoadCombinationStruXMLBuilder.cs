@@ -34,7 +34,7 @@ public class LoadCombinationStruXMLBuilder
                 .SetGuid(loadCaseGuid)
                 .SetName("Reactions - " + loadCombination.Name.Substring(0, System.Math.Min(loadCombination.Name.Length, 50)))
                 .SetLoadCaseType(Fluent.StruXML.Loads.LoadCase.LoadCaseType.SelfWeight)
-                .DurationClass(Loadcasedurationtype.ST_Immediate)
+                .DurationClass(Loadcasedurationtype.Instantaneous)
                 .Build();
 
             var addLoadCaseGamma = fluentStruXML
@@ -70,19 +70,19 @@ public class LoadCombinationStruXMLBuilder
         switch (loadCombinationLoadCombinationType)
         {
             case LoadCombinationType.ServiceabilityRare:
-                return Loadcombtype.CT_SLS_Charac;
+                return Loadcombtype.SLS_RARE;
             case LoadCombinationType.UltimateAccidental:
-                return Loadcombtype.CT_ULS_Accidental;
+                return Loadcombtype.ULS_ACC;
             case LoadCombinationType.UltimateFatigue:
                 return Loadcombtype.CT_ULS_Fatigue;
             case LoadCombinationType.UltimateStr:
-                return Loadcombtype.CT_ULS_STR;
+                return Loadcombtype.ULS_STR;
             case LoadCombinationType.UltimateEQU:
                 return Loadcombtype.CT_ULS_EQU;
             case LoadCombinationType.UltimateGeo:
                 return Loadcombtype.CT_ULS_Geo;
             default:
-                return Loadcombtype.CT_ULS_STR;
+                return Loadcombtype.ULS_STR;
         }
     }
 }

@@ -32,7 +32,7 @@ public class PointLoadStruXMLBuilder
                         Fluent.StruXML.Common.IDirectionBuilder<
                             Fluent.StruXML.Loads.PointLoad.IValueBuilder<
                                 Fluent.StruXML.Loads.PointLoad.IPointLoadBuilder>>>>> pointLoadBuilder;
-            if (pointLoad.LoadType == LoadType.ForceLoad)
+            if (pointLoad.LoadType == LoadType.Force)
             {
                 pointLoadBuilder = fluentStruXML
                     .AddLoad()

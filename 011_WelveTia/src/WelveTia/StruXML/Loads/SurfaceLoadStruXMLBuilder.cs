@@ -40,7 +40,7 @@ public class SurfaceLoadStruXMLBuilder
                             SurfaceLoad.IQuaternionBuilder<
                                 SurfaceLoad.ISurfaceLoadIntensityBuilder<
                                     IOuterGeometry<SurfaceLoad.ISurfaceLoadBuilder>>>>>>> surfaceLoadBuilder;
-            if (surfaceLoad.LoadType == Domain.DataTransferObject.Enums.LoadType.ForceLoad)
+            if (surfaceLoad.LoadType == Domain.DataTransferObject.Enums.LoadType.Force)
             {
                 surfaceLoadBuilder = fluentStruXML
                     .AddLoad()

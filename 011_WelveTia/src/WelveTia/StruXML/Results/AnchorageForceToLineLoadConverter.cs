@@ -203,7 +203,7 @@ public class AnchorageForceToLineLoadConverter
             Direction = anchorageDirection,
             Start = endPointOnRebarTruss,
             End = pointOnElement,
-            LoadType = LoadType.Concentrated,
+            LoadType = LoadType.Force,
             StartValue = normalForcePerLength,
             EndValue = normalForcePerLength,
             LoadCaseGuid = loadCombinationLoadCaseGuid

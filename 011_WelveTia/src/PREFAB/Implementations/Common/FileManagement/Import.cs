@@ -277,21 +277,21 @@ namespace PREFAB.Implementations.Common.FileManagement
             // PPA can only handle a model made of trusses in non-horizontal planes. Horizontal
             // planes, panels, non-truss bars or fictitious bars switch the project to EHE with the
             // plastic solution.
-            if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.PPA)
+            if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.PrefabPlasticRedistribution)
             {
                 if (elementService.GetUniquePlanesWithPhysicalElements().Any(plane => plane.IsHorizontalPlane()) ||
                     unitOfWork.PanelRepository.Any() ||
                     unitOfWork.BarRepository.GetAllWhichIsNotTrusses().Any() ||
                     unitOfWork.FictitiousBarRepository.GetAll().Any())
                 {
-                    unitOfWork.OtherProjectInformationRepository.SetMethodEnum(MethodEnum.EHE);
-                    unitOfWork.OtherProjectInformationRepository.SetSolutionEnum(SolutionEnum.Plastic);
+                    unitOfWork.OtherProjectInformationRepository.SetMethodEnum(MethodEnum.BasedOnFEMDesign);
+                    unitOfWork.OtherProjectInformationRepository.SetSolutionEnum(SolutionEnum.PlasticCompressionZones);
                 }
             }
 
             try
             {
-                if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.PPA)
+                if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.PrefabPlasticRedistribution)
                 {
                     optimizationPlastic.Optimize();
                 }
@@ -382,19 +382,19 @@ namespace PREFAB.Implementations.Common.FileManagement
                     }
 
                     // PREFAB and calculation licences both open the file in full PREFAB mode.
-                    if (fileSupport == LicenseType.PREFAB && hasLicense ||
-                        fileSupport == LicenseType.FEM_DESIGN_CALCULATION && hasLicense)
+                    if (fileSupport == LicenseType.Full && hasLicense ||
+                        fileSupport == LicenseType.Educational && hasLicense)
                     {
                         this.fileType = FileTypes.PREFAB;
                     }
 
                     // A viewer file with no viewer licence can still be opened with a PREFAB
                     // licence. fileType then stays Unknown.
-                    if (fileSupport == LicenseType.VIEWER_MODE && !hasLicense)
+                    if (fileSupport == LicenseType.Viewer && !hasLicense)
                     {
-                        hasLicense = licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.PREFAB).Result;
+                        hasLicense = licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Full).Result;
                     }
-                    else if (fileSupport == LicenseType.VIEWER_MODE && hasLicense)
+                    else if (fileSupport == LicenseType.Viewer && hasLicense)
                     {
                         this.fileType = FileTypes.ViewerMode;
                     }

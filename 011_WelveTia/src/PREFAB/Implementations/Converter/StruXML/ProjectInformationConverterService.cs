@@ -36,20 +36,20 @@ namespace PREFAB.Implementations.Converter.StruXML
         public IOtherProjectInformation Convert()
         {
             var eurocode = databaseStruXML.GetDatabase().Country;
-            var nationalAnnex = NationalAnnexEnum.NotSpecified;
+            var nationalAnnex = NationalAnnexEnum.Common;
 
             // Only Danish, Norwegian and Swedish codes map to an annex; any other country leaves
             // NotSpecified rather than failing.
             switch (eurocode)
             {
                 case Eurocodetype.DK:
-                    nationalAnnex = NationalAnnexEnum.DK;
+                    nationalAnnex = NationalAnnexEnum.Denmark;
                     break;
                 case Eurocodetype.NO:
-                    nationalAnnex = NationalAnnexEnum.NO;
+                    nationalAnnex = NationalAnnexEnum.Norway;
                     break;
                 case Eurocodetype.SE:
-                    nationalAnnex = NationalAnnexEnum.SE;
+                    nationalAnnex = NationalAnnexEnum.Sweden;
                     break;
                 default:
                     break;

@@ -128,7 +128,7 @@ namespace WelveTia.Implementations.Common.FileManagement
 
                     // Blocks the save thread on the licence check; without a Pro licence viewer
                     // mode is switched off again after saving.
-                    if (!licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Pro).Result)
+                    if (!licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Full).Result)
                     {
                         unitOfWork.DefaultProjectInformationRepository.UpdateIsInViewerMode(false);
                     }
@@ -179,7 +179,7 @@ namespace WelveTia.Implementations.Common.FileManagement
             dialogProgressBoxViewModel.CancelText = defaultLanguage.Ok.ToUpperInvariant();
             dialogProgressBoxViewModel.ProgressValue = 100;
 
-            if (!licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Pro).Result)
+            if (!licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Full).Result)
             {
                 unitOfWork.DefaultProjectInformationRepository.UpdateIsInViewerMode(false);
             }

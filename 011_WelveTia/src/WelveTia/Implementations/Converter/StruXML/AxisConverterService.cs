@@ -30,8 +30,8 @@ namespace WelveTia.Implementations.Converter.StruXML
                Id = axisType.Id,
                IdIsLetter = axisType.Id_is_letter,
                Prefix = axisType.Prefix,
-               StartPoint = new Common.Geometry.Point2D(axisType.Start_point.X, axisType.Start_point.Y),
-               EndPoint = new Common.Geometry.Point2D(axisType.End_point.X, axisType.End_point.Y),
+               StartPoint = new global::Common.Geometry.Point2D(axisType.Start_point.X, axisType.Start_point.Y),
+               EndPoint = new global::Common.Geometry.Point2D(axisType.End_point.X, axisType.End_point.Y),
             }).Cast<IGridLine>().ToList();
       }
 

@@ -39,49 +39,48 @@ namespace WelveTia.Implementations.Converter.StruXML
         }
 
         /// <summary>
-        /// Only Qk, Qk_deck and G keep their own type; every other source type, such as snow or
-        /// wind, becomes Qk.
+        /// Only dead load, soil dead load and static keep their own type; every other source type
+        /// becomes permanent.
         /// </summary>
         private LoadCaseType GetLoadCaseType(Loadcasetype_type type)
         {
             switch (type)
             {
-                case Loadcasetype_type.Qk:
-                    return LoadCaseType.Qk;
-                case Loadcasetype_type.Qk_deck:
-                    return LoadCaseType.Qk_deck;
-                case Loadcasetype_type.G:
-                    return LoadCaseType.G;
+                case Loadcasetype_type.deadLoad:
+                    return LoadCaseType.Permanent;
+                case Loadcasetype_type.soilDeadLoad:
+                    return LoadCaseType.PermanentSoil;
+                case Loadcasetype_type.static_:
+                    return LoadCaseType.Static;
                 default:
-                    return LoadCaseType.Qk;
+                    return LoadCaseType.Permanent;
             }
         }
 
         /// <summary>
-        /// The result is stored as SelfWeight. Qk, Qk_deck and any type not listed give true; G and
+        /// The result is stored as SelfWeight. Dead load, soil dead load and any type not listed give true; static and
         /// the listed types give false.
         /// </summary>
         private bool ConvertLoadCaseType(Loadcasetype_type type)
         {
             switch (type)
             {
-                case Loadcasetype_type.Qk:
+                case Loadcasetype_type.deadLoad:
                     return true;
-                case Loadcasetype_type.Qk_deck:
+                case Loadcasetype_type.soilDeadLoad:
                     return true;
-                case Loadcasetype_type.G:
-                case Loadcasetype_type.In_plane_horizontal:
-                case Loadcasetype_type.Moving1_right:
-                case Loadcasetype_type.Norm_load_wall_pillar:
-                case Loadcasetype_type.Norm_load_wall_slabs:
-                case Loadcasetype_type.Norm_load_wall_top:
-                case Loadcasetype_type.Norm_load_wall_wall:
-                case Loadcasetype_type.Psi_0:
-                case Loadcasetype_type.Psi_1:
-                case Loadcasetype_type.Psi_2:
-                case Loadcasetype_type.Seismic:
-                case Loadcasetype_type.Snow:
-                case Loadcasetype_type.Wind:
+                case Loadcasetype_type.static_:
+                case Loadcasetype_type.shrinkage:
+                case Loadcasetype_type.seisMax:
+                case Loadcasetype_type.seisSxp:
+                case Loadcasetype_type.seisSxm:
+                case Loadcasetype_type.seisSyp:
+                case Loadcasetype_type.seisSym:
+                case Loadcasetype_type.prestressing:
+                case Loadcasetype_type.fire:
+                case Loadcasetype_type.deviation:
+                case Loadcasetype_type.notional:
+                case Loadcasetype_type.pile:
                     return false;
                 default:
                     return true;
@@ -95,18 +94,18 @@ namespace WelveTia.Implementations.Converter.StruXML
         {
             switch (loadCaseDurationType)
             {
-                case Loadcasedurationtype.PERMANENT:
-                    return DurationClass.PERMANENT;
-                case Loadcasedurationtype.LONG_TERM:
-                    return DurationClass.LONG_TERM;
-                case Loadcasedurationtype.MEDIUM_TERM:
-                    return DurationClass.MEDIUM_TERM;
-                case Loadcasedurationtype.INSTANTANEOUS:
-                    return DurationClass.INSTANTANEOUS;
-                case Loadcasedurationtype.SHORT_TERM:
-                    return DurationClass.SHORT_TERM;
+                case Loadcasedurationtype.Permanent:
+                    return DurationClass.Permanent;
+                case Loadcasedurationtype.Longterm:
+                    return DurationClass.LongTerm;
+                case Loadcasedurationtype.Mediumterm:
+                    return DurationClass.MediumTerm;
+                case Loadcasedurationtype.Instantaneous:
+                    return DurationClass.Instantaneous;
+                case Loadcasedurationtype.Shortterm:
+                    return DurationClass.ShortTerm;
                 default:
-                    return DurationClass.PERMANENT;
+                    return DurationClass.Permanent;
             }
         }
     }

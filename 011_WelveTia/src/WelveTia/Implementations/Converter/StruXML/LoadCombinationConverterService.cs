@@ -53,21 +53,21 @@ namespace WelveTia.Implementations.Converter.StruXML
             switch (loadCombinationType)
             {
                 case Loadcombtype.ULS_ACC:
-                    return DataStructureDimension.Enums.LoadCombinationType.STRENGTH;
+                    return DataStructureDimension.Enums.LoadCombinationType.Ultimate;
                 case Loadcombtype.ULS_EA:
-                    return DataStructureDimension.Enums.LoadCombinationType.ENVELOPED;
+                    return DataStructureDimension.Enums.LoadCombinationType.Ultimate;
                 case Loadcombtype.ULS_EQ:
-                    return DataStructureDimension.Enums.LoadCombinationType.EARTHQUAKE;
+                    return DataStructureDimension.Enums.LoadCombinationType.AccidentSeismic;
                 case Loadcombtype.ULS_FIRE:
-                    return DataStructureDimension.Enums.LoadCombinationType.FIRE;
+                    return DataStructureDimension.Enums.LoadCombinationType.Accident;
                 case Loadcombtype.ULS_STR:
-                    return DataStructureDimension.Enums.LoadCombinationType.STRENGTH;
+                    return DataStructureDimension.Enums.LoadCombinationType.Ultimate;
                 case Loadcombtype.SLS_RARE:
-                    return DataStructureDimension.Enums.LoadCombinationType.RARE;
+                    return DataStructureDimension.Enums.LoadCombinationType.Characteristic;
                 case Loadcombtype.SLS_PERMA:
-                    return DataStructureDimension.Enums.LoadCombinationType.PERMANENT;
+                    return DataStructureDimension.Enums.LoadCombinationType.QuasiPermanent;
                 default:
-                    return DataStructureDimension.Enums.LoadCombinationType.STRENGTH;
+                    return DataStructureDimension.Enums.LoadCombinationType.Ultimate;
             }
         }
     }

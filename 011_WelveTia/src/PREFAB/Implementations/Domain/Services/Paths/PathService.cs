@@ -47,7 +47,7 @@ namespace PREFAB.Implementations.Domain.Services.Paths
                 }
                 catch (Exception e)
                 {
-                    Common.InversionOfControl.Base.IoC.Logger.Info(e.ToString());
+                    global::Common.InversionOfControl.Base.IoC.Logger.Info(e.ToString());
                 }
             }
 
@@ -103,7 +103,7 @@ namespace PREFAB.Implementations.Domain.Services.Paths
 
             // Without fdsys.ini the version counts as not installed, and null is returned so
             // callers skip it.
-            if (!File.Exists(filePath))
+            if (!System.IO.File.Exists(filePath))
             {
                 return null;
             }

@@ -15,10 +15,10 @@ namespace WelveTia.Implementations.Converter.StruXML.DefaultPropertyConverter
         {
             switch (loadType)
             {
-                case Force_load_type.POINT:
-                    return LoadType.Point;
-                case Force_load_type.DISTRIBUTED:
-                    return LoadType.Distributed;
+                case Force_load_type.Force:
+                    return LoadType.Force;
+                case Force_load_type.Moment:
+                    return LoadType.Moment;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(loadType), loadType, null);
             }

@@ -203,13 +203,13 @@ namespace WelveTia.Implementations.Converter.StruXML.EdgeConnection
         {
             switch (detach)
             {
-                case Detach_type.none: return DetachEnum.None;
-                case Detach_type.passive: return DetachEnum.Passive;
-                case Detach_type.active: return DetachEnum.Active;
-                case Detach_type._virtual: return DetachEnum.Virtual;
-                case Detach_type.none_passive: return DetachEnum.None_Passive;
-                case Detach_type.none_active: return DetachEnum.None_Active;
-                case Detach_type.all: return DetachEnum.All;
+                case Detach_type.Empty: return DetachEnum.None;
+                case Detach_type.X_tens: return DetachEnum.XLocalDirectionTension;
+                case Detach_type.X_comp: return DetachEnum.XLocalDirectionCompression;
+                case Detach_type.Y_tens: return DetachEnum.YLocalDirectionTension;
+                case Detach_type.Y_comp: return DetachEnum.YLocalDirectionCompression;
+                case Detach_type.Z_tens: return DetachEnum.ZLocalDirectionTension;
+                case Detach_type.Z_comp: return DetachEnum.ZLocalDirectionCompression;
                 // Any Detach_type value not listed above is treated as no detach.
                 default: return DetachEnum.None;
             }

@@ -228,7 +228,7 @@ namespace WelveTia.Implementations.Converter.StruXML.EdgeConnection
             // logged.
             if (edge.Edge_connection != null)
             {
-                if (geometryEdge.EdgeType != EdgeType.Edge)
+                if (geometryEdge.EdgeType != EdgeType.Line)
                 {
                     RoundEdgeConnectionError();
                 }
@@ -427,8 +427,8 @@ namespace WelveTia.Implementations.Converter.StruXML.EdgeConnection
         {
             switch (type)
             {
-                case Edgetype.DEFAULT:
-                    return EdgeType.Edge;
+                case Edgetype.LINE:
+                    return EdgeType.Line;
                 case Edgetype.ARC:
                     return EdgeType.Arc;
                 case Edgetype.CIRCLE:

@@ -73,7 +73,7 @@ namespace WelveTia.Implementations.Converter.StruXML.Loads
 			{
 				foreach (Edge_type edgeType in contourType.Edge)
 				{
-					if (edgeType.Type == Edgetype.edgetype_1_radius || edgeType.Type == Edgetype.edgetype_4_da_radius)
+					if (edgeType.Type == Edgetype.CIRCLE || edgeType.Type == Edgetype.ARC)
 					{
 						double radius = edgeType.Radius ?? 0.0;
 						uniquePoints.UnionWith(edgeType.Point.Select(x => new Point3D(x.X, x.Y, x.Z)));
@@ -209,7 +209,7 @@ namespace WelveTia.Implementations.Converter.StruXML.Loads
 
 		private Plane GetPlane(Contour_type contour)
 		{
-			Edge_type planeEdge = contour.Edge.FirstOrDefault(x => x.Type == Edgetype.edgetype_1_radius || x.Type == Edgetype.edgetype_4_da_radius);
+			Edge_type planeEdge = contour.Edge.FirstOrDefault(x => x.Type == Edgetype.CIRCLE || x.Type == Edgetype.ARC);
 			if (planeEdge != null)
 			{
 				Point_type_3d point = planeEdge.Point.First();

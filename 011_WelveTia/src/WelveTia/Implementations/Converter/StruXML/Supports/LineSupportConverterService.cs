@@ -137,7 +137,7 @@ public class LineSupportConverterService : ILineSupportConverterService
     private IEdgeConnection SingleSupportEdgeConnection(PribeDex.Interop.StruXml.Data.Line_support_type lineSupportStruXML, Point3D supportLineDirection)
     {
         var stiffness = lineSupportStruXML.Directed;
-        return new EdgeConnection
+        return new global::Domain.Models.Dimension.EdgeConnection.EdgeConnection
         {
             Name         = lineSupportStruXML.Name,
             Stiffnesses = SetStiffness(stiffness, supportLineDirection),
@@ -178,7 +178,7 @@ public class LineSupportConverterService : ILineSupportConverterService
             IStiffness rotStiffness;
             // A rigidity group holds either translational or rotational springs, so the other
             // motion is set to a zero stiffness.
-            if (stiffnessStruXML.Rigidity_group.Type == PribeDex.Interop.StruXml.Data.Motion_type.Mov)
+            if (stiffnessStruXML.Rigidity_group.Type == PribeDex.Interop.StruXml.Data.Motion_type.Motion)
             {
                 motStiffness = gruppeStiffness;
                 rotStiffness = new Stiffness(0, 0);
@@ -223,9 +223,9 @@ public class LineSupportConverterService : ILineSupportConverterService
 
         // Connections built from an inline rigidity group always get a fresh Guid, friction
         // coefficient 1 and Detach set to Always.
-        var newEdgeConnection = new EdgeConnection
+        var newEdgeConnection = new global::Domain.Models.Dimension.EdgeConnection.EdgeConnection
         {
-            Guid              = Guid.NewGuid(), Name = "Line support", FrictionCoefficient = 1, Detach = Domain.DataTransferObject.Enums.DetachEnum.Always, Stiffnesses = stiffnesses, PlasticLimits = lineSupportPlasticity
+            Guid              = Guid.NewGuid(), Name = "Line support", FrictionCoefficient = 1, Detach = global::Domain.DataTransferObject.Enums.DetachEnum.None, Stiffnesses = stiffnesses, PlasticLimits = lineSupportPlasticity
         };
 
         return newEdgeConnection;
@@ -265,7 +265,7 @@ public class LineSupportConverterService : ILineSupportConverterService
 
         IPlasticLimit movingPlasticLimit = null, rotationPlasticLimit = null;
 
-        if (stiffnessStruXML.Rigidity_group.Type == PribeDex.Interop.StruXml.Data.Motion_type.Mov)
+        if (stiffnessStruXML.Rigidity_group.Type == PribeDex.Interop.StruXml.Data.Motion_type.Motion)
             movingPlasticLimit = plasticLimit;
         else
             rotationPlasticLimit = plasticLimit;

@@ -131,7 +131,7 @@ namespace WelveTia.Implementations.Converter.StruXML.Supports
                             Guid = Guid.NewGuid(),
                             Name = "Point support",
                             FrictionCoefficient = 1,
-                            Detach = DetachEnum.NOT_DETACH,
+                            Detach = DetachEnum.None,
                             Stiffnesses = stiffnesses,
                             PlasticLimits = plasticLimits
                         };
@@ -222,7 +222,7 @@ namespace WelveTia.Implementations.Converter.StruXML.Supports
             IStiffness stiffRotation;
             // The group's Motion_type decides whether the spring acts on movement or rotation; the
             // other one gets a zero stiffness.
-            if (stiffnessStruXML.Rigidity_group.Type == Motion_type.MOVE)
+            if (stiffnessStruXML.Rigidity_group.Type == Motion_type.Motion)
             {
                 stiffMove = stiffness;
                 stiffRotation = new Stiffness(0, 0);
@@ -275,7 +275,7 @@ namespace WelveTia.Implementations.Converter.StruXML.Supports
 
             IPlasticLimit plasticLimitMove = null;
             IPlasticLimit plasticLimitRotation = null;
-            if (stiffnessStruXML.Rigidity_group.Type == Motion_type.MOVE)
+            if (stiffnessStruXML.Rigidity_group.Type == Motion_type.Motion)
             {
                 plasticLimitMove = plasticLimit;
             }

@@ -1,4 +1,5 @@
 using System;
+using Common.FileManagement;
 using Common.Implementations;
 using Common.Services.ProjectInformation;
 using Domain.License;
@@ -51,11 +52,11 @@ namespace PREFAB.Implementations.Domain.File.IO.Dimension
         {
             switch (GetLicense(filePath))
             {
-                case LicenseType.Commercial:
+                case LicenseType.Full:
                     return licenseSystemAccessor.Current.IsCommercialAsync().Result;
                 case LicenseType.Viewer:
                     return licenseSystemAccessor.Current.IsCommercialAsync().Result;
-                case LicenseType.Student:
+                case LicenseType.Educational:
                     return !licenseSystemAccessor.Current.IsCommercialAsync().Result;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -73,7 +74,7 @@ namespace PREFAB.Implementations.Domain.File.IO.Dimension
             // unrecognised tag falls through to Student.
             if (string.Equals(defaultScrambler, guid) || string.IsNullOrEmpty(guid))
             {
-                return LicenseType.Commercial;
+                return LicenseType.Full;
             }
 
             if (string.Equals(viewerScrambler, guid))
@@ -81,7 +82,7 @@ namespace PREFAB.Implementations.Domain.File.IO.Dimension
                 return LicenseType.Viewer;
             }
 
-            return LicenseType.Student;
+            return LicenseType.Educational;
         }
     }
 }

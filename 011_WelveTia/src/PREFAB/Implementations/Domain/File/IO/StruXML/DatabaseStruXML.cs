@@ -42,7 +42,7 @@ namespace PREFAB.Implementations.Domain.File.IO.StruXML
                         MessageLogBoxDialogViewModel messageVM = new MessageLogBoxDialogViewModel()
                         {
                             Title = designerrorsLang.ErrorReadingStruXML,
-                            Icon = Common.Enum.InformationTypeEnum.Error,
+                            Icon = global::Common.Enum.InformationTypeEnum.Error,
                         };
                         messageVM.MessageStringBuilder.Append(e.ToString());
 

@@ -366,7 +366,7 @@ namespace PREFAB.Implementations.Domain.Services.StruXML.Builders
                 return;
             }
             MessageLogBoxDialogViewModel messageLogBoxDialogViewModel = new MessageLogBoxDialogViewModel {
-                Icon = InformationTypeEnum.WARNING
+                Icon = InformationTypeEnum.Warning
             };
             messageLogBoxDialogViewModel.MessageStringBuilder.AppendLine("Errors:").Append(errors);
             IoC.UI.ShowMessageLog(messageLogBoxDialogViewModel);

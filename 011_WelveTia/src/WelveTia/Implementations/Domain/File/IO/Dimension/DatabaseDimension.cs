@@ -95,7 +95,7 @@ namespace WelveTia.Implementations.Domain.File.IO.Dimension
 
             // The premium flag handed to the converter depends on the license read from the file.
             dimension = dataTransferObjectConverter
-               .ConvertDtoToContext(dimensionContextDto, scrambler.GetLicense(filePath) == LicenseType.PremiumLisence);
+               .ConvertDtoToContext(dimensionContextDto, scrambler.GetLicense(filePath) == LicenseType.Viewer);
          }
       }
 

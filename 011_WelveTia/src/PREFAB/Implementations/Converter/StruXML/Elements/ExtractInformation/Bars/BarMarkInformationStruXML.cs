@@ -42,17 +42,17 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.B
 
         public ElementType GetElementType()
         {
-            // Unrecognised bar types map to ElementType.None rather than throwing.
+            // Unrecognised bar types map to ElementType.Unknown rather than throwing.
             switch (bar.Type)
             {
-                case Beamtype.beam:
+                case Beamtype.Beam:
                     return ElementType.Beam;
-                case Beamtype.column:
+                case Beamtype.Column:
                     return ElementType.Column;
-                case Beamtype.truss:
+                case Beamtype.Truss:
                     return ElementType.Truss;
                 default:
-                    return ElementType.None;
+                    return ElementType.Unknown;
             }
         }
 
@@ -224,42 +224,42 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.B
         /// </summary>
         private static List<ITrussPlasticLimit> PlasticLimitSingleForceConvert(double maxForce)
         {
-            // Produces the same seven combinations as Convert, with SgFinish fixed at zero and
+            // Produces the same seven combinations as Convert, with the quasi-permanent one fixed at zero and
             // every other combination set to maxForce.
             var limits = new List<ITrussPlasticLimit>();
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.SgFinish,
+                LoadCombinationType = LoadCombinationType.QuasiPermanent,
                 PlasticLimit = 0,
             });
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.Se1SgBse1LlFinish,
+                LoadCombinationType = LoadCombinationType.Characteristic,
                 PlasticLimit = maxForce,
             });
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.Se2SgBse2LlFinish,
+                LoadCombinationType = LoadCombinationType.Frequent,
                 PlasticLimit = maxForce,
             });
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.Se3SgBse3LlMlalFinish,
+                LoadCombinationType = LoadCombinationType.Unknown,
                 PlasticLimit = maxForce,
             });
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.VaSgBvaLlFinish,
+                LoadCombinationType = LoadCombinationType.Accident,
                 PlasticLimit = maxForce,
             });
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.VkSgBvkLlFinish,
+                LoadCombinationType = LoadCombinationType.Ultimate,
                 PlasticLimit = maxForce,
             });
             limits.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.VkSgBvkLlFinishStability,
+                LoadCombinationType = LoadCombinationType.AccidentSeismic,
                 PlasticLimit = maxForce,
             });
 
@@ -283,41 +283,41 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.B
             // SgFinish always gets a zero limit regardless of the input values.
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.SgFinish,
+                LoadCombinationType = LoadCombinationType.QuasiPermanent,
                 PlasticLimit = 0,
             });
             // The first three combinations all take the smallest of positions 0, 4 and 8; for
             // values 120, 90 and 150 each gets 90.
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.Se1SgBse1LlFinish,
+                LoadCombinationType = LoadCombinationType.Characteristic,
                 PlasticLimit = Math.Min(Math.Min(limits[0].Value, limits[4].Value), limits[8].Value),
             });
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.Se2SgBse2LlFinish,
+                LoadCombinationType = LoadCombinationType.Frequent,
                 PlasticLimit = Math.Min(Math.Min(limits[0].Value, limits[4].Value), limits[8].Value),
             });
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.Se3SgBse3LlMlalFinish,
+                LoadCombinationType = LoadCombinationType.Unknown,
                 PlasticLimit = Math.Min(Math.Min(limits[0].Value, limits[4].Value), limits[8].Value),
             });
             // VaSgBvaLlFinish and the stability case share the minimum of positions 1 and 5;
             // VkSgBvkLlFinish takes positions 3 and 7 instead.
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.VaSgBvaLlFinish,
+                LoadCombinationType = LoadCombinationType.Accident,
                 PlasticLimit = Math.Min(limits[1].Value, limits[5].Value),
             });
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.VkSgBvkLlFinishStability,
+                LoadCombinationType = LoadCombinationType.AccidentSeismic,
                 PlasticLimit = Math.Min(limits[1].Value, limits[5].Value),
             });
             data.Add(new TrussPlasticLimit()
             {
-                LoadCombinationType = LoadCombinationType.VkSgBvkLlFinish,
+                LoadCombinationType = LoadCombinationType.Ultimate,
                 PlasticLimit = Math.Min(limits[3].Value, limits[7].Value),
             });
             return data;

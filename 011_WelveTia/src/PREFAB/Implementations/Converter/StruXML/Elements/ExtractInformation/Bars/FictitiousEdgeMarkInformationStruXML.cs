@@ -48,7 +48,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.B
 
         public ElementType GetElementType()
         {
-            return ElementType.IfcBeam;
+            return ElementType.FictitiousBar;
         }
 
         public Point3D GetStartPoint()
@@ -217,37 +217,37 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.B
                     // Permanent combinations get a limit of zero, so no truss force is allowed
                     // under permanent load; all other listed combination types share the same
                     // limit from the model.
-                    LoadCombinationType = LoadCombinationType.Permanent,
+                    LoadCombinationType = LoadCombinationType.QuasiPermanent,
                     PlasticLimit = 0,
                 },
                 new TrussPlasticLimit()
                 {
-                    LoadCombinationType = LoadCombinationType.Construction,
+                    LoadCombinationType = LoadCombinationType.Characteristic,
                     PlasticLimit = compressionLimit,
                 },
                 new TrussPlasticLimit()
                 {
-                    LoadCombinationType = LoadCombinationType.BrokenGlass,
+                    LoadCombinationType = LoadCombinationType.Frequent,
                     PlasticLimit = compressionLimit,
                 },
                 new TrussPlasticLimit()
                 {
-                    LoadCombinationType = LoadCombinationType.Maintenance,
+                    LoadCombinationType = LoadCombinationType.Unknown,
                     PlasticLimit = compressionLimit,
                 },
                 new TrussPlasticLimit()
                 {
-                    LoadCombinationType = LoadCombinationType.Transport,
+                    LoadCombinationType = LoadCombinationType.Accident,
                     PlasticLimit = compressionLimit,
                 },
                 new TrussPlasticLimit()
                 {
-                    LoadCombinationType = LoadCombinationType.Installation,
+                    LoadCombinationType = LoadCombinationType.AccidentSeismic,
                     PlasticLimit = compressionLimit,
                 },
                 new TrussPlasticLimit()
                 {
-                    LoadCombinationType = LoadCombinationType.ULS_Strength_STR,
+                    LoadCombinationType = LoadCombinationType.Ultimate,
                     PlasticLimit = compressionLimit,
                 },
             };

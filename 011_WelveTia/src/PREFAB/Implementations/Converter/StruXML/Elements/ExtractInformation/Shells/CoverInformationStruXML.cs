@@ -49,7 +49,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.S
 
         public ElementType GetElementType()
         {
-            return ElementType.COVER_MARK;
+            return ElementType.Cover;
         }
 
         public string GetMaterialGuid()
@@ -65,7 +65,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.S
 
         public Ver_align GetAlignment()
         {
-            return Ver_align.center;
+            return Ver_align.Center;
         }
 
         public Point3D GetPointOnPlane()

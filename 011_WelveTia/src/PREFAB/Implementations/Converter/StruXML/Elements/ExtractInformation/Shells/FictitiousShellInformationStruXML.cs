@@ -52,7 +52,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.S
 
         public ElementType GetElementType()
         {
-            return ElementType.FICTITIOUS_SHELL;
+            return ElementType.FictitiousShell;
         }
 
         public string GetMaterialGuid()
@@ -69,7 +69,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.S
 
         public Ver_align GetAlignment()
         {
-            return Ver_align.center;
+            return Ver_align.Center;
         }
 
         public Point3D GetPointOnPlane()

@@ -48,7 +48,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.S
 
         public ElementType GetElementType()
         {
-            return ElementType.PANEL_MARK;
+            return ElementType.ProfiledPlate;
         }
 
         public string GetMaterialGuid()

@@ -53,9 +53,9 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.S
             // NONE.
             switch (slab.Type)
             {
-                case Slabtype.normal: return ElementType.SLAB_MARK;
-                case Slabtype.hollow_core: return ElementType.HOLLOW_CORE_SLAB_MARK;
-                default: return ElementType.NONE;
+                case Slabtype.PLATE: return ElementType.Plate;
+                case Slabtype.WALL: return ElementType.Wall;
+                default: return ElementType.Unknown;
             }
         }
 

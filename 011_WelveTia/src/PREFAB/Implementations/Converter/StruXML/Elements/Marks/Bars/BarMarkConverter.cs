@@ -137,7 +137,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Bars
                 {
                     // Way of converting old delta section guid to new guid
                     _ = Enum.TryParse(sectionGuid.Replace("-", string.Empty), out DeltaBeamTypes deltaBeam);
-                    if (deltaBeam != DeltaBeamTypes.NotSpecified)
+                    if (deltaBeam != DeltaBeamTypes.None)
                     {
                         sectionGuid = new DeltaBeam(deltaBeam).GetGuid().ToString();
                     }

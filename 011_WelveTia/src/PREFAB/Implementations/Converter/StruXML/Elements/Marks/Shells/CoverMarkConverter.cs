@@ -24,8 +24,8 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells {
             // The inverse rotation is used so the contour is flattened into the element's local
             // plane.
             Quaternion quaternion = element.Quaternion.DeepCopy().Inverse();
-            // Winding is recorded for every type except Regning.
-            if (mark.Type != ElementType.Regning) fixResultRotation.Error(element.Guid, contourConverter.IsClockwise(coverMarkInformation.GetGeometry(), quaternion));
+            // Winding is recorded for every type except fictitious shells.
+            if (mark.Type != ElementType.FictitiousShell) fixResultRotation.Error(element.Guid, contourConverter.IsClockwise(coverMarkInformation.GetGeometry(), quaternion));
             IGeometry              geometry        = contourConverter.GetGeometry(coverMarkInformation.GetGeometry(), quaternion);
             // The element's placement is overwritten here, which changes the shared element other
             // code reads later.

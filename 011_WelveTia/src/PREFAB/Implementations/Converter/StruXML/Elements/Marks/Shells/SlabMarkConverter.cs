@@ -63,7 +63,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
             // Contour winding decides the orientation. Panels flip when the outline is
             // counter-clockwise, and every other type flips when it is clockwise.
             bool flip = !mark.Geometry.OuterGeometry.Clockwise();
-            if (mark.Type != ElementType.Panel)
+            if (mark.Type != ElementType.ProfiledPlate)
             {
                 flip = !flip;
             }
@@ -74,12 +74,12 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
                 // throws.
                 switch (coverMarkInformation.GetAlignment())
                 {
-                    case Ver_align.algn_top:
-                        return Ver_align.algn_bottom;
-                    case Ver_align.algn_center:
-                        return Ver_align.algn_center;
-                    case Ver_align.algn_bottom:
-                        return Ver_align.algn_top;
+                    case Ver_align.Top:
+                        return Ver_align.Bottom;
+                    case Ver_align.Center:
+                        return Ver_align.Center;
+                    case Ver_align.Bottom:
+                        return Ver_align.Top;
                     default:
                         throw new ArgumentOutOfRangeException();
                 }
@@ -92,13 +92,13 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
         {
             switch (alignment)
             {
-                case Ver_align.algn_bottom:
+                case Ver_align.Bottom:
                     // Offsets are half the thickness: bottom alignment gives +t/2, top gives -t/2.
                     // For example, a thickness of 0.2 gives (0, 0.1) for bottom.
                     return new Point2D(0, thickness / 2);
-                case Ver_align.algn_center:
+                case Ver_align.Center:
                     return new Point2D(0, 0);
-                case Ver_align.algn_top:
+                case Ver_align.Top:
                     return new Point2D(0, -thickness / 2);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(alignment), alignment, null);
