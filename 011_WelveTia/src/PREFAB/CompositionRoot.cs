@@ -63,6 +63,11 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.IElementRepository>().ToMethod(ctx => new WelveTia.Implementations.Domain.UnitOfWork.Repositories.ElementRepository(new System.Collections.Generic.List<global::Domain.Models.Dimension.ElementDefinition.IElement>()));
             IoC.Kernel.Bind<global::Domain.UnitOfWork.IUnitOfWork>().To<WelveTia.Implementations.Domain.UnitOfWork.UnitOfWork>().InSingletonScope();
 
+            // The analysis model read from a .struxml file and the converters that turn it into the project (J2).
+            IoC.Kernel.Bind<global::Domain.File.IO.IDatabaseStruXML>().To<Implementations.Domain.File.IO.StruXML.DatabaseStruXML>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCaseConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCaseConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCombinationConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCombinationConverterService>();
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();
