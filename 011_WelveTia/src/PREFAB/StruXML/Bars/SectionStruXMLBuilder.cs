@@ -81,7 +81,7 @@ namespace PREFAB.StruXML.Bars
 
                 switch (edge.EdgeType)
                 {
-                    case EdgeType.LineEdge:
+                    case EdgeType.Line:
                         geometryBuilder.AddLine()
                             .StartPoint(start.X, start.Y)
                             .EndPoint(end.X, end.Y)
@@ -90,7 +90,7 @@ namespace PREFAB.StruXML.Bars
                             .IsEndPointJoined(edge.IsEndPointJoined)
                             .BuildEdgeConnection();
                         break;
-                    case EdgeType.ArcEdge:
+                    case EdgeType.Arc:
                         geometryBuilder.AddArc()
                             .Center(edge.Points[0].X, edge.Points[0].Y)
                             .Radius(edge.Radius)
@@ -101,7 +101,7 @@ namespace PREFAB.StruXML.Bars
                             .IsEndPointJoined(edge.IsEndPointJoined)
                             .BuildEdgeConnection();
                         break;
-                    case EdgeType.CircleEdge:
+                    case EdgeType.Circle:
                         geometryBuilder.AddCircle().
                             Center(edge.Points[0].X, edge.Points[0].Y).
                             Radius(edge.Radius).
@@ -140,24 +140,24 @@ namespace PREFAB.StruXML.Bars
             {
                 case SectionType.Unknown:
                     throw new Exception("Unknown section type");
-                case SectionType.Rebar:
-                    return Sectiontype.REBAR;
-                case SectionType.FRPTendon:
-                    return Sectiontype.FRP_TENDON;
-                case SectionType.SteelTendon:
-                    return Sectiontype.STEEL_TENDON;
-                case SectionType.Concrete:
-                    return Sectiontype.CONCRETE;
-                case SectionType.Structural:
-                    return Sectiontype.STRUCTURAL;
+                case SectionType.Custom:
+                    return Sectiontype.Custom;
+                case SectionType.I:
+                    return Sectiontype.I;
+                case SectionType.U:
+                    return Sectiontype.U;
+                case SectionType.Rectangular:
+                    return Sectiontype.Rect;
+                case SectionType.Circle:
+                    return Sectiontype.Circle;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(sectionType), sectionType, null);
             }
         }
 
         /// <summary>
-        /// Several source materials share one target type: SteelFRP maps to BORON, while BoronSteel
-        /// and CarbonBoronSteel map to STEEL. Unknown throws.
+        /// Several source materials share one target type: welded steel maps to BORON, while rolled
+        /// and cold-worked steel map to STEEL. Unknown throws.
         /// </summary>
         private Fd_mat_type SetMaterial(MaterialType material)
         {
@@ -165,21 +165,21 @@ namespace PREFAB.StruXML.Bars
             {
                 case MaterialType.Unknown:
                     throw new Exception("Unknown material type for section");
-                case MaterialType.CarbonBoron:
+                case MaterialType.Concrete:
                     return Fd_mat_type.CARBON;
-                case MaterialType.E_Glass:
+                case MaterialType.Timber:
                     return Fd_mat_type.GLASS;
-                case MaterialType.K_Glass:
+                case MaterialType.CrossLaminatedTimber:
                     return Fd_mat_type.KGLASS;
-                case MaterialType.Boron:
+                case MaterialType.OrthotropicShell:
                     return Fd_mat_type.BORON;
                 case MaterialType.Steel:
                     return Fd_mat_type.STEEL;
-                case MaterialType.SteelFRP:
+                case MaterialType.SteelWelded:
                     return Fd_mat_type.BORON;
-                case MaterialType.BoronSteel:
+                case MaterialType.SteelRolled:
                     return Fd_mat_type.STEEL;
-                case MaterialType.CarbonBoronSteel:
+                case MaterialType.SteelColdWorked:
                     return Fd_mat_type.STEEL;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(material), material, null);

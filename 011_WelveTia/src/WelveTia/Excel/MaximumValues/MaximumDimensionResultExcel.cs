@@ -144,8 +144,8 @@ namespace WelveTia.Excel.MaximumValues
                         // Edge end points are local to the shell; they are moved to global
                         // coordinates with the element's rotation and placement, then rounded
                         // before being written.
-                        start = edge.Points.First().TransformLocalToGlobal(shell.Element.Quaternion, shell.Element.Placement).Round();
-                        end = edge.Points.Last().TransformLocalToGlobal(shell.Element.Quaternion, shell.Element.Placement).Round();
+                        start = edge.Points.First().TransformLocalToGlobal(shell.Element.Quaternion, shell.Element.Placement).Round(3);
+                        end = edge.Points.Last().TransformLocalToGlobal(shell.Element.Quaternion, shell.Element.Placement).Round(3);
                         edgeConnectionType = unitOfWork.EdgeConnectionRepository.Get(edge.EdgeConnectionType);
                         // Each edge yields six force types, three extremum types and two rows
                         // (resultant and line distribution), so 36 rows per edge and load
@@ -188,7 +188,7 @@ namespace WelveTia.Excel.MaximumValues
                 extremumStringConverter.GetExtremumTypeString(extremumType),
                 GetForceTypeString(forceType, isResultant),
                 GetForceDirection(forceType),
-                maxOrMin.Value.Round(),
+                maxOrMin.Value.Round(3),
                 GetUnit(forceType,isResultant),
                 loadCombinationStringConverter.GetLoadCombinationTypeName(loadCombinationType),
                 GetLoadCombinationName(maxOrMin.Guid),

@@ -95,12 +95,12 @@ namespace WelveTia.Excel.Types
                 // anew.
                 foreach (var loadCombination in loadCombinationService.GetAllCalculatedToPrint().ToList())
                 {
-                    workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = trussForce.GetForce(anchorageGuid, loadCombination.Guid).Round();
+                    workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = trussForce.GetForce(anchorageGuid, loadCombination.Guid).Round(3);
                     i++;
                 }
-                workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = trussForce.GetAbsoluteMaximumCompressionForce(anchorageGuid).Round();
+                workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = trussForce.GetAbsoluteMaximumCompressionForce(anchorageGuid).Round(3);
                 i++;
-                workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = trussForce.GetAbsoluteMaximumTensionForce(anchorageGuid).Round();
+                workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = trussForce.GetAbsoluteMaximumTensionForce(anchorageGuid).Round(3);
                 rowIndex++;
             }
         }

@@ -33,7 +33,7 @@ public class LoadCombinationStruXMLBuilder
             fluentStruXML.AddLoadCase()
                 .SetGuid(loadCaseGuid)
                 .SetName("Reactions - " + loadCombination.Name.Substring(0, System.Math.Min(loadCombination.Name.Length, 50)))
-                .SetLoadCaseType(Fluent.StruXML.Loads.LoadCase.LoadCaseType.SelfWeight)
+                .SetLoadCaseType(Fluent.StruXML.Loads.LoadCase.LoadCaseType.DeadLoad)
                 .DurationClass(Loadcasedurationtype.Instantaneous)
                 .Build();
 
@@ -63,24 +63,24 @@ public class LoadCombinationStruXMLBuilder
 
     /// <summary>
     /// Maps the domain combination type to the file's type; any unlisted value, including ones
-    /// added later, falls back to CT_ULS_STR.
+    /// added later, falls back to ULS_STR.
     /// </summary>
     private Loadcombtype ConvertLoadCombinationType(LoadCombinationType loadCombinationLoadCombinationType)
     {
         switch (loadCombinationLoadCombinationType)
         {
-            case LoadCombinationType.ServiceabilityRare:
+            case LoadCombinationType.Characteristic:
                 return Loadcombtype.SLS_RARE;
-            case LoadCombinationType.UltimateAccidental:
+            case LoadCombinationType.Accident:
                 return Loadcombtype.ULS_ACC;
-            case LoadCombinationType.UltimateFatigue:
-                return Loadcombtype.CT_ULS_Fatigue;
-            case LoadCombinationType.UltimateStr:
+            case LoadCombinationType.QuasiPermanent:
+                return Loadcombtype.SLS_PERMA;
+            case LoadCombinationType.Ultimate:
                 return Loadcombtype.ULS_STR;
-            case LoadCombinationType.UltimateEQU:
-                return Loadcombtype.CT_ULS_EQU;
-            case LoadCombinationType.UltimateGeo:
-                return Loadcombtype.CT_ULS_Geo;
+            case LoadCombinationType.AccidentSeismic:
+                return Loadcombtype.ULS_EQ;
+            case LoadCombinationType.Frequent:
+                return Loadcombtype.SLS_RARE;
             default:
                 return Loadcombtype.ULS_STR;
         }

@@ -27,19 +27,19 @@ namespace WelveTia.StruXML.Materials {
 					case MaterialType.Concrete:
 						Concrete(material);
 						break;
-					case MaterialType.Beam:
+					case MaterialType.SteelRolled:
 						break;
-					case MaterialType.Grid:
+					case MaterialType.SteelColdWorked:
 						break;
-					case MaterialType.Column:
+					case MaterialType.SteelWelded:
 						break;
-					case MaterialType.Wall:
+					case MaterialType.Timber:
 						break;
-					case MaterialType.Area:
+					case MaterialType.CrossLaminatedTimber:
 						break;
-					case MaterialType.Line:
+					case MaterialType.OrthotropicShell:
 						break;
-					case MaterialType.Custom:
+					case MaterialType.Unknown:
 						break;
 					default:
 						throw new ArgumentOutOfRangeException();

@@ -37,7 +37,7 @@ namespace WelveTia.StruXML.Results
             // Keys are load combination Guids and values are the load case Guids the reactions are
             // written to.
             this.loadCasesLoadCombination = inputLoadCasesLoadCombination;
-            var selectedSolidSlabs = slabs.Where(x => x.Mark.Type == ElementType.SolidSlab);
+            var selectedSolidSlabs = slabs.Where(x => x.Mark.Type == ElementType.Plate);
             var bodyResults = this.edgeConnectionResultSelector.GetElementsLoads(selectedSolidSlabs);
             var forces = new List<ILineLoad3D>();
             foreach (var loadCombination in this.loadCombinationService.GetAllCalculated())

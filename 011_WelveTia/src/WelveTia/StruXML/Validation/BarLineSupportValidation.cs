@@ -36,7 +36,7 @@ namespace WelveTia.StruXML.Validation {
 
                 // Ordinary bars fail on any intersection with a line support within the default
                 // tolerance.
-                if (barDefinition.Mark.Type != Domain.DataTransferObject.Enums.ElementType.LineSupport) {
+                if (barDefinition.Mark.Type != Domain.DataTransferObject.Enums.ElementType.RebarAnchorage) {
                     foreach (var lineSupport in lineSupports) {
                         if (lineSupport.Get3DLineSegment().IsIntersecting(barLineSegment3D).ToleranceDefault()) {
                             lineSupportGuids.Add(lineSupport.Guid);

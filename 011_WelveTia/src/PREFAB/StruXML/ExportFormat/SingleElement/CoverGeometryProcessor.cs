@@ -152,7 +152,7 @@ namespace PREFAB.StruXML.ExportFormat.SingleElement {
                             End = keyValuePair.Key.Point2,
                             StartValue = lineValue,
                             EndValue = lineValue,
-                            LoadType = Domain.DataTransferObject.Enums.LoadType.Permanent,
+                            LoadType = Domain.DataTransferObject.Enums.LoadType.Force,
                             Direction = new Point3D(0, 0, -1)
                         });
                     }

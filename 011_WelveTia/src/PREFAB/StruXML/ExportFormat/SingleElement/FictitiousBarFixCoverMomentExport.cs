@@ -127,7 +127,7 @@ namespace PREFAB.StruXML.ExportFormat.SingleElement
                 Guid = Guid.NewGuid(),
                 Edge = new Edge
                 {
-                    EdgeType = EdgeType.Polycurve,
+                    EdgeType = EdgeType.Line,
                     Points = new List<Point2D> {new Point2D(), new Point2D(barLineSegment.GetLength(), 0)},
                 },
                 NormalStiffness = 1,
@@ -135,7 +135,7 @@ namespace PREFAB.StruXML.ExportFormat.SingleElement
                 FirstAxisBendingStiffness = 1,
                 SecondAxisBendingStiffness = 1,
                 UnitMass = 0,
-                Type = ElementType.FictitiousBeam,
+                Type = ElementType.FictitiousBar,
                 StartEndCondition = new EndCondition {RotationY = 0, RotationZ = 0},
                 EndEndCondition = new EndCondition {RotationY = 0, RotationZ = 0},
             };

@@ -28,8 +28,8 @@ namespace PREFAB.StruXML.Shells.FictitiousShell
 
         public void AddFictitiousShells(IEnumerable<IElementDefinition<IFictitiousShellMark>> shells)
         {
-            // Only PrintFictitiousShell marks are exported.
-            foreach (IElementDefinition<IFictitiousShellMark> shell in shells.Where(x => x.Mark.Type is ElementType.PrintFictitiousShell))
+            // Only fictitious shell marks are exported.
+            foreach (IElementDefinition<IFictitiousShellMark> shell in shells.Where(x => x.Mark.Type is ElementType.FictitiousShell))
             {
                 AddFictitiousShell(shell);
             }

@@ -42,8 +42,8 @@ namespace PREFAB.StruXML.Shells.Panel
 
         public void AddPanels(IEnumerable<IElementDefinition<IPanelMark>> panels)
         {
-            // Only PrintPanel marks are exported; other types are skipped.
-            foreach (IElementDefinition<IPanelMark> panel in panels.Where(x => x.Mark.Type is ElementType.PrintPanel))
+            // Only panel (profiled plate) marks are exported; other types are skipped.
+            foreach (IElementDefinition<IPanelMark> panel in panels.Where(x => x.Mark.Type is ElementType.ProfiledPlate))
             {
                 AddPanel(panel);
             }

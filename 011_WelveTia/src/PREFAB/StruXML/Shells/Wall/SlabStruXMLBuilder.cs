@@ -39,9 +39,9 @@ namespace PREFAB.StruXML.Shells.Wall
             // edges it marks as free refer to this id.
             slabGeometryBuilder.SetFreeEdgeGuid(freeEdge);
 
-            // Only PrintWall and PrintSlab marks are exported here; other element types in the
+            // Only wall and plate marks are exported here; other element types in the
             // input are ignored.
-            foreach (IElementDefinition<ISlabMark> slab in slabs.Where(x => x.Mark.Type is ElementType.PrintWall or ElementType.PrintSlab))
+            foreach (IElementDefinition<ISlabMark> slab in slabs.Where(x => x.Mark.Type is ElementType.Wall or ElementType.Plate))
             {
                 AddSlab(slab);
             }
@@ -84,8 +84,8 @@ namespace PREFAB.StruXML.Shells.Wall
                                                .SetName(slab.Element.Name)
                                                .SetGuid(slab.Element.Guid);
 
-            // PrintWall marks become wall shells and every other type passed in becomes a plate.
-            return slab.Mark.Type == ElementType.PrintWall ? shell.Wall() : shell.Plate();
+            // Wall marks become wall shells and every other type passed in becomes a plate.
+            return slab.Mark.Type == ElementType.Wall ? shell.Wall() : shell.Plate();
         }
 
         private static void Alignment(ISlabBuilder slabBuilder, Point2D alignment)

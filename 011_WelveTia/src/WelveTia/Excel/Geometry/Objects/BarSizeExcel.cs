@@ -34,7 +34,7 @@ namespace WelveTia.Excel.Geometry.Objects
             Type = bar.Mark.Type.ToString();
             Length = bar.Mark.GetLength();
 
-            if (bar.Mark.Type == ElementType.BarAlignedSlabEdge || bar.Mark.Type == ElementType.UncertainSlabEdge || bar.Mark.Type == ElementType.BarAcrossSlabEdge)
+            if (bar.Mark.Type == ElementType.Beam || bar.Mark.Type == ElementType.Column || bar.Mark.Type == ElementType.Truss)
             {
                 IElementDefinition<IBarMark> barDefinition = bar.CastElementDefinition<IBarMark>();
                 // Each of the start and end sections is resolved to its section-part Guids through

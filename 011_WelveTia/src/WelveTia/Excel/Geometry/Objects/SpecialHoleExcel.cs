@@ -52,7 +52,7 @@ namespace WelveTia.Excel.Geometry.Objects
          
          // Radius is set only for arc edges. Straight edges keep 0, which cannot be told apart
          // from a zero radius.
-         if (edge.EdgeType == EdgeType.Cirlce)
+         if (edge.EdgeType == EdgeType.Circle)
          {
             Radius = edge.Radius.Round ( 3);
          }

@@ -25,7 +25,7 @@ namespace WelveTia.StruXML.Shells.Wall
         /// </summary>
         public void AddFictitiousBars(IEnumerable<IElementDefinition<IFictitiousBarMark>> bars)
         {
-            foreach (var bar in bars.Where(x => x.Mark.Type == ElementType.BreakLine))
+            foreach (var bar in bars.Where(x => x.Mark.Type == ElementType.FictitiousBar))
             {
                 AddFictitiousBar(bar);
             }
@@ -65,17 +65,17 @@ namespace WelveTia.StruXML.Shells.Wall
                 else
                     truss.SetCompression(bar.Mark.CompressionLimit
                                                     .First(x => x.LoadCombinationType 
-                                                                == LoadCombinationType.CollapseAtSupervision)
+                                                                == LoadCombinationType.Ultimate)
                                                     .PlasticLimit);
 
                 // Same rule as for compression: zero when the list is empty, and an exception when
-                // the list has entries but none for CollapseAtSupervision.
+                // the list has entries but none for the ultimate combination.
                 if (!bar.Mark.TensionLimit.Any())
                     truss.SetTension(0);
                 else
                     truss.SetTension(bar.Mark.TensionLimit
                                                 .First(x => x.LoadCombinationType 
-                                                            == LoadCombinationType.CollapseAtSupervision)
+                                                            == LoadCombinationType.Ultimate)
                                                 .PlasticLimit);
 
                 // Nothing reaches the exchange document until BuildBar runs on the finished truss
