@@ -22,7 +22,7 @@ namespace Domain.Rotation2D.Reactions
     /// ReactionShearLoad2D); the decimal settings and the design manager come from the container,
     /// as its callers hand over neither.
     /// </summary>
-    public class ReactionNormalLoad2D : IReaction<ReactionNormalLoad2D>
+    public class ReactionNormalLoad2D : IReaction<ReactionNormalLoad2D>, global::Common.FileManagement.ICloneable<ReactionNormalLoad2D>
     {
         private readonly IDecimalSettings decimalSettings;
 

@@ -9,7 +9,7 @@ namespace Domain.Rotation2D.Reactions
     /// if there is one; the shear gets the normal load for its friction check.
     /// Written from its callers (CombinedLoad, CombinedNormalAndShearLoadTable, IGetReactionsBuilder).
     /// </summary>
-    public class ReactionSegment2D
+    public class ReactionSegment2D : global::Common.FileManagement.ICloneable<ReactionSegment2D>
     {
         public ReactionSegment2D(ReactionNormalLoad2D normalLoad, ReactionShearLoad2D shearLoad)
         {
@@ -35,5 +35,13 @@ namespace Domain.Rotation2D.Reactions
         public LineSegment2D GetLineSegment() => NormalLoad.GetLineSegment();
 
         public bool HasCapacity() => NormalLoad.HasCapacity() && (ShearLoad?.HasCapacity() ?? true);
+
+        public Point2D GetStartPoint() => NormalLoad.GetStartPoint();
+
+        public Point2D GetEndPoint() => NormalLoad.GetEndPoint();
+
+        public ReactionSegment2D DeepCopy() => new ReactionSegment2D(NormalLoad.DeepCopy(), ShearLoad?.DeepCopy());
+
+        public ReactionSegment2D ShallowCopy() => (ReactionSegment2D)MemberwiseClone();
     }
 }

@@ -27,7 +27,7 @@ namespace Domain.Rotation2D.Reactions
     /// load is held as a constant per unit length and checked against connection limits, the
     /// concrete upper limit and friction from the matching normal load.
     /// </summary>
-    public class ReactionShearLoad2D : IReaction<ReactionShearLoad2D>
+    public class ReactionShearLoad2D : IReaction<ReactionShearLoad2D>, global::Common.FileManagement.ICloneable<ReactionShearLoad2D>
     {
         private readonly IDecimalSettings decimalSettings;
 

@@ -113,7 +113,7 @@ namespace WelveTia.Services.Loads.Builder
             }
             var combinedLoad = new CombinedLoad(buildingSelector.ReactionInformationObject.AllNormalEdgeConnectionReaction,
                                                 buildingSelector.ReactionInformationObject.AllShearEdgeConnectionReactions,
-                                                decimalSettings: 2);
+                                                decimalTolerance: 2);
 
             // Sorting by start X, then end Y, gives the report tables a stable order; equal keys
             // keep the combined-load order.

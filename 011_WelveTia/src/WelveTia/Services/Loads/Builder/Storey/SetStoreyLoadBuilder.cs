@@ -63,7 +63,7 @@ namespace WelveTia.Services.Loads.Builder.Storey
 
             var combinedLoad = new CombinedLoad(buildingSelector.ReactionInformationObject.AllNormalEdgeConnectionReaction,
                                                 buildingSelector.ReactionInformationObject.AllShearEdgeConnectionReactions,
-                                                decimalSettings: 2);
+                                                decimalTolerance: 2);
 
             // Sorted by start X, then end Y, the same as the wall builder, so both tables come out
             // in matching order.
