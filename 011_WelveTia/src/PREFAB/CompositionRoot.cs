@@ -68,6 +68,16 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCaseConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCaseConverterService>();
             IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCombinationConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCombinationConverterService>();
 
+            // Export of the project as StruXML (J4).
+            IoC.Kernel.Bind<global::Domain.Services.Paths.IPathService>().To<Implementations.Domain.Services.Paths.PathService>();
+            // StruXMLExport rebinds the export strategy at run time; the plane export is the default.
+            IoC.Kernel.Bind<StruXML.ExportFormat.IAddEdgeConnectionsStruXMLExport>().To<StruXML.ExportFormat.PlaneExport.AddEdgeConnectionsStruXMLExport>();
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLBuilder>().To<StruXML.StruXMLBuilder>();
+            IoC.Kernel.Bind<global::Domain.Services.Element.IElementJoinedMarkService>().To<WelveTia.Services.Element.ElementJoinedMarkService>();
+            IoC.Kernel.Bind<global::Domain.Services.Building.IBuildingService>().To<global::Domain.Services.Building.BuildingServiceService>();
+            // The builder and its sub-builders write into one document, which SetPath starts anew.
+            IoC.Kernel.Rebind<IFluentStruXML>().To<FluentStruXML>().InSingletonScope();
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();
