@@ -4,6 +4,7 @@ using System.Linq;
 using Common;
 using Common.Extensions;
 using Common.ExtensionMethods;
+using Common.ExtensionMethods.Geometry;
 using Common.Geometry;
 using Common.Interfaces.Geometry;
 using Common.Math.Comparer;

@@ -105,7 +105,7 @@ namespace WelveTia.Items.Reactions
             return new PointResultsShell
             {
                 Bars = barElements.ToList(),
-                ConnectedShell = shellElements,
+                ConnectedShell = shellElements.ToList(),
                 Force = pointForce,
                 Moment = pointMoment,
                 LoadCombinationGuid = barShellResult.LoadCombinationGuid,
