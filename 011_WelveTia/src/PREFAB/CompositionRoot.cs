@@ -78,6 +78,19 @@ namespace PREFAB
             // The builder and its sub-builders write into one document, which SetPath starts anew.
             IoC.Kernel.Rebind<IFluentStruXML>().To<FluentStruXML>().InSingletonScope();
 
+            // Export to Excel (J5).
+            IoC.Kernel.Bind<global::Domain.Services.Excel.IExcelBuilder>().To<WelveTia.Excel.ExcelBuilder>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.Truss.ITrussForce>().To<WelveTia.Services.Bars.TrussForce>();
+            IoC.Kernel.Bind<global::Common.Geometry.Common.IPlaneManager>().To<global::Common.Geometry.PlaneManager>();
+            IoC.Kernel.Bind<global::Domain.Services.Element.IElementService>().To<Services.Element.ElementService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.IMaterialService>().To<WelveTia.Services.Material.MaterialService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.CrossLaminatedTimber.ICrossLaminatedTimberService>().To<Services.Material.CrossLaminatedTimber.CrossLaminatedTimberService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.OrthotropicShell.IOrthotropicShellService>().To<Services.Material.OrthotropicShell.OrthotropicShellService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.Concrete.IConcretePartialCoefficient>().To<Services.Material.ConcretePartialCoefficient>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.Concrete.IConcreteDesignValues>().To<WelveTia.Services.Material.ConcreteDesignValues>();
+            IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationService>().To<WelveTia.Implementations.Domain.Services.LoadCombinations.LoadCombinationService>();
+            IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionManager>();
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();

@@ -220,7 +220,7 @@ namespace WelveTia.Excel
             xl.Fill.BackgroundColor = XLColor.FromTheme(XLThemeColor.Accent1);
             xl.Font.FontColor = XLColor.White;
 
-            var title = workBook.NamedRanges.NamedRange("Titles");
+            workBook.NamedRanges.TryGetValue("Titles", out var title);
             if (title != null)
             {
                 title.Ranges.Style = xl;
