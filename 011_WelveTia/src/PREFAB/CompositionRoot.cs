@@ -57,6 +57,40 @@ namespace PREFAB
             IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>();
             IoC.Kernel.Bind<IOpenAfterPrintSettings>().To<OpenAfterPrintSettings>();
 
+            // The project held in memory: every import fills the unit of work, every save reads it.
+            IoC.Kernel.Bind<global::Domain.File.IO.IDatabasePrefabSettings>().To<WelveTia.Implementations.Domain.File.IO.Dimension.DatabasePrefabSettings>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.PrefabSettings.IPrefabSettingsRepository>().To<Implementations.Domain.UnitOfWork.Repositories.PrefabSettingsRepository>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.IElementRepository>().ToMethod(ctx => new WelveTia.Implementations.Domain.UnitOfWork.Repositories.ElementRepository(new System.Collections.Generic.List<global::Domain.Models.Dimension.ElementDefinition.IElement>()));
+            IoC.Kernel.Bind<global::Domain.UnitOfWork.IUnitOfWork>().To<WelveTia.Implementations.Domain.UnitOfWork.UnitOfWork>().InSingletonScope();
+
+            // The analysis model read from a .struxml file and the converters that turn it into the project (J2).
+            IoC.Kernel.Bind<global::Domain.File.IO.IDatabaseStruXML>().To<Implementations.Domain.File.IO.StruXML.DatabaseStruXML>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCaseConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCaseConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCombinationConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCombinationConverterService>();
+
+            // Export of the project as StruXML (J4).
+            IoC.Kernel.Bind<global::Domain.Services.Paths.IPathService>().To<Implementations.Domain.Services.Paths.PathService>();
+            // StruXMLExport rebinds the export strategy at run time; the plane export is the default.
+            IoC.Kernel.Bind<StruXML.ExportFormat.IAddEdgeConnectionsStruXMLExport>().To<StruXML.ExportFormat.PlaneExport.AddEdgeConnectionsStruXMLExport>();
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLBuilder>().To<StruXML.StruXMLBuilder>();
+            IoC.Kernel.Bind<global::Domain.Services.Element.IElementJoinedMarkService>().To<WelveTia.Services.Element.ElementJoinedMarkService>();
+            IoC.Kernel.Bind<global::Domain.Services.Building.IBuildingService>().To<global::Domain.Services.Building.BuildingServiceService>();
+            // The builder and its sub-builders write into one document, which SetPath starts anew.
+            IoC.Kernel.Rebind<IFluentStruXML>().To<FluentStruXML>().InSingletonScope();
+
+            // Export to Excel (J5).
+            IoC.Kernel.Bind<global::Domain.Services.Excel.IExcelBuilder>().To<WelveTia.Excel.ExcelBuilder>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.Truss.ITrussForce>().To<WelveTia.Services.Bars.TrussForce>();
+            IoC.Kernel.Bind<global::Common.Geometry.Common.IPlaneManager>().To<global::Common.Geometry.PlaneManager>();
+            IoC.Kernel.Bind<global::Domain.Services.Element.IElementService>().To<Services.Element.ElementService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.IMaterialService>().To<WelveTia.Services.Material.MaterialService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.CrossLaminatedTimber.ICrossLaminatedTimberService>().To<Services.Material.CrossLaminatedTimber.CrossLaminatedTimberService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.OrthotropicShell.IOrthotropicShellService>().To<Services.Material.OrthotropicShell.OrthotropicShellService>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.Concrete.IConcretePartialCoefficient>().To<Services.Material.ConcretePartialCoefficient>();
+            IoC.Kernel.Bind<global::Domain.Services.Material.Concrete.IConcreteDesignValues>().To<WelveTia.Services.Material.ConcreteDesignValues>();
+            IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationService>().To<WelveTia.Implementations.Domain.Services.LoadCombinations.LoadCombinationService>();
+            IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionManager>();
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();

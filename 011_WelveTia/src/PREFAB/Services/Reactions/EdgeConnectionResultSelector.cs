@@ -17,6 +17,7 @@ using System.Linq;
 using System.Numerics;
 using Domain.DataTransferObject.Enums;
 using Line = Common.Geometry.Line;
+using Plane = Common.Geometry.Plane;
 
 
 namespace PREFAB.Services.Reactions
@@ -69,7 +70,7 @@ namespace PREFAB.Services.Reactions
         /// </summary>
         public IEnumerable<DimensionResult3D> GetElementLoads(IElementDefinition<ICoverMark> element)
         {
-            if (element.Mark.Type == ElementType.Panel)
+            if (element.Mark.Type == ElementType.ProfiledPlate)
             {
                 var mark = element.CastMark<IPanelMark>();
                 return PanelResults(new ElementDefinition<IPanelMark>(unitOfWork)

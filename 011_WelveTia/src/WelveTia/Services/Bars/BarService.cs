@@ -4,7 +4,6 @@ using Common.FileManagement;
 using Common.Geometry;
 using Common.Geometry.Builder;
 using Common.Geometry.LineRayCalculations;
-using DataStructure.DataStructures;
 using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.GeometryParts;
 using Domain.DataTransferObject.Loads.LineLoad;
@@ -100,7 +99,7 @@ namespace WelveTia.Services.Bars
                         // points along negative global Z.
                         selfLoads.Add(new LineLoad3D
                         {
-                            LoadType = LoadType.SelfLoad,
+                            LoadType = LoadType.Force,
                             LoadCaseGuid = lc.Guid,
                             Start = lineSegment.Point1,
                             End = lineSegment.Point2,

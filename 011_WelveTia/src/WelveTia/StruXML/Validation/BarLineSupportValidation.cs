@@ -7,7 +7,6 @@ using Domain.UnitOfWork;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices.WindowsRuntime;
 using System.Text;
 
 namespace WelveTia.StruXML.Validation {
@@ -37,7 +36,7 @@ namespace WelveTia.StruXML.Validation {
 
                 // Ordinary bars fail on any intersection with a line support within the default
                 // tolerance.
-                if (barDefinition.Mark.Type != Domain.DataTransferObject.Enums.ElementType.LineSupport) {
+                if (barDefinition.Mark.Type != Domain.DataTransferObject.Enums.ElementType.RebarAnchorage) {
                     foreach (var lineSupport in lineSupports) {
                         if (lineSupport.Get3DLineSegment().IsIntersecting(barLineSegment3D).ToleranceDefault()) {
                             lineSupportGuids.Add(lineSupport.Guid);

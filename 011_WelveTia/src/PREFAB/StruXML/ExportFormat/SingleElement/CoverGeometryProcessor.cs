@@ -1,6 +1,7 @@
 using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Domain.Converter;
+using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.LoadCase;
 using Domain.Models.Dimension.Mark.Covers;
@@ -151,7 +152,7 @@ namespace PREFAB.StruXML.ExportFormat.SingleElement {
                             End = keyValuePair.Key.Point2,
                             StartValue = lineValue,
                             EndValue = lineValue,
-                            LoadType = Domain.DataTransferObject.Enums.LoadType.Permanent,
+                            LoadType = Domain.DataTransferObject.Enums.LoadType.Force,
                             Direction = new Point3D(0, 0, -1)
                         });
                     }
