@@ -54,7 +54,6 @@ namespace PREFAB
             IoC.Kernel.Bind<ILoadAdjustmentErrorReporter>().To<LoadAdjustmentErrorReporter>();
             IoC.Kernel.Bind<ILineLoadAdjustmentService>().To<Implementations.Converter.StruXML.Loads.LineLoadAdjustmentService>();
             IoC.Kernel.Bind<IPointLoadAdjustmentService>().To<PointLoadAdjustmentService>();
-            IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>();
             IoC.Kernel.Bind<IOpenAfterPrintSettings>().To<OpenAfterPrintSettings>();
 
             // The project held in memory: every import fills the unit of work, every save reads it.
@@ -76,7 +75,7 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Services.Element.IElementJoinedMarkService>().To<WelveTia.Services.Element.ElementJoinedMarkService>();
             IoC.Kernel.Bind<global::Domain.Services.Building.IBuildingService>().To<global::Domain.Services.Building.BuildingServiceService>();
             // The builder and its sub-builders write into one document, which SetPath starts anew.
-            IoC.Kernel.Rebind<IFluentStruXML>().To<FluentStruXML>().InSingletonScope();
+            IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>().InSingletonScope();
 
             // Export to Excel (J5).
             IoC.Kernel.Bind<global::Domain.Services.Excel.IExcelBuilder>().To<WelveTia.Excel.ExcelBuilder>();
