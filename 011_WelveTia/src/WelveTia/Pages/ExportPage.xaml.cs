@@ -2,7 +2,6 @@ using Common.InversionOfControl.Base;
 using WelveTia.ViewModels.Pages;
 using System.Windows;
 using System.Windows.Controls;
-using ButtonAction = PREFAB.Static.ButtonAction;
 
 namespace WelveTia.Pages;
 

@@ -56,7 +56,7 @@ namespace WelveTia.Print {
         private readonly PdfSections pdfSections;
         private readonly PdfEdgeConnectionsTable pdfEdgeConnectionsTable;
         private readonly PdfEdgeConnectionsTableOfContent pdfEdgeConnectionsTableOfContent;
-        private readonly TableOfContent tableOfContent;
+        private readonly TableOfContent.TableOfContent tableOfContent;
         private readonly FileSpecification fileSpecification;
         private readonly CompanyInformation companyInformation;
         private readonly IElementService elementService;
@@ -73,7 +73,7 @@ namespace WelveTia.Print {
         private readonly EdgeConnectionService edgeConnectionService;
 
 
-        public Printer(IPdfBuilder pdfBuilder, IStruXMLExport struXMLExport, IPrintTimeEstimation printTimeEstimation, IFileLocations fileLocations, ILoadCombinationService loadCombinationService, PdfSections pdfSections, PdfEdgeConnectionsTable pdfEdgeConnectionsTable, PdfEdgeConnectionsTableOfContent pdfEdgeConnectionsTableOfContent, TableOfContent tableOfContent, FileSpecification fileSpecification, CompanyInformation companyInformation, IElementService elementService, PdfPlanes createPlanes, PdfLoadCombinationInformation pdfLoadCombinationInformation, PdfStructureEquilibrium pdfStructureEquilibrium, PrintFloorPlans printFloorPlans, IUnitOfWork unitOfWork, PdfBarResultCharts barResultCharts, StudentLicenseWatermark studentLicenseWatermark, IBuildingSelector buildingSelector, IElementJoinedMarkService elementJoinedMarkService, EdgeConnectionColorService edgeConnectionColorService, EdgeConnectionService edgeConnectionService) {
+        public Printer(IPdfBuilder pdfBuilder, IStruXMLExport struXMLExport, IPrintTimeEstimation printTimeEstimation, IFileLocations fileLocations, ILoadCombinationService loadCombinationService, PdfSections pdfSections, PdfEdgeConnectionsTable pdfEdgeConnectionsTable, PdfEdgeConnectionsTableOfContent pdfEdgeConnectionsTableOfContent, TableOfContent.TableOfContent tableOfContent, FileSpecification fileSpecification, CompanyInformation companyInformation, IElementService elementService, PdfPlanes createPlanes, PdfLoadCombinationInformation pdfLoadCombinationInformation, PdfStructureEquilibrium pdfStructureEquilibrium, PrintFloorPlans printFloorPlans, IUnitOfWork unitOfWork, PdfBarResultCharts barResultCharts, StudentLicenseWatermark studentLicenseWatermark, IBuildingSelector buildingSelector, IElementJoinedMarkService elementJoinedMarkService, EdgeConnectionColorService edgeConnectionColorService, EdgeConnectionService edgeConnectionService) {
             this.pdfBuilder = pdfBuilder;
             this.struXMLExport = struXMLExport;
             this.printTimeEstimation = printTimeEstimation;

@@ -5,6 +5,7 @@ using FluentPDF.Common;
 using FluentPDF.File;
 using FluentPDF.Table.Column;
 using FluentPDF.Table.Layer;
+using FluentPDF.Table.Interface;
 
 namespace PREFAB.Print.Tables
 {

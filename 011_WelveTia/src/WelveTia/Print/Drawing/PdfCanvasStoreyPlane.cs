@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using PREFAB.Print.Drawing.Storey;
+using PdfCanvasDimensionLines = PREFAB.Print.Drawing.Storey.PdfCanvasDimensionLines;
 using PREFAB.Print.Drawing.Object;
 using WelveTia.Print;
 using WelveTia.Print.Drawing.Icons;

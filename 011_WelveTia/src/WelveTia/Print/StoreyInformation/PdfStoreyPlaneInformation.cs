@@ -14,7 +14,6 @@ using FluentPDF.File;
 using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.StoreyInformation.Text;
 using WelveTia.Print.StoreyReactionInformation;
-using PdfConstants = FluentPDF.Utils.Constants;
 
 namespace WelveTia.Print.StoreyInformation
 {

@@ -9,7 +9,6 @@ using FluentPDF.Enum;
 using FluentPDF.File;
 using WelveTia.Print.Page;
 using WelveTia.Print.Tables;
-using PdfConstants = FluentPDF.Utils.Constants;
 
 namespace WelveTia.Print.StoreyReactionInformation
 {

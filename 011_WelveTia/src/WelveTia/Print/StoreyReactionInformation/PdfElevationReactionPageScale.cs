@@ -6,7 +6,6 @@ using WelveTia.Print.Tables;
 using Domain.Models;
 using Domain.Services.Element;
 using Domain.Services.Geometry;
-using PdfConstants = FluentPDF.Utils.Constants;
 
 namespace WelveTia.Print.StoreyReactionInformation
 {

@@ -23,7 +23,7 @@ namespace PREFAB.Print.Drawing.Storey
     /// Draws chained dimension lines between the added points along each grid line, and between
     /// neighbouring parallel grid lines at the edge of the building outline.
     /// </summary>
-    public class PdfCanvasDimensionLines : ILayerBuilder<PdfCanvasDimensionLines>, IOffsetBuilder<PdfCanvasDimensionLines>, IClear<PdfCanvasDimensionLines>
+    public class PdfCanvasDimensionLines : ILayerBuilder<PdfCanvasDimensionLines>, Common.Interfaces.Geometry.IOffsetBuilder<PdfCanvasDimensionLines>, IClear<PdfCanvasDimensionLines>
     {
         private readonly IPdfBuilder pdfBuilder;
         private readonly IUnitOfWork unitOfWork;

@@ -19,6 +19,7 @@ namespace PREFAB.Print.Tables.EdgeConnections {
     using FluentPDF.Table.Column;
     using FluentPDF.Table.HorizontalLine;
     using FluentPDF.Table.Layer;
+    using FluentPDF.Table.Interface;
     using PREFAB.Print.Tables.Bars.TableOfContent;
     using PREFAB.Print.EdgeConnections;
 

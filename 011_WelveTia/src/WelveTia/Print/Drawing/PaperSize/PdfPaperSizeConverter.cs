@@ -5,6 +5,8 @@ using FluentPDF.Enum;
 
 namespace WelveTia.Print.Drawing.PaperSize
 {
+    using PaperSize = FluentPDF.Enum.PaperSize;
+
     /// <summary>
     /// Maps the domain drawing paper size to the PDF library enum and to its dimensions.
     /// </summary>

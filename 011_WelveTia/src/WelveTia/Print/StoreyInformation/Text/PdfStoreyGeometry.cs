@@ -4,7 +4,6 @@ using Common.Language.Geometry;
 using Domain.Services.Selector;
 using FluentPDF.Enum;
 using FluentPDF.File;
-using PdfConstants = FluentPDF.Utils.Constants;
 
 
 namespace WelveTia.Print.StoreyInformation.Text

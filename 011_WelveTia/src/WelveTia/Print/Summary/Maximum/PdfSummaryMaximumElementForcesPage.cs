@@ -15,7 +15,6 @@ using Common.ExtensionMethods;
 using Domain.Language.Printing;
 using Domain.Services;
 using FluentPDF.Breaking.NewPage;
-using PdfConstants = FluentPDF.Utils.Constants;
 
 namespace WelveTia.Print.Summary.Maximum
 {

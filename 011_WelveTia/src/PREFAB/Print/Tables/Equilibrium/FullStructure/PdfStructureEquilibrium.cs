@@ -7,11 +7,7 @@ using WelveTia.Print.Equilibrium.FullStructure.Tables;
 using WelveTia.Print.Equilibrium.FullStructure.Tables.LoadCombination;
 using WelveTia.Print.Equilibrium.FullStructure.Tables.Loads;
 using WelveTia.Print.Equilibrium.FullStructure.Tables.Supports;
-using Results.LoadCombinationResultCount;
 using FluentPDF.Table;
-using Results.Save;
-using Results.Save.EquilibriumCalculationPdf;
-using Results.Save.EquilibriumCalculationPdf.Abstract;
 using Common.ExtensionMethods;
 
 namespace PREFAB.Print.Tables.Equilibrium.FullStructure

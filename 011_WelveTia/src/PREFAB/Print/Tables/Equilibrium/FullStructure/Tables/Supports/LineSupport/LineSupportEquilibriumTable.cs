@@ -7,10 +7,6 @@ using FluentPDF.Table;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.HorizontalLine;
 using WelveTia.Services.Supports.Objects;
-using Results.ResultsContainer.Support;
-using Results.Save.EquilibriumCalculationPdf;
-using Results.SupportResults;
-using Results.SupportResults.Objects;
 
 namespace PREFAB.Print.Tables.Equilibrium.FullStructure.Tables.Supports.LineSupport
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Domain.Models.Dimension.Loads;
+using FluentPDF;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using JetBrains.Annotations;
