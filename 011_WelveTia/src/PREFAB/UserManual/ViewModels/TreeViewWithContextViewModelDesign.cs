@@ -95,7 +95,7 @@ namespace PREFAB.UserManual.ViewModels
                 Header = "Section1_1",
                 Icon = new IconViewModel(PackIconFontAwesomeKind.TachometerAltSolid)
                 {
-                    Color = Common.Enum.Color.Default
+                    Color = Common.Enum.Color.Unknown
                 }
             };
             var designViewModel21 = new TreeViewSubLevelViewModel
@@ -103,7 +103,7 @@ namespace PREFAB.UserManual.ViewModels
                 Header = "Section2_1",
                 Icon = new IconViewModel(PackIconFontAwesomeKind.TableSolid)
                 {
-                    Color = Common.Enum.Color.Default
+                    Color = Common.Enum.Color.Unknown
                 }
             };
             var designViewModel31 = new TreeViewSubLevelViewModel
@@ -111,7 +111,7 @@ namespace PREFAB.UserManual.ViewModels
                 Header = "Section3_1",
                 Icon = new IconViewModel(PackIconFontAwesomeKind.AmbulanceSolid)
                 {
-                    Color = Common.Enum.Color.Default
+                    Color = Common.Enum.Color.Unknown
                 }
             };
             // designViewModel21 is typed as the subclass, so this second Add uses its hiding

@@ -23,22 +23,22 @@ namespace PREFAB.ViewModels.LoadCombination
 
             // The call order fixes the group order. A type with no combinations gets no group.
             AddType(loadCombinationViewModels,
-                LoadCombinationType.SLSCharacteristic);
+                LoadCombinationType.Characteristic);
 
             AddType(loadCombinationViewModels,
-                LoadCombinationType.SLSFrequent);
+                LoadCombinationType.Frequent);
             
             AddType(loadCombinationViewModels,
-                LoadCombinationType.SLSQuasiPermanent);
+                LoadCombinationType.QuasiPermanent);
 
             AddType(loadCombinationViewModels,
-                LoadCombinationType.ULS);
+                LoadCombinationType.Ultimate);
 
             AddType(loadCombinationViewModels,
-                LoadCombinationType.ACCIDENTAL);
+                LoadCombinationType.Accident);
 
             AddType(loadCombinationViewModels,
-                LoadCombinationType.SEISMIC);
+                LoadCombinationType.AccidentSeismic);
 
             // The flag starts false, so this sets Print to false on every active combination at
             // construction.

@@ -36,7 +36,7 @@ namespace WelveTia.ExtensionMethods.Load
                     // maximum is 7.
                     maxLoad = Math.Max(parallelIntersections.Select(parallelIntersection => load.LoadSegment
                                                                                                  .GetLoadAtPoint(
-                                                                                                     parallelIntersection))
+                                                                                                     parallelIntersection, 2))
                                                             .Concat(new[] { maxLoad }).Max(), maxLoad);
                 }
             }
@@ -71,7 +71,7 @@ namespace WelveTia.ExtensionMethods.Load
                     // 4.
                     double segmentMinimum = parallelIntersections.Select(parallelIntersection => load.LoadSegment
                                                                                                      .GetLoadAtPoint(
-                                                                                                         parallelIntersection))
+                                                                                                         parallelIntersection, 2))
                                                                  .Min();
                     minLoad = minLoad.HasValue ? Math.Min(minLoad.Value, segmentMinimum) : segmentMinimum;
                 }

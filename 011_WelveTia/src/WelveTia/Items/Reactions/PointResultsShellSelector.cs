@@ -44,7 +44,7 @@ namespace WelveTia.Items.Reactions
 
             PointLoad pointForce = new PointLoad()
             {
-                LoadType = Domain.DataTransferObject.Enums.LoadType.PointForce,
+                LoadType = Domain.DataTransferObject.Enums.LoadType.Force,
                 Placement = point,
                 Value = forceDirection.GetLength(),
                 Direction = forceDirection.ConvertToUnitVector()
@@ -52,7 +52,7 @@ namespace WelveTia.Items.Reactions
 
             PointLoad pointMoment = new PointLoad()
             {
-                LoadType = Domain.DataTransferObject.Enums.LoadType.PointMoment,
+                LoadType = Domain.DataTransferObject.Enums.LoadType.Moment,
                 Placement = point,
                 Value = momentDirection.GetLength(),
                 Direction = momentDirection.ConvertToUnitVector()
@@ -63,7 +63,7 @@ namespace WelveTia.Items.Reactions
             IEnumerable<System.Guid> markGuids = unitOfWork.ElementRepository.Get(barShellResult.BarGuids).Select(x => x.MarkGuid);
 
             IEnumerable<IElementDefinition<Domain.Models.Dimension.Mark.Bars.IBarLocationMark>> barElements = elementJoinedMarkService.SelectBarElements(markGuids);
-            IList<IElementDefinition<Domain.Models.Dimension.Mark.Covers.ICoverMark>> shellElements = elementJoinedMarkService.GetFEMShellElements(barShellResult.BarGuids).ToList();
+            List<IElementDefinition<Domain.Models.Dimension.Mark.Covers.ICoverMark>> shellElements = elementJoinedMarkService.GetFEMShellElements(barShellResult.BarGuids).ToList();
 
             // A single bar whose only FEM shell is the result's own shell gives no reaction
             // between separate elements, so it yields null.

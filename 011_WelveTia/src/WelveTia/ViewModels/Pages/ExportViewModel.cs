@@ -65,8 +65,8 @@ namespace WelveTia.ViewModels.Pages
         //object
         private LoadCombinationTypeViewModel loadCombinationTypeViewModel;
         //enums
-        private ExportStruXMLEnum selectedExportStruXML = ExportStruXMLEnum.Geometry;
-        private ExportExcelEnum selectedExportExcel = ExportExcelEnum.Results;
+        private ExportStruXMLEnum selectedExportStruXML = ExportStruXMLEnum.Reactions;
+        private ExportExcelEnum selectedExportExcel = ExportExcelEnum.ShellsEdgeConnectionsResult;
 
         /// <summary>
         /// The builder is called once here, so the load combination view model lives as long as
@@ -114,8 +114,8 @@ namespace WelveTia.ViewModels.Pages
             // cannot await. The locked-format button is hidden for Education and PreUniversity
             // licenses and whenever the project is open in viewer mode. The button starts visible,
             // so only these cases turn it off.
-            if (licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Education).Result ||
-                licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.PreUniversity).Result ||
+            if (licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Educational).Result ||
+                licenseSystemAccessor.Current.HasActiveLicenseAsync(LicenseType.Educational).Result ||
                 defaultProjectInformationRepository.GetIsInViewerMode()) {
                 IsLockedFormatButtonVisible = false;
             }
@@ -332,11 +332,11 @@ namespace WelveTia.ViewModels.Pages
         {
             new ComboBoxEnumViewModel
             {
-                Name = defaultLanguage.Results.UppercaseFirst(), Enum = ExportExcelEnum.Results
+                Name = defaultLanguage.Results.UppercaseFirst(), Enum = ExportExcelEnum.ShellsEdgeConnectionsResult
             },
             new ComboBoxEnumViewModel
             {
-                Name = geometryLanguage.Geometry.UppercaseFirst(), Enum = ExportExcelEnum.Geometry
+                Name = geometryLanguage.Geometry.UppercaseFirst(), Enum = ExportExcelEnum.ShellGeometry
             }
         };
 
@@ -424,27 +424,27 @@ namespace WelveTia.ViewModels.Pages
             // per plane, and whether the vertical or non-vertical edge connections are written.
             // Walls use Vertical and plates use NonVertical.
             switch (SelectedExportStruXML) {
-                case ExportStruXMLEnum.Geometry:
+                case ExportStruXMLEnum.Reactions:
                     // The Geometry value is labelled Reactions in the option list and writes all
                     // support reactions to the chosen file.
                     struXMLConverter.SetPath(path).Reactions().AllReactions();
                     break;
-                case ExportStruXMLEnum.WallsElement:
+                case ExportStruXMLEnum.VerticalShellsEdgeConnectionsResult:
                     // IStruXMLExport is resolved from the container on every export. Its
                     // preparation step runs before the converter is given the path and writes the
                     // file, so this order must be kept.
                     IoC.Get<IStruXMLExport>().DispersedShellElement();
                     struXMLConverter.SetPath(path).ShellsEdgeConnectionsResult().Vertical();
                     break;
-                case ExportStruXMLEnum.WallsElevation:
+                case ExportStruXMLEnum.VerticalShellsEdgeConnectionsResultElevation:
                     IoC.Get<IStruXMLExport>().Plane();
                     struXMLConverter.SetPath(path).ShellsEdgeConnectionsResult().Vertical();
                     break;
-                case ExportStruXMLEnum.PlatesElement:
+                case ExportStruXMLEnum.OtherShellsEdgeConnectionsResult:
                     IoC.Get<IStruXMLExport>().DispersedShellElement();
                     struXMLConverter.SetPath(path).ShellsEdgeConnectionsResult().NonVertical();
                     break;
-                case ExportStruXMLEnum.PlatesPlane:
+                case ExportStruXMLEnum.OtherShellsEdgeConnectionsResultPlane:
                     IoC.Get<IStruXMLExport>().Plane();
                     struXMLConverter.SetPath(path).ShellsEdgeConnectionsResult().NonVertical();
                     break;
@@ -474,12 +474,12 @@ namespace WelveTia.ViewModels.Pages
             // Any value added to ExportExcelEnum needs a case here and an entry in
             // ExportExcelOptions, or the export throws after the file dialog.
             switch (SelectedExportExcel) {
-                case ExportExcelEnum.Geometry:
+                case ExportExcelEnum.ShellGeometry:
                     // Every element in the project is passed, identified by its guid. An empty
                     // project passes an empty set to the builder.
                     excelBuilder.SetFilePath(path).BuildExcelGeometry(unitOfWork.ElementRepository.GetAllGuids());
                     break;
-                case ExportExcelEnum.Results:
+                case ExportExcelEnum.ShellsEdgeConnectionsResult:
                     excelBuilder.SetFilePath(path).BuildExcelResults(unitOfWork.ElementRepository.GetAllGuids());
                     break;
                 default:
@@ -501,27 +501,27 @@ namespace WelveTia.ViewModels.Pages
              new ComboBoxEnumViewModel()
              {
                         Name = Reactions(),
-                        Enum = ExportStruXMLEnum.Geometry
+                        Enum = ExportStruXMLEnum.Reactions
              },
              new ComboBoxEnumViewModel()
              {
                         Name = elementTypesLanguage.Walls.UppercaseFirst() + " - " + elementTypesLanguage.Element.UppercaseFirst(),
-                        Enum = ExportStruXMLEnum.WallsElement
+                        Enum = ExportStruXMLEnum.VerticalShellsEdgeConnectionsResult
              },
              new ComboBoxEnumViewModel()
              {
                         Name = elementTypesLanguage.Walls.UppercaseFirst() + " - " + architectureLanguage.Elevation.UppercaseFirst(),
-                        Enum = ExportStruXMLEnum.WallsElevation
+                        Enum = ExportStruXMLEnum.VerticalShellsEdgeConnectionsResultElevation
              },
              new ComboBoxEnumViewModel()
              {
                         Name = elementTypesLanguage.Plates.UppercaseFirst() + " - " + elementTypesLanguage.Element.UppercaseFirst(),
-                        Enum = ExportStruXMLEnum.PlatesElement
+                        Enum = ExportStruXMLEnum.OtherShellsEdgeConnectionsResult
              },
              new ComboBoxEnumViewModel()
              {
                         Name = elementTypesLanguage.Plates.UppercaseFirst() + " - " + geometryLanguage.Plane.UppercaseFirst(),
-                        Enum = ExportStruXMLEnum.PlatesPlane
+                        Enum = ExportStruXMLEnum.OtherShellsEdgeConnectionsResultPlane
              }
          };
         }
@@ -531,7 +531,7 @@ namespace WelveTia.ViewModels.Pages
             var x = mechanicsLanguage.Reactions.UppercaseFirst();
             // The reactions label gets a Beta suffix only when the project uses the experimental
             // method. The dialog title for this option therefore carries the suffix as well.
-            return unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.Experimental
+            return unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.PrefabPlasticRedistribution
                 ? x + " (Beta)"
                 : x;
         }

@@ -11,7 +11,7 @@ namespace PREFAB.UserManual.Builder.Items
     /// <summary>
     /// Builds one picture for the manual and adds it to the parent's item list on Build.
     /// </summary>
-    public class XamlImageBuilder : ISizeBuilder<IPathBuilder<IBuilder<IUserManualBuilder>>>
+    public class XamlImageBuilder : ISizeBuilder<IPathBuilder<IBuilder<IUserManualBuilder>>>, IHeightBuilder<IPathBuilder<IBuilder<IUserManualBuilder>>>, IPathBuilder<IBuilder<IUserManualBuilder>>, IBuilder<IUserManualBuilder>
     {
         private readonly UserManualBuilder userManualBuilder;
         private readonly SlideShowImage slideShowImage;

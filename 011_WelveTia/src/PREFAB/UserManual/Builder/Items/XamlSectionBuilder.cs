@@ -54,7 +54,7 @@ namespace PREFAB.UserManual.Builder.Items
         /// </summary>
         public IBuilder<IUserManualBuilder> SetIcon(IIconViewModel icon)
         {
-            icon.Color = Color.Primary;
+            icon.Color = Color.PribeDexColor;
             xamlSectionViewModel.Icon = icon;
             return this;
         }

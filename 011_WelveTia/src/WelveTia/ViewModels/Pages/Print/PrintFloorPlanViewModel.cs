@@ -227,7 +227,7 @@ namespace WelveTia.ViewModels.Pages.Print {
         /// item identity.
         /// </summary>
         public IEnumerable<ComboBoxEnumViewModel> LineLoadStyleSetting => new List<ComboBoxEnumViewModel> {
-            new ComboBoxEnumViewModel { Name = printingLanguage.LineLoadIntensitySetting, Enum = FloorPlanLineLoadStyle.Force },
+            new ComboBoxEnumViewModel { Name = printingLanguage.LineLoadIntensitySetting, Enum = FloorPlanLineLoadStyle.Intensity },
             new ComboBoxEnumViewModel { Name = printingLanguage.LineLoadGraphSetting, Enum = FloorPlanLineLoadStyle.Graph }
         };
         /// <summary>

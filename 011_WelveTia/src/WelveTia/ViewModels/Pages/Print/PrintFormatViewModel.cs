@@ -36,7 +36,7 @@ namespace WelveTia.ViewModels.Pages.Print
 			this.unitOfWork = unitOfWork;
 			// Any stored format other than A4 counts as print-friendly, so only A4 starts the
 			// switch off.
-			this.isPrintFriendlyFormat = this.unitOfWork.PrintSettingsRepository.GetPrintFormat() != PrintFormat.A4;
+			this.isPrintFriendlyFormat = this.unitOfWork.PrintSettingsRepository.GetPrintFormat() != PrintFormat.FullSizeFormat;
 
 			// Called once here so the page bindings and the icon state match the stored format
 			// before the page is shown; this also writes the format back to the repository.
@@ -109,12 +109,12 @@ namespace WelveTia.ViewModels.Pages.Print
 					// The Name and ToolTip text here and in the next entry are paired with enum
 					// values by the names as they stand; changing either pairing changes what the
 					// user sees for that value.
-					Name = this.printingLanguage.BestFittedSmallestPaperSize, Enum = PaperOrientation.BestFitted,
+					Name = this.printingLanguage.BestFittedSmallestPaperSize, Enum = PaperOrientation.BestFittedSmallestPaperSize,
 					ToolTip = this.printingLanguage.BestFitToolTip
 				},
 				new ComboBoxEnumViewModel
 				{
-					Name = this.printingLanguage.PaperOrientationBestFitted, Enum = PaperOrientation.SmallestSpaceUsage,
+					Name = this.printingLanguage.PaperOrientationBestFitted, Enum = PaperOrientation.PaperOrientationBestFitted,
 					ToolTip = this.printingLanguage.BestOrientation
 				},
 				new ComboBoxEnumViewModel
@@ -167,8 +167,8 @@ namespace WelveTia.ViewModels.Pages.Print
 		{
 			if (!this.isPrintFriendlyFormat)
 			{
-				// Switch off stores A4 and binds the page-scale page types.
-				this.unitOfWork.PrintSettingsRepository.SetPrintFormat(PrintFormat.A4);
+				// Switch off stores the full-size format and binds the page-scale page types.
+				this.unitOfWork.PrintSettingsRepository.SetPrintFormat(PrintFormat.FullSizeFormat);
 
 				IoC.Kernel.Rebind<IPdfSummary>().To<PdfSummaryPageScale>();
 				IoC.Kernel.Rebind<IPdfFloorPlans>().To<PdfFloorPlanPageScale>();
@@ -177,8 +177,8 @@ namespace WelveTia.ViewModels.Pages.Print
 			}
 			else
 			{
-				// Switch on stores PrintFriendly and binds the A4 page types.
-				this.unitOfWork.PrintSettingsRepository.SetPrintFormat(PrintFormat.PrintFriendly);
+				// Switch on stores the A4 format and binds the A4 page types.
+				this.unitOfWork.PrintSettingsRepository.SetPrintFormat(PrintFormat.A4Format);
 
 				IoC.Kernel.Rebind<IPdfSummary>().To<PdfSummaryPageA4>();
 				IoC.Kernel.Rebind<IPdfFloorPlans>().To<PdfFloorPlanPageA4>();
@@ -236,10 +236,10 @@ namespace WelveTia.ViewModels.Pages.Print
 
 		private void SaveIsPrintFriendlyFormatAsDefaultSetting()
 		{
-			// With the switch off the default becomes A4; with it on, whatever format the
+			// With the switch off the default becomes the full-size format; with it on, whatever format the
 			// repository now holds.
 			this.unitOfWork.PrefabSettingsRepository.PrintSettings.SetPrintFormat(!this.isPrintFriendlyFormat
-				? PrintFormat.A4
+				? PrintFormat.FullSizeFormat
 				: this.unitOfWork.PrintSettingsRepository.GetPrintFormat());
 
 			// The icon is cleared directly rather than by comparing again, since default and
