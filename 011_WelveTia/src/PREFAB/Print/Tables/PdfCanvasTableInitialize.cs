@@ -32,7 +32,7 @@ namespace PREFAB.Print.Tables
                 case Domain.DataTransferObject.Enums.PrintFormat.Fluent:
                     // Fluent format places the table inside the canvas, 4 units below the last
                     // element and anchored at its top-left corner.
-                    column = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4).RectanglePosition(FluentPDF.Enum.LocationRectangle.TopLeft);
+                    column = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4).RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop);
                     break;
                 case Domain.DataTransferObject.Enums.PrintFormat.Prefab:
                     // Prefab format closes the current canvas and moves the page cursor below it

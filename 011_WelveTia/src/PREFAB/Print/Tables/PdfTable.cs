@@ -103,7 +103,7 @@ namespace PREFAB.Print.Tables
             // Columns must assign and return the table, because every later step works on Table.
             Table = Columns();
 
-            if (tableAlignment != HorizontalAlignment.Unset)
+            if (tableAlignment != HorizontalAlignment.NotSpecified)
             {
                 Table.HorizontalAlignment(tableAlignment);
             }

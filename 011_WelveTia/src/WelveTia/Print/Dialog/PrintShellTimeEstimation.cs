@@ -18,7 +18,7 @@ namespace WelveTia.Print.Dialog
     /// Builds a time estimate for each enabled report section and shows the estimates in a progress
     /// dialog that runs on its own thread.
     /// </summary>
-    public class PrintShellTimeEstimation : IPrintTimeEstimation
+    public class PrintShellTimeEstimation : IPrintTimeEstimation, IProgressStartFinish
     {
         private readonly IUnitOfWork unitOfWork;
         private readonly IElementService elementService;
@@ -42,7 +42,7 @@ namespace WelveTia.Print.Dialog
             {
                 Title = printingLanguage.Printing,
                 CancelText = defaultLanguage.Cancel,
-                DialogWindowName = nameof(PrintFile)
+                DialogWindowName = "PrintFile"
             };
             TimeGuess();
 
@@ -66,7 +66,7 @@ namespace WelveTia.Print.Dialog
             {
                 Title = printingLanguage.Printing,
                 CancelText = defaultLanguage.Cancel,
-                DialogWindowName = nameof(PrintFile)
+                DialogWindowName = "PrintFile"
             };
             TimeGuess();
 
@@ -373,7 +373,7 @@ namespace WelveTia.Print.Dialog
         public bool IsStarted()
         {
             SetViewModel();
-            dialogProgressBoxViewModel = IoC.UI.GetProgressDialogViewModel(nameof(PrintFile), 1000);
+            dialogProgressBoxViewModel = IoC.UI.GetProgressDialogViewModel("PrintFile", 1000);
             if (dialogProgressBoxViewModel is not null)
             {
                 return true;
@@ -417,11 +417,11 @@ namespace WelveTia.Print.Dialog
         /// </summary>
         private void SetViewModel()
         {
-            dialogProgressBoxViewModel = IoC.UI.GetProgressDialogViewModel(nameof(PrintFile), 1000);
+            dialogProgressBoxViewModel = IoC.UI.GetProgressDialogViewModel("PrintFile", 1000);
 
             while (dialogProgressBoxViewModel is null)
             {
-                dialogProgressBoxViewModel = IoC.UI.GetProgressDialogViewModel(nameof(PrintFile), 1000);
+                dialogProgressBoxViewModel = IoC.UI.GetProgressDialogViewModel("PrintFile", 1000);
             }
         }
     }

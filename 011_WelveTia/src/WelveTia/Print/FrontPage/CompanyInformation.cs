@@ -102,7 +102,7 @@ namespace WelveTia.Print.FrontPage
                 pdfBuilder.Set.CursorPositionPage(horizontal: 0, vertical: 130);
 
                 pdfBuilder.Add.Text(unitOfWork.DefaultProjectInformationRepository.GetProjectName())
-                    .TextStyle.Bold().Color(Color.Blue).Size(FontSize.XLarge).Return()
+                    .TextStyle.Bold().Color(Color.Blue).Size(FontSize.LARGE).Return()
                     .AddToDocumentHere();
              
                 // The description is only printed under a project name; a description without a
@@ -172,12 +172,12 @@ namespace WelveTia.Print.FrontPage
           pdfBuilder.Set.CursorPositionPage(pdfBuilder.Document.GetLeftMargin() / 72f * 25.4, 280);
           pdfBuilder.Add.Canvas().HereAt(0)
             .AddContent()
-            .InsertionPoint(0, 0).VerticalAlignment(VerticalAlignment.Center)
+            .InsertionPoint(0, 0).VerticalAlignment(VerticalAlignment.Middle)
             .Add(pdfBuilder.Add.Images().ImageFromStream()
               .ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.PREFAB-24logo-transparent.svg"), ImageType.Svg, "PFPlogo")
               .Width(8).Build().Build()
             ).Build()
-            .AddText().InsertionPoint(12,0).Append("PREFAB v: " + applicationInformation.Version).VerticalAlignment(VerticalAlignment.Center).TextStyle.Color(Color.Blue).Size(FontSize.XSmall).Return()
+            .AddText().InsertionPoint(12,0).Append("PREFAB v: " + applicationInformation.Version).VerticalAlignment(VerticalAlignment.Middle).TextStyle.Color(Color.Blue).Size(FontSize.Scriptsize).Return()
             .Build().Build();
         }
 

@@ -51,10 +51,10 @@ public class FileSpecification
         var tableOfExplanations = pdfBuilder.Add.Table()
             .AddColumn()
                 .Width(25)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
             .AddColumn()
                 .Width(135)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
             .Build()
             .HeaderComplete();
 
@@ -64,7 +64,7 @@ public class FileSpecification
                 .Build())
             .AddCell(instructionLanguage.ViewerForPDF)
             .ColumnSpan(1)
-            .TextAlignment(HorizontalAlignment.CENTER)
+            .TextAlignment(HorizontalAlignment.Center)
             .Build();
 
         // This row only describes the tooltip behaviour, so it is printed only when tooltips are
@@ -74,7 +74,7 @@ public class FileSpecification
             tableOfExplanations.AddCell(instructionLanguage.DynamicReport)
                 .Padding.SetTop(5)
                 .ColumnSpan(2)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
                 .Build();
         }
 
@@ -85,7 +85,7 @@ public class FileSpecification
                 .Build())
             .Padding.SetAll(0)
             .Margin.SetAll(0)
-            .TextAlignment(HorizontalAlignment.CENTER)
+            .TextAlignment(HorizontalAlignment.Center)
             .ColumnSpan(2)
             .Build();
 
@@ -100,7 +100,7 @@ public class FileSpecification
                 .Build())
             .Padding.SetAll(0)
             .Margin.SetAll(0)
-            .TextAlignment(HorizontalAlignment.CENTER)
+            .TextAlignment(HorizontalAlignment.Center)
             .ColumnSpan(2)
             .Build();
 
@@ -116,10 +116,10 @@ public class FileSpecification
         var tableOfReactions = pdfBuilder.Add.Table()
             .AddColumn()
                 .Width(25)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
             .AddColumn()
                 .Width(135)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
             .Build()
             .HeaderComplete();
 
@@ -130,7 +130,7 @@ public class FileSpecification
                 .Build())
             .Padding.SetAll(0)
             .Margin.SetAll(0)
-            .TextAlignment(HorizontalAlignment.CENTER)
+            .TextAlignment(HorizontalAlignment.Center)
             .ColumnSpan(2)
             .Build();
 
@@ -138,17 +138,17 @@ public class FileSpecification
         // The reactions table is added here, before the example table is built, which keeps it
         // above the example in the document.
         tableOfReactions.Margin.SetAll(0).Padding.SetAll(0)
-            .HorizontalAlignment(HorizontalAlignment.CENTER)
+            .HorizontalAlignment(HorizontalAlignment.Center)
             .AddToDocumentHere();
 
         // Example with tables
         var tableOfExample = pdfBuilder.Add.Table()
             .AddColumn()
                 .Width(60)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
             .AddColumn()
                 .Width(115)
-                .TextAlignment(HorizontalAlignment.CENTER)
+                .TextAlignment(HorizontalAlignment.Center)
             .Build()
             .HeaderComplete();
 
@@ -157,7 +157,7 @@ public class FileSpecification
                 .Append(instructionLanguage.Example)
                 .RemoveSectionNumberAndBookmark()
                 .Build())
-            .TextAlignment(HorizontalAlignment.CENTER)
+            .TextAlignment(HorizontalAlignment.Center)
             .ColumnSpan(2)
             .Build();
 
@@ -166,11 +166,11 @@ public class FileSpecification
         tableOfExample.AddCell(WallExample())
             .Build()
             .AddCell(instructionLanguage.WallExample)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         tableOfExample.Margin.SetAll(0).Padding.SetAll(0)
-            .HorizontalAlignment(HorizontalAlignment.CENTER)
+            .HorizontalAlignment(HorizontalAlignment.Center)
             .AddToDocumentHere();
 
         printTimeEstimation.FileSpecification().Finish();
@@ -189,56 +189,56 @@ public class FileSpecification
                 .ReadCanvas(pdfIcons.StoreyIcon.GetNameReference())
                 .Width(12)
                 .Build())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build()
             .AddCell(storeyDescription.ToString())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfIcons.GridLineIcon.GetDefaultIcon())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.GridLineDescription)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfBuilder.Add.Images().GoTo()
                 .Build())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.ShowLocation)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().EyeSolid()
                 .Build())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.LayerIsVisible)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().EyeSlashSolid()
                 .Build())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.LayerIsHidden)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         // The export row appears only when spreadsheet export is switched on.
         if (unitOfWork.PrintSettingsRepository.GetAddExcel())
         {
             table.AddCell(pdfBuilder.Add.Images().ExportExcelImage())
-                .VerticalAlignment(VerticalAlignment.TOP)
+                .VerticalAlignment(VerticalAlignment.Top)
                 .Padding.SetTop(1)
                 .Build()
                 .AddCell(instructionLanguage.ExportExcelTable)
-                .VerticalAlignment(VerticalAlignment.TOP)
+                .VerticalAlignment(VerticalAlignment.Top)
                 .Build();
         }
 
@@ -264,11 +264,11 @@ public class FileSpecification
 
         table.AddCell(pdfBuilder.Add.Images().InformationImageType()
                 .Build())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
             .AddCell(approvedIcon.ToString())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         var warningIcon = new StringBuilder(instructionLanguage.WarningIcon);
@@ -284,11 +284,11 @@ public class FileSpecification
         }
 
         table.AddCell(pdfBuilder.Add.Images().InformationImageType(InfoType.Warning).Build())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
             .AddCell(errorIcon.ToString())
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
     }
 
@@ -299,7 +299,7 @@ public class FileSpecification
     {
         table.AddCell(instructionLanguage.LoadDirections)
             .ColumnSpan(2)
-            .TextAlignment(HorizontalAlignment.CENTER)
+            .TextAlignment(HorizontalAlignment.Center)
             .Padding.SetTop(1)
             .Build();
 
@@ -313,25 +313,25 @@ public class FileSpecification
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.NormalLineLoad)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfIcons.PointLoad.GetDefaultIcon())
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.PointLoad)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfIcons.PointMomentIcon.GetDefaultIcon())
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.Moment)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.Margin.SetAll(0).Padding.SetAll(0)
-            .HorizontalAlignment(HorizontalAlignment.CENTER)
+            .HorizontalAlignment(HorizontalAlignment.Center)
             .AddToDocumentHere();
     }
 
@@ -345,7 +345,7 @@ public class FileSpecification
             .Padding.SetTop(1)
             .Build()
             .AddCell(instructionLanguage.LineLoadReaction)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
         table.AddCell(pdfIcons.ActionReactionLoadIcon.GetDefaultIcon())
@@ -360,7 +360,7 @@ public class FileSpecification
                 .Build())
             .Build()
             .AddCell(instructionLanguage.BeamReactions)
-            .VerticalAlignment(VerticalAlignment.TOP)
+            .VerticalAlignment(VerticalAlignment.Top)
             .Build();
     }
 
@@ -386,7 +386,7 @@ public class FileSpecification
             .LineTo(0, 60)
             .Close()
             .Set()
-            .Fill(Color.Silver)
+            .Fill(Color.LightGray)
             .Stroke(Color.Red)
             .LineWidth(0.1);
 
@@ -401,7 +401,7 @@ public class FileSpecification
             .LineTo(0, 30)
             .Close()
             .Set()
-            .Fill(Color.Silver)
+            .Fill(Color.LightGray)
             .Stroke(Color.Red)
             .LineWidth(0.1);
 
@@ -417,7 +417,7 @@ public class FileSpecification
             .AddStructure.Forces.ShearLineLoad()
             .StartPoint(5, 1)
             .EndPoint(0, 1)
-            .Color(Color.LimeGreen)
+            .Color(Color.Lime)
             .Build();
 
         // The load runs from x 50 back to x 35. It goes from 50 in compression to -10 in tension,
@@ -429,13 +429,13 @@ public class FileSpecification
             .EndValue(-10)
             .IsStartValueTension(false)
             .IsEndValueTension(true)
-            .TensionColor(Color.DarkRed)
+            .TensionColor(Color.Red)
             .CompressionColor(Color.Green)
             .Build()
             .AddStructure.Forces.ShearLineLoad()
             .StartPoint(50, 1)
             .EndPoint(35, 1)
-            .Color(Color.LimeGreen)
+            .Color(Color.Lime)
             .Build();
 
         // At the storey joint (y 30), the shear loads are drawn on both sides of the joint, at 29
@@ -451,12 +451,12 @@ public class FileSpecification
             .AddStructure.Forces.ShearLineLoad()
             .StartPoint(0, 29)
             .EndPoint(6, 29)
-            .Color(Color.LimeGreen)
+            .Color(Color.Lime)
             .Build()
             .AddStructure.Forces.ShearLineLoad()
             .StartPoint(6, 31)
             .EndPoint(0, 31)
-            .Color(Color.LimeGreen)
+            .Color(Color.Lime)
             .Build();
 
         // This load mirrors the bottom-right one: it goes from -10 in tension at x 32 to 30 in
@@ -469,18 +469,18 @@ public class FileSpecification
             .IsStartValueTension()
             .IsEndValueTension(false)
             .AddReactionEqualActionIcon()
-            .TensionColor(Color.DarkRed)
+            .TensionColor(Color.Red)
             .CompressionColor(Color.Green)
             .Build()
             .AddStructure.Forces.ShearLineLoad()
             .StartPoint(32, 29)
             .EndPoint(50, 29)
-            .Color(Color.LimeGreen)
+            .Color(Color.Lime)
             .Build()
             .AddStructure.Forces.ShearLineLoad()
             .StartPoint(50, 31)
             .EndPoint(32, 31)
-            .Color(Color.LimeGreen)
+            .Color(Color.Lime)
             .Build();
 
         // The point force sits on the joint line at x 28, between the two line loads. It is
@@ -489,7 +489,7 @@ public class FileSpecification
             .InsertionPoint(28, 30)
             .ActionEqualReaction()
             .Rotate(Math.PI / 2)
-            .Color(Color.DarkRed)
+            .Color(Color.Red)
             .Build();
 
         return canvas.ToBlockElement();

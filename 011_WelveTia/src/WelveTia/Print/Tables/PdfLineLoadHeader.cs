@@ -120,7 +120,7 @@ namespace WelveTia.Print.Tables
                     .AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements)
                         .TextStyle
                         .Bold()
-                        .Size(FluentPDF.Enum.FontSize.H6)
+                        .Size(FluentPDF.Enum.FontSize.Normalsize)
                         .Return()
                         .Build())
                     .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
@@ -135,7 +135,7 @@ namespace WelveTia.Print.Tables
                 .AddCell(pdfBuilder.Add.Text(geometryLanguage.Coordinates.UppercaseFirst() + ", m")
                     .TextStyle
                     .Bold()
-                    .Size(FluentPDF.Enum.FontSize.H6)
+                    .Size(FluentPDF.Enum.FontSize.Normalsize)
                     .Return()
                     .Build())
                 .OverwriteValueInExcelExport(overwriteValueInExcelExport)
@@ -162,7 +162,7 @@ namespace WelveTia.Print.Tables
                             .ReadStream(
                                 System.Reflection.Assembly.GetExecutingAssembly()
                                     .GetManifestResourceStream("PREFAB.Resources.normalForce.svg"),
-                                FluentPDF.Enum.ImageType.SVG,
+                                FluentPDF.Enum.ImageType.Svg,
                                 "normalForce")
                             .Width(5)
                             .Build())
@@ -171,7 +171,7 @@ namespace WelveTia.Print.Tables
                             .Text("kN/m")
                             .TextStyle
                             .Bold()
-                            .Size(FluentPDF.Enum.FontSize.H4)
+                            .Size(FluentPDF.Enum.FontSize.large)
                             .Return()
                             .Build())
                         .Build())
@@ -195,7 +195,7 @@ namespace WelveTia.Print.Tables
                             .ReadStream(
                                 System.Reflection.Assembly.GetExecutingAssembly()
                                     .GetManifestResourceStream("PREFAB.Resources.shearForce.svg"),
-                                FluentPDF.Enum.ImageType.SVG,
+                                FluentPDF.Enum.ImageType.Svg,
                                 "shearForce")
                             .Width(5)
                             .Build())
@@ -204,7 +204,7 @@ namespace WelveTia.Print.Tables
                             .Text("kN/m")
                             .TextStyle
                             .Bold()
-                            .Size(FluentPDF.Enum.FontSize.H4)
+                            .Size(FluentPDF.Enum.FontSize.large)
                             .Return()
                             .Build())
                         .Build())
@@ -228,7 +228,7 @@ namespace WelveTia.Print.Tables
                             .ReadStream(
                                 System.Reflection.Assembly.GetExecutingAssembly()
                                     .GetManifestResourceStream("PREFAB.Resources.lineMoment.svg"),
-                                FluentPDF.Enum.ImageType.SVG,
+                                FluentPDF.Enum.ImageType.Svg,
                                 "lineMoment")
                             .Width(5)
                             .Build())
@@ -237,7 +237,7 @@ namespace WelveTia.Print.Tables
                             .Text("kNm/m")
                             .TextStyle
                             .Bold()
-                            .Size(FluentPDF.Enum.FontSize.H4)
+                            .Size(FluentPDF.Enum.FontSize.large)
                             .Return()
                             .Build())
                         .Build())

@@ -149,7 +149,7 @@ namespace WelveTia.Print.Tables
                         valueInExcell[0, 1] = elementTypesLanguage.Elements ;
                     }  
                 
-                    table.AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements).TextStyle.Bold().Size(FontSize.Standard).Return().Build())
+                    table.AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements).TextStyle.Bold().Size(FontSize.Normalsize).Return().Build())
                         .TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(valueInExcell)
                         .ColumnSpan(UpperHeaderEndCellNr).Build();
                 }
@@ -165,7 +165,7 @@ namespace WelveTia.Print.Tables
             // them.
             string[,] excellHeaderText = new string[1,4];
             excellHeaderText[0,0] = headerText;
-            table.AddCell(pdfBuilder.Add.Text(headerText).TextStyle.Bold().Size(FontSize.Standard).Return().Build())
+            table.AddCell(pdfBuilder.Add.Text(headerText).TextStyle.Bold().Size(FontSize.Normalsize).Return().Build())
                 .OverwriteValueInExcelExport(excellHeaderText).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(CoordinateCellSpan).Build();
 
             if (hasNormalForce)
@@ -214,7 +214,7 @@ namespace WelveTia.Print.Tables
             {
                 case PrintFormat.Document:
                     column = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4)
-                        .RectanglePosition(LocationRectangle.TopLeft).AddToLayer(layerName);
+                        .RectanglePosition(LocationRectangle.LeftTop).AddToLayer(layerName);
                     break;
 
                 case PrintFormat.Word:

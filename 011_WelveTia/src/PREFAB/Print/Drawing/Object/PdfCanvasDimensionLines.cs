@@ -113,7 +113,7 @@ public class PdfCanvasDimensionLines
         pdfBuilder.ContinueCanvas().AddStructure.DimensionLine()
             .StartPoint(lineSegment.Point1.X, lineSegment.Point1.Y)
             .EndPoint(lineSegment.Point2.X, lineSegment.Point2.Y)
-            .Append(lineSegment.GetLength()).TextStyle.Size(FluentPDF.Enum.FontSize.Small).Return()
+            .Append(lineSegment.GetLength()).TextStyle.Size(FluentPDF.Enum.FontSize.Footnotesize).Return()
             .AddToLayer(printingLanguage.DimensionLines)
             .SetZIndex(elevationLayeringService.DimensionLinesZIndex)
             .NoOverLapGroupBuilder.AddToNoOverlapGroup("DimensionLines")

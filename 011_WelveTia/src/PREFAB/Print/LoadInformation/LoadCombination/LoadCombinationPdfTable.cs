@@ -204,11 +204,11 @@ namespace PREFAB.Print.LoadInformation.LoadCombination
             {
                 // Number, name and type span numberOfRows, so the load case rows that follow fill
                 // only the other columns.
-                tableBuilder.AddCell(loadCombination.Number).MaxWidthToCellSize().RowSpan(numberOfRows).VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build()
+                tableBuilder.AddCell(loadCombination.Number).MaxWidthToCellSize().RowSpan(numberOfRows).VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build()
                     .AddCell(loadCombination.Name).MaxWidth(50).ReferenceForThis(loadCombination.Guid.ToString()).Action
-                    .ReferenceTo("Control" + loadCombination.Guid).VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).RowSpan(numberOfRows).Build()
+                    .ReferenceTo("Control" + loadCombination.Guid).VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).RowSpan(numberOfRows).Build()
                     .AddCell(LoadCombinationType(loadCombination.LoadCombinationType)).RowSpan(numberOfRows)
-                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
             }
 
             // Each call prints one load case, which keeps this row's cells in column order between
@@ -221,12 +221,12 @@ namespace PREFAB.Print.LoadInformation.LoadCombination
                 // The PDF shows an ok or warning icon and the Excel export shows Yes or No.
                 tableBuilder.AddCell(pdfBuilder.Add.Images()
                         .InformationImageType(inEquilibrium[loadCombination.Guid]
-                            ? FluentPDF.Enum.InfoType.Ok
+                            ? FluentPDF.Enum.InfoType.Approved
                             : FluentPDF.Enum.InfoType.Warning).Build()).Action.ReferenceTo("Control" + loadCombination.Guid)
                     .OverwriteValueInExcelExport(inEquilibrium[loadCombination.Guid]
                         ? defaultLanguage.Yes.UppercaseFirst()
                         : defaultLanguage.No.UppercaseFirst()).RowSpan(numberOfRows)
-                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
             }
         }
 

@@ -50,7 +50,7 @@ namespace PREFAB.Print.Tables.EdgeConnections
                 .AddColumn().Width(30)
                 .Build().HorizontalAlignment(FluentPDF.Enum.HorizontalAlignment.Left);
 
-            Table.DefaultTextSize(FluentPDF.Enum.FontSize.NormalKaitiView);
+            Table.DefaultTextSize(FluentPDF.Enum.FontSize.Normalsize);
             // The table's reference name is the connection's Guid, so it stays unique per
             // connection and can be used to find this section.
             Table.ReferenceName = Context.EdgeConnection.Guid.ToString();
@@ -94,42 +94,42 @@ namespace PREFAB.Print.Tables.EdgeConnections
             // width.
             Table.AddTopLine().AddCell(edgeColor)
                 .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center).OverwriteValueInExcelExport("")
-                .Build().AddCell(pdfBuilder.Add.Text(defaultLanguage.Name.UppercaseFirst()).TextStyle.Size(FluentPDF.Enum.FontSize.NormalKaitiView).Bold().Return().Build())
+                .Build().AddCell(pdfBuilder.Add.Text(defaultLanguage.Name.UppercaseFirst()).TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build())
                 .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(defaultLanguage.Name.UppercaseFirst())
                 .Build().AddCell(pdfBuilder.Add.Text(Context.EdgeConnection.Name).TextStyle
-                    .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(new string[,] { { Context.EdgeConnection.Name }, { "" }, { "" } })
+                    .Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(new string[,] { { Context.EdgeConnection.Name }, { "" }, { "" } })
                 .ColumnSpan(3).Build()
                 .AddCell("").TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center).OverwriteValueInExcelExport("")
                 .Build().AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Detach.UppercaseFirst()).TextStyle
-                    .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(mechanicsLanguage.Detach.UppercaseFirst())
+                    .Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(mechanicsLanguage.Detach.UppercaseFirst())
                 .Build().AddCell(pdfBuilder.Add.Text(detachEnumConverter.ToString(Context.EdgeConnection.Detach))
                     .TextStyle
-                    .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(new string[,] { { detachEnumConverter.ToString(Context.EdgeConnection.Detach) }, { "" }, { "" } })
+                    .Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(new string[,] { { detachEnumConverter.ToString(Context.EdgeConnection.Detach) }, { "" }, { "" } })
                 .ColumnSpan(3)
                 .Build().AddCell("").TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center).OverwriteValueInExcelExport("")
                 .Build().AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Friction.UppercaseFirst()).TextStyle
-                    .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(mechanicsLanguage.Friction.UppercaseFirst())
+                    .Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(mechanicsLanguage.Friction.UppercaseFirst())
                 .Build().AddCell(pdfBuilder.Add.Text(Context.EdgeConnection
                     .FrictionCoefficient)
-                    .TextStyle.Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(new string[,] { { Context.EdgeConnection.FrictionCoefficient.ToString() }, { "" }, { "" } })
+                    .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left).OverwriteValueInExcelExport(new string[,] { { Context.EdgeConnection.FrictionCoefficient.ToString() }, { "" }, { "" } })
                 .ColumnSpan(3)
                 .Build()
                 .AddTopLine()
                 .AddCell(pdfBuilder.Add.Text("DOF")
-                    .TextStyle.Size(FluentPDF.Enum.FontSize.NormalKaitiView).Bold().Return()
+                    .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return()
                     .Action.ToolTip(mechanicsLanguage.DegreeOfFreedom.UppercaseFirst()).Build()).RowSpan(2)
                 .OverwriteValueInExcelExport(new string[,] { { mechanicsLanguage.DegreeOfFreedom.UppercaseFirst() }, { "" } })
                 .Build().AddCell(pdfBuilder.Add.Table()
                     .AddColumn().Width(-1)
                     .AddColumn().Width(-1).Build()
                     .AddCell(pdfBuilder.Add.Text().Append(mechanicsLanguage.Stiffness.UppercaseFirst()).TextStyle
-                        .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
+                        .Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
                         .Margin.SetAll(0)
                         .Padding.SetAll(0)
                     .Build().AddCell(pdfBuilder.Add.Text().Append(", kN/m")
                         .AppendMathSuperscript("2")
                         .Append(", kN/\x00B0").TextStyle
-                        .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Build())
+                        .Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
                         .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
                         .Margin.SetAll(0)
                         .Padding.SetAll(0).Build().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center).ColumnSpan(2)
@@ -138,11 +138,11 @@ namespace PREFAB.Print.Tables.EdgeConnections
                         .AddColumn().Width(-1)
                         .AddColumn().Width(-1).Build()
                         .AddCell(pdfBuilder.Add.Text().Append(mechanicsLanguage.PlasticLimits.UppercaseFirst()).TextStyle
-                            .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
+                            .Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
                             .Margin.SetAll(0)
                             .Padding.SetAll(0)
                             .Build().AddCell(pdfBuilder.Add.Text().Append(", kN/m, kNm/m").TextStyle
-                                .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Build())
+                                .Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
                             .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
                             .Margin.SetAll(0)
                             .Padding.SetAll(0).Build().Build()).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center).ColumnSpan(2)
@@ -151,18 +151,18 @@ namespace PREFAB.Print.Tables.EdgeConnections
                 .AddLineBetween().StartIndex(1).EndIndex(2)
                 .AddLineBetween().StartIndex(3).ToLastColumn()
                 .AddCell(pdfBuilder.Add.Text().AppendMath("C").TextStyle
-                    .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Action
+                    .Size(FluentPDF.Enum.FontSize.Normalsize).Return().Action
                     .ToolTip(mechanicsLanguage.Compression.UppercaseFirst()).Build())
                 .OverwriteValueInExcelExport("C")
                 .Build().AddCell(pdfBuilder.Add.Text().AppendMath("T")
-                    .TextStyle.Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Action
+                    .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Return().Action
                     .ToolTip(mechanicsLanguage.Tension.UppercaseFirst()).Build()).OverwriteValueInExcelExport("T")
                 .Build().AddCell(pdfBuilder.Add.Text().AppendMath("C").TextStyle
-                    .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Action
+                    .Size(FluentPDF.Enum.FontSize.Normalsize).Return().Action
                     .ToolTip(mechanicsLanguage.Compression.UppercaseFirst()).Build())
                 .OverwriteValueInExcelExport("C")
                 .Build().AddCell(pdfBuilder.Add.Text().AppendMath("T")
-                    .TextStyle.Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return().Action
+                    .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Return().Action
                     .ToolTip(mechanicsLanguage.Tension.UppercaseFirst()).Build()).OverwriteValueInExcelExport("T")
                 .Build().AddMidLine().AddMidLine();
 
@@ -170,7 +170,7 @@ namespace PREFAB.Print.Tables.EdgeConnections
             // Row labels use a primed suffix for local axes; the same text goes to the spreadsheet
             // so both outputs match.
             Table.AddCell(pdfBuilder.Add.Text().Append("Kx\'").TextStyle
-                .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return()
+                .Size(FluentPDF.Enum.FontSize.Normalsize).Return()
                 .Build()).OverwriteValueInExcelExport("Kx\'").Build();
             // Each degree-of-freedom row fills all five columns in a fixed order: label, stiffness
             // negative, stiffness positive, plastic limit negative, plastic limit positive. This
@@ -181,14 +181,14 @@ namespace PREFAB.Print.Tables.EdgeConnections
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.MovingLocalX.Negative);
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.MovingLocalX.Positive);
             Table.AddCell(pdfBuilder.Add.Text().Append("Ky\'").TextStyle
-                .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return()
+                .Size(FluentPDF.Enum.FontSize.Normalsize).Return()
                 .Build()).OverwriteValueInExcelExport("Ky\'").Build();
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.MovingLocalY.Negative);
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.MovingLocalY.Positive);
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.MovingLocalY.Negative);
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.MovingLocalY.Positive);
             Table.AddCell(pdfBuilder.Add.Text().Append("Kz\'").TextStyle
-                .Size(FluentPDF.Enum.FontSize.NormalKaitiView)
+                .Size(FluentPDF.Enum.FontSize.Normalsize)
                 .Return().Build()).OverwriteValueInExcelExport("Kz\'").Build();
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.MovingLocalZ.Negative);
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.MovingLocalZ.Positive);
@@ -196,7 +196,7 @@ namespace PREFAB.Print.Tables.EdgeConnections
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.MovingLocalZ.Positive);
 
             Table.AddCell(pdfBuilder.Add.Text().Append("Cx\'").TextStyle
-                .Size(FluentPDF.Enum.FontSize.NormalKaitiView)
+                .Size(FluentPDF.Enum.FontSize.Normalsize)
                 .Return()
                 .Build()).OverwriteValueInExcelExport("Cx\'").Build();
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.RotationLocalX.Negative);
@@ -204,14 +204,14 @@ namespace PREFAB.Print.Tables.EdgeConnections
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.RotationLocalX.Negative);
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.RotationLocalX.Positive);
             Table.AddCell(pdfBuilder.Add.Text().Append("Cy\'").TextStyle
-                .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return()
+                .Size(FluentPDF.Enum.FontSize.Normalsize).Return()
                 .Build()).OverwriteValueInExcelExport("Cy\'").Build();
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.RotationLocalY.Negative);
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.RotationLocalY.Positive);
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.RotationLocalY.Negative);
             AddPlasticLimitValueToTable(Context.EdgeConnection.PlasticLimits.RotationLocalY.Positive);
             Table.AddCell(pdfBuilder.Add.Text().Append("Cz\'").TextStyle
-                .Size(FluentPDF.Enum.FontSize.NormalKaitiView).Return()
+                .Size(FluentPDF.Enum.FontSize.Normalsize).Return()
                 .Build()).OverwriteValueInExcelExport("Cz\'").Build();
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.RotationLocalZ.Negative);
             AddStiffnessValueToTable(Context.EdgeConnection.Stiffnesses.RotationLocalZ.Positive);

@@ -153,7 +153,7 @@ namespace PREFAB.Print.Tables.EdgeConnections {
                              .AddCell(this.pdfBuilder
                                           .Add.Text(this.defaultLanguage.Information.UppercaseFirst())
                                           .TextStyle.Size(FontSize.Large).Bold().Return()
-                                          .Build()).TextAlignment(HorizontalAlignment.Middle).ColumnSpan(3).OverwriteValueInExcelExport(new string[,] { { this.defaultLanguage.Information.UppercaseFirst() }, { "" }, { "" } }).Build()
+                                          .Build()).TextAlignment(HorizontalAlignment.Center).ColumnSpan(3).OverwriteValueInExcelExport(new string[,] { { this.defaultLanguage.Information.UppercaseFirst() }, { "" }, { "" } }).Build()
                              .AddCell(this.pdfBuilder
                                           .Add.Text("DOF")
                                           .TextStyle.Size(FontSize.Large).Bold().Return()
@@ -162,7 +162,7 @@ namespace PREFAB.Print.Tables.EdgeConnections {
                              .AddCell(this.pdfBuilder
                                           .Add.Text(this.defaultLanguage.NumberOfUses.UppercaseFirst())
                                           .TextStyle.Size(FontSize.Large).Bold().Return()
-                                          .Build()).TextAlignment(HorizontalAlignment.Middle).ColumnSpan(3).OverwriteValueInExcelExport(new string[,] { { this.defaultLanguage.NumberOfUses.UppercaseFirst() }, { "" }, { "" } }).Build()
+                                          .Build()).TextAlignment(HorizontalAlignment.Center).ColumnSpan(3).OverwriteValueInExcelExport(new string[,] { { this.defaultLanguage.NumberOfUses.UppercaseFirst() }, { "" }, { "" } }).Build()
                              .AddLineBetween().StartIndex(0).EndIndex(2)
                              .AddLineBetween().StartIndex(3).EndIndex(9)
                              .AddLineBetween().StartIndex(10).ToLastColumn()
@@ -170,13 +170,13 @@ namespace PREFAB.Print.Tables.EdgeConnections {
                              .AddCell(this.pdfBuilder.Add.Text(this.defaultLanguage.Color.UppercaseFirst()).TextStyle.Size(FontSize.Large).Return().Build())
                                   .OverwriteValueInExcelExport(this.defaultLanguage.Color.UppercaseFirst()).Build()
                              .AddCell(this.pdfBuilder.Add.Text(this.defaultLanguage.Name.UppercaseFirst()).TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Left).OverwriteValueInExcelExport(this.defaultLanguage.Name.UppercaseFirst()).Build()
-                             .AddCell(this.pdfBuilder.Add.Text(this.mechanicsLanguage.Detach.UppercaseFirst()).TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(this.mechanicsLanguage.Detach.UppercaseFirst()).Build()
-                             .AddCell(this.pdfBuilder.Add.Text("Fx'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport("Fx'").Build()
-                             .AddCell(this.pdfBuilder.Add.Text("Fy'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport("Fy'").Build()
-                             .AddCell(this.pdfBuilder.Add.Text("Fz'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport("Fz'").Build()
-                             .AddCell(this.pdfBuilder.Add.Text("Mx'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport("Mx'").Build()
-                             .AddCell(this.pdfBuilder.Add.Text("My'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport("My'").Build()
-                             .AddCell(this.pdfBuilder.Add.Text("Mz'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport("Mz'").Build()
+                             .AddCell(this.pdfBuilder.Add.Text(this.mechanicsLanguage.Detach.UppercaseFirst()).TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(this.mechanicsLanguage.Detach.UppercaseFirst()).Build()
+                             .AddCell(this.pdfBuilder.Add.Text("Fx'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport("Fx'").Build()
+                             .AddCell(this.pdfBuilder.Add.Text("Fy'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport("Fy'").Build()
+                             .AddCell(this.pdfBuilder.Add.Text("Fz'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport("Fz'").Build()
+                             .AddCell(this.pdfBuilder.Add.Text("Mx'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport("Mx'").Build()
+                             .AddCell(this.pdfBuilder.Add.Text("My'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport("My'").Build()
+                             .AddCell(this.pdfBuilder.Add.Text("Mz'").TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport("Mz'").Build()
                              .AddCell(iconHorizontal).Action.ToolTip(edgeConnectionsLanguage.Horizontal.UppercaseFirst()).OverwriteValueInExcelExport(edgeConnectionsLanguage.Horizontal.UppercaseFirst()).Build()
                              .AddCell(iconVertical).Action.ToolTip(edgeConnectionsLanguage.Vertical.UppercaseFirst()).OverwriteValueInExcelExport(edgeConnectionsLanguage.Vertical.UppercaseFirst()).Build()
                              .AddCell(iconOther).Action.ToolTip(edgeConnectionsLanguage.Other.UppercaseFirst()).OverwriteValueInExcelExport(edgeConnectionsLanguage.Other.UppercaseFirst()).Build()
@@ -198,14 +198,14 @@ namespace PREFAB.Print.Tables.EdgeConnections {
                 this.Table.AddCell(this.pdfBuilder.Add.Text(counter).TextStyle.Size(FontSize.Large).Return().Build()).Action.ReferenceTo(edgeConnectionTable.EdgeConnection.Guid.ToString()).OverwriteValueInExcelExport(counter).Build()
                     .AddCell(icon).Action.ReferenceTo(edgeConnectionTable.EdgeConnection.Guid.ToString()).OverwriteValueInExcelExport(edgeConnectionTable.Color).Build()
                     .AddCell(this.pdfBuilder.Add.Text(edgeConnectionTable.EdgeConnection.Name.UppercaseFirst()).TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Left).Action.ReferenceTo(edgeConnectionTable.EdgeConnection.Guid.ToString()).OverwriteValueInExcelExport(edgeConnectionTable.EdgeConnection.Name.UppercaseFirst()).Build()
-                    .AddCell(this.pdfBuilder.Add.Text(this.detachEnumConverter.ToString(edgeConnectionTable.EdgeConnection.Detach)).TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Middle)
+                    .AddCell(this.pdfBuilder.Add.Text(this.detachEnumConverter.ToString(edgeConnectionTable.EdgeConnection.Detach)).TextStyle.Size(FontSize.Large).Return().Build()).TextAlignment(HorizontalAlignment.Center)
                         .OverwriteValueInExcelExport(this.detachEnumConverter.ToString(edgeConnectionTable.EdgeConnection.Detach)).Build()
-                    .AddCell(AddForceValueX(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(IsMovingLocalXFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
-                    .AddCell(AddForceValueY(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(IsMovingLocalYFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
-                    .AddCell(AddForceValueZ(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(IsMovingLocalZFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
-                    .AddCell(AddMomentValueX(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(IsRotationLocalXFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
-                    .AddCell(AddMomentValueY(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(IsRotationLocalYFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
-                    .AddCell(AddMomentValueZ(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Middle).OverwriteValueInExcelExport(IsRotationLocalZFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
+                    .AddCell(AddForceValueX(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(IsMovingLocalXFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
+                    .AddCell(AddForceValueY(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(IsMovingLocalYFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
+                    .AddCell(AddForceValueZ(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(IsMovingLocalZFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
+                    .AddCell(AddMomentValueX(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(IsRotationLocalXFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
+                    .AddCell(AddMomentValueY(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(IsRotationLocalYFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
+                    .AddCell(AddMomentValueZ(edgeConnectionTable.EdgeConnection)).TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(IsRotationLocalZFree(edgeConnectionTable.EdgeConnection) ? 32 : 120).Build()
                     .AddCell(this.pdfBuilder.Add.Text(edgeConnectionTable.Counts.Horizontal).TextStyle.Size(FontSize.Large).Return().Build()).OverwriteValueInExcelExport(edgeConnectionTable.Counts.Horizontal).Build()
                     .AddCell(this.pdfBuilder.Add.Text(edgeConnectionTable.Counts.Vertical).TextStyle.Size(FontSize.Large).Return().Build()).OverwriteValueInExcelExport(edgeConnectionTable.Counts.Vertical).Build()
                     .AddCell(this.pdfBuilder.Add.Text(edgeConnectionTable.Counts.Other).TextStyle.Size(FontSize.Large).Return().Build()).OverwriteValueInExcelExport(edgeConnectionTable.Counts.Other).Build()
@@ -307,7 +307,7 @@ namespace PREFAB.Print.Tables.EdgeConnections {
         private void TableHeader(string content, string layerName) {
             if (this.unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.PdfForUserAction) {
                 if (this.pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50) {
-                    this.pdfBuilder.Add.Page().NewPage(PaperSize.A3).IsLandScape();
+                    this.pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A3).IsLandScape();
                 }
 
                 this.pdfBuilder.Add.Canvas().HereAt(0).AddShape().MoveTo(0, 0).Build();
@@ -316,7 +316,7 @@ namespace PREFAB.Print.Tables.EdgeConnections {
             this.pdfBuilder
                 .ContinueCanvas()
                 .AddSection()
-                .SectionType(SectionType.Header)
+                .SectionType(FluentPDF.Enum.SectionType.Section)
                 .InsertionPoint().RelativeToLast()
                 .Offset(0, -10)
                 .RectanglePosition(LocationRectangle.LeftTop)

@@ -29,7 +29,7 @@ namespace PREFAB.Print.Tables.Loads
                 if (pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50 ||
                     pdfBuilder.Get.GetPageSize().X < pdfBuilder.Get.GetPageSize().Y)
                 {
-                    pdfBuilder.Add.Page().NewPage(PaperSize.A4).IsLandScape();
+                    pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A4).IsLandScape();
                 }
 
                 // An empty canvas is opened at the cursor so that ContinueCanvas below has a
@@ -39,7 +39,7 @@ namespace PREFAB.Print.Tables.Loads
             
             // The heading is placed 10 units below the last element, without a section number or
             // bookmark.
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(SectionType.NoHeading).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.TopLeft).Append(header).VerticalAlignment(VerticalAlignment.Bottom).AddToLayer(layerName).RemoveSectionNumberAndBookmark(true).Build();
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.NoHeading).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.LeftTop).Append(header).VerticalAlignment(VerticalAlignment.Bottom).AddToLayer(layerName).RemoveSectionNumberAndBookmark(true).Build();
         }
     }
 }

@@ -100,12 +100,12 @@ namespace PREFAB.Print.Tables.ShellInformation
 
             return Table
                     .AddTopLine()
-                        .AddCell(pdfBuilder.Add.Text(architectureLanguage.Storey.UppercaseFirst()).TextStyle.Bold().Size(FontSize.Small).Return().Build()).OverwriteValueInExcelExport(architectureLanguage.Storey.UppercaseFirst()).Build()
-                        .AddCell(pdfBuilder.Add.Text(defaultLanguage.Name.UppercaseFirst()).TextStyle.Bold().Size(FontSize.Small).Return().Build()).OverwriteValueInExcelExport(defaultLanguage.Name.UppercaseFirst()).Build()
-                        .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("f").AppendSubScript("ck").Append(", MPa").GetText()).TextStyle.Bold().Size(FontSize.Small).Return().Build()).OverwriteValueInExcelExport("fck, MPa").Build()
-                    .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("t").Append(", mm").GetText()).TextStyle.Bold().Size(FontSize.Small).Return().Build()).OverwriteValueInExcelExport("t, mm").Build()
-                    .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("G").AppendMathSubscript("Ek").Append(", kN").GetText()).TextStyle.Bold().Size(FontSize.Small).Return().Build()).OverwriteValueInExcelExport("GEK, kN").Build()
-                    .AddCell(pdfBuilder.Add.Text(variableNamesLanguage.CenterOfGravity + ", m").TextStyle.Bold().Size(FontSize.Small).Return().Build()).OverwriteValueInExcelExport(variableNamesLanguage.CenterOfGravity + ", m").Build()
+                        .AddCell(pdfBuilder.Add.Text(architectureLanguage.Storey.UppercaseFirst()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(architectureLanguage.Storey.UppercaseFirst()).Build()
+                        .AddCell(pdfBuilder.Add.Text(defaultLanguage.Name.UppercaseFirst()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(defaultLanguage.Name.UppercaseFirst()).Build()
+                        .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("f").AppendSubScript("ck").Append(", MPa").GetText()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport("fck, MPa").Build()
+                    .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("t").Append(", mm").GetText()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport("t, mm").Build()
+                    .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("G").AppendMathSubscript("Ek").Append(", kN").GetText()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport("GEK, kN").Build()
+                    .AddCell(pdfBuilder.Add.Text(variableNamesLanguage.CenterOfGravity + ", m").TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(variableNamesLanguage.CenterOfGravity + ", m").Build()
                   .AddBottomLine();
         }
 
@@ -213,7 +213,7 @@ namespace PREFAB.Print.Tables.ShellInformation
             // The arrow cell is added only when Columns added the extra column.
             if (Context.PrintFormat == PrintFormat.Fluent)
             {
-                Table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(Color.Red).Build()).Action.AddArrow().ArrowTo(arrowLocation.X, arrowLocation.Y).ArrowLineStartLocation(LocationRectangle.CenterLeft).Color(Color.Red).Build().Build();
+                Table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(Color.Red).Build()).Action.AddArrow().ArrowTo(arrowLocation.X, arrowLocation.Y).ArrowLineStartLocation(LocationRectangle.LeftMiddle).Color(Color.Red).Build().Build();
             }
         }
 

@@ -125,7 +125,7 @@ namespace WelveTia.Print.Drawing.Elevation
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -5)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .VerticalAlignment(VerticalAlignment.Top)
                 .Icon(pdfIcon.GetNameReference())
                 .Width(15)
@@ -145,7 +145,7 @@ namespace WelveTia.Print.Drawing.Elevation
                 .RelativeToCanvas()
                 .Offset(20 + (offset?.X ?? 0),
                     0 + (offset?.Y ?? 0))
-                .RectanglePosition(LocationRectangle.BottomLeft)
+                .RectanglePosition(LocationRectangle.LeftBottom)
                 .Append(printingLanguage.Layers)
                 .TextStyle.Size(16)
                 .Return()

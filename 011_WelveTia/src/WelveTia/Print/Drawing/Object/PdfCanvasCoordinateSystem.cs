@@ -60,7 +60,7 @@ namespace WelveTia.Print.Drawing.Object
             canvas.AddText()
                 .InsertionPoint(xMinPoint.X, xMinPoint.Y + 0.4233333333333333)
                 .Append("X")
-                .TextStyle.Size(FontSize.Size5)
+                .TextStyle.Size(FontSize.Normalsize)
                 .Return()
                 .SetZIndex(elevationLayeringService.CoordinateSystemZIndex)
                 .Build();
@@ -69,7 +69,7 @@ namespace WelveTia.Print.Drawing.Object
             canvas.AddText()
                 .InsertionPoint(yMinPoint.X, yMinPoint.Y + 0.4233333333333333)
                 .Append("Y")
-                .TextStyle.Size(FontSize.Size5)
+                .TextStyle.Size(FontSize.Normalsize)
                 .Return()
                 .SetZIndex(elevationLayeringService.CoordinateSystemZIndex)
                 .Build();

@@ -103,15 +103,15 @@ namespace WelveTia.Print.Drawing.Object
             if (loadCombinationGuid != Guid.Empty) ToolTipDesignTensionForce();
 
             return pdfBuilder.Add.Table()
-                .AddColumn().Width(-1).TextAlignment(FluentPDF.Enum.HorizontalAlignment.CENTER)
+                .AddColumn().Width(-1).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                 .DuplicateBuild(2)
                 .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.TrussConnection).Append(" - " + rebar.Truss.Element.Name).TextStyle.Bold()
                     .Return().Build()).ColumnSpan(2)
-                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.CENTER).Build()
+                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center).Build()
                 .AddCell(toolTip.Build())
                 .Build()
                 .AddCell(pdfBuilder.Add.Images().ImageFromStream().ReadCanvas(rebar.Truss.Mark.StartSection.ToString()).Build())
-                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.MIDDLE)
+                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                 .Build()
                 .AddCell(pdfMaterialToolTip.MaterialInformation(rebar, loadCombinationGuid).ToString())
                 .Build()

@@ -112,11 +112,11 @@ namespace WelveTia.Print.Drawing.Object
         {
             CreateStoreyIcon(point, direction);
             pdfBuilder.ContinueCanvas().AddText().InsertionPoint((point.X) + 0.5, (point.Y) + 0.2).Append(storey.Name).TextStyle
-                .Size(FontSize.Fontsize3).Color(Color.Blue).Return().TextAlignment(HorizontalAlignment.Left).AddToLayer(architectureLanguage.Storeys.UppercaseFirst())
+                .Size(FontSize.Scriptsize).Color(Color.Blue).Return().TextAlignment(HorizontalAlignment.Left).AddToLayer(architectureLanguage.Storeys.UppercaseFirst())
                 .SetGroupName(storey.Guid.ToString()).SetZIndex(elevationLayeringService.StoreysZIndex).Build();
 
             pdfBuilder.ContinueCanvas().AddText().InsertionPoint((point.X) + 0.5, (point.Y) - 0.2)
-                .Append(storey.Height.ToString("N3", CultureInfo.InvariantCulture)).TextStyle.Size(FontSize.Fontsize3).Color(Color.Blue).UnderLine().Bold()
+                .Append(storey.Height.ToString("N3", CultureInfo.InvariantCulture)).TextStyle.Size(FontSize.Scriptsize).Color(Color.Blue).UnderLine().Bold()
                 .Return().TextAlignment(HorizontalAlignment.Left).AddToLayer(architectureLanguage.Storeys.UppercaseFirst()).SetGroupName(storey.Guid.ToString()).SetZIndex(elevationLayeringService.StoreysZIndex).Build();
 
             // Both texts share the storey Guid as a group, so clicking either one links to that

@@ -45,7 +45,7 @@ public class PrintShellEdgeConnections
         this.pdfBuilder.Add.Page().OtherPageSize()
             .Width(Math.Max((boundingBox2D.Size.X * 10) + 80, MinimumPageWidth))
             .Height((boundingBox2D.Size.Y * 10) + 110);
-        this.pdfBuilder.Add.Section(SectionType.SubSection).Append(element.Element.Name)
+        this.pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.SubSection).Append(element.Element.Name)
             .RemoveSectionNumberAndBookmark(true).AddToDocumentHere();
 
         // The canvas is inset by the larger of the maximum line-load and point-force sizes, so

@@ -58,7 +58,7 @@ namespace WelveTia.Print.LoadInformation.LoadCase
 					.AddCell("γ")
 					.OverwriteValueInExcelExport(loadCombinationsLanguage.PartialCoefficent)
 					.Build()
-					.AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Load.UppercaseFirst()).TextStyle.Size(FontSize.Font5).Return().Build())
+					.AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Load.UppercaseFirst()).TextStyle.Size(FontSize.Normalsize).Return().Build())
 					.OverwriteValueInExcelExport(mechanicsLanguage.Load.UppercaseFirst())
 					.Build()
 					.AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().WeightHanging().Build())
@@ -82,7 +82,7 @@ namespace WelveTia.Print.LoadInformation.LoadCase
 				{
 					// The Excel export writes "X" for the check icon.
 					Table.AddCell(
-						pdfBuilder.Add.Images().FontAwesomeSolid().Check().Size(FontSize.Font3).Build())
+						pdfBuilder.Add.Images().FontAwesomeSolid().Check().Size(FontSize.Scriptsize).Build())
 							.OverwriteValueInExcelExport("X")
 						.Build();
 				}

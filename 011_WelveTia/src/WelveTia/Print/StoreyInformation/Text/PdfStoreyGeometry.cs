@@ -35,18 +35,18 @@ namespace WelveTia.Print.StoreyInformation.Text
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -4)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(geometryLanguage.Width.UppercaseFirst())
                 .AppendEqual()
                 .Append(boundingBox.Size.X)
                 .Append(" m")
-                .VerticalAlignment(VerticalAlignment.Centre)
+                .VerticalAlignment(VerticalAlignment.Middle)
                 .AppendLine()
                 .Append(geometryLanguage.Height.UppercaseFirst())
                 .AppendEqual()
                 .Append(boundingBox.Size.Y)
                 .Append(" m")
-                .VerticalAlignment(VerticalAlignment.Centre)
+                .VerticalAlignment(VerticalAlignment.Middle)
                 .Build();
         }
     }

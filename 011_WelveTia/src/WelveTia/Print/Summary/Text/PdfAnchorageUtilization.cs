@@ -59,16 +59,16 @@ namespace WelveTia.Print.Summary.Text
 			
 			// Only values strictly above 100 % get the error icon; exactly 100 % still shows the
 			// check icon.
-			var image 		= pdfBuilder.Add.Images().InformationImageType( maximumTensionUtilization > 100 ? InfoType.ERROR : InfoType.OK_CHECK ).Build();
+			var image 		= pdfBuilder.Add.Images().InformationImageType( maximumTensionUtilization > 100 ? InfoType.Error : InfoType.Approved ).Build();
 			var text 		= pdfBuilder.Add.Text().AppendMath("T").AppendMathSubscript("Ed").AppendMath("/ T").AppendMathSubscript("Rd").AppendEqual().Append( maximumTensionUtilization ).Append(" %").GetText();
 
 			pdfBuilder.ContinueCanvas()
 			          .AddText()
 			          .InsertionPoint().RelativeToLast()
 			          .Offset( 0, -2 )
-			          .RectanglePosition( LocationRectangle.MIDDLE_LEFT )
+			          .RectanglePosition( LocationRectangle.LeftMiddle )
 			                .Append( printingLanguage.MaximumTensionAnchorageUtilization )
-			                .VerticalAlignment( VerticalAlignment.MIDDLE )
+			                .VerticalAlignment( VerticalAlignment.Middle )
 			                .Scaling.ExcludeFromGlobalScaling()
 			          .Build();
 
@@ -84,7 +84,7 @@ namespace WelveTia.Print.Summary.Text
 						.Build().AddToDocumentHere();
 			else
 				UtilizationTable()
-						.AddCell( pdfBuilder.Add.Images().InformationImageType( InfoType.OK_CHECK ).Build() )
+						.AddCell( pdfBuilder.Add.Images().InformationImageType( InfoType.Approved ).Build() )
 						.Build()
 						.AddCell( text )
 						.Build().AddToDocumentHere();
@@ -116,16 +116,16 @@ namespace WelveTia.Print.Summary.Text
 			var maximumCompressionUtilization              = anchorageCapacityUtilizationManager.CompressionUtilizationAllLoadCombinations( anchorageWithMaximumCompressionUtilization )*100;
 			
 			// The same strict above 100 % rule as for tension.
-			var image 		= pdfBuilder.Add.Images().InformationImageType( maximumCompressionUtilization > 100 ? InfoType.ERROR : InfoType.OK_CHECK ).Build();
+			var image 		= pdfBuilder.Add.Images().InformationImageType( maximumCompressionUtilization > 100 ? InfoType.Error : InfoType.Approved ).Build();
 			var text 		= pdfBuilder.Add.Text().AppendMath("C").AppendMathSubscript("Ed").AppendMath(" / C").AppendMathSubscript("Rd").AppendEqual().Append( maximumCompressionUtilization ).Append("%").GetText();
 
 			pdfBuilder.ContinueCanvas()
 			          .AddText()
 			          .InsertionPoint().RelativeToLast()
 			          .Offset( 0, -2 )
-			          .RectanglePosition( LocationRectangle.MIDDLE_LEFT )
+			          .RectanglePosition( LocationRectangle.LeftMiddle )
 			          .Append( printingLanguage.MaximumCompressionAnchorageUtilization )
-			          .VerticalAlignment( VerticalAlignment.MIDDLE )
+			          .VerticalAlignment( VerticalAlignment.Middle )
 			          .Scaling.ExcludeFromGlobalScaling()
 			          .Build();
 
@@ -140,7 +140,7 @@ namespace WelveTia.Print.Summary.Text
 					.Build().AddToDocumentHere();
 			else
 				UtilizationTable()
-						.AddCell(pdfBuilder.Add.Images().InformationImageType( InfoType.OK_CHECK ).Build() )
+						.AddCell(pdfBuilder.Add.Images().InformationImageType( InfoType.Approved ).Build() )
 						.Build()
 						.AddCell( text )
 						.Build().AddToDocumentHere();
@@ -175,10 +175,10 @@ namespace WelveTia.Print.Summary.Text
 							 .AddTable()
 							 .InsertionPoint().RelativeToLast()
 							 .Offset( 0, -2 )
-							 .RectanglePosition( LocationRectangle.MIDDLE_LEFT )
+							 .RectanglePosition( LocationRectangle.LeftMiddle )
 							 .AddColumn().Width( -1 )
 							 .DuplicateBuild( 2 ) //Since the table have two columns
-							 .HorizontalAlignment(HorizontalAlignment.LEFT)
+							 .HorizontalAlignment(HorizontalAlignment.Left)
 			                 .HeaderComplete();
 		}
 	}

@@ -76,9 +76,9 @@ namespace WelveTia.Print.Summary.Text
             pdfBuilder.ContinueCanvas()
                 .AddText()
                 .InsertionPoint().RelativeToLast().Offset(0, -2)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(printingLanguage.MaximumSlidingUtilization)
-                .VerticalAlignment(VerticalAlignment.Baseline).Scaling.ExcludeFromGlobalScaling()
+                .VerticalAlignment(VerticalAlignment.Bottom).Scaling.ExcludeFromGlobalScaling()
                 .Build();
 
             Guid elementMaximumCompressionUtilization = designEdgeConnectionCapacityUtilizationManager.GetShear().GetElementMaximumDetachUtilization(buildingSelector.Shells().GetFEMMarks().Select(x => x.Element.Guid));
@@ -137,9 +137,9 @@ namespace WelveTia.Print.Summary.Text
             pdfBuilder.ContinueCanvas()
                 .AddText()
                 .InsertionPoint().RelativeToLast().Offset(0, -10)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(printingLanguage.MaximumCompressionUtilization)
-                .VerticalAlignment(VerticalAlignment.Baseline).Scaling.ExcludeFromGlobalScaling()
+                .VerticalAlignment(VerticalAlignment.Bottom).Scaling.ExcludeFromGlobalScaling()
                 .Build();
 
             // This table is never added to the document here, unlike the other sections which end
@@ -193,9 +193,9 @@ namespace WelveTia.Print.Summary.Text
                 .ContinueCanvas()
                 .AddText()
                 .InsertionPoint().RelativeToLast().Offset(0, -2)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(printingLanguage.MaximumTensionUtilization)
-                .VerticalAlignment(VerticalAlignment.Baseline).Scaling.ExcludeFromGlobalScaling()
+                .VerticalAlignment(VerticalAlignment.Bottom).Scaling.ExcludeFromGlobalScaling()
                 .Build();
 
 
@@ -246,9 +246,9 @@ namespace WelveTia.Print.Summary.Text
             pdfBuilder.ContinueCanvas()
                 .AddText()
                 .InsertionPoint().RelativeToLast().Offset(0, -2)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(printingLanguage.MaximumShearUtilization)
-                .VerticalAlignment(VerticalAlignment.Baseline).Scaling.ExcludeFromGlobalScaling()
+                .VerticalAlignment(VerticalAlignment.Bottom).Scaling.ExcludeFromGlobalScaling()
                 .Build();
 
             // An empty load combination means no governing shear case without detachment; the row
@@ -459,7 +459,7 @@ namespace WelveTia.Print.Summary.Text
                 pdfBuilder.ContinueCanvas()
                     .AddTable()
                     .InsertionPoint().RelativeToLast().Offset(0, -2)
-                    .RectanglePosition(LocationRectangle.TopLeft)
+                    .RectanglePosition(LocationRectangle.LeftTop)
                     .AddColumn().Width(-1).DuplicateBuild(2)
                     .HorizontalAlignment(HorizontalAlignment.Center)
                     .HeaderComplete();

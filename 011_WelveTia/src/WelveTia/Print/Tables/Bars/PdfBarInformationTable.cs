@@ -75,7 +75,7 @@ namespace WelveTia.Print.Tables.Bars
 
             // Setting the text size here applies to all later cells of the real-bar table. The
             // idealized table sets its size in the builder chain instead.
-            table.DefaultTextSize(FontSize.Micro).AddCell(geometryLanguage.Length.UppercaseFirst()).Build()
+            table.DefaultTextSize(FontSize.tiny).AddCell(geometryLanguage.Length.UppercaseFirst()).Build()
             .AddCell($"{barElement.Mark.GetLength().RoundToDecisive()} m").Build();
 
             // PrintMaterialInformation and PrintSectionInformation both read barMark, so this cast
@@ -117,7 +117,7 @@ namespace WelveTia.Print.Tables.Bars
                 .RectanglePosition(LocationRectangle.TopBottomLeftRight).
                 AddColumn().Width(0).TextAlignment(HorizontalAlignment.Center)
                 .DuplicateBuild(3).HeaderComplete().HorizontalAlignment(HorizontalAlignment.Center)
-                .DefaultTextSize(FontSize.Micro)
+                .DefaultTextSize(FontSize.tiny)
                 .SetBuildReference("BarTable");
 
 
@@ -168,7 +168,7 @@ namespace WelveTia.Print.Tables.Bars
                 // canvas with that key must already exist in the builder.
                 table.AddCell(this.mechanicsLanguage.Crosssection.UppercaseFirst() ?? "").Build().AddCell(
                         pdfBuilder.Add.Table().AddColumn().Width(0).DuplicateBuild(2)
-                            .HeaderComplete().DefaultTextSize(FontSize.Micro).HorizontalAlignment(HorizontalAlignment.Center).AddCell(startSectionName ?? "")
+                            .HeaderComplete().DefaultTextSize(FontSize.tiny).HorizontalAlignment(HorizontalAlignment.Center).AddCell(startSectionName ?? "")
                             .Margin.SetAll(0).Padding.SetAll(0)
                             .Build().AddCell(pdfBuilder.Add.Images().ImageFromStream()
                                 .ReadCanvas(startSectionGuid.ToString())
@@ -183,7 +183,7 @@ namespace WelveTia.Print.Tables.Bars
             // own label and nested name/picture table, in that order.
             table.AddCell(this.mechanicsLanguage.StartCrossSection.UppercaseFirst() ?? "").Build().AddCell(
                     pdfBuilder.Add.Table().AddColumn().Width(0).DuplicateBuild(2)
-                        .HeaderComplete().DefaultTextSize(FontSize.Micro).HorizontalAlignment(HorizontalAlignment.Center).AddCell(startSectionName ?? "")
+                        .HeaderComplete().DefaultTextSize(FontSize.tiny).HorizontalAlignment(HorizontalAlignment.Center).AddCell(startSectionName ?? "")
                         .Build().AddCell(pdfBuilder.Add.Images().ImageFromStream()
                             .ReadCanvas(startSectionGuid.ToString())
                             .Height(6).Width(18).Build()).Margin.SetAll(0)
@@ -191,7 +191,7 @@ namespace WelveTia.Print.Tables.Bars
                         .Build().Margin.SetAll(0)
                         .Padding.SetAll(0).Build()).Build().AddCell(this.mechanicsLanguage.EndCrossSection.UppercaseFirst() ?? "")
                         .Build().AddCell(pdfBuilder.Add.Table().AddColumn().Width(0).DuplicateBuild(2)
-                        .HeaderComplete().DefaultTextSize(FontSize.Micro).HorizontalAlignment(HorizontalAlignment.Center).AddCell(endSectionName ?? "")
+                        .HeaderComplete().DefaultTextSize(FontSize.tiny).HorizontalAlignment(HorizontalAlignment.Center).AddCell(endSectionName ?? "")
                         .Build().AddCell(pdfBuilder.Add.Images().ImageFromStream()
                             .ReadCanvas(endSectionGuid.ToString())
                             .Height(6).Width(18).Build()).Margin.SetAll(0)

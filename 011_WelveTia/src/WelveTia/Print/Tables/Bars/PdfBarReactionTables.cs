@@ -76,7 +76,7 @@ namespace WelveTia.Print.Tables.Bars
             if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.SrrTemplate )
             {
                 pdfBuilder.Add.Page()
-                          .NewPage( PaperSize.A3 )
+                          .NewPage( FluentPDF.Enum.PaperSize.A3 )
                           .IsPortrait()
                           .Add.Canvas()
                           .HereAt(0)
@@ -89,11 +89,11 @@ namespace WelveTia.Print.Tables.Bars
             // below the heading.
             pdfBuilder.ContinueCanvas()
                       .AddSection()
-                      .SectionType( SectionType.TopHeader )
+                      .SectionType( FluentPDF.Enum.SectionType.Chapter )
                       .InsertionPoint()
                       .RelativeToLast()
                       .Offset( 0, -10 )
-                      .RectanglePosition( LocationRectangle.MiddleCenter )
+                      .RectanglePosition( LocationRectangle.Center )
                       .Append( printingLanguage.BeamReactionsOnPlane.UppercaseFirst() )
                       .VerticalAlignment( VerticalAlignment.Middle )
                       .AddToLayer( tableLayerName )
@@ -114,7 +114,7 @@ namespace WelveTia.Print.Tables.Bars
             if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.SrrTemplate )
             {
                 pdfBuilder.Add.Page()
-                          .NewPage( PaperSize.A3 )
+                          .NewPage( FluentPDF.Enum.PaperSize.A3 )
                           .IsPortrait()
                           .Add.Canvas()
                           .HereAt(0)
@@ -125,11 +125,11 @@ namespace WelveTia.Print.Tables.Bars
             
             pdfBuilder.ContinueCanvas()
                       .AddSection()
-                      .SectionType( SectionType.TopHeader )
+                      .SectionType( FluentPDF.Enum.SectionType.Chapter )
                       .InsertionPoint()
                       .RelativeToLast()
                       .Offset( 0, -10 )
-                      .RectanglePosition( LocationRectangle.MiddleCenter )
+                      .RectanglePosition( LocationRectangle.Center )
                       .Append( printingLanguage.IntersectingBeamReactions.UppercaseFirst() )
                       .VerticalAlignment( VerticalAlignment.Middle )
                       .AddToLayer( tableLayerName )
@@ -326,7 +326,7 @@ namespace WelveTia.Print.Tables.Bars
 										   .MaxWidth( 40 )
 										   .RowSpan( storeyRowSpan )
 										   .VerticalAlignment( VerticalAlignment.Top )
-										   .TextAlignment( HorizontalAlignment.Middle )
+										   .TextAlignment( HorizontalAlignment.Center )
 										   .Build( );
 
 				// Reset for each storey so the first bar of every storey gets its name cell and no
@@ -429,7 +429,7 @@ namespace WelveTia.Print.Tables.Bars
 														.Build( ) )
 									.Action.AddArrow( )
 									.ArrowTo( barReaction.GetLocation( ).X * 10, barReaction.GetLocation( ).Y * 10 )
-									.ArrowLineStartLocation( LocationRectangle.MiddleRight )
+									.ArrowLineStartLocation( LocationRectangle.RightMiddle )
 									.Color( Color.Red )
 									.Build( )
 									.Build( );
@@ -468,7 +468,7 @@ namespace WelveTia.Print.Tables.Bars
 		                                      .InsertionPoint( )
 		                                      .RelativeToLast()
 		                                      .Offset(0, -4)
-		                                      .RectanglePosition( LocationRectangle.MiddleCenter )
+		                                      .RectanglePosition( LocationRectangle.Center )
 		                                      .AddToLayer( tableLayerName );
 	                break;
                 // For the template format the canvas is closed first and the page cursor moved
@@ -520,10 +520,10 @@ namespace WelveTia.Print.Tables.Bars
 
             return columnBuilder.Build()
                                 .AddTopLine()
-                                .AddCell(pdfBuilder.Add.Text(this.architectureLanguage.Storey.UppercaseFirst()).TextStyle.Size(FontSize.F10).Return().Build())
-                                .TextAlignment( HorizontalAlignment.Middle )
+                                .AddCell(pdfBuilder.Add.Text(this.architectureLanguage.Storey.UppercaseFirst()).TextStyle.Size(FontSize.Scriptsize).Return().Build())
+                                .TextAlignment( HorizontalAlignment.Center )
                                 .Build()
-                                .AddCell(pdfBuilder.Add.Text( this.defaultLanguage.Name.UppercaseFirst()).TextStyle.Size(FontSize.F10).Return().Build())
+                                .AddCell(pdfBuilder.Add.Text( this.defaultLanguage.Name.UppercaseFirst()).TextStyle.Size(FontSize.Scriptsize).Return().Build())
                                 .Build()
                                 .AddCell( pdfBuilder.Add.Text( )
                                                     .AppendMath( "x" )
@@ -550,7 +550,7 @@ namespace WelveTia.Print.Tables.Bars
                                                     .Append( ", kNm" ).Build())
                                 .ColumnSpan(2)
                                 .Build( )
-                                .HorizontalAlignment( HorizontalAlignment.Middle )
+                                .HorizontalAlignment( HorizontalAlignment.Center )
                                 .AddMidLine( )
                                 .HeaderComplete();
         }
@@ -586,7 +586,7 @@ namespace WelveTia.Print.Tables.Bars
             return ( 0 < momentValue
                          ? this.pdfBuilder.Add.Images( ).ModernUI( ).TransformRotateCounterclockwise( )
                          : this.pdfBuilder.Add.Images( ).ModernUI( ).TransformRotateClockwise( ) )
-                                 .Size( FontSize.F10 )
+                                 .Size( FontSize.Scriptsize )
                                  .Build( )
                                  .Build( );
         }

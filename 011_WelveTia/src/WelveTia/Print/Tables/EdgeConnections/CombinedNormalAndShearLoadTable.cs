@@ -180,11 +180,11 @@ namespace WelveTia.Print.Tables.EdgeConnections
                 .AddCell(startPoint.Y).Build()
                 .AddCell(endPoint.X).Build()
                 .AddCell(endPoint.Y).Build()
-                .AddCell(Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Color(setLineLoad.NormalLoad.IsStartValueCompression ? FluentPDF.Enum.Color.Crimson : FluentPDF.Enum.Color.DarkGreen).OverwriteValueInExcelExport(direction * Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Build();
+                .AddCell(Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Color(setLineLoad.NormalLoad.IsStartValueCompression ? FluentPDF.Enum.Color.Red : FluentPDF.Enum.Color.DarkGreen).OverwriteValueInExcelExport(direction * Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Build();
 
             if (!isForceConstant)
             {
-                table.AddCell(pdfBuilder.Add.Text(Math.Abs(setLineLoad.NormalLoad.GetEndValue())).TextStyle.Color(setLineLoad.NormalLoad.IsEndValueCompression ? FluentPDF.Enum.Color.Crimson : FluentPDF.Enum.Color.DarkGreen).Size(FontSize.Small).Return().Build()).Build();
+                table.AddCell(pdfBuilder.Add.Text(Math.Abs(setLineLoad.NormalLoad.GetEndValue())).TextStyle.Color(setLineLoad.NormalLoad.IsEndValueCompression ? FluentPDF.Enum.Color.Red : FluentPDF.Enum.Color.DarkGreen).Size(FontSize.Footnotesize).Return().Build()).Build();
             }
 
             table.AddCell(Math.Abs(setLineLoadForce)).Build();
@@ -195,7 +195,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
             // units.
             if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.PDF)
             {
-                table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(FluentPDF.Enum.Color.Blue).Build()).Action.AddArrow().ArrowTo(point.X * 10, point.Y * 10).ArrowLineStartLocation(LocationRectangle.BottomLeft).Color(FluentPDF.Enum.Color.Blue).Build().Build();
+                table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(FluentPDF.Enum.Color.Blue).Build()).Action.AddArrow().ArrowTo(point.X * 10, point.Y * 10).ArrowLineStartLocation(LocationRectangle.LeftBottom).Color(FluentPDF.Enum.Color.Blue).Build().Build();
             }
         }
 

@@ -82,7 +82,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
             {
                 if (pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50)
                 {
-                    pdfBuilder.Add.Page().NewPage(PaperSize.A0).IsLandScape();
+                    pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A0).IsLandScape();
                 }
 
                 // Anchors the canvas at the current position so the header offset below is taken
@@ -92,7 +92,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
 
             // The header sits 10 units below the last item, unnumbered, on the same layer as its
             // table; a null title becomes an empty one.
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(SectionType.SubHeader).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.TopLeft).Append(content ?? "")
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.SubSection).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.LeftTop).Append(content ?? "")
                 .VerticalAlignment(VerticalAlignment.Top).AddToLayer(layerName).RemoveSectionNumber(true).Build();
         }
     }

@@ -58,10 +58,10 @@ namespace WelveTia.Print.Tables.ShellInformation
             
             // For documents, the heading is placed 200 units left of the canvas origin. For Word,
             // it follows the last content. Either way, it has no section number or bookmark.
-            var insertionPoint = pdfBuilder.ContinueCanvas().AddSection().SectionType(SectionType.Section2)
+            var insertionPoint = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Section2)
                 .InsertionPoint();
             (printFormat == PrintFormat.Document ? insertionPoint.RelativeToCanvas().Offset(-200, 0) : insertionPoint.RelativeToLast())
-                .RectanglePosition(LocationRectangle.BottomLeft).Append(defaultLanguage.Informations.UppercaseFirst()).RemoveSectionNumberAndBookmark()
+                .RectanglePosition(LocationRectangle.LeftBottom).Append(defaultLanguage.Informations.UppercaseFirst()).RemoveSectionNumberAndBookmark()
                 .VerticalAlignment(VerticalAlignment.Top).Build();
 
             // The geometry information has to come before the element heading, because that
@@ -70,7 +70,7 @@ namespace WelveTia.Print.Tables.ShellInformation
             
             pdfBuilder.ContinueCanvas().AddText()
                 .InsertionPoint().RelativeToLast().Offset(0, -4)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append($"{elementTypesLanguage.Element} {defaultLanguage.Informations}")
                 .VerticalAlignment(VerticalAlignment.Top).Build();
             
@@ -112,7 +112,7 @@ namespace WelveTia.Print.Tables.ShellInformation
             {
                 case PrintFormat.Document:
                     tableBuilder = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4)
-                        .RectanglePosition(LocationRectangle.TopLeft);
+                        .RectanglePosition(LocationRectangle.LeftTop);
                     break;
                 case PrintFormat.Word:
                     tableBuilder = pdfBuilder.Add.Table();

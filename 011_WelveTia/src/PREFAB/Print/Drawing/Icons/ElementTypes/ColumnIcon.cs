@@ -24,7 +24,7 @@ namespace PREFAB.Print.Drawing.Icons.ElementTypes
 
         public iText.Layout.Element.IBlockElement GetDefaultIcon()
         {
-            return pdfBuilder.Add.Images().ImageFromStream().ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.Column.svg"), ImageType.svg, GetNameReference()).Height(6).Build().Build();
+            return pdfBuilder.Add.Images().ImageFromStream().ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.Column.svg"), ImageType.Svg, GetNameReference()).Height(6).Build().Build();
         }
 
         public void AddIconToImageLibrary()

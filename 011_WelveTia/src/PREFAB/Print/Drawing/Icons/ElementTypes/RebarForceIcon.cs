@@ -35,12 +35,12 @@ namespace PREFAB.Print.Drawing.Icons.ElementTypes
         {
             // Rotation is pi/2 radians, a quarter turn; the image is stored as
             // "IconForRebarForceIcon" so it stays apart from RebarIcon.
-            var iconForRebarForce = pdfBuilder.Add.Images().ImageFromStream().ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.Rebar.svg"), ImageType.svg, "IconForRebarForceIcon").Height(30).Width(30).Rotate(1.5707963267948966).Build();
+            var iconForRebarForce = pdfBuilder.Add.Images().ImageFromStream().ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.Rebar.svg"), ImageType.Svg, "IconForRebarForceIcon").Height(30).Width(30).Rotate(1.5707963267948966).Build();
 
             pdfBuilder.Add.Canvas()
                 .HereAt(0)
-                .AddShape().MoveTo(0, 0).ArrowTo(-25, 0).SetArrowSize(7).Set().LineWidthMillimeter(2).Stroke(Color.DarkRed).Build()
-                .AddShape().MoveTo(30, 0).ArrowTo(55, 0).SetArrowSize(7).Set().LineWidthMillimeter(2).Stroke(Color.DarkRed).Build()
+                .AddShape().MoveTo(0, 0).ArrowTo(-25, 0).SetArrowSize(7).Set().LineWidthMillimeter(2).Stroke(Color.Red).Build()
+                .AddShape().MoveTo(30, 0).ArrowTo(55, 0).SetArrowSize(7).Set().LineWidthMillimeter(2).Stroke(Color.Red).Build()
                 .AddShape().MoveTo(-30, 0).MoveTo(60, 0).Set().Build()
                 .AddContent()
                 .InsertionPoint(0, 0)

@@ -26,7 +26,7 @@ namespace PREFAB.Print.Drawing.Icons.ElementTypes
 
         public iText.Layout.Element.IBlockElement GetDefaultIcon()
         {
-            return pdfBuilder.Add.Images().ImageFromStream().ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.Rebar.svg"), ImageType.svg, GetNameReference()).Height(6).Build().Build();
+            return pdfBuilder.Add.Images().ImageFromStream().ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.Rebar.svg"), ImageType.Svg, GetNameReference()).Height(6).Build().Build();
         }
 
         public void AddIconToImageLibrary()
@@ -43,7 +43,7 @@ namespace PREFAB.Print.Drawing.Icons.ElementTypes
             return pdfBuilder.Add.Table().AddColumn().Width(-1).AddColumn().Width(-1).Build()
                 .AddCell(GetDefaultIcon())
                 .Margin.SetAllAnd(0).SetTop(5.0).Padding.SetAll(0).Build()
-                .AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().Tags().Size(FontSize.F08).Padding.SetLeftAnd(-9).SetRight(9).Build())
+                .AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().Tags().Size(FontSize.tiny).Padding.SetLeftAnd(-9).SetRight(9).Build())
                 .VerticalAlignment(VerticalAlignment.Middle)
                 .Padding.SetTop(-5).Build().Margin.SetAll(0).Padding.SetAll(0)
                 .HorizontalAlignment(HorizontalAlignment.Left)

@@ -22,7 +22,7 @@ namespace PREFAB.Print.Drawing.Icons.Location {
             canvas.AddShape().MoveTo(1, 0.1).LineTo(4, 0.1).LineTo(4, 14.9)
                 .LineTo(1, 14.9).Close().Set().Fill(FluentPDF.Enum.Color.White)
                 .Build().AddShape().MoveTo(4, 0).LineTo(14.9, 0)
-                .LineTo(14.9, 14.9).LineTo(4, 14.9).Close().Set().Fill(FluentPDF.Enum.Color.LightGrey)
+                .LineTo(14.9, 14.9).LineTo(4, 14.9).Close().Set().Fill(FluentPDF.Enum.Color.LightGray)
                 .Build().AddShape().MoveTo(0.9, 0).LineTo(15, 0)
                 .LineTo(15, 15).LineTo(0.9, 15).LineTo(0.9, 14)
                 .LineTo(14, 14).LineTo(14, 1).LineTo(0.9, 1).Close().Set().Fill("#999999")

@@ -56,7 +56,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
             table.AddCell(pdfBuilder.Add.Images().ImageFromStream()
                     .ReadCanvas(barMark.StartSection.ToString())
                     .Width(6).Height(6)
-                    .HorizontalAlignment(HorizontalAlignment.LEFT).Build()).Action
+                    .HorizontalAlignment(HorizontalAlignment.Left).Build()).Action
                 .ReferenceTo(elementGuid.ToString()).RowSpan(rowSpan).Build();
         }
 

@@ -185,7 +185,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             if (unitOfWork.PrintSettingsRepository.GetPrintCalculationChecks())
             {
                 string breakCalculation = CalculateDesign(loadToPrint);
-                Table.AddCell(pdfBuilder.Add.Images().InformationImageType(isBreaking ? InfoType.Error : InfoType.Success)
+                Table.AddCell(pdfBuilder.Add.Images().InformationImageType(isBreaking ? InfoType.Error : InfoType.Approved)
                         .Action.ToolTip(breakCalculation)
                         .Build())
                     .Build();

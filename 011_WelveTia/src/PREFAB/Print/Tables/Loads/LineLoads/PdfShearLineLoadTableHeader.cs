@@ -106,7 +106,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             table.AddCell(pdfBuilder.Add
                     .Text(elementTypesLanguage.Elements)
                     .TextStyle.Bold()
-                    .Size(FontSize.Medium)
+                    .Size(FontSize.Normalsize)
                     .Return()
                     .Build())
                 .ColumnSpan(unitOfWork.PrintSettingsRepository.GetPrintCalculationChecks() ? 2 : 1)
@@ -121,7 +121,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             table.AddCell(pdfBuilder.Add
                     .Text(Common.ExtensionMethods.ExtensionMethods.UppercaseFirst(geometryLanguage.Coordinates) + ", m")
                     .TextStyle.Bold()
-                    .Size(FontSize.Medium)
+                    .Size(FontSize.Normalsize)
                     .Return()
                     .Build())
                 .OverwriteValueInExcelExport(exportCoordinates)
@@ -146,7 +146,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
                 .AddCell(pdfBuilder.Add
                     .Text("kN/m")
                     .TextStyle.Bold()
-                    .Size(FontSize.Small)
+                    .Size(FontSize.Footnotesize)
                     .Return()
                     .Build())
                 .Build()

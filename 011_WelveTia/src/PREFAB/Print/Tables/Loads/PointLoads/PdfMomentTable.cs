@@ -69,7 +69,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
                     pdfBuilder
                        .Add
                        .Page()
-                       .NewPage(PaperSize.A4)
+                       .NewPage(FluentPDF.Enum.PaperSize.A4)
                        .IsPortrait();
                 }
 
@@ -92,7 +92,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
             pdfBuilder
                .ContinueCanvas()
                .AddSection()
-               .SectionType(SectionType.Word)
+               .SectionType(FluentPDF.Enum.SectionType.Word)
                .InsertionPoint()
                .RelativeToLast()
                .Offset(0, -10)
@@ -405,7 +405,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
                                               ;
 
             return textBuilder
-                  .Size(FontSize.Size8)
+                  .Size(FontSize.tiny)
                   .Build()
                   .Build();
         }

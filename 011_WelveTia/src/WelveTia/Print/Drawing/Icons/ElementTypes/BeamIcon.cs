@@ -29,7 +29,7 @@ namespace WelveTia.Print.Drawing.Icons.ElementTypes
                 .ImageFromStream()
                 .ReadStream(System.Reflection.Assembly.GetExecutingAssembly()
                         .GetManifestResourceStream("PREFAB.Resources.Beam.svg"),
-                    ImageType.SVG,
+                    ImageType.Svg,
                     GetNameReference())
                 .Height(6).Build()
                 .Build();

@@ -28,7 +28,7 @@ namespace WelveTia.Print.Drawing.Icons.ElementTypes
                 .ImageFromStream()
                 .ReadStream(System.Reflection.Assembly.GetExecutingAssembly()
                         .GetManifestResourceStream("PREFAB.Resources.Wall.svg"),
-                    ImageType.SVG,
+                    ImageType.Svg,
                     GetNameReference())
                 .Height(6)
                 .Build()

@@ -36,13 +36,13 @@ public class LineLoadIcon : IPdfIcon {
       .EndPoint(19, 0)
       .StartValue(10)
       .EndValue(20)
-      .Color(Color.Structure.Force)
+      .Color(Color.Gray.Force)
       .Build()
       .AddShape()
       .MoveTo(0, -3)
       .LineTo(20, -3)
       .Set()
-      .Stroke(Color.Structure.Line)
+      .Stroke(Color.Gray.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

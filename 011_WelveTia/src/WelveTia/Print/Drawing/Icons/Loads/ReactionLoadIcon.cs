@@ -62,7 +62,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                 .MoveTo(0, -3)
                 .LineTo(20, -3)
                 .Set()
-                .Stroke(Color.TensionColor)
+                .Stroke(Color.Blue)
                 .Build();
 
             canvas

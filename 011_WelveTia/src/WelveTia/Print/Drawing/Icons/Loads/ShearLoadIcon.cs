@@ -55,7 +55,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                 .MoveTo(20, -5)
                 .LineTo(20, 2)
                 .Set()
-                .Stroke(Color.TensionColor)
+                .Stroke(Color.Blue)
                 .Build()
                 .StoreAsImage(GetNameReference());
         }
@@ -80,7 +80,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                     pdfBuilder.Add.Images()
                         .FontAwesomeSolid()
                         .Tags()
-                        .Size(FontSize.Small)
+                        .Size(FontSize.Footnotesize)
                         .Padding.SetLeftAnd(-6)
                         .SetRight(6)
                         .Margin.SetTopAnd(-2)

@@ -50,7 +50,7 @@ namespace WelveTia.Print.Drawing.Layers.Force
 
     private void Header()
     {
-      this.canvas.AddText().InsertionPoint().RelativeToLast().Offset(0, -2).RectanglePosition(LocationRectangle.Top)
+      this.canvas.AddText().InsertionPoint().RelativeToLast().Offset(0, -2).RectanglePosition(LocationRectangle.CenterTop)
         .Append(this.mathLanguage.Min.UppercaseFirst() + "(").AppendMath("x").Append(") / ")
         .Append(this.mathLanguage.Max.UppercaseFirst() + "(").AppendMath("x").Append(") / ")
         .Append(this.mathLanguage.Max.UppercaseFirst() + "(").Append(this.mathLanguage.Abs.UppercaseFirst() + "(").AppendMath("x").Append("))")
@@ -64,14 +64,14 @@ namespace WelveTia.Print.Drawing.Layers.Force
 
       // Pressing this button hides the other two extremum layers and shows their "EyeSlashed"
       // companion layers, which are not created here and must exist under that exact suffix.
-      this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.Top).VerticalAlignment(VerticalAlignment.Middle).Description(this.mathLanguage.Minimum.UppercaseFirst()).AddToLayer(this.layerNameMinimum).VisibleStyle.Color(Color.Green).Return().AddLayerToHide(this.layerNameMaximum).AddLayerToHide(this.layerNameAbsoluteMaximum).AddLayerToShowOnHide(this.layerNameMaximum + "EyeSlashed").AddLayerToShowOnHide(this.layerNameAbsoluteMaximum + "EyeSlashed").Build();
+      this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.CenterTop).VerticalAlignment(VerticalAlignment.Middle).Description(this.mathLanguage.Minimum.UppercaseFirst()).AddToLayer(this.layerNameMinimum).VisibleStyle.Color(Color.Green).Return().AddLayerToHide(this.layerNameMaximum).AddLayerToHide(this.layerNameAbsoluteMaximum).AddLayerToShowOnHide(this.layerNameMaximum + "EyeSlashed").AddLayerToShowOnHide(this.layerNameAbsoluteMaximum + "EyeSlashed").Build();
     }
 
     private void MaximumButton()
     {
       this.canvas.Layer.Name(this.layerNameMaximum).HideInLayers().HideInView().Build();
 
-      this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.Top).VerticalAlignment(VerticalAlignment.Middle).Description(this.mathLanguage.Maximum.UppercaseFirst()).VisibleStyle.Color(Color.Green).Return().AddToLayer(this.layerNameMaximum).AddLayerToHide(this.layerNameMinimum).AddLayerToHide(this.layerNameAbsoluteMaximum).AddLayerToShowOnHide(this.layerNameMinimum + "EyeSlashed").AddLayerToShowOnHide(this.layerNameAbsoluteMaximum + "EyeSlashed").Build();
+      this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.CenterTop).VerticalAlignment(VerticalAlignment.Middle).Description(this.mathLanguage.Maximum.UppercaseFirst()).VisibleStyle.Color(Color.Green).Return().AddToLayer(this.layerNameMaximum).AddLayerToHide(this.layerNameMinimum).AddLayerToHide(this.layerNameAbsoluteMaximum).AddLayerToShowOnHide(this.layerNameMinimum + "EyeSlashed").AddLayerToShowOnHide(this.layerNameAbsoluteMaximum + "EyeSlashed").Build();
     }
 
     private void AbsoluteMaximumButton()
@@ -80,7 +80,7 @@ namespace WelveTia.Print.Drawing.Layers.Force
       // all three hidden when the file opens.
       this.canvas.Layer.Name(this.layerNameAbsoluteMaximum).HideInLayers().Build();
 
-      this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.Top).VerticalAlignment(VerticalAlignment.Middle).Description(this.mathLanguage.Absolute.UppercaseFirst() + " " + this.mathLanguage.Maximum).VisibleStyle.Color(Color.Green).Return().AddToLayer(this.layerNameAbsoluteMaximum).AddLayerToHide(this.layerNameMinimum).AddLayerToHide(this.layerNameMaximum).AddLayerToShowOnHide(this.layerNameMinimum + "EyeSlashed").AddLayerToShowOnHide(this.layerNameMaximum + "EyeSlashed").Build();
+      this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.CenterTop).VerticalAlignment(VerticalAlignment.Middle).Description(this.mathLanguage.Absolute.UppercaseFirst() + " " + this.mathLanguage.Maximum).VisibleStyle.Color(Color.Green).Return().AddToLayer(this.layerNameAbsoluteMaximum).AddLayerToHide(this.layerNameMinimum).AddLayerToHide(this.layerNameMaximum).AddLayerToShowOnHide(this.layerNameMinimum + "EyeSlashed").AddLayerToShowOnHide(this.layerNameMaximum + "EyeSlashed").Build();
     }
   }
 }

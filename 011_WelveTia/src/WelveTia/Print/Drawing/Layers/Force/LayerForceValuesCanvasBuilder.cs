@@ -41,7 +41,7 @@ namespace WelveTia.Print.Drawing.Layers.Force
       // drawing is scaled.
       this.canvas.AddHideLayerButton()
         .InsertionPoint().RelativeToLast().Offset(0, 0-5)
-        .RectanglePosition(LocationRectangle.Top)
+        .RectanglePosition(LocationRectangle.CenterTop)
         .VerticalAlignment(VerticalAlignment.Middle)
         .Icon(this.pdfBuilder.Add.Images().FontAwesomeSolid().Tags().Build().Build())
         .Width(15)

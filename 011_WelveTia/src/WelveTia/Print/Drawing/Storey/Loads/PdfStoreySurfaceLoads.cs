@@ -61,7 +61,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
             AddHeader(shellSurfaceLoads);
             var legendBuilder = pdfBuilder.ContinueCanvas().AddColorScheme().DefaultColorScheme()
                                           .Name("SurfaceLoad").MaxGradientColors(5).MaxColors(20)
-                                          .AddLegend().InsertionPoint().RelativeToCanvas().Offset(2, -2).RectanglePosition(LocationRectangle.BottomRight)
+                                          .AddLegend().InsertionPoint().RelativeToCanvas().Offset(2, -2).RectanglePosition(LocationRectangle.RightBottom)
                                           .VerticalAlignment(VerticalAlignment.Bottom)
                                           .Set().Title(mechanicsLanguage.Load.UppercaseFirst() + " [kN/m²]")
                                           .ColorBlocksOpacity(0.5).Return();
@@ -96,7 +96,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 
             var legendBuilder = pdfBuilder.ContinueCanvas().AddColorScheme().DefaultColorScheme()
                                           .Name("SurfaceLoad").MaxGradientColors(5).MaxColors(20)
-                                          .AddLegend().InsertionPoint().RelativeToCanvas().Offset(2, -2).RectanglePosition(LocationRectangle.BottomRight)
+                                          .AddLegend().InsertionPoint().RelativeToCanvas().Offset(2, -2).RectanglePosition(LocationRectangle.RightBottom)
                                           .VerticalAlignment(VerticalAlignment.Bottom)
                                           .Set().Title(mechanicsLanguage.Load.UppercaseFirst() + " [kN/m²]")
                                           .ColorBlocksOpacity(0.5).Return();
@@ -153,12 +153,12 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 			        direction = DirectionEnum.Z;
 		        }
 
-		        pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToCanvas().Offset(0,0).RectanglePosition(LocationRectangle.TopLeft)
+		        pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToCanvas().Offset(0,0).RectanglePosition(LocationRectangle.LeftTop)
 		                  .Append($"{direction} - {geometryLanguage.Direction.UppercaseFirst()}").Scaling.ExcludeFromGlobalScaling()
 		                  .VerticalAlignment(VerticalAlignment.Top).Build();
 
 		        if (loadDirections.Any(x => x.Z != 0)) {
-			        pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToLast().RectanglePosition(LocationRectangle.MiddleRight)
+			        pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToLast().RectanglePosition(LocationRectangle.RightMiddle)
 			                  .Append("  (" + instructionLanguage.SurfaceLoadZDirection + ")").Scaling.ExcludeFromGlobalScaling().VerticalAlignment(VerticalAlignment.Top)
 			                  .Build();
 		        }
@@ -169,7 +169,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 	        // Each option turns on its own direction layer and turns off the other two. Z is the
 	        // default when present, which agrees with the initial visibility set in
 	        // CreateDirectionLayers.
-	        var comboBox = pdfBuilder.ContinueCanvas().AddComboBox().InsertionPoint().RelativeToCanvas().Offset(0, 0).RectanglePosition(LocationRectangle.TopLeft).DropDown()
+	        var comboBox = pdfBuilder.ContinueCanvas().AddComboBox().InsertionPoint().RelativeToCanvas().Offset(0, 0).RectanglePosition(LocationRectangle.LeftTop).DropDown()
 	                                 .Header(geometryLanguage.Direction.UppercaseFirst()).Scaling.ExcludeFromGlobalScaling().HorizontalAlignment(HorizontalAlignment.Left)
 	                                 .VerticalAlignment(VerticalAlignment.Top).SetBuildReference("DirectionDropDown");
 	        if (loadDirections.Any(d => d.X != 0)) {
@@ -191,7 +191,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 
 		        // The Z note sits on the Z layer, so it disappears when another direction is
 		        // chosen.
-		        pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToBuildReference("DirectionDropDown").Offset(5, 0).RectanglePosition(LocationRectangle.MiddleRight).Append("(" + instructionLanguage.SurfaceLoadZDirection + ")")
+		        pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToBuildReference("DirectionDropDown").Offset(5, 0).RectanglePosition(LocationRectangle.RightMiddle).Append("(" + instructionLanguage.SurfaceLoadZDirection + ")")
 		                  .AddToLayer($"{DirectionEnum.Z}Direction").Scaling.ExcludeFromGlobalScaling().VerticalAlignment(VerticalAlignment.Top).Build();
 	        }
         }
@@ -272,7 +272,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 	                shape.Action.ToolTip(tooltip.GetText(), FluentPDF.Common.Fonts.Regular);
                 }
 
-                pdfCanvasGeometry.Geometry(shape, surfaceLoad3D.GetGlobalGeometry(), FluentPDF.Enum.Color.BridgeMetal, 0.5, layerName);
+                pdfCanvasGeometry.Geometry(shape, surfaceLoad3D.GetGlobalGeometry(), FluentPDF.Enum.Color.BlueSteel, 0.5, layerName);
                 // Fill colour is keyed on the maximum intensity rounded to 3 significant digits.
                 // The same rounding is used for maxima, so legend entries and fills match.
                 shape.Set().FillColorScheme().Name("SurfaceLoad").Value(surfaceLoad3D.GetMaximumIntensityInDirection(direction).RoundToDecisive(3)).EvenOdd().Opacity(0.5);
@@ -305,7 +305,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                 return;
             }
 
-            canvas.AddShape().MoveTo(maxLoadPoint.X, maxLoadPoint.Y).ArrowTo(minLoadPoint.X, minLoadPoint.Y).SetArrowSize(0.2).Set().Stroke(FluentPDF.Enum.Color.HighlightCyan).AddToLayer(layerName)
+            canvas.AddShape().MoveTo(maxLoadPoint.X, maxLoadPoint.Y).ArrowTo(minLoadPoint.X, minLoadPoint.Y).SetArrowSize(0.2).Set().Stroke(FluentPDF.Enum.Color.Cyan).AddToLayer(layerName)
                   .Build();
 
             var maximum = surfaceLoad3D.GetMaximumIntensityInDirection(direction).RoundToDecisive(3);

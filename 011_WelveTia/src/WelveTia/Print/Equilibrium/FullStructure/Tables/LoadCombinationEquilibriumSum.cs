@@ -146,8 +146,8 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables {
                       pdfBuilder.Add.Images()
                                 .InformationImageType(loadCombinationManager.IsLoadCombinationsInEquilibrium()
                                                                             [loadCombinationGuid]
-                                    ? InfoType.Ok
-                                    : InfoType.NotOk)
+                                    ? InfoType.Approved
+                                    : InfoType.Error)
                                 .Build()
                   )
                  .Build()
@@ -279,7 +279,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables {
                  .SkipCells(1)
                  .AddCell(pdfBuilder.Add
                                     .Text(mechanicsLanguage.Force.UppercaseFirst() + ", kN")
-                                    .TextStyle.Bold().Size(FontSize.VerySmall).Return()
+                                    .TextStyle.Bold().Size(FontSize.Scriptsize).Return()
                                     .Build()
                   )
                  .VerticalAlignment(VerticalAlignment.Bottom)
@@ -287,7 +287,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables {
                  .Build()
                  .AddCell(pdfBuilder.Add
                                     .Text(mechanicsLanguage.Moment.UppercaseFirst() + ", kNm")
-                                    .TextStyle.Bold().Size(FontSize.VerySmall).Return()
+                                    .TextStyle.Bold().Size(FontSize.Scriptsize).Return()
                                     .Build()
                   )
                  .VerticalAlignment(VerticalAlignment.Bottom)

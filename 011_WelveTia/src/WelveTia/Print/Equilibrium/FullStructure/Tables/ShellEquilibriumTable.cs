@@ -56,10 +56,10 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables
             Table.AddTopLine()
                 .SkipCells(2)
                 .AddCell("Σ=")
-                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.RIGHT)
+                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Right)
                 .Build()
                 .AddCell(sumWeight.RoundToDecisive(3))
-                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.LEFT)
+                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left)
                 .Build()
                 .AddCell(sumMomentX.RoundToDecisive(3))
                 .Build().AddCell(sumMomentY.RoundToDecisive(3))
@@ -94,16 +94,16 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables
         private void BuilderTopHeaderText()
         {
             Table.AddTopLine()
-                .AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements).TextStyle.Bold().Size(FluentPDF.Enum.FontSize.MEDIUM).Return().Build())
-                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.CENTER)
+                .AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements).TextStyle.Bold().Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
+                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                 .Build()
-                .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.CenterOfGravity.UppercaseFirst() + ", m").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.MEDIUM).Return().Build())
-                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.BOTTOM)
+                .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.CenterOfGravity.UppercaseFirst() + ", m").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
+                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Bottom)
                 .ColumnSpan(2)
                 .Build()
-                .AddCell(pdfBuilder.Add.Text(actionsOnStructuresLanguage.SelfWeight.UppercaseFirst() + ", kN").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.MEDIUM).Return().Build())
+                .AddCell(pdfBuilder.Add.Text(actionsOnStructuresLanguage.SelfWeight.UppercaseFirst() + ", kN").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
                 .Build()
-                .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + ", kNm").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.MEDIUM).Return().Build())
+                .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + ", kNm").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
                 .ColumnSpan(2)
                 .Build();
         }
@@ -115,7 +115,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables
         public override ITableBuilder Columns()
         {
             return pdfBuilder.Add.Table()
-                .AddColumn().Width(46).TextAlignment(FluentPDF.Enum.HorizontalAlignment.CENTER)
+                .AddColumn().Width(46).TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                 .AddColumn().Width(22).Duplicate(2)
                 .AddColumn().Width(30)
                 .AddColumn().Width(25)
@@ -210,7 +210,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables
             // main table.
             Table = Columns();
             Table.HeaderComplete()
-                .HorizontalAlignment(FluentPDF.Enum.HorizontalAlignment.CENTER);
+                .HorizontalAlignment(FluentPDF.Enum.HorizontalAlignment.Center);
             CreateSum();
             Table.AddToDocumentHere();
         }

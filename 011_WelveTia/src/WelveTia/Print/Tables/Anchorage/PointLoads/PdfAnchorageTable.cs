@@ -226,14 +226,14 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
             // heading is not stranded at the bottom of a page.
             if (pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50)
             {
-               pdfBuilder.Add.Page ().NewPage(PaperSize.A4).IsLandScape ();
+               pdfBuilder.Add.Page ().NewPage(FluentPDF.Enum.PaperSize.A4).IsLandScape ();
             }
 
             pdfBuilder.Add.Canvas ().HereAt (0).AddShape ().MoveTo (0, 0).Build ();
          }
 
-         pdfBuilder.ContinueCanvas ().AddSection ().SectionType (SectionType.SubSectionNumber)
-                   .InsertionPoint ().RelativeToLast ().Offset (0, -10).RectanglePosition (LocationRectangle.TopLeft)
+         pdfBuilder.ContinueCanvas ().AddSection ().SectionType (FluentPDF.Enum.SectionType.SubSection)
+                   .InsertionPoint ().RelativeToLast ().Offset (0, -10).RectanglePosition (LocationRectangle.LeftTop)
                    .Append (mechanicsLanguage.TrussConnections.UppercaseFirst() ?? "").VerticalAlignment (VerticalAlignment.Middle)
                    .RemoveSectionNumberAndBookmark (true)
                    .AddToLayer (layerName).Build ();
@@ -250,7 +250,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
                                          .InsertionPoint ()
                                          .RelativeToLast ()
                                          .Offset (0, -4)
-                                         .RectanglePosition (LocationRectangle.TopLeft).AddToLayer(layerName);
+                                         .RectanglePosition (LocationRectangle.LeftTop).AddToLayer(layerName);
                break;
             case PrintFormat.SinglePagePdf:
                PdfPoint currentCanvasSize = pdfBuilder.ContinueCanvas ().GetCurrentCanvasSize (true);
@@ -495,7 +495,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          {
             IBlockElement load = anchorage.IsTwoWay ()
                ? ShearForceTwoWayHorizontal (+horizontalShearForce > 0)
-               : NormalForceOneWayLoadArrow (new Point2D(+horizontalShearForce, 0)).TextStyle.Color (Color.LightBlue).Return ().Build ().Build ();
+               : NormalForceOneWayLoadArrow (new Point2D(+horizontalShearForce, 0)).TextStyle.Color (Color.Cyan).Return ().Build ().Build ();
             table.AddCell (load).TextAlignment (HorizontalAlignment.Right).Build ();
             table.AddCell (value).TextAlignment (HorizontalAlignment.Right).Build ();
 
@@ -516,7 +516,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          {
             IBlockElement load = anchorage.IsTwoWay () 
                ? ShearForceTwoWayVertical (+verticalShearForce > 0) 
-               : NormalForceOneWayLoadArrow (new Point2D(0, +verticalShearForce)).TextStyle.Color (Color.LightBlue).Return ().Build ().Build ();
+               : NormalForceOneWayLoadArrow (new Point2D(0, +verticalShearForce)).TextStyle.Color (Color.Cyan).Return ().Build ().Build ();
             table.AddCell (load).TextAlignment (HorizontalAlignment.Right).Build ();
             table.AddCell (value).TextAlignment (HorizontalAlignment.Right).Build ();
             return;
@@ -541,7 +541,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
                                   .Rotate(buildingSelector.Location.Get.Quaternion ().DeepCopy ().Inverse());
          table.AddCell (pdfBuilder.Add.Images ().FontAwesomeRegular ().ArrowAltCircleRightRegular ().Color (Color.Green).Build())
               .Action.AddArrow ().ArrowTo (local.X * 10, local.Y * 10)
-              .ArrowLineStartLocation (LocationRectangle.CenterCenter).Color (Color.Green).Build().RowSpan(isOneDirection ? 1 :2)
+              .ArrowLineStartLocation (LocationRectangle.Center).Color (Color.Green).Build().RowSpan(isOneDirection ? 1 :2)
               .TextAlignment(HorizontalAlignment.Right).Build ();
       }
 
@@ -592,7 +592,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
 
          resultText.Append (1d);
          IInfoImageBuilder check = result < 1
-            ? pdfBuilder.Add.Images ().InformationImageType (InfoType.Checked)
+            ? pdfBuilder.Add.Images ().InformationImageType (InfoType.Approved)
             : pdfBuilder.Add.Images ().InformationImageType (InfoType.Error);
          table.AddCell (check.Build ()).Action.ToolTip (resultText.GetText()).RowSpan (isOneDirection ? 1 : 2).TextAlignment (HorizontalAlignment.Right).Build();
       }
@@ -709,13 +709,13 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
       private IBlockElement ShearForceTwoWayHorizontal (bool isBottomToRight)
       {
          string unicode = isBottomToRight ? "̀" : "̔";
-         return pdfBuilder.Add.Text (unicode).TextStyle.Color (Color.LightBlue).Return ().Build ().Build ();
+         return pdfBuilder.Add.Text (unicode).TextStyle.Color (Color.Cyan).Return ().Build ().Build ();
       }
 
       private IBlockElement ShearForceTwoWayVertical (bool isLeftUp)
       {
          string unicode = isLeftUp ? "̖" : "̕";
-         return pdfBuilder.Add.Text (unicode).TextStyle.Color (Color.LightBlue).Return ().Build ().Build ();
+         return pdfBuilder.Add.Text (unicode).TextStyle.Color (Color.Cyan).Return ().Build ().Build ();
       }
 
       private Color ArrowColor(bool isTension)

@@ -144,7 +144,7 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
         private BlockElementAction ShearEdgeConnectionPlasticLimit()
         {
             var info = pdfBuilder.Add.Images().InformationImageType(setShearReaction.HasCapacity()
-                ? InfoType.Success
+                ? InfoType.Approved
                 : InfoType.Error);
           
             var text = pdfBuilder.Add.Text();

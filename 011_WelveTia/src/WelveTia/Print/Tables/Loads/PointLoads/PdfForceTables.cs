@@ -65,12 +65,12 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
         {
             IColumnBuilder initializeTable = pdfCanvasTableInitialize.InitializeTable(Context.LayerName);
 
-            initializeTable.AddColumn().Width(40d).TextAlignment(HorizontalAlignment.CENTER);
+            initializeTable.AddColumn().Width(40d).TextAlignment(HorizontalAlignment.Center);
             // The element column is added here, in Header and in Rows under the same flag, so the
             // column counts stay aligned.
             if (Context.IsElementConnectionVisible)
             {
-                initializeTable.AddColumn().Width(50d).TextAlignment(HorizontalAlignment.CENTER);
+                initializeTable.AddColumn().Width(50d).TextAlignment(HorizontalAlignment.Center);
             }
 
             initializeTable.AddColumn().Width(15d).Duplicate(2).AddColumn().Width(20d)
@@ -93,7 +93,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
             Table.AddExcelExport().AddBookmarkLocation().LeftTopCorner();
             Table.AddTopLine();
 
-            Table.AddCell(architectureLanguage.Storey.UppercaseFirst()).TextAlignment(HorizontalAlignment.CENTER).Build();
+            Table.AddCell(architectureLanguage.Storey.UppercaseFirst()).TextAlignment(HorizontalAlignment.Center).Build();
             if (Context.IsElementConnectionVisible)
             {
                 Table.AddCell(elementTypesLanguage.Element).Build();
@@ -105,7 +105,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
             overwriteExcelData[0, 1] = "Q, kN";
             Table.AddCell("").AppendMath("x").Append(", m").Build().AddCell("").AppendMath("y").Append(", m").Build()
                 .AddCell("").AppendMath("Q").Append(", kN").ColumnSpan(2).OverwriteValueInExcelExport(overwriteExcelData)
-                .Build().HorizontalAlignment(HorizontalAlignment.CENTER);
+                .Build().HorizontalAlignment(HorizontalAlignment.Center);
 
             return Table.AddMidLine().HeaderComplete();
         }
@@ -153,7 +153,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
                         Table.AddLineBetween().StartIndex(0).ToLastColumn(0);
                     }
 
-                    Table.AddCell(storey.Name).MaxWidth(40).RowSpan(rowSpan).VerticalAlignment(VerticalAlignment.MIDDLE).Build();
+                    Table.AddCell(storey.Name).MaxWidth(40).RowSpan(rowSpan).VerticalAlignment(VerticalAlignment.Middle).Build();
 
                     foreach (var force2D in forceWithinStorey)
                     {
@@ -165,22 +165,22 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
 
                         if (Context.IsElementConnectionVisible)
                         {
-                            Table.AddCell(GetElementName(force2D.Force.AssignedToElementGuid, buildingSelector)).RowSpan(RowSpan()).MaxWidth(50).TextAlignment(HorizontalAlignment.CENTER)
+                            Table.AddCell(GetElementName(force2D.Force.AssignedToElementGuid, buildingSelector)).RowSpan(RowSpan()).MaxWidth(50).TextAlignment(HorizontalAlignment.Center)
                                 .Build();
                         }
 
                         // Positions are printed relative to the minimum corner of the bounding box
                         // that excludes anchorage, so the leftmost and lowest extent reads as 0.
-                        Table.AddCell((location.X - bounds.MinimumPoint.X)).RowSpan(RowSpan()).TextAlignment(HorizontalAlignment.RIGHT).Build().AddCell((location.Y - bounds.MinimumPoint.Y)).TextAlignment(HorizontalAlignment.RIGHT).RowSpan(RowSpan()).Build();
+                        Table.AddCell((location.X - bounds.MinimumPoint.X)).RowSpan(RowSpan()).TextAlignment(HorizontalAlignment.Right).Build().AddCell((location.Y - bounds.MinimumPoint.Y)).TextAlignment(HorizontalAlignment.Right).RowSpan(RowSpan()).Build();
                         // The magnitude is printed unsigned because the arrow cell before it
                         // carries the direction.
-                        Table = LoadArrow(Table).AddCell(Math.Abs(FirstLoadValue())).TextAlignment(HorizontalAlignment.RIGHT).Build();
+                        Table = LoadArrow(Table).AddCell(Math.Abs(FirstLoadValue())).TextAlignment(HorizontalAlignment.Right).Build();
 
                         if (printFormat == PrintFormat.TEXT_AND_SCHEME)
                         {
                             Table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular()
-                                .ArrowAltCircleRightRegular().Color(Color.RED).Build()).Action
-                                .AddArrow().ArrowTo(location.X * 10, location.Y * 10).ArrowLineStartLocation(LocationRectangle.CENTER_LEFT).Color(Color.RED).Build().RowSpan(RowSpan()).Build();
+                                .ArrowAltCircleRightRegular().Color(Color.Red).Build()).Action
+                                .AddArrow().ArrowTo(location.X * 10, location.Y * 10).ArrowLineStartLocation(LocationRectangle.LeftMiddle).Color(Color.Red).Build().RowSpan(RowSpan()).Build();
                         }
 
                         // A second row is added only for a force with two components. It holds the
@@ -188,8 +188,8 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
                         // row.
                         if (!localValue.IsOneDirection(6))
                         {
-                            Table.AddCell(VerticalLoadArrow()).TextAlignment(HorizontalAlignment.RIGHT)
-                                .Build().AddCell(Math.Abs(localValue.Y)).TextAlignment(HorizontalAlignment.RIGHT)
+                            Table.AddCell(VerticalLoadArrow()).TextAlignment(HorizontalAlignment.Right)
+                                .Build().AddCell(Math.Abs(localValue.Y)).TextAlignment(HorizontalAlignment.Right)
                                 .Build();
                         }
                     }
@@ -288,7 +288,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
             // An X component below 0.01 counts as zero here, so the arrow is vertical. This
             // threshold is fixed and does not follow the print decimal setting.
             IBlockElement vector = Math.Abs(localValue.X) < Math.Pow(10, -2) ? VerticalLoadArrow() : HorizontalLoadArrow();
-            return tableBuilder.AddCell(vector).TextAlignment(HorizontalAlignment.RIGHT).Build();
+            return tableBuilder.AddCell(vector).TextAlignment(HorizontalAlignment.Right).Build();
         }
 
         private IBlockElement HorizontalLoadArrow()

@@ -173,7 +173,7 @@ namespace WelveTia.Print.Drawing.Elevation.Maximum.LineResults
 						.Value(resultantForceValue.Value)
 						.Rotate(_rotation)
 						.AddToLayer(layerName)
-						.Color(resultantForceValue.Value < 0 ? Color.Blue : Color.DarkRed)
+						.Color(resultantForceValue.Value < 0 ? Color.Blue : Color.Red)
 						.Action.ToolTip(toolTip, Fonts.Regular)
 						.AddMultiLeader($"MultiLeaderReactionsResultant{extremumType}")
 						.InsertionPointAtLineEnd(true)
@@ -215,7 +215,7 @@ namespace WelveTia.Print.Drawing.Elevation.Maximum.LineResults
 						.InsertionPoint(_resultantLocation.X, _resultantLocation.Y)
 						.CounterClockWise()
 						.Value(resultantForceValue.Value)
-						.Color(Color.DarkRed)
+						.Color(Color.Red)
 						.AddToLayer(layerName)
 						.Action.ToolTip(toolTip, Fonts.Regular);
 					// This branch overrides the CounterClockWise set in the chain above, so only
@@ -318,7 +318,7 @@ namespace WelveTia.Print.Drawing.Elevation.Maximum.LineResults
 						.StartValue(Math.Abs(lineDistributionValue.Value))
 						.EndValue(Math.Abs(lineDistributionValue.Value))
 						.AddToLayer(layerName)
-						.Color(lineDistributionValue.Value < 0 ? Color.Blue : Color.DarkRed)
+						.Color(lineDistributionValue.Value < 0 ? Color.Blue : Color.Red)
 						.Action.ToolTip(toolTip, Fonts.Regular)
 						.AddMultiLeader($"MultiLeaderReactions{extremumType}")
 						.Append(labelContent).AddToLayer(layerName + "Values")

@@ -149,7 +149,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.LoadCombination
                 .AddCell(pdfBuilder.Add
                     .Text(defaultLanguage.Factor.UppercaseFirst())
                     .TextStyle.Bold()
-                    .Size(FontSize.S8)
+                    .Size(FontSize.tiny)
                     .Return()
                     .Build())
                 .VerticalAlignment(VerticalAlignment.Middle)
@@ -157,7 +157,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.LoadCombination
                 .AddCell(pdfBuilder.Add
                     .Text(mechanicsLanguage.Force.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kN")
                     .TextStyle.Bold()
-                    .Size(FontSize.S8)
+                    .Size(FontSize.tiny)
                     .Return()
                     .Build())
                 .VerticalAlignment(VerticalAlignment.Middle)
@@ -166,7 +166,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.LoadCombination
                 .AddCell(pdfBuilder.Add
                     .Text(mechanicsLanguage.Moment.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kNm")
                     .TextStyle.Bold()
-                    .Size(FontSize.S8)
+                    .Size(FontSize.tiny)
                     .Return()
                     .Build())
                 .VerticalAlignment(VerticalAlignment.Middle)

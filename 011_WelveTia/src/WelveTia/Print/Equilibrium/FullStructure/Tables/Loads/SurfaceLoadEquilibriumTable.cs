@@ -62,7 +62,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
             // carry totals over from the previous run.
             Reset();
 
-            pdfBuilder.Add.Section(SectionType.Subsection)
+            pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.SubSection)
                 .Append(mechanicsLanguage.SurfaceLoads.UppercaseFirst())
                 .ReferenceForThis("SurfaceLoad" + Context.First().LoadCaseGuid).AddToDocumentHere();
             AddRows(Context);
@@ -181,30 +181,30 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
         /// Spans of 1, 1, 3, 1, 2, 3 and 3 cover exactly the fourteen columns of DefineColumns.
         /// </summary>
         private void BuilderTopHeaderText() => Table.AddTopLine()
-            .AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Element ?? "").TextStyle.Bold().Size(FontSize.NS)
+            .AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Element ?? "").TextStyle.Bold().Size(FontSize.Normalsize)
                 .Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
             .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text(geometryLanguage.Area.UppercaseFirst() + ", m")
                     .AppendMathSuperscript("2").GetText())
                 .TextStyle.Bold()
-                .Size(FontSize.NS).Return().Build()).VerticalAlignment(VerticalAlignment.Middle).Build()
+                .Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Middle).Build()
             .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.CenterOfGravity.UppercaseFirst() + ", m")
-                .TextStyle.Bold().Size(FontSize.NS).Return().Build()).VerticalAlignment(VerticalAlignment.Middle)
+                .TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Middle)
             .ColumnSpan(3).Build()
             .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Resultant.UppercaseFirst() + ", kN")
                 .TextStyle
-                .Bold().Size(FontSize.NS).Return().Build()).TextAlignment(HorizontalAlignment.Center)
+                .Bold().Size(FontSize.Normalsize).Return().Build()).TextAlignment(HorizontalAlignment.Center)
             .VerticalAlignment(VerticalAlignment.Middle).Build()
             .AddCell(pdfBuilder.Add
                 .Text(pdfBuilder.Add.Text(mechanicsLanguage.Load.UppercaseFirst() + ", kN/m").AppendMathSuperscript("2")
-                    .GetText()).TextStyle.Bold().Size(FontSize.NS).Return().Build()).VerticalAlignment(
+                    .GetText()).TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(
                 VerticalAlignment.Middle).ColumnSpan(2).Build()
             .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Force.UppercaseFirst() + " " +
                                   mechanicsLanguage.Resultant + ", kN").TextStyle.Bold()
-                .Size(FontSize.NS).Return().Build()).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(3)
+                .Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(3)
             .Build()
             .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + " " +
                                   mechanicsLanguage.Resultant + ", kNm").TextStyle.Bold()
-                .Size(FontSize.NS).Return().Build()).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(3)
+                .Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(3)
             .Build();
 
         private void CreateSum()

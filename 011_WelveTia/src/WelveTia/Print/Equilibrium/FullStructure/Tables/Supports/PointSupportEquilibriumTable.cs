@@ -52,7 +52,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Supports
                 Table.AddCell(item.GetSupportName())
                     .MaxWidthToCellSize()
                     .RowSpan(3)
-                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.CENTER)
+                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                     .Build();
                 AddResult(item, Common.Enum.DirectionEnum.X);
                 AddResult(item, Common.Enum.DirectionEnum.Y);

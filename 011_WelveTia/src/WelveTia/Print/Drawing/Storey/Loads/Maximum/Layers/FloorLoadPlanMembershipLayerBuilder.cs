@@ -97,7 +97,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers
 
         public Color GetColor()
         {
-            return IsUp ? Color.RedSheets50 : Color.Brown40;
+            return IsUp ? Color.Red : Color.Brown;
         }
 
         private void AddLayerColumnMembership()

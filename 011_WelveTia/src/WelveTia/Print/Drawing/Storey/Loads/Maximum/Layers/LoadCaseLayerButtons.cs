@@ -64,7 +64,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers
             var values = loadCases.Select(x => x.Guid.ToString()).ToList();
                         
             var comboBoxBuilder = pdfBuilder.ContinueCanvas().AddComboBox()
-                .InsertionPoint().RelativeToCanvas().Offset(20, 0).RectanglePosition(LocationRectangle.BottomRight)
+                .InsertionPoint().RelativeToCanvas().Offset(20, 0).RectanglePosition(LocationRectangle.RightBottom)
                 .DropDown().Header(mechanicsLanguage.LoadCases.UppercaseFirst())
                 .VerticalAlignment(VerticalAlignment.Top)
                 .MaxNumberVisibleDropDownOption(5).MaxNumberVisibleDropDownOption(20)

@@ -45,7 +45,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers
             }
 
             pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToCanvas().Offset(x, additionalOffset)
-                .RectanglePosition(LocationRectangle.TopLeft).Append(geometryLanguage.Direction.UppercaseFirst()).VerticalAlignment(VerticalAlignment.Center)
+                .RectanglePosition(LocationRectangle.LeftTop).Append(geometryLanguage.Direction.UppercaseFirst()).VerticalAlignment(VerticalAlignment.Middle)
                 .TextStyle.Size(16).Return().Build();
 
             // "Up" starts hidden and "Down" starts visible, so only one direction shows when the
@@ -63,8 +63,8 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -0.5)
-                .RectanglePosition(LocationRectangle.BottomLeft)
-                .VerticalAlignment(VerticalAlignment.Center)
+                .RectanglePosition(LocationRectangle.LeftBottom)
+                .VerticalAlignment(VerticalAlignment.Middle)
                 .Icon(pdfBuilder.Add.Images().FontAwesomeSolid().ArrowUp().Color(FluentPDF.Enum.Color.Red)
                     .Size(1.4).Build().Build())
                 .Width(1)
@@ -83,8 +83,8 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum.Layers
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -0.5)
-                .RectanglePosition(LocationRectangle.BottomLeft)
-                .VerticalAlignment(VerticalAlignment.Center)
+                .RectanglePosition(LocationRectangle.LeftBottom)
+                .VerticalAlignment(VerticalAlignment.Middle)
                 .Icon(pdfBuilder.Add.Images().FontAwesomeSolid().ArrowDown().Color(FluentPDF.Enum.Color.Blue)
                     .Size(1.4).Build().Build())
                 .Width(1)

@@ -114,17 +114,17 @@ public abstract class SupportEquilibriumTable<TContext> : PdfTable<TContext>
 
         return directionEnum switch {
             DirectionEnum.X => textToBeAdded.Append("X")
-                                            .TextStyle.Color(Color.Red)
+                                            .TextStyle.Color(FluentPDF.Enum.Color.Red)
                                             .Return()
                                             .Build(),
 
             DirectionEnum.Y => textToBeAdded.Append("Y")
-                                            .TextStyle.Color(Color.Green)
+                                            .TextStyle.Color(FluentPDF.Enum.Color.Green)
                                             .Return()
                                             .Build(),
 
             DirectionEnum.Z => textToBeAdded.Append("Z")
-                                            .TextStyle.Color(Color.Blue)
+                                            .TextStyle.Color(FluentPDF.Enum.Color.Blue)
                                             .Return()
                                             .Build(),
             _ => throw new ArgumentOutOfRangeException(nameof(directionEnum), directionEnum, null)
@@ -180,12 +180,12 @@ public abstract class SupportEquilibriumTable<TContext> : PdfTable<TContext>
         Table
             .AddTopLine()
             .SkipCells(2)
-            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Force.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kN").TextStyle.Bold().Size(FontSize.H5).Return().Build())
-            .VerticalAlignment(VerticalAlignment.Center)
+            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Force.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kN").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.H5).Return().Build())
+            .VerticalAlignment(VerticalAlignment.Middle)
             .ColumnSpan(3)
             .Build()
-            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kNm").TextStyle.Bold().Size(FontSize.H5).Return().Build())
-            .VerticalAlignment(VerticalAlignment.Center)
+            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kNm").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.H5).Return().Build())
+            .VerticalAlignment(VerticalAlignment.Middle)
             .ColumnSpan(3)
             .Build();
     }
