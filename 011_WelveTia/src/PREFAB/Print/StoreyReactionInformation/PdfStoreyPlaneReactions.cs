@@ -48,8 +48,8 @@ namespace PREFAB.Print.StoreyReactionInformation
             // The heading placement depends on the print format. On A3 it moves 250 units left
             // with no vertical shift, and on any other format it stays in place horizontally and
             // moves 10 units up.
-            var moveX = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A3 ? -250 : 0;
-            var moveY = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A3 ? 0 : 10;
+            var moveX = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat ? -250 : 0;
+            var moveY = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat ? 0 : 10;
 
             // The section is registered under "reactionsHeader" so the name text and the shape
             // below can be placed relative to it. Renaming the reference in only one place would

@@ -29,12 +29,12 @@ namespace PREFAB.Print.Tables
 
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case Domain.DataTransferObject.Enums.PrintFormat.Fluent:
+                case Domain.DataTransferObject.Enums.PrintFormat.FullSizeFormat:
                     // Fluent format places the table inside the canvas, 4 units below the last
                     // element and anchored at its top-left corner.
                     column = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4).RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop);
                     break;
-                case Domain.DataTransferObject.Enums.PrintFormat.Prefab:
+                case Domain.DataTransferObject.Enums.PrintFormat.A4Format:
                     // Prefab format closes the current canvas and moves the page cursor below it
                     // by the canvas height plus 4, so the table starts under the canvas instead of
                     // being placed inside it.

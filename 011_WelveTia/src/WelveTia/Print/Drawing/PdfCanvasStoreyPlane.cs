@@ -282,7 +282,7 @@ namespace WelveTia.Print.Drawing {
                 // The ArrowText layer is always created on surface load plans, even when no button
                 // is added for it. On A4 it starts hidden, and on other formats it starts visible.
                 var layerBuilder =  pdfBuilder.ContinueCanvas().Layer.Name("ArrowText").HideInLayers();
-                if (unitOfWork.PrintSettingsRepository.GetPrintFormat() ==PrintFormat.A4)
+                if (unitOfWork.PrintSettingsRepository.GetPrintFormat() ==PrintFormat.A4Format)
                 {
                     layerBuilder.HideInView();
                 }

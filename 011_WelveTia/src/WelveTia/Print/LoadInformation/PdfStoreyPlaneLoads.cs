@@ -54,8 +54,8 @@ namespace WelveTia.Print.LoadInformation
         {
 			// On A4 the header is pulled 250 units left from the top-right corner with no vertical
 			// offset. Other formats keep it at the corner, 10 units down.
-			var padding = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.StandardA4 ? -250 : 0;
-	        var padingBottomTop = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.StandardA4 ? 0 : 10;
+			var padding = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat ? -250 : 0;
+	        var padingBottomTop = unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat ? 0 : 10;
 
 	        pdfBuilder
 		        .ContinueCanvas()

@@ -38,7 +38,7 @@ namespace WelveTia.Print.LoadInformation
             
             // On large formats the tables go on a separate A4 page. It is portrait when there are
             // point loads, otherwise landscape.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.StandardLarge)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
             {
 	            var pageFluentBuilder = pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A4);
 	            if (buildingSelector.Loads.Get.PointLoads().Any())

@@ -40,14 +40,14 @@ namespace WelveTia.Print.Page
         {
             switch (this.unitOfWork.PrintSettingsRepository.GetPaperOrientationOptimization())
             {
-                case PaperOrientation.LandscapeA3:
-                case PaperOrientation.PortraitA4:
+                case PaperOrientation.Landscape:
+                case PaperOrientation.Portrait:
                     this.LockedSize();
                     break;
-                case PaperOrientation.BestFit:
+                case PaperOrientation.BestFittedSmallestPaperSize:
                     this.pdfBuilder.Add.Page().NewBestFitPage().Width(contentWidth).Height(contentHeight).SetMaximumPaperSize(this.PdfPaperSize()).AddPage();
                     break;
-                case PaperOrientation.AutoOrientation:
+                case PaperOrientation.PaperOrientationBestFitted:
                     this.pdfBuilder.Add.Page().NewPage(this.PdfPaperSize()).BestFitOrientation(contentWidth, contentHeight);
                     break;
                 default:
@@ -73,8 +73,8 @@ namespace WelveTia.Print.Page
 
             switch (this.unitOfWork.PrintSettingsRepository.GetPaperOrientationOptimization())
             {
-                case PaperOrientation.AutoOrientation:
-                case PaperOrientation.BestFit:
+                case PaperOrientation.PaperOrientationBestFitted:
+                case PaperOrientation.BestFittedSmallestPaperSize:
                     // Scaling is computed for both orientations, and the larger one is tried
                     // first.
                     double scalingFactorPortrait = this.GetCanvasScaling(canvas, drawingSize);
@@ -95,10 +95,10 @@ namespace WelveTia.Print.Page
 
 
                     break;
-                case PaperOrientation.LandscapeA3:
+                case PaperOrientation.Landscape:
                     scalingFactor = this.GetCanvasScaling(canvas, drawingSizeRotated);
                     break;
-                case PaperOrientation.PortraitA4:
+                case PaperOrientation.Portrait:
                     scalingFactor = this.GetCanvasScaling(canvas, drawingSize);
                     break;
                 default:
@@ -117,10 +117,10 @@ namespace WelveTia.Print.Page
             IOrientationBestFitBuilder<IPdfBuilder> page = this.pdfBuilder.Add.Page().NewPage(this.PdfPaperSize());
             switch (this.unitOfWork.PrintSettingsRepository.GetPaperOrientationOptimization())
             {
-                case PaperOrientation.LandscapeA3:
+                case PaperOrientation.Landscape:
                     page.IsLandScape();
                     break;
-                case PaperOrientation.PortraitA4:
+                case PaperOrientation.Portrait:
                     page.IsPortrait();
                     break;
                 default:

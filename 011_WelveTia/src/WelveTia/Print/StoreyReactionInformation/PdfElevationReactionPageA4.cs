@@ -39,7 +39,7 @@ namespace WelveTia.Print.StoreyReactionInformation
             canvas.Build();
             // Only the A4 format opens a landscape A4 page for the tables; any other format lets
             // them follow on from the drawing page.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
             {
                 pdfBuilder.Add.Page()
                     .NewPage(PaperSize.A4)

@@ -212,12 +212,12 @@ namespace WelveTia.Print.Tables
 
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case PrintFormat.Document:
+                case PrintFormat.FullSizeFormat:
                     column = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4)
                         .RectanglePosition(LocationRectangle.LeftTop).AddToLayer(layerName);
                     break;
 
-                case PrintFormat.Word:
+                case PrintFormat.A4Format:
                     var currentSize = pdfBuilder.ContinueCanvas().GetCurrentCanvasSize();
                     pdfBuilder.ContinueCanvas().Build();
                     // Reads the canvas size before Build, then places the cursor its height plus 4
@@ -246,7 +246,7 @@ namespace WelveTia.Print.Tables
 
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case PrintFormat.Document:
+                case PrintFormat.FullSizeFormat:
                     // Only document output gets this extra narrow trailing column. No header cell
                     // is written for it.
                     column.AddColumn().Width(10);

@@ -73,10 +73,10 @@ namespace PREFAB.Print.Tables.EdgeConnections {
             // Columns, which reads this flag.
             this.columnBuilderUsed = true;
             switch (this.unitOfWork.PrintSettingsRepository.GetPrintFormat()) {
-                case PrintFormat.Manual:
+                case PrintFormat.FullSizeFormat:
                     Build(edgeConnections);
                     break;
-                case PrintFormat.PdfForUserAction:
+                case PrintFormat.A4Format:
                     AddToDocumentHere(edgeConnections);
                     break;
                 default:
@@ -305,7 +305,7 @@ namespace PREFAB.Print.Tables.EdgeConnections {
         /// to attach to. A null content becomes an empty header.
         /// </summary>
         private void TableHeader(string content, string layerName) {
-            if (this.unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.PdfForUserAction) {
+            if (this.unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format) {
                 if (this.pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50) {
                     this.pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A3).IsLandScape();
                 }

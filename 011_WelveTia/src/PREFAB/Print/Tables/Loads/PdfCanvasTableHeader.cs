@@ -22,7 +22,7 @@ namespace PREFAB.Print.Tables.Loads
 
         public void AddHeader(string header, string layerName)
         {
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.Prefab)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
             {
                 // A new landscape A4 page starts when less than 50 units of height remain or the
                 // current page is portrait.

@@ -76,10 +76,10 @@ namespace PREFAB.Print.Tables.Loads
             // context type, not PdfLoadTableContext.
             switch (printFormat)
             {
-                case Domain.DataTransferObject.Enums.PrintFormat.RenderedPdf :
+                case Domain.DataTransferObject.Enums.PrintFormat.FullSizeFormat :
                     pdfShearLineLoadTable.Build(shearLineLoadTableContext);
                     break;
-                case Domain.DataTransferObject.Enums.PrintFormat.NativePdf :
+                case Domain.DataTransferObject.Enums.PrintFormat.A4Format :
                     pdfShearLineLoadTable.AddToDocumentHere(shearLineLoadTableContext);
                     break;
                 default:
@@ -131,10 +131,10 @@ namespace PREFAB.Print.Tables.Loads
         {
             switch (printFormat)
             {
-                case Domain.DataTransferObject.Enums.PrintFormat.RenderedPdf:
+                case Domain.DataTransferObject.Enums.PrintFormat.FullSizeFormat:
                     table.Build(tableContext);
                     break;
-                case Domain.DataTransferObject.Enums.PrintFormat.NativePdf:
+                case Domain.DataTransferObject.Enums.PrintFormat.A4Format:
                     table.AddToDocumentHere(tableContext);
                     break;
                 default:

@@ -82,7 +82,7 @@ namespace PREFAB.Print.Tables.ShellInformation
                     .Width(20)
                 .Duplicate(4);
 
-            if (Context.PrintFormat == PrintFormat.Fluent)
+            if (Context.PrintFormat == PrintFormat.FullSizeFormat)
             {
                 // The extra 10-wide column holds the Fluent-only arrow cell, so both the header
                 // and the rows depend on this count.
@@ -211,7 +211,7 @@ namespace PREFAB.Print.Tables.ShellInformation
                 .Add(shell.Mark.Geometry.GetBoundingBox2D().MaximumPoint.DeepCopy().Scale(0.5d)).Scale(10d);
 
             // The arrow cell is added only when Columns added the extra column.
-            if (Context.PrintFormat == PrintFormat.Fluent)
+            if (Context.PrintFormat == PrintFormat.FullSizeFormat)
             {
                 Table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(Color.Red).Build()).Action.AddArrow().ArrowTo(arrowLocation.X, arrowLocation.Y).ArrowLineStartLocation(LocationRectangle.LeftMiddle).Color(Color.Red).Build().Build();
             }

@@ -188,8 +188,8 @@ public class PrintShellDesignReport
         FluentPDF.Canvas.ICanvasBuilderFacade canvasBuilderFacade = this.pdfBuilder.Add.Canvas().HereAt(0);
         // Offsets apply only in the non-Single format. For example, a loads page uses (-210, 10)
         // and a reactions page uses (-250, 10). Single format uses (0, 20) for both.
-        int x = printFormat == PrintFormat.Single ? 0 : chapterType == ChapterEnum.SingleElementLoads ? -210 : -250;
-        int y = printFormat == PrintFormat.Single ? 20 : 10;
+        int x = printFormat == PrintFormat.A4Format ? 0 : chapterType == ChapterEnum.SingleElementLoads ? -210 : -250;
+        int y = printFormat == PrintFormat.A4Format ? 20 : 10;
 
         // The element name heading is placed only on the loads page, which comes first, so it
         // appears once per element.
@@ -245,7 +245,7 @@ public class PrintShellDesignReport
 
         // In Single format the canvas is finished here, before the table pages start. Print format
         // finishes it after the loop instead.
-        if (printFormat == PrintFormat.Single)
+        if (printFormat == PrintFormat.A4Format)
         {
             this.addDrawingPdfPage.CreateScaledPage(canvasBuilderFacade);
             canvasBuilderFacade.Build();
@@ -263,7 +263,7 @@ public class PrintShellDesignReport
             switch (chapterType)
             {
                 case ChapterEnum.SingleElementLoads:
-                    if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.Single)
+                    if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
                     {
                         var orientationBestFit = this.pdfBuilder.Add.Page().NewPage(PaperSize.A3);
 
@@ -288,7 +288,7 @@ public class PrintShellDesignReport
 
                     break;
                 case ChapterEnum.SingleElementReactions:
-                    if (this.unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.Single)
+                    if (this.unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
                     {
                         this.pdfBuilder.Add.Page().NewPage(PaperSize.A3).IsLandScape()
                             .Add.Section(SectionType.SubSection)
@@ -307,7 +307,7 @@ public class PrintShellDesignReport
 
         // The page is sized from the canvas as it stands after the tables were added, so the whole
         // content fits on one custom-size page.
-        if (printFormat == PrintFormat.Print)
+        if (printFormat == PrintFormat.FullSizeFormat)
         {
 
             FluentPDF.Common.PdfPoint size = canvasBuilderFacade.GetCurrentCanvasSize(true);

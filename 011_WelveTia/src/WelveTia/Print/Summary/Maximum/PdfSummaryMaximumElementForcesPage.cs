@@ -64,7 +64,7 @@ namespace WelveTia.Print.Summary.Maximum
 
             // This page exists only for the scaled print format; every other format returns here
             // with nothing added to the document.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() != PrintFormat.Scale)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() != PrintFormat.FullSizeFormat)
             {
                 return;
             }

@@ -73,7 +73,7 @@ namespace WelveTia.Print.Tables.Bars
 
             // The template format puts each table group on a fresh portrait A3 page; the empty
             // shape at the origin gives the heading below a previous element to position against.
-            if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.SrrTemplate )
+            if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format )
             {
                 pdfBuilder.Add.Page()
                           .NewPage( FluentPDF.Enum.PaperSize.A3 )
@@ -111,7 +111,7 @@ namespace WelveTia.Print.Tables.Bars
                 return;
             }
 
-            if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.SrrTemplate )
+            if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format )
             {
                 pdfBuilder.Add.Page()
                           .NewPage( FluentPDF.Enum.PaperSize.A3 )
@@ -420,7 +420,7 @@ namespace WelveTia.Print.Tables.Bars
 					// Only the standard format has the extra narrow column for the marker; the
 					// location is scaled by 10 to reach the drawing coordinates the arrow points
 					// to.
-					if ( unitOfWork.PrintSettingsRepository.GetPrintFormat( ) == PrintFormat.Standard )
+					if ( unitOfWork.PrintSettingsRepository.GetPrintFormat( ) == PrintFormat.FullSizeFormat )
 					{
 						tableBuilder.AddCell( pdfBuilder.Add.Images( )
 														.FontAwesomeRegular( )
@@ -443,11 +443,11 @@ namespace WelveTia.Print.Tables.Bars
 			// document at the cursor; any other format is rejected.
 			switch ( unitOfWork.PrintSettingsRepository.GetPrintFormat( ) )
 			{
-				case PrintFormat.Standard:
+				case PrintFormat.FullSizeFormat:
 					tableBuilder.AddBottomLine( )
 								.Build( );
 					break;
-				case PrintFormat.SrrTemplate:
+				case PrintFormat.A4Format:
 					tableBuilder.AddBottomLine()
 								.AddToDocumentHere();
 					break;
@@ -462,7 +462,7 @@ namespace WelveTia.Print.Tables.Bars
             
             switch ( unitOfWork.PrintSettingsRepository.GetPrintFormat() )
             {
-                case PrintFormat.Standard:
+                case PrintFormat.FullSizeFormat:
 	                columnBuilder = pdfBuilder.ContinueCanvas( )
 		                                      .AddTable( )
 		                                      .InsertionPoint( )
@@ -474,7 +474,7 @@ namespace WelveTia.Print.Tables.Bars
                 // For the template format the canvas is closed first and the page cursor moved
                 // below it by its height plus 4, so the table starts under the heading rather than
                 // over it.
-                case PrintFormat.SrrTemplate:
+                case PrintFormat.A4Format:
 	                PdfPoint pdfPoint = pdfBuilder.ContinueCanvas()
 	                                              .GetCurrentCanvasSize( true );
 	                
@@ -512,7 +512,7 @@ namespace WelveTia.Print.Tables.Bars
 
             // The standard format adds a tenth column for the location marker; rows and header
             // must agree with this count.
-            if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.Standard )
+            if ( unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat )
             {
                 columnBuilder.AddColumn()
                              .Width( 10 );

@@ -69,7 +69,7 @@ namespace WelveTia.Print.Tables.Bars
             
             // In A3A4Mixed mode the section starts on a new landscape A3 page. An empty shape at
             // the origin opens a canvas there, so the title can be positioned relative to it.
-            if (printFormat == PrintFormat.A3A4Mixed)
+            if (printFormat == PrintFormat.FullSizeFormat)
                 pdfBuilder.Add.Page()
                     .NewPage(PaperSize.A3)
                     .IsLandScape()
@@ -210,7 +210,7 @@ namespace WelveTia.Print.Tables.Bars
                     // Only A4 output gets the extra column with the blue arrow icon. Its column is
                     // added in TableHeaderBuilder under the same condition, so the two checks must
                     // stay in step.
-                    if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4)
+                    if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
                     {
                         // The arrow target uses the placement without the bounding-box offset,
                         // multiplied by 10.
@@ -228,12 +228,12 @@ namespace WelveTia.Print.Tables.Bars
 
             switch (printFormat)
             {
-                case PrintFormat.A4:
+                case PrintFormat.A4Format:
                     tableBuilder.AddBottomLine().Build();
                     break;
                 // For A3A4Mixed the table was created on the page rather than on a canvas, so it
                 // is added to the document at the cursor instead of being built.
-                case PrintFormat.A3A4Mixed:
+                case PrintFormat.FullSizeFormat:
                     tableBuilder.AddBottomLine()
                     .AddToDocumentHere();
                     break;
@@ -250,7 +250,7 @@ namespace WelveTia.Print.Tables.Bars
 
             switch (printFormat)
             {
-                case PrintFormat.A4:
+                case PrintFormat.A4Format:
                     columnBuilder = pdfBuilder.ContinueCanvas()
                         .AddTable()
                         .InsertionPoint()
@@ -259,7 +259,7 @@ namespace WelveTia.Print.Tables.Bars
                         .RectanglePosition(LocationRectangle.TopLeft)
                         .AddToLayer(tableLayerName);
                     break;
-                case PrintFormat.A3A4Mixed:
+                case PrintFormat.FullSizeFormat:
                     // For A3A4Mixed, the current canvas is closed. The page cursor is then moved
                     // below it by the canvas height plus 4, so the table is placed on the page
                     // directly rather than inside the canvas.
@@ -292,7 +292,7 @@ namespace WelveTia.Print.Tables.Bars
                 .AddColumn().Width(20);
 
 
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
                 columnBuilder.AddColumn()
                     .Width(10);
 

@@ -135,10 +135,10 @@ namespace WelveTia.Print.Tables.EdgeConnections
             // other format throws.
             switch (printFormat)
             {
-                case PrintFormat.PDF:
+                case PrintFormat.FullSizeFormat:
                     table.AddBottomLine().Build();
                     break;
-                case PrintFormat.Canvas:
+                case PrintFormat.A4Format:
                     table.AddBottomLine().AddToDocumentHere();
                     break;
                 default:
@@ -193,7 +193,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
 
             // Locator arrows appear only in PDF output; the centre is scaled by 10 into drawing
             // units.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.PDF)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(FluentPDF.Enum.Color.Blue).Build()).Action.AddArrow().ArrowTo(point.X * 10, point.Y * 10).ArrowLineStartLocation(LocationRectangle.LeftBottom).Color(FluentPDF.Enum.Color.Blue).Build().Build();
             }

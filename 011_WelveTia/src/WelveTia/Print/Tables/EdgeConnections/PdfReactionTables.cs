@@ -78,7 +78,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
         {
             // On Canvas, less than 50 units of vertical space left starts a new landscape A0 page,
             // so a header is never left at the foot of a page without its table.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.Canvas)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
             {
                 if (pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50)
                 {

@@ -60,7 +60,7 @@ namespace WelveTia.Print.Tables.ShellInformation
             // it follows the last content. Either way, it has no section number or bookmark.
             var insertionPoint = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Section2)
                 .InsertionPoint();
-            (printFormat == PrintFormat.Document ? insertionPoint.RelativeToCanvas().Offset(-200, 0) : insertionPoint.RelativeToLast())
+            (printFormat == PrintFormat.FullSizeFormat ? insertionPoint.RelativeToCanvas().Offset(-200, 0) : insertionPoint.RelativeToLast())
                 .RectanglePosition(LocationRectangle.LeftBottom).Append(defaultLanguage.Informations.UppercaseFirst()).RemoveSectionNumberAndBookmark()
                 .VerticalAlignment(VerticalAlignment.Top).Build();
 
@@ -84,12 +84,12 @@ namespace WelveTia.Print.Tables.ShellInformation
 
             switch (printFormat)
             {
-                case PrintFormat.Document:
+                case PrintFormat.FullSizeFormat:
                     pdfShellInformationTable.SetAlignment(HorizontalAlignment.Center).Build(context);
                     pdfEdgeConnectionsTableOfContent.Create();
                     break;
                 
-                case PrintFormat.Word:
+                case PrintFormat.A4Format:
                     var currentSize = pdfBuilder.ContinueCanvas().GetCurrentCanvasSize();
                     // Computes the Y position before Build closes the canvas, so the table starts
                     // 4 units below the closed canvas.
@@ -110,11 +110,11 @@ namespace WelveTia.Print.Tables.ShellInformation
             IColumnAddLayerBuilder tableBuilder;
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case PrintFormat.Document:
+                case PrintFormat.FullSizeFormat:
                     tableBuilder = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4)
                         .RectanglePosition(LocationRectangle.LeftTop);
                     break;
-                case PrintFormat.Word:
+                case PrintFormat.A4Format:
                     tableBuilder = pdfBuilder.Add.Table();
                     break;
                 default:

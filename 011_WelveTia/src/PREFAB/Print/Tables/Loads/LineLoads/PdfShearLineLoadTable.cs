@@ -115,7 +115,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             columnBuilder.AddColumn().Width(50).TextAlignment(HorizontalAlignment.Left);
             columnBuilder.AddColumn().Width(15).Duplicate(4).AddColumn().Width(25);
 
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.AutocadAndA2)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 columnBuilder.AddColumn().Width(10);
             }
@@ -200,7 +200,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             AddLineSegmentPoints(lineSegment);
             AddForceValue(loadToPrint);
 
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.AutocadAndA2)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 AddArrow(lineSegment);
             }

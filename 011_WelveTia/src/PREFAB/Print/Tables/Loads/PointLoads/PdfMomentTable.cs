@@ -60,7 +60,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
 
         public override void ContextBeforeTable()
         {
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.NativePdf)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
             {
                 // In native PDF, a new portrait A4 page is started when less than 50 units of
                 // height remain, so the heading is not stranded at the page bottom.
@@ -109,7 +109,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
             IColumnBuilder pdfTableBuilder;
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case PrintFormat.RenderedPdf:
+                case PrintFormat.FullSizeFormat:
                     pdfTableBuilder = pdfBuilder
                                      .ContinueCanvas()
                                      .AddTable()
@@ -120,7 +120,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
                                      .AddToLayer(Context.LayerName);
 
                     break;
-                case PrintFormat.NativePdf:
+                case PrintFormat.A4Format:
                     // The heading canvas size is read before the canvas is built, then the cursor
                     // is moved below it with a 4-unit gap so the native table starts under the
                     // heading.
@@ -165,7 +165,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
 
             // Only rendered PDF gets this last column, matching the arrow cell that Rows adds only
             // in that format.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.RenderedPdf)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 /**
                  * Ekstra bredde for å unngå liggende fonttype på tall i fluent.
@@ -308,7 +308,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
                            .AddCell(rotatedMoment)
                            .Build();
 
-                        if (printFormat == PrintFormat.RenderedPdf)
+                        if (printFormat == PrintFormat.FullSizeFormat)
                         {
                             Table
                                .AddCell(pdfBuilder

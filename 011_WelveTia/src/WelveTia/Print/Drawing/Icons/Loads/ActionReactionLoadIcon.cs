@@ -37,9 +37,9 @@ public class ActionReactionLoadIcon : IPdfIcon {
       .EndPoint(19, 0)
       .StartValue(-3)
       .EndValue(15)
-      .Color(Color.Gray.Force)
-      .TensionColor(Color.Gray.ForceAction)
-      .CompressionColor(Color.Gray.Force)
+      .Color(Color.Structure.Force)
+      .TensionColor(Color.Structure.ForceAction)
+      .CompressionColor(Color.Structure.Force)
       .IsStartValueTension(true)
       .IsEndValueTension(false)
       .AddReactionEqualActionIcon(true)
@@ -48,7 +48,7 @@ public class ActionReactionLoadIcon : IPdfIcon {
       .MoveTo(0, -3)
       .LineTo(20, -3)
       .Set()
-      .Stroke(Color.Gray.Line)
+      .Stroke(Color.Structure.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

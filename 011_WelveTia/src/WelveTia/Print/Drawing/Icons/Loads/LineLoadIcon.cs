@@ -36,13 +36,13 @@ public class LineLoadIcon : IPdfIcon {
       .EndPoint(19, 0)
       .StartValue(10)
       .EndValue(20)
-      .Color(Color.Gray.Force)
+      .Color(Color.Structure.Force)
       .Build()
       .AddShape()
       .MoveTo(0, -3)
       .LineTo(20, -3)
       .Set()
-      .Stroke(Color.Gray.Line)
+      .Stroke(Color.Structure.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

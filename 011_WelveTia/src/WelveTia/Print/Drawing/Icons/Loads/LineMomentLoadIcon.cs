@@ -41,7 +41,7 @@ public class LineMomentLoadIcon : IPdfIcon {
       .MoveTo(20, -2)
       .LineTo(20, 2)
       .Set()
-      .Stroke(Color.Gray.Line)
+      .Stroke(Color.Structure.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

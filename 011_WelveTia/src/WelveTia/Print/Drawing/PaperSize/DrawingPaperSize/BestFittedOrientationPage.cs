@@ -30,9 +30,9 @@ namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
             var paperOrientationOptimization = _unitOfWork.PrintSettingsRepository.GetPaperOrientationOptimization();
             // Portrait and LandScape are accepted here as well. With those settings this page
             // still picks the orientation by fit and ignores the fixed one.
-            if (!(paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.BestFittedOrientation ||
+            if (!(paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.PaperOrientationBestFitted ||
                   paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.Portrait ||
-                  paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.LandScape))
+                  paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.Landscape))
             {
                 throw new Exception("Not valid format");
             }

@@ -33,10 +33,10 @@ namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
 
             switch (paperOrientationOptimization)
             {
-                case Domain.DataTransferObject.Enums.PaperOrientation.BestFittedPage:
+                case Domain.DataTransferObject.Enums.PaperOrientation.BestFittedSmallestPaperSize:
                     _bestFittedPage.AddPage(contentSize);
                     break;
-                case Domain.DataTransferObject.Enums.PaperOrientation.BestFittedOrientation:
+                case Domain.DataTransferObject.Enums.PaperOrientation.PaperOrientationBestFitted:
                     _bestFittedOrientationPage.AddPage(contentSize);
                     break;
                 case Domain.DataTransferObject.Enums.PaperOrientation.Portrait:
@@ -44,7 +44,7 @@ namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
                     // again to pick the orientation.
                     _orientationPage.AddPage(contentSize);
                     break;
-                case Domain.DataTransferObject.Enums.PaperOrientation.LandScape:
+                case Domain.DataTransferObject.Enums.PaperOrientation.Landscape:
                     _orientationPage.AddPage(contentSize);
                     break;
                 default:

@@ -31,7 +31,7 @@ namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
             // Only the two fixed orientations are valid. The best-fit settings go through other
             // handlers.
             if (!(paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.Portrait ||
-                  paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.LandScape))
+                  paperOrientationOptimization == Domain.DataTransferObject.Enums.PaperOrientation.Landscape))
             {
                 throw new Exception("Not valid format");
             }
@@ -44,7 +44,7 @@ namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
                     // must keep the mapping consistent with what the builder expects.
                     page.IsLandScape();
                     break;
-                case Domain.DataTransferObject.Enums.PaperOrientation.LandScape:
+                case Domain.DataTransferObject.Enums.PaperOrientation.Landscape:
                     page.IsPortrait();
                     break;
             }

@@ -152,10 +152,10 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          // header and rows have been added.
          switch (printFormat)
          {
-            case PrintFormat.Pdf:
+            case PrintFormat.FullSizeFormat:
                table.AddBottomLine ().Build ();
                break;
-            case PrintFormat.SinglePagePdf:
+            case PrintFormat.A4Format:
                table.AddBottomLine ().AddToDocumentHere ();
                break;
             default:
@@ -220,7 +220,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
 
       private void TableHeader (string layerName)
       {
-         if (unitOfWork.PrintSettingsRepository.GetPrintFormat () == PrintFormat.SinglePagePdf)
+         if (unitOfWork.PrintSettingsRepository.GetPrintFormat () == PrintFormat.A4Format)
          {
             // A landscape A4 page is started when less than 50 units of height remain, so the
             // heading is not stranded at the bottom of a page.
@@ -244,7 +244,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          IColumnBuilder columnBuilder;
          switch (unitOfWork.PrintSettingsRepository.GetPrintFormat ())
          {
-            case PrintFormat.Pdf:
+            case PrintFormat.FullSizeFormat:
                columnBuilder = pdfBuilder.ContinueCanvas ()
                                          .AddTable ()
                                          .InsertionPoint ()
@@ -252,7 +252,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
                                          .Offset (0, -4)
                                          .RectanglePosition (LocationRectangle.LeftTop).AddToLayer(layerName);
                break;
-            case PrintFormat.SinglePagePdf:
+            case PrintFormat.A4Format:
                PdfPoint currentCanvasSize = pdfBuilder.ContinueCanvas ().GetCurrentCanvasSize (true);
                pdfBuilder.ContinueCanvas ().Build ();
                // In single-page mode the current canvas is closed and the cursor moved below it by
@@ -281,7 +281,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          ITableBuilder table;
          // Only the Pdf format gets a trailing 10-wide column, which is filled by Arrow in each
          // row.
-         if (unitOfWork.PrintSettingsRepository.GetPrintFormat () == PrintFormat.Pdf)
+         if (unitOfWork.PrintSettingsRepository.GetPrintFormat () == PrintFormat.FullSizeFormat)
          {
             table = columnBuilder.AddColumn ().Width (10).Build ().AddTopLine ();
          }
@@ -419,7 +419,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
             DesignValue (anchorage);
          }
 
-         if (unitOfWork.PrintSettingsRepository.GetPrintFormat () == PrintFormat.Pdf)
+         if (unitOfWork.PrintSettingsRepository.GetPrintFormat () == PrintFormat.FullSizeFormat)
          {
             Arrow (anchorage);
          }

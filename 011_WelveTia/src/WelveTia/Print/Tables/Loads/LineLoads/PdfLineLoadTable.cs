@@ -103,7 +103,7 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
 
             // The arrow column exists only in digital output; CreateRow adds the matching cell
             // under the same check, so both must test the same setting.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.DIGITAL)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 tableBuilder
                     .AddColumn().Width(10);
@@ -240,7 +240,7 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
                     .Build();
             }
 
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.DIGITAL)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 var center = setLineSegment2DLoad.Location.GetCenter();
                 Table.AddCell(pdfBuilder.Add.Images()

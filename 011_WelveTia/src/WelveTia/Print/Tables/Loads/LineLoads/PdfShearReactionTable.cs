@@ -95,10 +95,10 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
             // position; any other format throws.
             switch (printFormat)
             {
-                case PrintFormat.Full:
+                case PrintFormat.FullSizeFormat:
                     table.AddBottomLine().Build();
                     break;
-                case PrintFormat.Abbreviated:
+                case PrintFormat.A4Format:
                     table.AddBottomLine().AddToDocumentHere();
                     break;
                 default:

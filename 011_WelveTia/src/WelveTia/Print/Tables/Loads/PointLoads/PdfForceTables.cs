@@ -78,7 +78,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
 
             // The marker column exists only in text-and-scheme format. Rows check the same
             // setting, so the cell count per row matches the columns.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.TEXT_AND_SCHEME)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
                 initializeTable.AddColumn().Width(10d);
             }
@@ -176,7 +176,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
                         // carries the direction.
                         Table = LoadArrow(Table).AddCell(Math.Abs(FirstLoadValue())).TextAlignment(HorizontalAlignment.Right).Build();
 
-                        if (printFormat == PrintFormat.TEXT_AND_SCHEME)
+                        if (printFormat == PrintFormat.FullSizeFormat)
                         {
                             Table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular()
                                 .ArrowAltCircleRightRegular().Color(Color.Red).Build()).Action
