@@ -57,7 +57,7 @@ namespace WelveTia.Print.LoadCombinationInformation
 
         private void CreateHeader ()
         {
-            pdfBuilder.Add.Section(SectionType.Part)
+            pdfBuilder.Add.Section(SectionType.Chapter)
                 .Append(mechanicsLanguage.LoadCombinations.UppercaseFirst())
                 .ReferenceForThis("LoadCombinationChapter")
                 .AddToDocumentHere();

@@ -41,7 +41,7 @@ public class FileSpecification
 
         // The string passed to ReferenceForThis is the key for this chapter, and it has to match
         // exactly wherever the same key is used to point at the chapter.
-        pdfBuilder.Add.Section(SectionType.P1_NotInList)
+        pdfBuilder.Add.Section(SectionType.Section)
             .Append(instructionLanguage.Instruction)
             .ReferenceForThis("InstructionChapter")
             .AddToDocumentHere();
@@ -61,7 +61,7 @@ public class FileSpecification
         tableOfExplanations.AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().ExclamationCircle()
                 .Color(Color.Red)
                 .Size(30)
-                .Build())
+                .Build()).Build()
             .AddCell(instructionLanguage.ViewerForPDF)
             .ColumnSpan(1)
             .TextAlignment(HorizontalAlignment.Center)
@@ -79,7 +79,7 @@ public class FileSpecification
         }
 
         tableOfExplanations
-            .AddCell(pdfBuilder.Add.Section(SectionType.P3_NotInBookmarksOrIndex)
+            .AddCell(pdfBuilder.Add.Section(SectionType.Sub2Section)
                 .Append(instructionLanguage.Symbols)
                 .RemoveSectionNumberAndBookmark()
                 .Build())
@@ -94,7 +94,7 @@ public class FileSpecification
         Symbols(tableOfExplanations);
 
         tableOfExplanations
-            .AddCell(pdfBuilder.Add.Section(SectionType.P3_NotInBookmarksOrIndex)
+            .AddCell(pdfBuilder.Add.Section(SectionType.Sub2Section)
                 .Append(mechanicsLanguage.Loads.UppercaseFirst())
                 .RemoveSectionNumberAndBookmark()
                 .Build())
@@ -124,7 +124,7 @@ public class FileSpecification
             .HeaderComplete();
 
         tableOfReactions
-            .AddCell(pdfBuilder.Add.Section(SectionType.P3_NotInBookmarksOrIndex)
+            .AddCell(pdfBuilder.Add.Section(SectionType.Sub2Section)
                 .Append(instructionLanguage.ReactionDefinition.UppercaseFirst())
                 .RemoveSectionNumberAndBookmark()
                 .Build())
@@ -153,7 +153,7 @@ public class FileSpecification
             .HeaderComplete();
 
         tableOfExample
-            .AddCell(pdfBuilder.Add.Section(SectionType.P3_NotInBookmarksOrIndex)
+            .AddCell(pdfBuilder.Add.Section(SectionType.Sub2Section)
                 .Append(instructionLanguage.Example)
                 .RemoveSectionNumberAndBookmark()
                 .Build())
@@ -203,7 +203,7 @@ public class FileSpecification
             .VerticalAlignment(VerticalAlignment.Top)
             .Build();
 
-        table.AddCell(pdfBuilder.Add.Images().GoTo()
+        table.AddCell(pdfBuilder.Add.Images().GoTo("InstructionChapter")
                 .Build())
             .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
@@ -262,7 +262,7 @@ public class FileSpecification
             approvedIcon.Append(" " + instructionLanguage.ToolTipDesignIcon);
         }
 
-        table.AddCell(pdfBuilder.Add.Images().InformationImageType()
+        table.AddCell(pdfBuilder.Add.Images().InformationImageType(InfoType.Approved)
                 .Build())
             .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)

@@ -276,7 +276,7 @@ namespace WelveTia.ViewModels.Pages
 
                 // Under the MechanicalEngine method, each solution change turns off printing of
                 // the equilibrium check.
-                if (selectedMethod == MethodEnum.MechanicalEngine)
+                if (selectedMethod == MethodEnum.BasedOnFEMDesign)
                 {
                     unitOfWork.PrintSettingsRepository.SetPrintEquilibriumCheck(false);
                 }
@@ -289,7 +289,7 @@ namespace WelveTia.ViewModels.Pages
             {
                 var list = new List<ComboBoxEnumViewModel>
                 {
-                    new ComboBoxEnumViewModel { Name = projectInformationPageLanguage.MethodBasedOnFEMDesign, Enum = MethodEnum.MechanicalEngine },
+                    new ComboBoxEnumViewModel { Name = projectInformationPageLanguage.MethodBasedOnFEMDesign, Enum = MethodEnum.BasedOnFEMDesign },
                     new ComboBoxEnumViewModel { Name = projectInformationPageLanguage.MethodPrefabPlasticRedistribution, Enum = MethodEnum.PrefabPlasticRedistribution },
                 };
 
@@ -308,7 +308,7 @@ namespace WelveTia.ViewModels.Pages
 
         private IEnumerable<ComboBoxEnumViewModel> GetSolutionsForMethod(MethodEnum method)
         {
-            if (method == MethodEnum.MechanicalEngine)
+            if (method == MethodEnum.BasedOnFEMDesign)
             {
                 return new List<ComboBoxEnumViewModel>
                 {

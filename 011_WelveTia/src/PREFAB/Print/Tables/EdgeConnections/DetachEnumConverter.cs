@@ -25,25 +25,25 @@ namespace PREFAB.Print.Tables.EdgeConnections
             {
                 // FREE prints the localized word for no with its first letter in uppercase; the
                 // direction texts are used exactly as the language class gives them.
-                case DetachEnum.FREE:
+                case DetachEnum.None:
                     detachString = defaultLanguage.No.UppercaseFirst();
                     break;
-                case DetachEnum.localXDirectionCompression:
+                case DetachEnum.XLocalDirectionCompression:
                     detachString = edgeConnectionsLanguage.XLocalDirectionCompression;
                     break;
-                case DetachEnum.localXDirectionTension:
+                case DetachEnum.XLocalDirectionTension:
                     detachString = edgeConnectionsLanguage.XLocalDirectionTension;
                     break;
-                case DetachEnum.localYDirectionCompression:
+                case DetachEnum.YLocalDirectionCompression:
                     detachString = edgeConnectionsLanguage.YLocalDirectionCompression;
                     break;
-                case DetachEnum.localYDirectionTension:
+                case DetachEnum.YLocalDirectionTension:
                     detachString = edgeConnectionsLanguage.YLocalDirectionTension;
                     break;
-                case DetachEnum.localZDirectionCompression:
+                case DetachEnum.ZLocalDirectionCompression:
                     detachString = edgeConnectionsLanguage.ZLocalDirectionCompression;
                     break;
-                case DetachEnum.localZDirectionTension:
+                case DetachEnum.ZLocalDirectionTension:
                     detachString = edgeConnectionsLanguage.ZLocalDirectionTension;
                     break;
             }

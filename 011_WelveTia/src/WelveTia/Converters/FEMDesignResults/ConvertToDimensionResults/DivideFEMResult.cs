@@ -230,7 +230,7 @@ public class DivideFEMResult
 
         // Only straight edges are measured; an edge of another type contributes no cuts from other
         // elements.
-        if (edge.EdgeType == EdgeType.LineSegment)
+        if (edge.EdgeType == EdgeType.Line)
         {
             LineSegment3D lineSegment3D = edge.GetLineSegment3D(element);
             Plane plane = element.Element.GetPlane();
@@ -243,7 +243,7 @@ public class DivideFEMResult
                 IEnumerable<IEdge> edges = geometry.OuterGeometry.Edges;
                 foreach (IEdge outerEdge in edges)
                 {
-                    if (outerEdge.EdgeType != EdgeType.LineSegment)
+                    if (outerEdge.EdgeType != EdgeType.Line)
                     {
                         continue;
                     }
@@ -281,7 +281,7 @@ public class DivideFEMResult
 
                     foreach (IEdge holeEdge in holeEdges)
                     {
-                        if (holeEdge.EdgeType != EdgeType.LineSegment)
+                        if (holeEdge.EdgeType != EdgeType.Line)
                         {
                             continue;
                         }
@@ -326,7 +326,7 @@ public class DivideFEMResult
             IEnumerable<IEdge> edges = geometry.OuterGeometry.Edges;
             foreach (IEdge outerEdge in edges)
             {
-                if (outerEdge.EdgeType != EdgeType.LineSegment)
+                if (outerEdge.EdgeType != EdgeType.Line)
                 {
                     continue;
                 }
@@ -358,7 +358,7 @@ public class DivideFEMResult
 
                 foreach (IEdge holeEdge in holeEdges)
                 {
-                    if (holeEdge.EdgeType != EdgeType.LineSegment)
+                    if (holeEdge.EdgeType != EdgeType.Line)
                     {
                         continue;
                     }
@@ -391,7 +391,7 @@ public class DivideFEMResult
     {
         List<double> xList = [];
 
-        if (edge.EdgeType != EdgeType.LineSegment)
+        if (edge.EdgeType != EdgeType.Line)
         {
             return xList;
         }
@@ -444,7 +444,7 @@ public class DivideFEMResult
     {
         List<double> xList = [];
 
-        if (edge.EdgeType != EdgeType.LineSegment)
+        if (edge.EdgeType != EdgeType.Line)
         {
             return xList;
         }

@@ -160,7 +160,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                                 foreach (var lineDistribution in dimensionResultLine.ForceDistribution.X)
                                 {
                                     var lineLoad3D = AddLineLoadFromOtherEdge(plane, planeelements, quaternion, loadCombination.Guid, otherElement, otherGeometry, otherEdge, otherPoint1, otherPoint2,
-                                        lineDistribution, ForceType.Fx, withLoadsInEdgeConnection);
+                                        lineDistribution, ForceType.ForceX, withLoadsInEdgeConnection);
                                     if (lineLoad3D != null)
                                     {
                                         retVal.Add(lineLoad3D);
@@ -169,7 +169,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                                 foreach (var lineDistribution in dimensionResultLine.ForceDistribution.Y)
                                 {
                                     var lineLoad3D = AddLineLoadFromOtherEdge(plane, planeelements, quaternion, loadCombination.Guid, otherElement, otherGeometry, otherEdge, otherPoint1, otherPoint2,
-                                        lineDistribution, ForceType.Fy, withLoadsInEdgeConnection);
+                                        lineDistribution, ForceType.ForceY, withLoadsInEdgeConnection);
                                     if (lineLoad3D != null)
                                     {
                                         retVal.Add(lineLoad3D);
@@ -178,7 +178,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                                 foreach (var lineDistribution in dimensionResultLine.ForceDistribution.Z)
                                 {
                                     var lineLoad3D = AddLineLoadFromOtherEdge(plane, planeelements, quaternion, loadCombination.Guid, otherElement, otherGeometry, otherEdge, otherPoint1, otherPoint2,
-                                        lineDistribution, ForceType.Fz, withLoadsInEdgeConnection);
+                                        lineDistribution, ForceType.ForceZ, withLoadsInEdgeConnection);
                                     if (lineLoad3D != null)
                                     {
                                         retVal.Add(lineLoad3D);
@@ -187,7 +187,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                                 foreach (var lineDistribution in dimensionResultLine.MomentDistribution.X)
                                 {
                                     var lineLoad3D = AddLineLoadFromOtherEdge(plane, planeelements, quaternion, loadCombination.Guid, otherElement, otherGeometry, otherEdge, otherPoint1, otherPoint2,
-                                        lineDistribution, ForceType.Mx, withLoadsInEdgeConnection);
+                                        lineDistribution, ForceType.MomentX, withLoadsInEdgeConnection);
                                     if (lineLoad3D != null)
                                     {
                                         retVal.Add(lineLoad3D);
@@ -196,7 +196,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                                 foreach (var lineDistribution in dimensionResultLine.MomentDistribution.Y)
                                 {
                                     var lineLoad3D = AddLineLoadFromOtherEdge(plane, planeelements, quaternion, loadCombination.Guid, otherElement, otherGeometry, otherEdge, otherPoint1, otherPoint2,
-                                        lineDistribution, ForceType.My, withLoadsInEdgeConnection);
+                                        lineDistribution, ForceType.MomentY, withLoadsInEdgeConnection);
                                     if (lineLoad3D != null)
                                     {
                                         retVal.Add(lineLoad3D);
@@ -205,7 +205,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                                 foreach (var lineDistribution in dimensionResultLine.MomentDistribution.Z)
                                 {
                                     var lineLoad3D = AddLineLoadFromOtherEdge(plane, planeelements, quaternion, loadCombination.Guid, otherElement, otherGeometry, otherEdge, otherPoint1, otherPoint2,
-                                        lineDistribution, ForceType.Mz, withLoadsInEdgeConnection);
+                                        lineDistribution, ForceType.MomentZ, withLoadsInEdgeConnection);
                                     if (lineLoad3D != null)
                                     {
                                         retVal.Add(lineLoad3D);
@@ -375,7 +375,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             // never transferred.
             switch (otherForceType)
             {
-                case ForceType.Fx:
+                case ForceType.ForceX:
                     retVal = new LineLoad3D
                     {
                         Guid = Guid.NewGuid(),
@@ -389,24 +389,24 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                     };
                     retVal.AssignedToElementGuid = GetElement(planeelements, newPoint1, newPoint2, withLoadsInEdgeConnection);
                     break;
-                case ForceType.Fy:
+                case ForceType.ForceY:
                     // Example: if the in-plane perpendicular and the other element's perpendicular
                     // are 60 degrees apart, y1 = 10 becomes 5.
                     retVal = new LineLoad3D
                     { Guid = Guid.NewGuid(), LoadType = LoadType.Force, Direction = vectorOrthogonal, Start = newPoint1, End = newPoint2, StartValue = otherLineDistribution.y1 * Math.Cos(vectorOrthogonal.AngleBetweenVectors(otherOrthogonal)), EndValue = otherLineDistribution.y2 * Math.Cos(vectorOrthogonal.AngleBetweenVectors(otherOrthogonal)), LoadCaseGuid = loadCombinationGuid };
                     retVal.AssignedToElementGuid = GetElement(planeelements, newPoint1, newPoint2, withLoadsInEdgeConnection);
                     break;
-                case ForceType.Fz:
+                case ForceType.ForceZ:
                     retVal = new LineLoad3D
                     { Guid = Guid.NewGuid(), LoadType = LoadType.Force, Direction = vectorOrthogonal, Start = newPoint1, End = newPoint2, StartValue = otherLineDistribution.y1 * Math.Cos(vectorOrthogonal.AngleBetweenVectors(otherOrthogonal2)), EndValue = otherLineDistribution.y2 * Math.Cos(vectorOrthogonal.AngleBetweenVectors(otherOrthogonal2)), LoadCaseGuid = loadCombinationGuid };
                     retVal.AssignedToElementGuid = GetElement(planeelements, newPoint1, newPoint2, withLoadsInEdgeConnection);
                     break;
-                case ForceType.My:
+                case ForceType.MomentY:
                     retVal = new LineLoad3D
                     { Guid = Guid.NewGuid(), LoadType = LoadType.Moment, Direction = vectorOrthogonal2, Start = newPoint1, End = newPoint2, StartValue = otherLineDistribution.y1 * Math.Cos(vectorOrthogonal2.AngleBetweenVectors(otherOrthogonal)), EndValue = otherLineDistribution.y2 * Math.Cos(vectorOrthogonal2.AngleBetweenVectors(otherOrthogonal)), LoadCaseGuid = loadCombinationGuid };
                     retVal.AssignedToElementGuid = GetElement(planeelements, newPoint1, newPoint2, withLoadsInEdgeConnection);
                     break;
-                case ForceType.Mz:
+                case ForceType.MomentZ:
                     retVal = new LineLoad3D
                     { Guid = Guid.NewGuid(), LoadType = LoadType.Moment, Direction = vectorOrthogonal2, Start = newPoint1, End = newPoint2, StartValue = otherLineDistribution.y1 * Math.Cos(vectorOrthogonal2.AngleBetweenVectors(otherOrthogonal2)), EndValue = otherLineDistribution.y2 * Math.Cos(vectorOrthogonal2.AngleBetweenVectors(otherOrthogonal2)), LoadCaseGuid = loadCombinationGuid };
                     retVal.AssignedToElementGuid = GetElement(planeelements, newPoint1, newPoint2, withLoadsInEdgeConnection);

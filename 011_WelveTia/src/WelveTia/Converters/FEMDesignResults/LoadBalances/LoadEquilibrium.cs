@@ -108,7 +108,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                     }
                 }
 
-                if (pointLoad.LoadType == LoadType.POINT)
+                if (pointLoad.LoadType == LoadType.Force)
                 {
                     var resX = GetResultantX(element, pointLoad.Direction, pointLoad.Value)*coefficient;
                     var resY = GetResultantY(element, pointLoad.Direction, pointLoad.Value)*coefficient;
@@ -120,7 +120,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                     resultantMomentZ += (-resX * point.Y) + (resY * point.X);
                     momzpos += Math.Max(0, (-resX * point.Y) + (resY * point.X));
                 }
-                if (pointLoad.LoadType == LoadType.MOMENT)
+                if (pointLoad.LoadType == LoadType.Moment)
                 {
                     resultantMomentZ += GetMomentZ(element, pointLoad.Direction, pointLoad.Value)*coefficient;
                     momzpos += Math.Max(0, GetMomentZ(element, pointLoad.Direction, pointLoad.Value)*coefficient);
@@ -159,7 +159,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                     }
                 }
 
-                if (lineLoad.LoadType == LoadType.POINT)
+                if (lineLoad.LoadType == LoadType.Force)
                 {
                     var resStartX = GetResultantX(element, lineLoad.Direction, lineLoad.StartValue)*coefficient;
                     var resEndX = GetResultantX(element, lineLoad.Direction, lineLoad.EndValue)*coefficient;
@@ -191,7 +191,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                     momzpos += Math.Max(0, (-resX * cog.Y) + (resY * cog.X)); 
 
                 }
-                if (lineLoad.LoadType == LoadType.MOMENT)
+                if (lineLoad.LoadType == LoadType.Moment)
                 {
                     var resStartResultantMomentZ = GetMomentZ(element, lineLoad.Direction, lineLoad.StartValue);
                     var resEndResultantMomentZ = GetMomentZ(element, lineLoad.Direction, lineLoad.EndValue);
@@ -463,7 +463,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                                 AssignedToElementGuid = element.Guid,
                                 Direction = new Point3D(0, 0, 1),
                                 LoadCaseGuid = loadCombination.Guid,
-                                LoadType = LoadType.POINT,
+                                LoadType = LoadType.Force,
                                 Placement = startPoint.DeepCopy(),
                                 Value = force
                             });
@@ -497,7 +497,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                                 AssignedToElementGuid = element.Guid,
                                 Direction = new Point3D(0, 0, 1),
                                 LoadCaseGuid = loadCombination.Guid,
-                                LoadType = LoadType.POINT,
+                                LoadType = LoadType.Force,
                                 Placement = endPoint.DeepCopy(),
                                 Value = force
                             });

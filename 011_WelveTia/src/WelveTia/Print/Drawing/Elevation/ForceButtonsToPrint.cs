@@ -53,11 +53,11 @@ namespace WelveTia.Print.Drawing.Elevation
 			{
 				buildingSelector.Loads.Set.LoadCombination(loadCombinationGuid);
 
-				if (buildingSelector.Loads.Get.PointLoads().Any(x => x.LoadType == Domain.DataTransferObject.Enums.LoadType.PointLoad))
+				if (buildingSelector.Loads.Get.PointLoads().Any(x => x.LoadType == Domain.DataTransferObject.Enums.LoadType.Force))
 				{
 					PointForces = true;
 				}
-				if (buildingSelector.Loads.Get.PointLoads().Any(x => x.LoadType == Domain.DataTransferObject.Enums.LoadType.PointMoment))
+				if (buildingSelector.Loads.Get.PointLoads().Any(x => x.LoadType == Domain.DataTransferObject.Enums.LoadType.Moment))
 				{
 					PointMoments = true;
 				}

@@ -82,8 +82,8 @@ namespace WelveTia.Print.Drawing.Object
 
                 // The same node and reference name carry both the force and the moment, each
                 // landing on its own layer.
-                CreateReactionOnCanvas(nodePlacement, reaction.Force, LoadType.PointLoad, referenceName);
-                CreateReactionOnCanvas(nodePlacement, reaction.Moment, LoadType.PointMoment, referenceName);
+                CreateReactionOnCanvas(nodePlacement, reaction.Force, LoadType.Force, referenceName);
+                CreateReactionOnCanvas(nodePlacement, reaction.Moment, LoadType.Moment, referenceName);
             }
         }
 
@@ -104,7 +104,7 @@ namespace WelveTia.Print.Drawing.Object
                 Direction = forceVectorNode.ConvertToUnitVector()
             };
 
-            layerName = loadType == LoadType.PointLoad
+            layerName = loadType == LoadType.Force
                 ? mechanicsLanguage.PointLoads.UppercaseFirst()
                 : mechanicsLanguage.Moments.UppercaseFirst();
 

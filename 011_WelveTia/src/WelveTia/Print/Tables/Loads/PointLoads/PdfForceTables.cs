@@ -53,7 +53,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
         public override bool AnyContent()
         {
             return buildingSelector.Loads.Get.PointLoads()
-                .Any(x => x.LoadType == LoadType.FIXED_FORCE_POINT_LOAD);
+                .Any(x => x.LoadType == LoadType.Force);
         }
 
         public override void ContextBeforeTable()
@@ -204,7 +204,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
             // Rounding to 2 decimals before sorting keeps points that differ only by tiny numeric
             // noise in a stable X-then-Y order.
             return buildingSelector.Loads.Get.PointLoads()
-                .Where(x => x.LoadType == LoadType.FIXED_FORCE_POINT_LOAD).ToList()
+                .Where(x => x.LoadType == LoadType.Force).ToList()
                 .Select(moment => new Force2D(moment, buildingSelector)).ToList()
                 .OrderBy(x => x.Location2D.X.Round(2)).ThenBy(x => x.Location2D.Y.Round(2)).ToList();
         }
