@@ -37,9 +37,9 @@ public class ActionReactionLoadIcon : IPdfIcon {
       .EndPoint(19, 0)
       .StartValue(-3)
       .EndValue(15)
-      .Color(Color.Structure.Force)
-      .TensionColor(Color.Structure.ForceAction)
-      .CompressionColor(Color.Structure.Force)
+      .Color(StructureColor.Force)
+      .TensionColor(StructureColor.ForceAction)
+      .CompressionColor(StructureColor.Force)
       .IsStartValueTension(true)
       .IsEndValueTension(false)
       .AddReactionEqualActionIcon(true)
@@ -48,7 +48,7 @@ public class ActionReactionLoadIcon : IPdfIcon {
       .MoveTo(0, -3)
       .LineTo(20, -3)
       .Set()
-      .Stroke(Color.Structure.Line)
+      .Stroke(StructureColor.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

@@ -35,7 +35,7 @@ public class DimensionLineIcon : IPdfIcon {
       .EndPoint(1.5, 0)
       .Build()
       .AddShape().MoveTo(-0.2, -0.4).MoveTo(1.7, -0.4).LineTo(1.7, 0.4).Set()
-      .Stroke(Color.Structure.Line)
+      .Stroke(StructureColor.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

@@ -39,10 +39,10 @@ public class ForcesBottomIcon : IPdfIcon {
       .LineTo(50, 0).LineTo(40, 0).LineTo(40, 20).LineTo(25, 20).LineTo(25, 0)
       .Close()
       .Set()
-      .Fill(Color.Structure.StructureFill)
+      .Fill(StructureColor.StructureFill)
       .Build()
       .AddShape().MoveTo(8, 0).LineTo(8, 25).Set()
-      .Stroke(Color.Structure.DarkLine).LineWidthMillimeter(1)
+      .Stroke(StructureColor.DarkLine).LineWidthMillimeter(1)
       .Build()
       .AddStructure.Forces
       .LineLoad()
@@ -50,7 +50,7 @@ public class ForcesBottomIcon : IPdfIcon {
       .EndPoint(25, 0)
       .StartValue(-2)
       .EndValue(-5)
-      .Color(Color.Structure.Force)
+      .Color(StructureColor.Force)
       .Build()
       .AddStructure.Forces
       .LineLoad()
@@ -58,7 +58,7 @@ public class ForcesBottomIcon : IPdfIcon {
       .EndPoint(50, 0)
       .StartValue(-8)
       .EndValue(-10)
-      .Color(Color.Structure.Force)
+      .Color(StructureColor.Force)
       .Build()
       .AddStructure.Forces
       .PointForce()
@@ -66,11 +66,11 @@ public class ForcesBottomIcon : IPdfIcon {
       .Value(100)
       .InsertionPointAtLineEnd(true)
       .Rotate(0.5 * Math.PI)
-      .Color(Color.Structure.ForceAction)
+      .Color(StructureColor.ForceAction)
       .Build()
       .AddShape()
       .MoveTo().RelativeToCanvas().Offset(-1, -1).RectanglePosition(LocationRectangle.LeftBottom)
-      .LineTo().RelativeToCanvas().Offset(1, 1).RectanglePosition(LocationRectangle.RightTop).Set().Fill(Color.Structure.Fill)
+      .LineTo().RelativeToCanvas().Offset(1, 1).RectanglePosition(LocationRectangle.RightTop).Set().Fill(StructureColor.Fill)
       .Build()
       .StoreAsImage(GetNameReference());
   }

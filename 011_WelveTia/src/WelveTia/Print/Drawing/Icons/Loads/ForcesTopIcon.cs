@@ -43,10 +43,10 @@ public class ForcesTopIcon : IPdfIcon {
       .LineTo(50, 0).LineTo(40, 0).LineTo(40, 20).LineTo(25, 20).LineTo(25, 0)
       .Close()
       .Set()
-      .Fill(Color.Structure.StructureFill)
+      .Fill(StructureColor.StructureFill)
       .Build()
       .AddShape().MoveTo(8, 0).LineTo(8, 25).Set()
-      .Stroke(Color.Structure.DarkLine).LineWidthMillimeter(1)
+      .Stroke(StructureColor.DarkLine).LineWidthMillimeter(1)
       .Build()
       .AddStructure.Forces
       .LineLoad()
@@ -54,7 +54,7 @@ public class ForcesTopIcon : IPdfIcon {
       .EndPoint(50, 25)
       .StartValue(5)
       .EndValue(10)
-      .Color(Color.Structure.Force)
+      .Color(StructureColor.Force)
       .Build()
       .AddStructure.Forces
       .PointForce()
@@ -62,11 +62,11 @@ public class ForcesTopIcon : IPdfIcon {
       .Value(100)
       .InsertionPointAtLineEnd(true)
       .Rotate(-0.5 * Math.PI)
-      .Color(Color.Structure.ForceAction)
+      .Color(StructureColor.ForceAction)
       .Build()
       .AddShape()
       .MoveTo(-1, 0)
-      .LineTo(51, 0).Set().Fill(Color.Structure.Fill)
+      .LineTo(51, 0).Set().Fill(StructureColor.Fill)
       .Build()
       .StoreAsImage(GetNameReference());
   }

@@ -36,13 +36,13 @@ public class LineLoadIcon : IPdfIcon {
       .EndPoint(19, 0)
       .StartValue(10)
       .EndValue(20)
-      .Color(Color.Structure.Force)
+      .Color(StructureColor.Force)
       .Build()
       .AddShape()
       .MoveTo(0, -3)
       .LineTo(20, -3)
       .Set()
-      .Stroke(Color.Structure.Line)
+      .Stroke(StructureColor.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

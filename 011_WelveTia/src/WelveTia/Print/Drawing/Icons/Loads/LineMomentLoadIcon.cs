@@ -41,7 +41,7 @@ public class LineMomentLoadIcon : IPdfIcon {
       .MoveTo(20, -2)
       .LineTo(20, 2)
       .Set()
-      .Stroke(Color.Structure.Line)
+      .Stroke(StructureColor.Line)
       .Build()
       .StoreAsImage(GetNameReference());
   }

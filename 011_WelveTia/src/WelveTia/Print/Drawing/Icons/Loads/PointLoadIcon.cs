@@ -36,7 +36,7 @@ public class PointLoadIcon : IPdfIcon {
       .InsertionPoint(0, 0)
       .Value(10)
       .Rotate(Math.PI)
-      .Color(Color.Structure.ForceAction)
+      .Color(StructureColor.ForceAction)
       .Build()
       .StoreAsImage(GetNameReference());
   }
