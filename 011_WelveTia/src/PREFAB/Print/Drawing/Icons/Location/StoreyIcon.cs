@@ -34,7 +34,7 @@ namespace PREFAB.Print.Drawing.Icons.Location {
 
         public void AddIconToImageLibrary() {
             // The sample storey exists only to give the label some content, and it is not saved.
-            var dummyStorey = new Storey() { Height = 3.11, Name = architectureLanguage.Storey.UppercaseFirst() };
+            var dummyStorey = new Domain.Models.Dimension.Storey.Storey() { Height = 3.11, Name = architectureLanguage.Storey.UppercaseFirst() };
             var builder = pdfBuilder.Add.Canvas().HereAt(0);
             // The label is drawn on the continued canvas, and the builder from HereAt(0) is then
             // scaled and stored.

@@ -45,7 +45,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                 .AddStructure.Forces.ShearLineLoad()
                 .StartPoint(0, 0)
                 .EndPoint(20, 0)
-                .Color(Color.Darn)
+                .Color(Color.DarkGray)
                 .Build();
 
             // Vertical stroke at the right end, x 20 from y -5 to 2, closes the load band drawn
