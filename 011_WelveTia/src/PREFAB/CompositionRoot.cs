@@ -56,6 +56,8 @@ namespace PREFAB
             IoC.Kernel.Bind<IPointLoadAdjustmentService>().To<PointLoadAdjustmentService>();
             IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>();
             IoC.Kernel.Bind<IOpenAfterPrintSettings>().To<OpenAfterPrintSettings>();
+            // One PDF builder for the whole report: every section writes into the document it opened.
+            IoC.Kernel.Bind<FluentPDF.File.IPdfBuilder>().To<FluentPDF.File.iTextBuilder>().InSingletonScope();
 
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
