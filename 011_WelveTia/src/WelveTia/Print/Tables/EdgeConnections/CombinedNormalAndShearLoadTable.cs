@@ -100,7 +100,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
                 // An edge belongs to the storey found from its lowest Y; the final ordering uses
                 // coordinates rounded to 2 decimals so that near-equal values, such as 3.004 and
                 // 2.996, fall into the same position and order consistently.
-                var storeyLoads = combinedForces.Where(x => unitOfWork.StoreyRepository.FindStoreyFromElevationHeight(x.Location.GetBoundingBox2D().MinimumPoint.Y, 3) == storey.Guid).OrderBy(x => ExtensionMethods.Round(x.GetLineSegment().Point1.Y, 2)).ThenBy(x => ExtensionMethods.Round(x.GetLineSegment().Point2.Y, 2)).ThenBy(x => ExtensionMethods.Round(x.GetLineSegment().Point1.X, 2)).ThenBy(x => ExtensionMethods.Round(x.GetLineSegment().Point2.X, 2)).ToList();
+                var storeyLoads = combinedForces.Where(x => unitOfWork.StoreyRepository.FindStoreyFromElevationHeight(x.Location.GetBoundingBox2D().MinimumPoint.Y, 3) == storey.Guid).OrderBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point1.Y, 2)).ThenBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point2.Y, 2)).ThenBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point1.X, 2)).ThenBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point2.X, 2)).ToList();
 
                 // Storeys with no edges get no name cell and no separator line.
                 if (!storeyLoads.Any())

@@ -59,7 +59,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
                 return;
             }
 
-            TableHeader(ExtensionMethods.UppercaseFirst(mechanicsLanguage.ShearLoad), layerName);
+            TableHeader(global::Common.ExtensionMethods.ExtensionMethods.UppercaseFirst(mechanicsLanguage.ShearLoad), layerName);
             pdfShearReactionTable.Create(lineLoads, layerName);
         }
 
