@@ -48,7 +48,7 @@ namespace WelveTia.Print.Drawing.Object.Load.Line
                       .EndValue(lineLoad2DLoad.GetEndValue())
                       .Color(Color.Orange)
                       .AddToLayer(LayerName)
-                      .Action.ToolTip(pdfLineLoadToolTip.ToolTip(lineLoad2DLoad), FluentPDF.Common.Fonts.Regular)
+                      .Action.ToolTip(pdfLineLoadToolTip.ToolTip(lineLoad2DLoad, false), FluentPDF.Common.Fonts.Regular)
                       .AddMultiLeader("MultiLeaderForces").Append(tagString).AddToLayer(TagLayerName).Build()     
                       .SetZIndex(elevationLayeringService.LineLoadsZIndex)
                       .Build();
@@ -77,7 +77,7 @@ namespace WelveTia.Print.Drawing.Object.Load.Line
                       .AddReactionEqualActionIcon(reaction.IsActionEqualReaction())
                       .IsStartValueTension(!reaction.IsStartValueCompression)
                       .IsEndValueTension(!reaction.IsEndValueCompression)
-                      .Action.ToolTip(pdfLineLoadToolTip.ToolTip(reaction), FluentPDF.Common.Fonts.Regular)
+                      .Action.ToolTip(pdfLineLoadToolTip.ToolTip(reaction, false), FluentPDF.Common.Fonts.Regular)
                       .SetZIndex(elevationLayeringService.DimensionResultsZIndex)
                       .Build();
         }

@@ -62,7 +62,7 @@ namespace WelveTia.Print.Drawing.Object.Load.Line
             shearLineLoadBuilder
                 .AddMultiLeader(MultiLeaderPut.MultiLeaderForces).Append(GetTagString(lineSegment2DLoad)).AddToLayer(TagLayerName).Build()
                 .AddToLayer(LayerName).ReferenceForThis(lineSegment2DLoad.Guid.ToString())
-                .Action.ToolTip(pdfLineLoadToolTip.ToolTip(lineSegment2DLoad), Fonts.Regular).SetZIndex(elevationLayeringService.LineLoadsZIndex).Build();
+                .Action.ToolTip(pdfLineLoadToolTip.ToolTip(lineSegment2DLoad, true), Fonts.Regular).SetZIndex(elevationLayeringService.LineLoadsZIndex).Build();
         }
 
 
@@ -112,7 +112,7 @@ namespace WelveTia.Print.Drawing.Object.Load.Line
             shearLineLoadBuilder
                 .ReferenceForThis(lineLoad.Guid.ToString())
                 .AddMultiLeader(MultiLeaderPut.MultiLeaderReactions).Append(GetTagString(lineLoad)).AddToLayer(TagLayerName).Build()
-                .Action.ToolTip(pdfLineLoadToolTip.ToolTip(lineLoad), Fonts.Regular).SetZIndex(elevationLayeringService.DimensionResultsZIndex).Build();
+                .Action.ToolTip(pdfLineLoadToolTip.ToolTip(lineLoad, true), Fonts.Regular).SetZIndex(elevationLayeringService.DimensionResultsZIndex).Build();
            
         }
 
