@@ -55,6 +55,8 @@ namespace PREFAB
             IoC.Kernel.Bind<ILineLoadAdjustmentService>().To<Implementations.Converter.StruXML.Loads.LineLoadAdjustmentService>();
             IoC.Kernel.Bind<IPointLoadAdjustmentService>().To<PointLoadAdjustmentService>();
             IoC.Kernel.Bind<IOpenAfterPrintSettings>().To<OpenAfterPrintSettings>();
+            // One PDF builder for the whole report: every section writes into the document it opened.
+            IoC.Kernel.Bind<FluentPDF.File.IPdfBuilder>().To<FluentPDF.File.iTextBuilder>().InSingletonScope();
 
             // The project held in memory: every import fills the unit of work, every save reads it.
             IoC.Kernel.Bind<global::Domain.File.IO.IDatabasePrefabSettings>().To<WelveTia.Implementations.Domain.File.IO.Dimension.DatabasePrefabSettings>().InSingletonScope();

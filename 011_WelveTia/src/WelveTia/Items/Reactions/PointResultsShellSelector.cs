@@ -63,7 +63,7 @@ namespace WelveTia.Items.Reactions
             IEnumerable<System.Guid> markGuids = unitOfWork.ElementRepository.Get(barShellResult.BarGuids).Select(x => x.MarkGuid);
 
             IEnumerable<IElementDefinition<Domain.Models.Dimension.Mark.Bars.IBarLocationMark>> barElements = elementJoinedMarkService.SelectBarElements(markGuids);
-            IList<IElementDefinition<Domain.Models.Dimension.Mark.Covers.ICoverMark>> shellElements = elementJoinedMarkService.GetFEMShellElements(barShellResult.BarGuids).ToList();
+            List<IElementDefinition<Domain.Models.Dimension.Mark.Covers.ICoverMark>> shellElements = elementJoinedMarkService.GetFEMShellElements(barShellResult.BarGuids).ToList();
 
             // A single bar whose only FEM shell is the result's own shell gives no reaction
             // between separate elements, so it yields null.

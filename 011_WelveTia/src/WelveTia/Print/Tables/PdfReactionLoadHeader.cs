@@ -149,7 +149,7 @@ namespace WelveTia.Print.Tables
                         valueInExcell[0, 1] = elementTypesLanguage.Elements ;
                     }  
                 
-                    table.AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements).TextStyle.Bold().Size(FontSize.Standard).Return().Build())
+                    table.AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Elements).TextStyle.Bold().Size(FontSize.Normalsize).Return().Build())
                         .TextAlignment(HorizontalAlignment.Center).OverwriteValueInExcelExport(valueInExcell)
                         .ColumnSpan(UpperHeaderEndCellNr).Build();
                 }
@@ -165,7 +165,7 @@ namespace WelveTia.Print.Tables
             // them.
             string[,] excellHeaderText = new string[1,4];
             excellHeaderText[0,0] = headerText;
-            table.AddCell(pdfBuilder.Add.Text(headerText).TextStyle.Bold().Size(FontSize.Standard).Return().Build())
+            table.AddCell(pdfBuilder.Add.Text(headerText).TextStyle.Bold().Size(FontSize.Normalsize).Return().Build())
                 .OverwriteValueInExcelExport(excellHeaderText).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(CoordinateCellSpan).Build();
 
             if (hasNormalForce)
@@ -212,12 +212,12 @@ namespace WelveTia.Print.Tables
 
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case PrintFormat.Document:
+                case PrintFormat.FullSizeFormat:
                     column = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint().RelativeToLast().Offset(0, -4)
-                        .RectanglePosition(LocationRectangle.TopLeft).AddToLayer(layerName);
+                        .RectanglePosition(LocationRectangle.LeftTop).AddToLayer(layerName);
                     break;
 
-                case PrintFormat.Word:
+                case PrintFormat.A4Format:
                     var currentSize = pdfBuilder.ContinueCanvas().GetCurrentCanvasSize();
                     pdfBuilder.ContinueCanvas().Build();
                     // Reads the canvas size before Build, then places the cursor its height plus 4
@@ -246,7 +246,7 @@ namespace WelveTia.Print.Tables
 
             switch (unitOfWork.PrintSettingsRepository.GetPrintFormat())
             {
-                case PrintFormat.Document:
+                case PrintFormat.FullSizeFormat:
                     // Only document output gets this extra narrow trailing column. No header cell
                     // is written for it.
                     column.AddColumn().Width(10);

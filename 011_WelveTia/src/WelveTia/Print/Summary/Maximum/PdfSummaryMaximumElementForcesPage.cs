@@ -15,7 +15,6 @@ using Common.ExtensionMethods;
 using Domain.Language.Printing;
 using Domain.Services;
 using FluentPDF.Breaking.NewPage;
-using PdfConstants = FluentPDF.Utils.Constants;
 
 namespace WelveTia.Print.Summary.Maximum
 {
@@ -65,7 +64,7 @@ namespace WelveTia.Print.Summary.Maximum
 
             // This page exists only for the scaled print format; every other format returns here
             // with nothing added to the document.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() != PrintFormat.Scale)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() != PrintFormat.FullSizeFormat)
             {
                 return;
             }

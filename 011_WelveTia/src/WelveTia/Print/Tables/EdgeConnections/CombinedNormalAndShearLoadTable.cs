@@ -100,7 +100,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
                 // An edge belongs to the storey found from its lowest Y; the final ordering uses
                 // coordinates rounded to 2 decimals so that near-equal values, such as 3.004 and
                 // 2.996, fall into the same position and order consistently.
-                var storeyLoads = combinedForces.Where(x => unitOfWork.StoreyRepository.FindStoreyFromElevationHeight(x.Location.GetBoundingBox2D().MinimumPoint.Y, 3) == storey.Guid).OrderBy(x => ExtensionMethods.Round(x.GetLineSegment().Point1.Y, 2)).ThenBy(x => ExtensionMethods.Round(x.GetLineSegment().Point2.Y, 2)).ThenBy(x => ExtensionMethods.Round(x.GetLineSegment().Point1.X, 2)).ThenBy(x => ExtensionMethods.Round(x.GetLineSegment().Point2.X, 2)).ToList();
+                var storeyLoads = combinedForces.Where(x => unitOfWork.StoreyRepository.FindStoreyFromElevationHeight(x.Location.GetBoundingBox2D().MinimumPoint.Y, 3) == storey.Guid).OrderBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point1.Y, 2)).ThenBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point2.Y, 2)).ThenBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point1.X, 2)).ThenBy(x => global::Common.ExtensionMethods.ExtensionMethods.Round(x.GetLineSegment().Point2.X, 2)).ToList();
 
                 // Storeys with no edges get no name cell and no separator line.
                 if (!storeyLoads.Any())
@@ -135,10 +135,10 @@ namespace WelveTia.Print.Tables.EdgeConnections
             // other format throws.
             switch (printFormat)
             {
-                case PrintFormat.PDF:
+                case PrintFormat.FullSizeFormat:
                     table.AddBottomLine().Build();
                     break;
-                case PrintFormat.Canvas:
+                case PrintFormat.A4Format:
                     table.AddBottomLine().AddToDocumentHere();
                     break;
                 default:
@@ -180,11 +180,11 @@ namespace WelveTia.Print.Tables.EdgeConnections
                 .AddCell(startPoint.Y).Build()
                 .AddCell(endPoint.X).Build()
                 .AddCell(endPoint.Y).Build()
-                .AddCell(Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Color(setLineLoad.NormalLoad.IsStartValueCompression ? FluentPDF.Enum.Color.Crimson : FluentPDF.Enum.Color.DarkGreen).OverwriteValueInExcelExport(direction * Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Build();
+                .AddCell(Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Color(setLineLoad.NormalLoad.IsStartValueCompression ? FluentPDF.Enum.Color.Red : FluentPDF.Enum.Color.DarkGreen).OverwriteValueInExcelExport(direction * Math.Abs(setLineLoad.NormalLoad.GetStartValue())).Build();
 
             if (!isForceConstant)
             {
-                table.AddCell(pdfBuilder.Add.Text(Math.Abs(setLineLoad.NormalLoad.GetEndValue())).TextStyle.Color(setLineLoad.NormalLoad.IsEndValueCompression ? FluentPDF.Enum.Color.Crimson : FluentPDF.Enum.Color.DarkGreen).Size(FontSize.Small).Return().Build()).Build();
+                table.AddCell(pdfBuilder.Add.Text(Math.Abs(setLineLoad.NormalLoad.GetEndValue())).TextStyle.Color(setLineLoad.NormalLoad.IsEndValueCompression ? FluentPDF.Enum.Color.Red : FluentPDF.Enum.Color.DarkGreen).Size(FontSize.Footnotesize).Return().Build()).Build();
             }
 
             table.AddCell(Math.Abs(setLineLoadForce)).Build();
@@ -193,9 +193,9 @@ namespace WelveTia.Print.Tables.EdgeConnections
 
             // Locator arrows appear only in PDF output; the centre is scaled by 10 into drawing
             // units.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.PDF)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.FullSizeFormat)
             {
-                table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(FluentPDF.Enum.Color.Blue).Build()).Action.AddArrow().ArrowTo(point.X * 10, point.Y * 10).ArrowLineStartLocation(LocationRectangle.BottomLeft).Color(FluentPDF.Enum.Color.Blue).Build().Build();
+                table.AddCell(pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(FluentPDF.Enum.Color.Blue).Build()).Action.AddArrow().ArrowTo(point.X * 10, point.Y * 10).ArrowLineStartLocation(LocationRectangle.LeftBottom).Color(FluentPDF.Enum.Color.Blue).Build().Build();
             }
         }
 

@@ -59,7 +59,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
                 return;
             }
 
-            TableHeader(ExtensionMethods.UppercaseFirst(mechanicsLanguage.ShearLoad), layerName);
+            TableHeader(global::Common.ExtensionMethods.ExtensionMethods.UppercaseFirst(mechanicsLanguage.ShearLoad), layerName);
             pdfShearReactionTable.Create(lineLoads, layerName);
         }
 
@@ -78,11 +78,11 @@ namespace WelveTia.Print.Tables.EdgeConnections
         {
             // On Canvas, less than 50 units of vertical space left starts a new landscape A0 page,
             // so a header is never left at the foot of a page without its table.
-            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.Canvas)
+            if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
             {
                 if (pdfBuilder.Get.GetRemainingEffectivePaperArea().Y < 50)
                 {
-                    pdfBuilder.Add.Page().NewPage(PaperSize.A0).IsLandScape();
+                    pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A0).IsLandScape();
                 }
 
                 // Anchors the canvas at the current position so the header offset below is taken
@@ -92,7 +92,7 @@ namespace WelveTia.Print.Tables.EdgeConnections
 
             // The header sits 10 units below the last item, unnumbered, on the same layer as its
             // table; a null title becomes an empty one.
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(SectionType.SubHeader).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.TopLeft).Append(content ?? "")
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.SubSection).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.LeftTop).Append(content ?? "")
                 .VerticalAlignment(VerticalAlignment.Top).AddToLayer(layerName).RemoveSectionNumber(true).Build();
         }
     }

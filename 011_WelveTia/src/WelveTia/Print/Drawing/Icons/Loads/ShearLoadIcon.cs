@@ -45,7 +45,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                 .AddStructure.Forces.ShearLineLoad()
                 .StartPoint(0, 0)
                 .EndPoint(20, 0)
-                .Color(Color.Darn)
+                .Color(Color.DarkGray)
                 .Build();
 
             // Vertical stroke at the right end, x 20 from y -5 to 2, closes the load band drawn
@@ -55,7 +55,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                 .MoveTo(20, -5)
                 .LineTo(20, 2)
                 .Set()
-                .Stroke(Color.TensionColor)
+                .Stroke(Color.Blue)
                 .Build()
                 .StoreAsImage(GetNameReference());
         }
@@ -80,7 +80,7 @@ namespace WelveTia.Print.Drawing.Icons.Loads
                     pdfBuilder.Add.Images()
                         .FontAwesomeSolid()
                         .Tags()
-                        .Size(FontSize.Small)
+                        .Size(FontSize.Footnotesize)
                         .Padding.SetLeftAnd(-6)
                         .SetRight(6)
                         .Margin.SetTopAnd(-2)
