@@ -68,6 +68,31 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.File.IO.IDatabaseStruXML>().To<Implementations.Domain.File.IO.StruXML.DatabaseStruXML>().InSingletonScope();
             IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCaseConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCaseConverterService>();
             IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCombinationConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCombinationConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCombinationLoadCaseConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCombinationLoadCaseConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IAxisConverterService>().To<WelveTia.Implementations.Converter.StruXML.AxisConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IStoreyConverterService>().To<WelveTia.Implementations.Converter.StruXML.StoreyConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IPrintSettingsConverterService>().To<WelveTia.Implementations.Converter.StruXML.PrintSettingsConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ISectionConverterService>().To<WelveTia.Implementations.Converter.StruXML.SectionConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ISectionMaterialConverterService>().To<WelveTia.Implementations.Converter.StruXML.SectionMaterialConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.ICrossLaminatedTimberConverterService>().To<Implementations.Converter.StruXML.CrossLaminatedTimberConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IOrthotropicShellConverterService>().To<Implementations.Converter.StruXML.OrthotropicShellConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IMaterialConverterService>().To<WelveTia.Implementations.Converter.StruXML.MaterialConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IProjectInformationConverterService>().To<Implementations.Converter.StruXML.ProjectInformationConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IEyeshotSettingsConverterService>().To<Implementations.Converter.StruXML.EyeshotSettingsConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Elements.IElementConverterService>().To<Implementations.Converter.StruXML.Elements.ElementConverterService>();
+            // The edge converters keep the custom edge connections met during one import, which
+            // ConvertStruXML reads back after the elements and supports are converted.
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IEdgeTypeConverter>().To<WelveTia.Implementations.Converter.StruXML.EdgeConnection.EdgeTypeConverter>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IEdgeTypeLibraryConverter>().To<WelveTia.Implementations.Converter.StruXML.EdgeConnection.EdgeTypeLibraryConverter>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Loads.IPointLoadConverterService>().To<WelveTia.Implementations.Converter.StruXML.Loads.PointLoadConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Loads.ILineLoadConverterService>().To<WelveTia.Implementations.Converter.StruXML.Loads.LineLoadConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Loads.ISurfaceLoadConverterService>().To<WelveTia.Implementations.Converter.StruXML.Loads.SurfaceLoadConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.IPointConnectionTypeLibraryConverter>().To<WelveTia.Implementations.Converter.StruXML.PointConnection.PointConnectionTypeLibraryConverter>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Elements.IPointConnectionConverterService>().To<WelveTia.Implementations.Converter.StruXML.PointConnection.PointConnectionConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Supports.ILineSupportConverterService>().To<WelveTia.Implementations.Converter.StruXML.Supports.LineSupportConverterService>();
+            IoC.Kernel.Bind<global::Domain.Converter.StruXML.Supports.IPointSupportConverterService>().To<WelveTia.Implementations.Converter.StruXML.Supports.PointSupportConverterService>();
+            IoC.Kernel.Bind<global::Domain.Validation.IStruXMLValidator>().To<WelveTia.Implementations.Validator.StruXMLValidator>();
+            IoC.Kernel.Bind<global::Domain.Converter.IConvertStruXML>().To<WelveTia.Implementations.Converter.StruXML.ConvertStruXML>();
 
             // Export of the project as StruXML (J4).
             IoC.Kernel.Bind<global::Domain.Services.Paths.IPathService>().To<Implementations.Domain.Services.Paths.PathService>();
