@@ -348,6 +348,23 @@ namespace PREFAB.Implementations.Domain.Services.StruXML.Builders
         /// Fills each load's comment with the name of the cover it came from, so the source can be
         /// seen in the exported file.
         /// </summary>
+        /// <summary>
+        /// Moves each load from the element it is assigned to into the place of that element's
+        /// rotated copy (same element guid); loads on no exported element are kept as they are.
+        /// </summary>
+        private static IEnumerable<T> RotateLoads<T>(IEnumerable<T> loads, List<IElementDefinition<ICoverMark>> originalElements, List<IElementDefinition<ICoverMark>> rotatedElements) where T : ILoadGeneric<T> {
+            foreach (var load in loads) {
+                var original = originalElements.FirstOrDefault(x => x.Element.Guid == load.AssignedToElementGuid);
+                var rotated = rotatedElements.FirstOrDefault(x => x.Element.Guid == load.AssignedToElementGuid);
+                if (original is null || rotated is null) {
+                    yield return load;
+                    continue;
+                }
+
+                yield return load.RotateToNewElementLocation(original.Element.Placement, original.Element.Quaternion, rotated.Element.Placement, rotated.Element.Quaternion);
+            }
+        }
+
         private void CoverOriginateComment<T>(IEnumerable<ILoadGeneric<T>> loads) {
             foreach (var load in loads) {
                 if (load.CoverOriginatedGuid != Guid.Empty) {
