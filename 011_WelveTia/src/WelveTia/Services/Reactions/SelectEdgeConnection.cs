@@ -42,6 +42,31 @@ namespace WelveTia.Services.Reactions
         }
 
         /// <summary>
+        /// Each reaction gets the connected edges of the shells found at its end points that lie
+        /// along it; an edge it already holds is not added twice. The flag only tells which kind of
+        /// reaction the list holds.
+        /// </summary>
+        private List<T> Select<T>(IList<T> reactions, bool isShear) where T : IReaction<T>
+        {
+            List<T> result = new List<T>();
+            foreach (T reaction in reactions)
+            {
+                Point2D startPoint = reaction.Location.GetStartPoint();
+                Point2D endPoint = reaction.Location.GetEndPoint();
+                T selected = reaction;
+                foreach (ElementEdgeSelector edge in GetIntersectingEdgeConnectionLineSegments(startPoint, endPoint, GetIntersectingShells(startPoint, endPoint)))
+                {
+                    if (selected.EdgeConnections is null || !selected.EdgeConnections.Contains(edge))
+                    {
+                        selected = selected.AddReaction(edge);
+                    }
+                }
+                result.Add(selected);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// A shell is included only when either end point is inside its 2D bounding box; a segment
         /// that passes through a shell with both ends outside it is not found.
         /// </summary>
