@@ -29,8 +29,8 @@ namespace WelveTia.ViewModels.Pages.Print
 		public PrintSettingsViewModel(IUnitOfWork unitOfWork)
 		{
 			this.unitOfWork = unitOfWork;
-			// The equilibrium check option is hidden for the plastic redistribution method.
-			this.IsPrintEquilibriumCheckVisible = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.PrefabPlasticRedistribution;
+			// The equilibrium check option is hidden for the method based on the analysis program, which has no plastic equilibrium to check.
+			this.IsPrintEquilibriumCheckVisible = unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.BasedOnFEMDesign;
 
 			// When hidden, the stored setting is forced to false before it is loaded below, so a
 			// report for that method never includes the check.
