@@ -59,7 +59,7 @@ namespace PREFAB.Print.StoreyReactionInformation
                       .SectionType(SectionType.Plane)
                       .InsertionPoint().RelativeToCanvas()
                       .Offset(moveX, moveY)
-                      .RectanglePosition(LocationRectangle.BottomLeft)
+                      .RectanglePosition(LocationRectangle.LeftBottom)
                       .Append(mechanicsLanguage.Reactions.UppercaseFirst())
                       .SetBuildReference("reactionsHeader")
                       .RemoveSectionNumber()
@@ -71,7 +71,7 @@ namespace PREFAB.Print.StoreyReactionInformation
                       .AddText()
                       .InsertionPoint().RelativeToBuildReference("reactionsHeader")
                       .Offset(5, 0)
-                      .RectanglePosition(LocationRectangle.TopRight)
+                      .RectanglePosition(LocationRectangle.RightTop)
                       .Append(buildingSelector.Loads.Get.LoadCombination().NameId())
                       .StyleAsSectionType(SectionType.Plane)
                       .Scaling.ExcludeFromGlobalScaling()
@@ -80,7 +80,7 @@ namespace PREFAB.Print.StoreyReactionInformation
             pdfBuilder.ContinueCanvas()
                       .AddShape()
                       .MoveTo().RelativeToBuildReference("reactionsHeader")
-                      .RectanglePosition(LocationRectangle.TopLeft)
+                      .RectanglePosition(LocationRectangle.LeftTop)
                       .Build();
         }
     }

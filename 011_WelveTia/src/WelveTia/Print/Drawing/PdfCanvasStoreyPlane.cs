@@ -110,18 +110,18 @@ namespace WelveTia.Print.Drawing {
                 storeyFloorPlanEnum == StoreyFloorPlan.StoreyFloorPlanEnum.MaximumValueLoadCombinationTypesOnPage)
             {
                 topBottomLayerButtons.AddLayerButtons(storeyFloorPlanEnum);
-                pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.BottomLeft)
+                pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.LeftBottom)
                     .Append(printingLanguage.Layers).TextStyle.Size(16).Return()
-                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center)
+                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                     .Build();
             }
             else
             {
                 // Surface load plans shift the title to (8, -2); the floor plan uses (2, 0).
                 Point2D offset = storeyFloorPlanEnum == StoreyFloorPlan.StoreyFloorPlanEnum.SurfaceLoadPlanLoadCases ||storeyFloorPlanEnum == StoreyFloorPlan.StoreyFloorPlanEnum.SurfaceLoadPlanLoadCombinations ?new Point2D(8,-2):new Point2D(2,0) ;
-                pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToCanvas().Offset(offset.X, offset.Y).RectanglePosition(LocationRectangle.TopRight)
+                pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToCanvas().Offset(offset.X, offset.Y).RectanglePosition(LocationRectangle.RightTop)
                         .Append(printingLanguage.Layers).TextStyle.Size(16).Return()
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center)
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                         .Build();
 
             }
@@ -389,8 +389,8 @@ namespace WelveTia.Print.Drawing {
         /// </summary>
         private void Button(string layerName, string description, IPdfIcon pdfIcon,double width=1)
         {
-            Canvas.AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.BottomLeft)
-                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Icon(pdfIcon.GetNameReference()).Width(width).Height(1.3).Description(description).AddToLayer(layerName).Build();   
+            Canvas.AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.LeftBottom)
+                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Icon(pdfIcon.GetNameReference()).Width(width).Height(1.3).Description(description).AddToLayer(layerName).Build();   
         }
           /// <summary>
           /// This overload takes an iText block element directly instead of a named icon reference.
@@ -398,8 +398,8 @@ namespace WelveTia.Print.Drawing {
           /// </summary>
           private void Button(string layerName, string description, iText.Layout.Element.IBlockElement pdfIcon,double width=1)
         {
-            Canvas.AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.BottomLeft)
-                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Icon(pdfIcon).Width(width).Height(1.3).Description(description).AddToLayer(layerName).Build();   
+            Canvas.AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, -0.5).RectanglePosition(LocationRectangle.LeftBottom)
+                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Icon(pdfIcon).Width(width).Height(1.3).Description(description).AddToLayer(layerName).Build();   
         } 
     }
 }

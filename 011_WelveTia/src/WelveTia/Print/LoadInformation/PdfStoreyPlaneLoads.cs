@@ -63,7 +63,7 @@ namespace WelveTia.Print.LoadInformation
 		        .SectionType(SectionType.Section2)
 		        .InsertionPoint().RelativeToCanvas()
 		        .Offset(padding, padingBottomTop)
-				.RectanglePosition(LocationRectangle.TopRight)
+				.RectanglePosition(LocationRectangle.RightTop)
 		        .Append(mechanicsLanguage.External.UppercaseFirst() + " " + mechanicsLanguage.Loads)
 		        .SetBuildReference("loadsHeader")
 		        .RemoveSectionNumber(true)
@@ -91,7 +91,7 @@ namespace WelveTia.Print.LoadInformation
 				.AddShape()
 				.MoveTo()
 				.RelativeToBuildReference("loadsHeader")
-				.RectanglePosition(LocationRectangle.TopLeft)
+				.RectanglePosition(LocationRectangle.LeftTop)
 				.Build();
         }
     }

@@ -98,11 +98,11 @@ namespace WelveTia.Print.Material
 
 	        switch (material.MaterialType)
 	        {
-		        case MaterialType.ConcreteReinforcingSteel:
-		        case MaterialType.StainlessSteel:
-		        case MaterialType.StructuralSteel:
-		        case MaterialType.Other:
-			        // All steel-like types, including Other, share the steel heading and steel
+		        case MaterialType.Steel:
+		        case MaterialType.SteelRolled:
+		        case MaterialType.SteelWelded:
+		        case MaterialType.SteelColdWorked:
+			        // All steel kinds share the steel heading and steel
 			        // properties.
 			        materialProperties.Append(", " + materialTypesLanguage.Steel.UppercaseFirst()).TextStyle.UnderLine().Return().AppendLine();
 			        SteelProperties(material, anchorage);
@@ -159,9 +159,9 @@ namespace WelveTia.Print.Material
 
 	        materialProperties.AppendMath("f").AppendMathSubscript("ck").AppendEqual().Append(concreteMaterial.CharacteristicCompressiveCylinderStrength).Append(" MPa").AppendLine();
 			
-	        // With no matching load combination, the Geotechnical type is used for the design
-	        // strength.
-	        var loadCombinationType = unitOfWork.LoadCombinationRepository.Get(LoadCombinationGuid)?.LoadCombinationType ?? DataStructureDimension.Enums.LoadCombinationType.Geotechnical;
+	        // With no matching load combination, the Unknown type is used, so the characteristic
+	        // strength stands as the design strength.
+	        var loadCombinationType = unitOfWork.LoadCombinationRepository.Get(LoadCombinationGuid)?.LoadCombinationType ?? DataStructureDimension.Enums.LoadCombinationType.Unknown;
 	        
 	        if (unitOfWork.PrintSettingsRepository.GetPrintCalculationChecks())
 	        {

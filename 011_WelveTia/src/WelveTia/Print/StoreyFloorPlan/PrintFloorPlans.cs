@@ -197,10 +197,10 @@ namespace WelveTia.Print.StoreyFloorPlan
             // at offset 3. Load-combination headings go one level deeper at offset 1.5.
             pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Storey).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 3)
-                .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner)
+                .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                 .Append(storey.Name)
                 .ReferenceForThis($"{storey.Guid}{type}")
-                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center)
+                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                 .Build();
 
             // In one-combination-per-page mode, the storey heading is followed by a page for every
@@ -225,9 +225,9 @@ namespace WelveTia.Print.StoreyFloorPlan
             {
                 pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.LoadCombination).InsertionPoint().RelativeToCanvas()
                     .Offset(0, 1.5)
-                    .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner)
+                    .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                     .Append(combination.NameId())
-                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center)
+                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                     .Build();
 
                 // The drawing reads the active combination from the selector, so this must be set
@@ -300,33 +300,33 @@ namespace WelveTia.Print.StoreyFloorPlan
         {
             var builder = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.ChapterPage).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 5)
-                .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner);
+                .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop);
 
             switch (type)
             {
                 case StoreyFloorPlanEnum.FloorPlan:
                     builder.Append(architectureLanguage.StructuralPlans.UppercaseFirst()).ReferenceForThis("ConstructionPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.OneLoadCombinationOnPage:
                     builder.Append(mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("LoadCombinationFloorPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.AllLoadCombinationOnPage:
                     builder.Append(mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("LoadCombinationFloorPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.MaximumValueLoadCombinationTypesOnPage:
                     builder.Append(printingLanguage.MaximumLoadCombinationType.UppercaseFirst()).ReferenceForThis("MaximumLoadCombinationFloorPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.SurfaceLoadPlanLoadCases:
                     builder.Append(architectureLanguage.SurfaceLoadPlans.UppercaseFirst() +" - "+mechanicsLanguage.LoadCases.UppercaseFirst()).ReferenceForThis("SurfaceLoadPlanLoadCasesChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.SurfaceLoadPlanLoadCombinations:
                     builder.Append(architectureLanguage.SurfaceLoadPlans.UppercaseFirst() +" - "+mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("SurfaceLoadPlanLoadCombinationsChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
@@ -341,7 +341,7 @@ namespace WelveTia.Print.StoreyFloorPlan
         {
             pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.MainChapter).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 6)
-                .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner)
+                .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                 .Append(architectureLanguage.FloorPlans.UppercaseFirst()).ReferenceForThis("FloorPlanChapter").Build();
         }
     }

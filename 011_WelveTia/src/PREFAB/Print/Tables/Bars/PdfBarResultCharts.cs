@@ -333,7 +333,7 @@ namespace PREFAB.Print.Tables.Bars
                     // The combo box is positioned relative to the "barHeader" reference, so
                     // BarHeader must run earlier on the same page.
                     var comboBox = pdfBuilder.ContinueCanvas().AddComboBox().InsertionPoint().RelativeToBuildReference("barHeader").Offset(100, 0)
-                        .RectanglePosition(LocationRectangle.TopLeft)
+                        .RectanglePosition(LocationRectangle.LeftTop)
                         .DropDown()
                         .Header(mechanicsLanguage.LoadCombinations.UppercaseFirst()).VerticalAlignment(VerticalAlignment.Top).MinimumNumberVisibleDropDownOption(5)
                         .MaxNumberVisibleDropDownOption(20).HorizontalAlignment(HorizontalAlignment.Left)
@@ -428,12 +428,12 @@ namespace PREFAB.Print.Tables.Bars
                 .OutsideGraphBoundary(LocationRectangle.RightBottom)
                 .Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults.Select(x => new PdfPoint(x.Placement, x.Force.X)))
-                .ShowPoints(ShowPoints).Label(mechanicsLanguage.NormalForce.UppercaseFirst()).Build().Color(Color.DeepRed)
+                .ShowPoints(ShowPoints).Label(mechanicsLanguage.NormalForce.UppercaseFirst()).Build().Color(Color.Red)
                 .ShowPeaksLeader().UseGraphColor().Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults.Select(x => new PdfPoint(x.Placement, x.Force.Y)))
                 .ShowPoints(ShowPoints).Label(mechanicsLanguage.ShearLoad.UppercaseFirst() + " Y").Build().Color(Color.Orange)
                 .ShowPeaksLeader().UseGraphColor().Build().AddPointGraph().AddPointSeries(forces.LineResults
-                    .Select(x => new PdfPoint(x.Placement, x.Force.Z))).ShowPoints(ShowPoints).Label(mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z").Build().Color(Color.HotPink)
+                    .Select(x => new PdfPoint(x.Placement, x.Force.Z))).ShowPoints(ShowPoints).Label(mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z").Build().Color(Color.Pink)
                 .ShowPeaksLeader().UseGraphColor().Build();
 
             pdfBuilder.ContinueCanvas().AddChart().InsertionPoint().RelativeToBuildReference("BarTable").Offset(110, -70)
@@ -446,14 +446,14 @@ namespace PREFAB.Print.Tables.Bars
                 .Build().Build().Legend().IsVisible().Location().OutsideGraphBoundary(LocationRectangle.RightBottom)
                 .Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults
-                    .Select(x => new PdfPoint(x.Placement, x.Moment.X))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Torsion.UppercaseFirst() ?? "").Build().Color(Color.DeepRed)
+                    .Select(x => new PdfPoint(x.Placement, x.Moment.X))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Torsion.UppercaseFirst() ?? "").Build().Color(Color.Red)
                 .ShowPeaksLeader().UseGraphColor().Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults
                     .Select(x => new PdfPoint(x.Placement, x.Moment.Y))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Moment.UppercaseFirst() + " Y")
                 .Build().Color(Color.Orange)
                 .ShowPeaksLeader().UseGraphColor().Build().AddPointGraph()
                 .AddPointSeries(forces.LineResults
-                    .Select(x => new PdfPoint(x.Placement, x.Moment.Z))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Moment.UppercaseFirst() + " Z").Build().Color(Color.HotPink)
+                    .Select(x => new PdfPoint(x.Placement, x.Moment.Z))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Moment.UppercaseFirst() + " Z").Build().Color(Color.Pink)
                 .ShowPeaksLeader().UseGraphColor().Build();
         }
 
@@ -552,11 +552,11 @@ namespace PREFAB.Print.Tables.Bars
 
             // Each group holds one point series per load combination, and the chart draws its
             // envelope for that single force component.
-            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.Normal, mechanicsLanguage.NormalForce.UppercaseFirst(), Color.DeepRed).AddMaxMinGraph().AddGraphGroup();
+            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.Normal, mechanicsLanguage.NormalForce.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
 
             maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.ShearForceY, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Y", Color.Orange).AddMaxMinGraph().AddGraphGroup();
 
-            AddGraphGroup(maxMinGroup, ForceType.ShearForceZ, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z", Color.HotPink);
+            AddGraphGroup(maxMinGroup, ForceType.ShearForceZ, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z", Color.Pink);
 
             maxMinGroup = pdfBuilder.ContinueCanvas().AddChart().InsertionPoint().RelativeToBuildReference("BarTable").Offset(110, -70)
                 .RectanglePosition(LocationRectangle.LeftTop).Width(100).Height(40)
@@ -569,11 +569,11 @@ namespace PREFAB.Print.Tables.Bars
                 .Build()
                 .AddMaxMinGraph().AddGraphGroup();
 
-            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.Torque, mechanicsLanguage.Torsion.UppercaseFirst(), Color.DeepRed).AddMaxMinGraph().AddGraphGroup();
+            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.Torque, mechanicsLanguage.Torsion.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
 
             maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.MomentY, mechanicsLanguage.Moment.UppercaseFirst() + " Y", Color.Orange).AddMaxMinGraph().AddGraphGroup();
 
-            AddGraphGroup(maxMinGroup, ForceType.MomentZ, mechanicsLanguage.Moment.UppercaseFirst() + " Z", Color.HotPink);
+            AddGraphGroup(maxMinGroup, ForceType.MomentZ, mechanicsLanguage.Moment.UppercaseFirst() + " Z", Color.Pink);
         }
 
         private IUserChartBuilder AddGraphGroup(IMaxMinGroupBuilder<IPointSeriesBuilder> maxMinGroupBuilder,

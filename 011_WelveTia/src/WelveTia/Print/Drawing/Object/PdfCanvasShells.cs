@@ -46,7 +46,7 @@ namespace WelveTia.Print.Drawing.Object {
                 string name = elementTypesLanguage.Walls;
                 // Panels are cast to the panel mark type so the drawer gets the panel-specific
                 // definition; other shells pass through as they are.
-                if (physicalShell.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Panel) {
+                if (physicalShell.Mark.Type == Domain.DataTransferObject.Enums.ElementType.ProfiledPlate) {
                     pdfCanvasGeometry.DrawPlaneElements(canvas, physicalShell.CastElementDefinition<Domain.Models.Dimension.Mark.Panels.IPanelMark>(), fillColor, name.UppercaseFirst(), pdfShellInformationText.ShellInformationToolTip(physicalShell));
                 } else {
                     pdfCanvasGeometry.DrawPlaneElements(canvas, physicalShell, fillColor, name.UppercaseFirst(), pdfShellInformationText.ShellInformationToolTip(physicalShell));

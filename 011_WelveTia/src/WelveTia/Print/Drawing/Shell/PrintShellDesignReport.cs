@@ -197,7 +197,7 @@ public class PrintShellDesignReport
         {
             canvasBuilderFacade.AddSection().SectionType(SectionType.Section).InsertionPoint().RelativeToCanvas()
                 .Offset(x, y)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(elementDefinition.Element.Name)
                 .Scaling.ExcludeFromGlobalScaling().Build();
         }
@@ -207,7 +207,7 @@ public class PrintShellDesignReport
         // The "LoadHeader" reference set here is the anchor that the per-combination loop below
         // moves back to.
         canvasBuilderFacade.AddSection().SectionType(SectionType.SubSectionWithoutNumber).InsertionPoint()
-            .RelativeToCanvas().Offset(x, y - 10).RectanglePosition(LocationRectangle.TopLeft).VerticalAlignment(VerticalAlignment.Bottom)
+            .RelativeToCanvas().Offset(x, y - 10).RectanglePosition(LocationRectangle.LeftTop).VerticalAlignment(VerticalAlignment.Bottom)
             .Append(loadsOrReational)
             .Scaling.ExcludeFromGlobalScaling().SetBuildReference("LoadHeader").Build();
 
@@ -256,7 +256,7 @@ public class PrintShellDesignReport
         foreach (var loadCombination in this.loadCombinationService.GetAllCalculatedToPrint())
         {
             canvasBuilderFacade.AddShape().MoveTo().RelativeToBuildReference("LoadHeader")
-                .RectanglePosition(LocationRectangle.BottomLeft).Build();
+                .RectanglePosition(LocationRectangle.LeftBottom).Build();
 
             this.buildingSelector.Loads.Set.LoadCombination(loadCombination.Guid);
 
@@ -324,7 +324,7 @@ public class PrintShellDesignReport
     {
         // Panel marks are cast so the panel-specific overload of Print is used. Every other mark
         // type goes through the general overload.
-        if (elementDefinition.Mark.Type == ElementType.Panel)
+        if (elementDefinition.Mark.Type == ElementType.ProfiledPlate)
         {
             this.pdfSingleElement.Print(elementDefinition.CastElementDefinition<IPanelMark>());
         }

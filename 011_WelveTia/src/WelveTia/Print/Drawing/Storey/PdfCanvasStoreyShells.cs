@@ -187,7 +187,7 @@ namespace WelveTia.Print.Drawing.Storey
         /// </summary>
         private void AddLayer()
         {
-            _layerName = ElementType.Slab.ToString();
+            _layerName = ElementType.Plate.ToString();
 
             if (IsolateStabilizingElements)
             {

@@ -11,7 +11,6 @@ using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using Common.ExtensionMethods;
 using Common.Geometry;
-using DataStructure.Script;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
 using FluentPDF.Enum;
@@ -85,7 +84,7 @@ namespace WelveTia.Print.Tables.Bars
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -10)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(printingLanguage.BeamReactionsOnPlane)
                 .VerticalAlignment(VerticalAlignment.Top)
                 .AddToLayer(tableLayerName)
@@ -256,7 +255,7 @@ namespace WelveTia.Print.Tables.Bars
                         .InsertionPoint()
                         .RelativeToLast()
                         .Offset(0, -4)
-                        .RectanglePosition(LocationRectangle.TopLeft)
+                        .RectanglePosition(LocationRectangle.LeftTop)
                         .AddToLayer(tableLayerName);
                     break;
                 case PrintFormat.FullSizeFormat:

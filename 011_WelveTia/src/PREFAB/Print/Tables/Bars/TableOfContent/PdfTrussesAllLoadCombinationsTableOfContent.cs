@@ -134,7 +134,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                 .AddCell(this.pdfBuilder.Add
                     .Text(this.defaultLanguage.Location.UppercaseFirst() + " " + this.defaultLanguage.Information)
                     .TextStyle
-                    .Size(FontSize.Normal)
+                    .Size(FontSize.Normalsize)
                     .Bold()
                     .Return()
                     .Build())
@@ -144,7 +144,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                 .AddCell(this.pdfBuilder.Add
                     .Text(this.buildingElementsLanguage.Element.UppercaseFirst() + " " + this.defaultLanguage.Information)
                     .TextStyle
-                    .Size(FontSize.Normal)
+                    .Size(FontSize.Normalsize)
                     .Bold()
                     .Return()
                     .Build())
@@ -154,7 +154,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                 .AddCell(this.pdfBuilder.Add
                     .Text(this.printingLanguage.TrussElementsTableOfTextHeader)
                     .TextStyle
-                    .Size(FontSize.Normal)
+                    .Size(FontSize.Normalsize)
                     .Bold()
                     .Return()
                     .Build())
@@ -267,7 +267,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                 .AddCell(this.pdfBuilder.Add
                     .Text(this.defaultLanguage.Location.UppercaseFirst() + " " + this.defaultLanguage.Information)
                     .TextStyle
-                    .Size(FontSize.Normal)
+                    .Size(FontSize.Normalsize)
                     .Bold()
                     .Return()
                     .Build())
@@ -277,7 +277,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                 .AddCell(this.pdfBuilder.Add
                     .Text(this.buildingElementsLanguage.Element.UppercaseFirst() + " " + this.defaultLanguage.Information)
                     .TextStyle
-                    .Size(FontSize.Normal)
+                    .Size(FontSize.Normalsize)
                     .Bold()
                     .Return()
                     .Build())
@@ -287,7 +287,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                 .AddCell(this.pdfBuilder.Add
                     .Text(this.printingLanguage.TrussElementsTableOfTextHeader)
                     .TextStyle
-                    .Size(FontSize.Normal)
+                    .Size(FontSize.Normalsize)
                     .Bold()
                     .Return()
                     .Build())

@@ -49,7 +49,7 @@ namespace WelveTia.Print.Drawing.Layers.Force
 
       foreach (LoadCombinationType loadCombinationType in enabledLoadCombinationTypes)
       {
-        IButtonBuilder buttonBuilder = this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, 0-0.5).RectanglePosition(LocationRectangle.Top).VerticalAlignment(VerticalAlignment.Middle).Description(this.loadCombinationStringConverter.GetLoadCombinationTypeName(loadCombinationType)).VisibleStyle.Color(Color.Green).Return().AddToLayer(loadCombinationType.ToString());
+        IButtonBuilder buttonBuilder = this.pdfBuilder.ContinueCanvas().AddHideLayerButton().InsertionPoint().RelativeToLast().Offset(0, 0-0.5).RectanglePosition(LocationRectangle.CenterTop).VerticalAlignment(VerticalAlignment.Middle).Description(this.loadCombinationStringConverter.GetLoadCombinationTypeName(loadCombinationType)).VisibleStyle.Color(Color.Green).Return().AddToLayer(loadCombinationType.ToString());
 
         // Every other type's layer is hidden and its "EyeSlashed" layer shown; with a single type
         // the list is empty and the button only toggles itself.
@@ -69,7 +69,7 @@ namespace WelveTia.Print.Drawing.Layers.Force
 
     private void Header()
     {
-      this.pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToLast().Offset(0, 0-2).RectanglePosition(LocationRectangle.Top).Append(this.mechanicsLanguage.LoadCombination.UppercaseFirst() + " " + this.defaultLanguage.Type).VerticalAlignment(VerticalAlignment.Middle).TextStyle.Size(16).Return().Build();
+      this.pdfBuilder.ContinueCanvas().AddText().InsertionPoint().RelativeToLast().Offset(0, 0-2).RectanglePosition(LocationRectangle.CenterTop).Append(this.mechanicsLanguage.LoadCombination.UppercaseFirst() + " " + this.defaultLanguage.Type).VerticalAlignment(VerticalAlignment.Middle).TextStyle.Size(16).Return().Build();
     }
 
     /// <summary>

@@ -115,7 +115,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
             // combinations on the page share the same legend.
             this.Canvas.AddColorScheme().DefaultColorScheme().Name("IntensityReactions").MaxGradientColors(3)
                 .MaxColors(2).AddLegend().InsertionPoint().RelativeToCanvas().Offset(2, moveLegendDown)
-                .RectanglePosition(LocationRectangle.BottomLeft).VerticalAlignment(VerticalAlignment.Top).Set()
+                .RectanglePosition(LocationRectangle.LeftBottom).VerticalAlignment(VerticalAlignment.Top).Set()
                 .Title(this.mechanicsLanguage.Load.UppercaseFirst() + " [kN/m]").ColorBlocksOpacity(0.75).Height(10)
                 .Return().Build();
 
@@ -141,7 +141,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 
             // Layer names built below refer to slabs; this must be set before GroupName is called
             // in the loop.
-            this.floorLoadPlanMembershipLayerBuilder.ElementType = ElementType.Slab;
+            this.floorLoadPlanMembershipLayerBuilder.ElementType = ElementType.Plate;
 
             foreach (var loadCombinationGuid in loadCombinationGuids)
             {
@@ -205,7 +205,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                 }
 
                 this.floorLoadPlanMembershipLayerBuilder.AddLayerColumnMemberships(
-                    new List<ElementType> { ElementType.Slab });
+                    new List<ElementType> { ElementType.Plate });
 
                 // The peaks must be taken after both result lists are filled for this combination
                 // and before any load is drawn, since every drawn load is shaded against them.

@@ -56,15 +56,15 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
             Table
                 .AddTopLine()
                     .AddCell(pdfBuilder.Add.Text(buildingElementsLanguage.Element.UppercaseFirst() + " " + defaultLanguage.Information)
-                        .TextStyle.Size(FluentPDF.Enum.FontSize.Default).Bold().Return().Build())
+                        .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build())
                         .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                         .ColumnSpan(2).Build()
                     .AddCell(pdfBuilder.Add.Text(defaultLanguage.Location.UppercaseFirst() + " " + defaultLanguage.Information)
-                        .TextStyle.Size(FluentPDF.Enum.FontSize.Default).Bold().Return().Build())
+                        .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build())
                         .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                         .ColumnSpan(2).Build()
                     .AddCell(pdfBuilder.Add.Text(printingLanguage.BarElementsTableOfTextHeader)
-                        .TextStyle.Size(FluentPDF.Enum.FontSize.Default).Bold().Return().Build())
+                        .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build())
                         .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                         .ColumnSpan(6).Build()
                     .AddLineBetween().StartIndex(0).EndIndex(1)
@@ -157,13 +157,13 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
         {
             List<IFEMResult> forceValues = unitOfWork.BarResultRepository.GetAllResultOnElement(elementGuid).ToList();
 
-            AddLoadCombinationCellValue(forceValues, ForceType.N, true, true, Color.DarkRed);
-            AddLoadCombinationCellValue(forceValues, ForceType.Vy, true, true, Color.DarkRed);
-            AddLoadCombinationCellValue(forceValues, ForceType.Vz, true, true, Color.DarkRed);
+            AddLoadCombinationCellValue(forceValues, ForceType.N, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.Vy, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.Vz, true, true, Color.Red);
 
-            AddLoadCombinationCellValue(forceValues, ForceType.Mx, true, true, Color.DarkRed);
-            AddLoadCombinationCellValue(forceValues, ForceType.My, true, true, Color.DarkRed);
-            AddLoadCombinationCellValue(forceValues, ForceType.Mz, true, true, Color.DarkRed);
+            AddLoadCombinationCellValue(forceValues, ForceType.Mx, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.My, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.Mz, true, true, Color.Red);
         }
     }
 }

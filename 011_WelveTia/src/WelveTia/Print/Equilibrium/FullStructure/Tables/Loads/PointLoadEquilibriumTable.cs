@@ -4,7 +4,6 @@ using Common.ExtensionMethods;
 using Common.Geometry;
 using Common.Language.Geometry;
 using Common.Language.Mechanics;
-using DataStructure.Enums;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.ElementTypes;
 using Domain.Language.Printing;
@@ -167,11 +166,11 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
         private void BuilderTopHeaderText()
         {
             Table
-                .AddTopLine().AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Element ?? "").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
-                .AddCell(pdfBuilder.Add.Text($"{geometryLanguage.Placement.UppercaseFirst()}, m").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
-                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Resultant.UppercaseFirst()}, kN").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
-                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Force.UppercaseFirst()} {mechanicsLanguage.Resultant}, kN").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
-                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Moment.UppercaseFirst()} {mechanicsLanguage.Resultant}, kNm").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build();
+                .AddTopLine().AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Element ?? "").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
+                .AddCell(pdfBuilder.Add.Text($"{geometryLanguage.Placement.UppercaseFirst()}, m").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
+                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Resultant.UppercaseFirst()}, kN").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
+                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Force.UppercaseFirst()} {mechanicsLanguage.Resultant}, kN").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
+                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Moment.UppercaseFirst()} {mechanicsLanguage.Resultant}, kNm").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build();
         }
 
         private void CreateSum()
