@@ -22,6 +22,8 @@ using Domain.UnitOfWork;
 using Domain.UnitOfWork.Repository.Print;
 using FluentPDF.Common;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using PREFAB.Print.EdgeConnections;
 using PREFAB.Print.Tables.Bars;
@@ -191,7 +193,7 @@ namespace WelveTia.Print {
                             this.pdfBuilder
                                 .Add.Page().NewPage(PaperSize.A4)
                                 .IsPortrait()
-                                .Add.Section(SectionType.Level1)
+                                .Add.Section(SectionType.Chapter)
                                 .Append(this.architectureLanguage.Elevations.UppercaseFirst())
                                 .ReferenceForThis("ElevationsChapter")
                                 .AddToDocumentHere();
@@ -381,7 +383,7 @@ namespace WelveTia.Print {
             this.pdfBuilder
                 .Add.Page().NewPage(PaperSize.A4)
                 .IsPortrait()
-                .Add.Section(SectionType.Level2)
+                .Add.Section(SectionType.Section)
                 .Append(this.defaultLanguage.EdgeConnections.UppercaseFirst())
                 .ReferenceForThis("EdgeConnectionsTableOfContentSection")
                 .AddToDocumentHere();
@@ -396,7 +398,7 @@ namespace WelveTia.Print {
             this.pdfBuilder
                 .Add.Page().NewPage(PaperSize.A4)
                 .IsPortrait()
-                .Add.Section(SectionType.Level3)
+                .Add.Section(SectionType.SubSection)
                 .Append(this.printingLanguage.DetailedSettings.UppercaseFirst())
                 .ReferenceForThis("EdgeConnectionsInfoSubSection")
                 .AddToDocumentHere();

@@ -79,7 +79,7 @@ namespace PREFAB.Print.LoadInformation
             // elevation, which relies on calls for one elevation arriving together.
             if (!printedLoadCombinationSections.Contains(loadCombination.LoadCombinationType))
             {
-                pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.Medium)
+                pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.Section)
                     .Append(loadCombinationStringConverter
                         .GetLoadCombinationTypeName(loadCombination.LoadCombinationType))
                     .ReferenceForThis($"{elevationGuid}{loadCombination.LoadCombinationType}")
@@ -88,7 +88,7 @@ namespace PREFAB.Print.LoadInformation
                 printedLoadCombinationSections.Add(loadCombination.LoadCombinationType);
             }
 
-            pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.Small)
+            pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.SubSection)
                 .Append(loadCombinationName)
                 .ReferenceForThis(referenceForThis)
                 .Action.ReferenceTo(loadCombinationGuid.ToString()).AddToDocumentHere();

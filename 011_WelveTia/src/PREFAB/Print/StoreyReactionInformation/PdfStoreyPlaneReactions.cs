@@ -3,6 +3,7 @@ using Domain.DataTransferObject.Enums;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.Enums;

@@ -189,7 +189,7 @@ namespace WelveTia.Print.Drawing {
 
             if (ShowStoreyObjects.ShellsIsDrawn && buildingSelector.Shells().GetFEMMarks().Any())
             {
-                string layer = ElementType.Shell.ToString();
+                string layer = ElementType.Cover.ToString();
                 Canvas.Layer.Name(layer).HideInLayers().Build();
                 Button(layer,
                 elementTypesLanguage.Walls.UppercaseFirst(), pdfIcons.WallIcon);
@@ -265,7 +265,7 @@ namespace WelveTia.Print.Drawing {
             // the button only refers to the anchorage layer by name.
             if (buildingSelector.Bars().GetRebarAnchorage().ToList().Where(x => Math.Abs(Math.Abs(x.Truss.Element.Quaternion.GetLeftVector().Z) - 1) < Math.Pow(10,-4)).ToList().Any())
             {
-                string layer = ElementType.Anchorage.ToString();
+                string layer = ElementType.RebarAnchorage.ToString();
                 Button(layer, elementTypesLanguage.Anchorages, pdfIcons.RebarIcon);
             }
 

@@ -7,6 +7,7 @@ using Domain.UnitOfWork;
 using Domain.UnitOfWork.Repository.Print;
 using FluentPDF.Canvas;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.Enums;
@@ -60,7 +61,7 @@ namespace WelveTia.Print.LoadInformation
 	        pdfBuilder
 		        .ContinueCanvas()
 		        .AddSection()
-		        .SectionType(SectionType.Section2)
+		        .SectionType(SectionType.SubSection)
 		        .InsertionPoint().RelativeToCanvas()
 		        .Offset(padding, padingBottomTop)
 				.RectanglePosition(LocationRectangle.RightTop)
@@ -77,9 +78,9 @@ namespace WelveTia.Print.LoadInformation
 				.AddText()
 				.InsertionPoint().RelativeToBuildReference("loadsHeader")
 				.Offset(5, 0)
-		        .RectanglePosition(LocationRectangle.MiddleLeft)
+		        .RectanglePosition(LocationRectangle.LeftMiddle)
 				.Append(buildingSelector.Loads.Get.LoadCombination().NameId())
-		        .StyleAsSectionType(SectionType.Section2)
+		        .StyleAsSectionType(SectionType.SubSection)
 		        .Scaling.ExcludeFromGlobalScaling()
 		        .VerticalAlignment(VerticalAlignment.Middle)
 				.Build();

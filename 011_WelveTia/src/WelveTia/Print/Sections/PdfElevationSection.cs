@@ -29,7 +29,7 @@ namespace WelveTia.Print.Sections
             // elevation. Otherwise it is the capitalised word for grid line followed by the line's
             // name.
             string reference = grid == null ? $"{this.architectureLanguage.Elevation.UppercaseFirst()}" : $"{this.architectureLanguage.GridLine.UppercaseFirst()} {grid.GetGridLineName()}";
-            this.pdfBuilder.Add.Section(SectionType.SectionOfDocument).Append(reference).ReferenceForThis(this.buildingSelector.Reference.Plane()).AddToDocumentHere();
+            this.pdfBuilder.Add.Section(SectionType.Section).Append(reference).ReferenceForThis(this.buildingSelector.Reference.Plane()).AddToDocumentHere();
         }
 
         public string GetSectionReference()

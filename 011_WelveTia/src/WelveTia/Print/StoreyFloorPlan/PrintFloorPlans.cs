@@ -195,7 +195,7 @@ namespace WelveTia.Print.StoreyFloorPlan
 
             // The storey heading sits below the chapter (offset 6) and section (offset 5) headings
             // at offset 3. Load-combination headings go one level deeper at offset 1.5.
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Storey).InsertionPoint().RelativeToCanvas()
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Section).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 3)
                 .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                 .Append(storey.Name)
@@ -223,7 +223,7 @@ namespace WelveTia.Print.StoreyFloorPlan
 
             foreach (var combination in loadCombGuids)
             {
-                pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.LoadCombination).InsertionPoint().RelativeToCanvas()
+                pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.SubSection).InsertionPoint().RelativeToCanvas()
                     .Offset(0, 1.5)
                     .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                     .Append(combination.NameId())
@@ -298,7 +298,7 @@ namespace WelveTia.Print.StoreyFloorPlan
         /// </summary>
         private void SetSection()
         {
-            var builder = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.ChapterPage).InsertionPoint().RelativeToCanvas()
+            var builder = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Chapter).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 5)
                 .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop);
 
@@ -339,7 +339,7 @@ namespace WelveTia.Print.StoreyFloorPlan
         /// </summary>
         private void PrintChapterHeader()
         {
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.MainChapter).InsertionPoint().RelativeToCanvas()
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Chapter).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 6)
                 .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                 .Append(architectureLanguage.FloorPlans.UppercaseFirst()).ReferenceForThis("FloorPlanChapter").Build();

@@ -6,6 +6,7 @@ using Domain.UnitOfWork;
 using FluentPDF.Breaking.NewPage;
 using FluentPDF.Canvas;
 using FluentPDF.Enum;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using WelveTia.Print.Page;
 using WelveTia.Print.Tables;

@@ -54,7 +54,7 @@ namespace WelveTia.Print.Summary
 		{
 			printTimeEstimation.GetViewModel().MessageStringBuilder.AppendLine( defaultLanguage.Summary.UppercaseFirst() );
 			printTimeEstimation.ElevationSummary().StartIteration();
-			pdfBuilder.Add.Page().NewPage( PaperSize.A4_SMALL ).IsPortrait();
+			pdfBuilder.Add.Page().NewPage( PaperSize.A4 ).IsPortrait();
 			CreateElevationSectionHeader();
 			Create3DView();
 			
@@ -115,7 +115,7 @@ namespace WelveTia.Print.Summary
 			addDrawingPdfPage.CreateScaledPage( canvas );
 			canvas.Build();
 
-			pdfBuilder.Add.Page().NewPage( PaperSize.A4_SMALL ).IsPortrait().Add.Canvas().HereAt( 0 );
+			pdfBuilder.Add.Page().NewPage( PaperSize.A4 ).IsPortrait().Add.Canvas().HereAt( 0 );
 			pdfShellInformation.CreateWeightInformation();
 		}
 	}

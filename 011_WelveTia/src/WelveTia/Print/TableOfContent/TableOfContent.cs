@@ -30,6 +30,8 @@ using Domain.UnitOfWork;
 using FluentPDF.Action;
 using FluentPDF.Common;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Column;
@@ -112,7 +114,7 @@ namespace WelveTia.Print.TableOfContent
             printTimeEstimation.TableOfContent().StartIteration();
 
             pdfBuilder.Add
-                .Section(SectionType.GenericSection)
+                .Section(SectionType.Chapter)
                 .Append(defaultLanguage.TableOfContents.UppercaseFirst() + " / " + defaultLanguage.Summary.UppercaseFirst())
                 .RemoveSectionNumber()
                 .AddToDocumentHere();
@@ -221,7 +223,7 @@ namespace WelveTia.Print.TableOfContent
 
             tableOfContentsTable.Margin.SetAll(0).Padding.SetAll(0).HorizontalAlignment(HorizontalAlignment.Center).AddToDocumentHere();
 
-            pdfBuilder.Add.Page().NewPage(PaperSize.APortrateTableOfContest).IsPortrait();
+            pdfBuilder.Add.Page().NewPage(PaperSize.A4).IsPortrait();
 
             printTimeEstimation.TableOfContent().Finish();
         }
@@ -643,7 +645,7 @@ namespace WelveTia.Print.TableOfContent
         public double GetWeightShellElement(Domain.Models.Dimension.Mark.Slabs.ISlabMark shell)
         {
             // Bracing shells add no weight.
-            if (shell.Type == ElementType.Bracing) return 0;
+            if (shell.Type == ElementType.Truss) return 0;
 
             var density = materialService.GetDensity(unitOfWork.MaterialRepository.Get(shell.Material));
 
@@ -657,7 +659,7 @@ namespace WelveTia.Print.TableOfContent
         public double GetWeightBarElement(Domain.Models.Dimension.Mark.Bars.IBarMark bar)
         {
             // Reinforcement bars add no weight.
-            if (bar.Type == ElementType.ReinforcementBar) return 0;
+            if (bar.Type == ElementType.RebarAnchorage) return 0;
 
             var materials =
                 unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(bar.StartSection);
@@ -676,7 +678,7 @@ namespace WelveTia.Print.TableOfContent
 
         public double GetWeightShellElement(Domain.Models.Dimension.Mark.Fictitious.IFictitiousShellMark fictitiousShellMark)
         {
-            if (fictitiousShellMark.Type == ElementType.Bracing) return 0;
+            if (fictitiousShellMark.Type == ElementType.Truss) return 0;
 
             var density =
                 fictitiousShellMark.Density;

@@ -70,7 +70,7 @@ public class PdfCanvasDimensionLines
         // Only non-shell marks add outline points, each moved by its element's 2D placement.
         foreach (var element in buildingSelector.Shells()
                      .SelectAll()
-                     .Where(x => x.Mark.Type != Domain.DataTransferObject.Enums.ElementType.Shell))
+                     .Where(x => x.Mark.Type != Domain.DataTransferObject.Enums.ElementType.Cover))
         {
             var placement = element.Element.GetPlacement2D();
             // The offset is applied to a copy so the mark's own geometry stays where it was.

@@ -21,6 +21,7 @@ using FluentPDF;
 using FluentPDF.Canvas.Content.ComboBox;
 using FluentPDF.Common;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using FluentPDF.Layer;
 using PREFAB.Print.Tables.Bars.TableOfContent;
@@ -552,7 +553,7 @@ namespace PREFAB.Print.Tables.Bars
 
             // Each group holds one point series per load combination, and the chart draws its
             // envelope for that single force component.
-            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.Normal, mechanicsLanguage.NormalForce.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
+            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.ForceX, mechanicsLanguage.NormalForce.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
 
             maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.ShearForceY, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Y", Color.Orange).AddMaxMinGraph().AddGraphGroup();
 

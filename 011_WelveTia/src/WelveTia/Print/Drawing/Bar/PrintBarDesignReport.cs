@@ -37,7 +37,7 @@ namespace WelveTia.Print.Drawing.Bar
             // sequence again.
             var elementsList = elements.ToList();
 
-            var beams = elementsList.Where(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.IntermediateBeam)
+            var beams = elementsList.Where(x => x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Beam)
                 .ToList();
             var columns = elementsList.Where(x=>x.Mark.Type == Domain.DataTransferObject.Enums.ElementType.Column).ToList();
             var fictitiousBars = elementsList.Where(x =>  x.Mark.Type== Domain.DataTransferObject.Enums.ElementType.FictitiousBar).ToList();

@@ -242,7 +242,7 @@ namespace WelveTia.Print.Drawing.Elevation
 			foreach (var cover in buildingSelector.Shells().GetCovers())
 			{
 				// The drawer returns the canvas, which is reassigned so later steps build on it.
-				Canvas = pdfCanvasGeometry.DrawPlaneElements(Canvas, cover, Color.LightBlue);
+				Canvas = pdfCanvasGeometry.DrawPlaneElements(Canvas, cover, Color.Cyan);
 			}
 		}
 		private void Bars()

@@ -56,7 +56,7 @@ namespace WelveTia.Print.Drawing.Object {
             foreach (var fictitiousShell in buildingSelector.Shells().GetFictitiousShells()) {
                 // Unlike the loop above, this loop keeps the canvas returned by the drawer and
                 // uses it for the next shell.
-                canvas = pdfCanvasGeometry.DrawPlaneElements(canvas, fictitiousShell, Color.Gray20, elementTypesLanguage.Walls.UppercaseFirst(), pdfShellInformationText.FictitiousShellInformationToolTip(fictitiousShell));
+                canvas = pdfCanvasGeometry.DrawPlaneElements(canvas, fictitiousShell, Color.LightGray, elementTypesLanguage.Walls.UppercaseFirst(), pdfShellInformationText.FictitiousShellInformationToolTip(fictitiousShell));
             }
         }
 

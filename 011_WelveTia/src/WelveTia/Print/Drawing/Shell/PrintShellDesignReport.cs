@@ -32,6 +32,7 @@ using WelveTia.Print.StoreyFloorPlan;
 
 
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using Common.ViewModels.Dialogs.MessageBox;
 using PREFAB.Print.Tables.Loads;
 

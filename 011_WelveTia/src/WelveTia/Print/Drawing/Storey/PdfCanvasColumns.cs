@@ -59,8 +59,8 @@ namespace WelveTia.Print.Drawing.Storey
             columnsBeams.AddRange(_buildingSelector.Bars().GetColumns());
             // A bar counts as vertical when the Z part of its left vector is within 1e-4 of +1 or
             // -1, so columns and beams pointing up or down both pass.
-            var verticalBars = columnsBeams.Where(x => Math.Abs(Math.Abs(x.Element.Quaternion.GetLeftVector().Z) - 1) < Math.Pow(10, -4)).ToList();
-            var verticalFictitiousBars = _buildingSelector.Bars().GetAllFictitiousBars().Where(x => Math.Abs(Math.Abs(x.Element.Quaternion.GetLeftVector().Z) - 1) < Math.Pow(10, -4)).ToList();
+            var verticalBars = columnsBeams.Where(x => System.Math.Abs(System.Math.Abs(x.Element.Quaternion.GetLeftVector().Z) - 1) < System.Math.Pow(10, -4)).ToList();
+            var verticalFictitiousBars = _buildingSelector.Bars().GetAllFictitiousBars().Where(x => System.Math.Abs(System.Math.Abs(x.Element.Quaternion.GetLeftVector().Z) - 1) < System.Math.Pow(10, -4)).ToList();
 
             // The layer memberships are created once and only when at least one vertical element
             // exists, so a storey without any gets no empty column layers.
@@ -82,7 +82,7 @@ namespace WelveTia.Print.Drawing.Storey
             var rotationVectorDot = elementDefinition.Element.Quaternion.GetUpVector().DotProduct(new Point3D(1, 0, 0));
             // Atan2 of the cross length and the dot product gives the unsigned angle between the
             // up vector and the X axis, from 0 to pi; for an up vector of (0,1,0) it is pi/2.
-            var rotationAngle = Math.Atan2(rotationVectorCross, rotationVectorDot);
+            var rotationAngle = System.Math.Atan2(rotationVectorCross, rotationVectorDot);
             // The first physical alignment point is rotated with the section so the drawn section
             // sits on the alignment, not on the raw placement.
             var elementPlacement = ((Point2D)elementDefinition.Element.Placement.DeepCopy()).Add(alignmentPoint.Rotate(rotationAngle));
@@ -132,7 +132,7 @@ namespace WelveTia.Print.Drawing.Storey
 
             var rotationVectorCross = elementDefinition.Element.Quaternion.GetUpVector().CrossProduct(new Point3D(1, 0, 0)).GetLength();
             var rotationVectorDot = elementDefinition.Element.Quaternion.GetUpVector().DotProduct(new Point3D(1, 0, 0));
-            var rotationAngle = Math.Atan2(rotationVectorCross, rotationVectorDot);
+            var rotationAngle = System.Math.Atan2(rotationVectorCross, rotationVectorDot);
 
             var geometry2D = geometry.DeepCopy().Rotate(rotationAngle);
             var point = elementDefinition.Element.Placement.DeepCopy();

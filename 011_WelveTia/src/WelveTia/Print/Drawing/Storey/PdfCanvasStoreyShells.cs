@@ -51,7 +51,7 @@ namespace WelveTia.Print.Drawing.Storey
 
             var layerAdded = false;
             // A shell is vertical when its forward vector has almost no Z part (below 0.001).
-            foreach (var elementDefinition in _buildingSelector.Shells().GetPhysicalMarks().Where(x => Math.Abs(x.Element.Quaternion.GetForwardVector().Z) < 0.001))
+            foreach (var elementDefinition in _buildingSelector.Shells().GetPhysicalMarks().Where(x => System.Math.Abs(x.Element.Quaternion.GetForwardVector().Z) < 0.001))
             {
                 // The layer is added lazily on the first vertical shell or fictitious shell, so it
                 // is created once and only when needed.
@@ -64,7 +64,7 @@ namespace WelveTia.Print.Drawing.Storey
                 AddShellToCanvas(elementDefinition);
             }
 
-            foreach (var elementDefinition in _buildingSelector.Shells().GetFictitiousShells().Where(x => Math.Abs(x.Element.Quaternion.GetForwardVector().Z) < 0.001))
+            foreach (var elementDefinition in _buildingSelector.Shells().GetFictitiousShells().Where(x => System.Math.Abs(x.Element.Quaternion.GetForwardVector().Z) < 0.001))
             {
                 if (layerAdded == false)
                 {

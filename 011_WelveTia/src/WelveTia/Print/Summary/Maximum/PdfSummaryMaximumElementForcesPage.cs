@@ -4,6 +4,7 @@ using Domain.UnitOfWork;
 using FluentPDF.Canvas;
 using FluentPDF.Canvas.Content.Section;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using FluentPDF.Text.Sections;
 using WelveTia.Print.Drawing.Elevation;
@@ -96,7 +97,7 @@ namespace WelveTia.Print.Summary.Maximum
                 .InsertionPoint()
                 .RelativeToCanvas()
                 .Offset(0, 10)
-                .RectanglePosition(LocationRectangle.CenterCenter)
+                .RectanglePosition(LocationRectangle.Center)
                 .Append(printingLanguage.MaximumLoadCombinationType.UppercaseFirst())
                 .ReferenceForThis("Max" + buildingSelector.Reference.Plane())
                 .Build();

@@ -55,7 +55,7 @@ namespace WelveTia.Print.Summary.Text
         {
             // The connection checks are printed only if at least one selected shell has a mark
             // type other than Shell; the anchorage summary below is always added.
-            if (buildingSelector.Shells().SelectAll().Any(x => x.Mark.Type != ElementType.Shell))
+            if (buildingSelector.Shells().SelectAll().Any(x => x.Mark.Type != ElementType.Cover))
             {
                 // Order matters: every heading and table is placed relative to the last drawn
                 // item, so this sequence fixes the vertical layout of the section.
@@ -105,7 +105,7 @@ namespace WelveTia.Print.Summary.Text
 
             // The 0.001 margin keeps a ratio up to 1.001 marked as information, so a value that
             // rounds to 100.0 % is not flagged as an error.
-            BlockElementAction image = pdfBuilder.Add.Images().InformationImageType(1 < maximumShearUtilization - Math.Pow(10, -3) ? InfoType.Error : InfoType.Information).Build();
+            BlockElementAction image = pdfBuilder.Add.Images().InformationImageType(1 < maximumShearUtilization - System.Math.Pow(10, -3) ? InfoType.Error : InfoType.Information).Build();
 
             UtilizationTable().AddCell(image)
                 .Action.ToolTip(ShearToolTipDetach(elementMaximumCompressionUtilization), Regular)
@@ -272,7 +272,7 @@ namespace WelveTia.Print.Summary.Text
 
             // Same 0.001 margin as the sliding check, so ratios up to 1.001 show the information
             // icon.
-            BlockElementAction image = pdfBuilder.Add.Images().InformationImageType(1 < maximumShearUtilization - Math.Pow(10, -3) ? InfoType.Error : InfoType.Information).Build();
+            BlockElementAction image = pdfBuilder.Add.Images().InformationImageType(1 < maximumShearUtilization - System.Math.Pow(10, -3) ? InfoType.Error : InfoType.Information).Build();
 
             UtilizationTable().AddCell(image)
                 .Action.ToolTip(ShearToolTip(elementMaximumShearUtilization), Regular)

@@ -19,6 +19,7 @@ using FluentPDF.Common;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table;
+using FluentPDF.Table.Interface;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.Column;
 using FluentPDF.Table.HorizontalLine;

@@ -14,6 +14,8 @@ using Common.Geometry;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Cell;

@@ -58,7 +58,7 @@ namespace WelveTia.Print.Tables.ShellInformation
             
             // For documents, the heading is placed 200 units left of the canvas origin. For Word,
             // it follows the last content. Either way, it has no section number or bookmark.
-            var insertionPoint = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Section2)
+            var insertionPoint = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.SubSection)
                 .InsertionPoint();
             (printFormat == PrintFormat.FullSizeFormat ? insertionPoint.RelativeToCanvas().Offset(-200, 0) : insertionPoint.RelativeToLast())
                 .RectanglePosition(LocationRectangle.LeftBottom).Append(defaultLanguage.Informations.UppercaseFirst()).RemoveSectionNumberAndBookmark()

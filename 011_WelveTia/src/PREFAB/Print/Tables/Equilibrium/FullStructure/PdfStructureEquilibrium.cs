@@ -66,7 +66,7 @@ namespace PREFAB.Print.Tables.Equilibrium.FullStructure
         private void Introduction()
         {
             // The reference name lets other parts of the document link to this section.
-            pdfBuilder.Add.Section(SectionType.Section1)
+            pdfBuilder.Add.Section(SectionType.Section)
                 .Append(equilibriumPdfLanguage.EquilibriumCheck)
                 .ReferenceForThis("EquilibriumControl")
                 .AddToDocumentHere();

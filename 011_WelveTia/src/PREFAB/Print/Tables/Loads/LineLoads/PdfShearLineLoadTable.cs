@@ -104,7 +104,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             // Column order must match the cell order in CreateRow: storey, optional check icon,
             // element, four coordinates, force, optional arrow. If a conditional column is added
             // here but its cell is skipped in CreateRow, every later cell in the row shifts.
-            FluentPDF.Table.Column.IColumnBuilder columnBuilder = pdfCanvasTableInitialize.InitializeTable(Context.LayerName);
+            FluentPDF.Table.Interface.IColumnBuilder columnBuilder = pdfCanvasTableInitialize.InitializeTable(Context.LayerName);
             columnBuilder.AddColumn().Width(40).TextAlignment(HorizontalAlignment.Left);
 
             if (unitOfWork.PrintSettingsRepository.GetPrintCalculationChecks())
@@ -236,7 +236,7 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
             {
                 int index = platformMark.Mark.Geometry.GetLineIndex(connectionEdge);
 
-                List<Domain.Models.Dimension.DimensionResult.ILineDistribution> desDist = unitOfWork.DimensionResultRepository.GetLineDistribution(ForceType.Uz, loadCase, lineLoad.AssignedToElementGuid, index);
+                List<Domain.Models.Dimension.DimensionResult.ILineDistribution> desDist = unitOfWork.DimensionResultRepository.GetLineDistribution(ForceType.ForceZ, loadCase, lineLoad.AssignedToElementGuid, index);
 
                 // Each loop pass overwrites the capacity, so with several edges the last edge's
                 // shear capacity is compared. The force, by contrast, is the maximum over all

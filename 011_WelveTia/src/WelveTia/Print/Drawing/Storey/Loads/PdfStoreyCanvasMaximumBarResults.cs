@@ -110,8 +110,8 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                 var isTrue = Math.Abs(Math.Abs(bar.Element.Quaternion.GetLeftVector().Z) - 1) < Math.Pow(10, -3);
                 
                 floorLoadPlanMembershipLayerBuilder.ElementType = isTrue
-                    ? ElementType.VerticalReinforcementBar
-                    : ElementType.HorizontalReinforcementBar;
+                    ? ElementType.RebarAnchorage
+                    : ElementType.RebarAnchorage;
 
                 var placement = bar.Element.Placement;
                 var endPoint = bar.TransformLocalToGlobal(bar.Mark.Edge.GetEndPoint2D());
@@ -258,7 +258,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
         }
 
         private void AddLayerColumnMemberships(string loadCombinationName) {
-            var list = new List<ElementType>() {ElementType.VerticalReinforcementBar, ElementType.HorizontalReinforcementBar};
+            var list = new List<ElementType>() {ElementType.RebarAnchorage, ElementType.RebarAnchorage};
             
             floorLoadPlanMembershipLayerBuilder.LoadCombinationLayer = loadCombinationName;
             floorLoadPlanMembershipLayerBuilder.AddLayerColumnMemberships(list);

@@ -32,7 +32,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables {
         public void CreateTable(Guid loadCombinationGuid, Forces3D loads, Forces3D pointSupports,
             Forces3D lineSupports) {
             pdfBuilder.Add
-                      .Section(SectionType.SubSubSection)
+                      .Section(SectionType.Sub2Section)
                       .Append(equilibriumPdfLanguage.SumForces)
                       .AddToDocumentHere();
 

@@ -147,7 +147,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables
             Reset();
             var data = elementJoinedMarkService.GetFEMShellElements().ToList();
             pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A4).IsPortrait();
-            pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.SUB_SECTION)
+            pdfBuilder.Add.Section(FluentPDF.Enum.SectionType.SubSection)
                 .Append($"{mechanicsLanguage.Characteristic.UppercaseFirst()} {actionsOnStructuresLanguage.SelfWeight}")
                 .ReferenceForThis("weightEquilibrium")
                 .AddToDocumentHere();

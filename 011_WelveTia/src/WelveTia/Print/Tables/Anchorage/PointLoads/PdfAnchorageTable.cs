@@ -29,6 +29,7 @@ using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Info;
 using FluentPDF.Table;
+using FluentPDF.Table.Interface;
 using FluentPDF.Table.Column;
 using FluentPDF.Text.Regular;
 using iText.Layout.Element;
@@ -90,7 +91,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
             Point3D left = truss.GetForwardVector ();
 
             Point3D resultantNormalForceLocal = new Point3D ();
-            foreach (double upValue in loadCombinationResult.GetForceValues (ForceType.N))
+            foreach (double upValue in loadCombinationResult.GetForceValues (ForceType.ForceX))
             {
                resultantNormalForceLocal.Add (up.DeepCopy ().Scale (upValue));
             }

@@ -157,7 +157,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
         {
             List<IFEMResult> forceValues = unitOfWork.BarResultRepository.GetAllResultOnElement(elementGuid).ToList();
 
-            AddLoadCombinationCellValue(forceValues, ForceType.N, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.ForceX, true, true, Color.Red);
             AddLoadCombinationCellValue(forceValues, ForceType.Vy, true, true, Color.Red);
             AddLoadCombinationCellValue(forceValues, ForceType.Vz, true, true, Color.Red);
 

@@ -17,6 +17,7 @@ using Domain.UnitOfWork;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table;
+using FluentPDF.Table.Interface;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.Column;
 using iText.Layout.Element;

@@ -10,6 +10,7 @@ using Common.Language.Mechanics;
 using FluentPDF.Canvas.Shape.Structure.Force.PointForce;
 using FluentPDF.File;
 using Common.Geometry;
+using Common.ExtensionMethods;
 using PREFAB.Print.Drawing.Elevation;
 using WelveTia.Print.Drawing.Icons;
 

@@ -138,7 +138,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
             var loadPlacement = GetBarCenterLocation(rebar);
 
             // Bars without a normal force result are skipped without drawing anything.
-            var result = anchorageResults?.GetElement(rebar.Truss.Element.Guid)?.GetResult(ForceType.Normal);
+            var result = anchorageResults?.GetElement(rebar.Truss.Element.Guid)?.GetResult(ForceType.ForceX);
 
             if (result == null) return;
 

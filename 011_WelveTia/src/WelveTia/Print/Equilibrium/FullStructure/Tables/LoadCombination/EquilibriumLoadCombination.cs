@@ -58,7 +58,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.LoadCombination
         // reference target is written once; with no calculated combinations nothing is added.
         if (!loadCombination)
         {
-          pdfBuilder.Add.Section(SectionType.Section1).Append(mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("LoadCombinationControl")
+          pdfBuilder.Add.Section(SectionType.Section).Append(mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("LoadCombinationControl")
             .AddToDocumentHere();
 
           loadCombination = true;
@@ -66,12 +66,12 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.LoadCombination
 
         // The heading links to the target named by the combination Guid and is itself the target
         // "Control{Guid}", so each combination has a unique anchor.
-        pdfBuilder.Add.Section(SectionType.Section2).Append(loadCombinationSelected.Name)
+        pdfBuilder.Add.Section(SectionType.SubSection).Append(loadCombinationSelected.Name)
           .Action.ReferenceTo(loadCombinationSelected.Guid.ToString())
           .ReferenceForThis($"Control{loadCombinationSelected.Guid}")
           .AddToDocumentHere();
 
-          pdfBuilder.Add.Section(SectionType.Section3).Append(mechanicsLanguage.LoadCases.UppercaseFirst()).AddToDocumentHere();
+          pdfBuilder.Add.Section(SectionType.Sub2Section).Append(mechanicsLanguage.LoadCases.UppercaseFirst()).AddToDocumentHere();
 
         // The context is kept after the table is written because its SumForce and SumMoment are
         // read again for the final comparison.

@@ -81,14 +81,14 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads {
                 if (specificPointLoads.Any() || specificLineLoads.Any() || specificSurfaceLoads.Any()) {
                     pdfBuilder.Add.Page().NewPage(PaperSize.A3).IsLandScape();
                     if (!first) {
-                        pdfBuilder.Add.Section(SectionType.Section1)
+                        pdfBuilder.Add.Section(SectionType.Section)
                                   .Append(mechanicsLanguage.Characteristic.UppercaseFirst() + " " + mechanicsLanguage.LoadCase)
                                   .ReferenceForThis("CharacteristicLoadCases")
                                   .AddToDocumentHere();
                         first = true;
                     }
 
-                    pdfBuilder.Add.Section(SectionType.Section2)
+                    pdfBuilder.Add.Section(SectionType.SubSection)
                               .Append(unitOfWork.LoadCaseRepository.Get(loadCaseGuid).Name ?? "")
                               .AddToDocumentHere();
 

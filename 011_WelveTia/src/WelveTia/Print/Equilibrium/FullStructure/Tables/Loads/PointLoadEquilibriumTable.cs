@@ -10,6 +10,7 @@ using Domain.Language.Printing;
 using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.UnitOfWork;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using PREFAB.Print.Tables;
 
@@ -71,7 +72,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
             Reset();
             // Context.First() throws on an empty list, so this relies on AnyContent() having
             // returned true before Rows() is called.
-            pdfBuilder.Add.Section(SectionType.Level3).Append($"{mechanicsLanguage.PointLoads.UppercaseFirst()}")
+            pdfBuilder.Add.Section(SectionType.SubSection).Append($"{mechanicsLanguage.PointLoads.UppercaseFirst()}")
                 .ReferenceForThis($@"PointLoad{Context.First().LoadCaseGuid}").AddToDocumentHere();
             AddRows(Context);
             return Table;

@@ -32,7 +32,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Supports
         public override void ContextBeforeTable()
         {
             pdfBuilder.Add
-                .Section(FluentPDF.Enum.SectionType.SUB_SUB_SECTION)
+                .Section(FluentPDF.Enum.SectionType.Sub2Section)
                 .Append(mechanicsLanguage.PointSupports.UppercaseFirst())
                 .AddToDocumentHere();
         }

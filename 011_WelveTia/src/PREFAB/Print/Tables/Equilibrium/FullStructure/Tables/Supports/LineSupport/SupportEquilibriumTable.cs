@@ -180,11 +180,11 @@ public abstract class SupportEquilibriumTable<TContext> : PdfTable<TContext>
         Table
             .AddTopLine()
             .SkipCells(2)
-            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Force.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kN").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.H5).Return().Build())
+            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Force.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kN").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
             .VerticalAlignment(VerticalAlignment.Middle)
             .ColumnSpan(3)
             .Build()
-            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kNm").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.H5).Return().Build())
+            .AddCell(pdfBuilder.Add.Text(mechanicsLanguage.Moment.UppercaseFirst() + " " + mechanicsLanguage.Resultant + ", kNm").TextStyle.Bold().Size(FluentPDF.Enum.FontSize.Normalsize).Return().Build())
             .VerticalAlignment(VerticalAlignment.Middle)
             .ColumnSpan(3)
             .Build();
