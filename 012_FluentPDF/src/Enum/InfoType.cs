@@ -5,5 +5,6 @@ namespace FluentPDF.Enum
         Approved = 1,
         Error = 2,
         Warning = 3,
+        Information = 4,
     }
 }

@@ -74,7 +74,7 @@ namespace FluentPDF.Info
 
 		/// <summary>
 		/// Approved gives a dark green check circle; Warning and Error share the triangle glyph and
-		/// differ only in colour, yellow versus red.
+		/// differ only in colour, yellow versus red; Information gives a blue info circle.
 		/// </summary>
 		private IFontBuilder SetImage()
 		{
@@ -92,6 +92,10 @@ namespace FluentPDF.Info
 					.FontAwesomeSolid()
 					.ExclamationTriangle()
 					.Color(Enum.Color.Yellow),
+				InfoType.Information => pdfBuilder.Add.Images()
+					.FontAwesomeSolid()
+					.InfoCircle()
+					.Color(Enum.Color.Blue),
 				_ => throw new System.ArgumentOutOfRangeException()
 			};
 		}

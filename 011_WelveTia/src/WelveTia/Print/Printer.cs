@@ -237,9 +237,9 @@ namespace WelveTia.Print {
                         .Finish();
                     this.barResultCharts.CreateBarGraphs();
 
-                    // The equilibrium check is skipped for the bottom-up method even when the
+                    // The equilibrium check is skipped for the plastic redistribution (bottom-up) method even when the
                     // setting asks for it.
-                    if (this.unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.BottomUp && this.unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck()) {
+                    if (this.unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.PrefabPlasticRedistribution && this.unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck()) {
                         this.pdfStructureEquilibrium.AddEquilibriumCheck();
                     }
                 }
@@ -272,7 +272,7 @@ namespace WelveTia.Print {
             List<Plane> gridLinesPlane = this.unitOfWork.GridLineRepository.GetAll().Select(x => x.GetPlane()).ToList();
             // Planes equal within fourth-order tolerance count as one, so near-duplicate planes
             // print once.
-            HashSet<Plane> planesToPrint = new HashSet<Plane>(new PlaneComparer(QualityOfResult.FourthOrder));
+            HashSet<Plane> planesToPrint = new HashSet<Plane>(new PlaneComparer(4));
 
             foreach (Plane plane in planes) {
                 this.buildingSelector
@@ -296,7 +296,7 @@ namespace WelveTia.Print {
             foreach (Plane printPlane in planesToPrint) {
                 // A matching grid line plane replaces the model plane so later name lookups find
                 // the grid line.
-                var gridLinePlane = gridLinesPlane.FirstOrDefault(x => x.Equals(printPlane, QualityOfResult.FourthOrder));
+                var gridLinePlane = gridLinesPlane.FirstOrDefault(x => x.Equals(printPlane, 4));
                 if (gridLinePlane != null) {
                     planesReturned.Add(gridLinePlane);
                 } else {

@@ -57,7 +57,7 @@ namespace PREFAB.Print.StoreyReactionInformation
             // break that placement.
             pdfBuilder.ContinueCanvas()
                       .AddSection()
-                      .SectionType(SectionType.Plane)
+                      .SectionType(SectionType.Section)
                       .InsertionPoint().RelativeToCanvas()
                       .Offset(moveX, moveY)
                       .RectanglePosition(LocationRectangle.LeftBottom)
@@ -74,9 +74,9 @@ namespace PREFAB.Print.StoreyReactionInformation
                       .Offset(5, 0)
                       .RectanglePosition(LocationRectangle.RightTop)
                       .Append(buildingSelector.Loads.Get.LoadCombination().NameId())
-                      .StyleAsSectionType(SectionType.Plane)
+                      .StyleAsSectionType(SectionType.Section)
                       .Scaling.ExcludeFromGlobalScaling()
-                      .VerticalAlignment(VerticalAlignment.BaselineBottom)
+                      .VerticalAlignment(VerticalAlignment.Bottom)
                       .Build();
             pdfBuilder.ContinueCanvas()
                       .AddShape()

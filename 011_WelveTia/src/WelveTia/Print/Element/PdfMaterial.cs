@@ -9,36 +9,38 @@ namespace WelveTia.Print.Element
   /// </summary>
   public static class PdfMaterial
   {
-    public static Color Color(MaterialType materialType)
+    public static Color Color(this MaterialType materialType)
     {
       switch (materialType)
       {
-        // Types A, T, M and TW all print brown; S and Stainless print orange; Alu prints black.
-        case MaterialType.A:
+        // Concrete, timber, cross-laminated timber and orthotropic shells print brown; the steel kinds print orange; an unknown material prints black.
+        case MaterialType.Concrete:
           {
             return FluentPDF.Enum.Color.Brown;
           }
-        case MaterialType.T:
+        case MaterialType.Timber:
           {
             return FluentPDF.Enum.Color.Brown;
           }
-        case MaterialType.M:
+        case MaterialType.CrossLaminatedTimber:
           {
             return FluentPDF.Enum.Color.Brown;
           }
-        case MaterialType.TW:
+        case MaterialType.OrthotropicShell:
           {
             return FluentPDF.Enum.Color.Brown;
           }
-        case MaterialType.Alu:
+        case MaterialType.Unknown:
           {
             return FluentPDF.Enum.Color.Black;
           }
-        case MaterialType.S:
+        case MaterialType.Steel:
+        case MaterialType.SteelRolled:
+        case MaterialType.SteelWelded:
           {
             return FluentPDF.Enum.Color.Orange;
           }
-        case MaterialType.Stainless:
+        case MaterialType.SteelColdWorked:
           {
             return FluentPDF.Enum.Color.Orange;
           }

@@ -239,7 +239,7 @@ namespace WelveTia.Print.TableOfContent
 
             // Two em quad characters separate the number from the title. The reference must equal
             // the destination name used where the chapter is written, or the link leads nowhere.
-            chapterTable.AddCell(pdfBuilder.Add.Text($"{headerIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.MidiumPlus)
+            chapterTable.AddCell(pdfBuilder.Add.Text($"{headerIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.large)
                 .Color(Color.Blue).Return().Build()).TextAlignment(HorizontalAlignment.Center ).Action.ReferenceTo(reference).Margin.SetAll(0).Padding.SetAll(0).Build();
 
             chapterTable.AddToDocumentHere();
@@ -252,7 +252,7 @@ namespace WelveTia.Print.TableOfContent
 
             var sectionTable = pdfBuilder.Add.Table().AddColumn().Width(10).AddColumn().Width(165).TextAlignment(HorizontalAlignment.Center ).Build().HeaderComplete();
 
-            sectionTable.SkipCells(1).AddCell(pdfBuilder.Add.Text($"{headerIndex}.{sectionIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.SmallPlus)
+            sectionTable.SkipCells(1).AddCell(pdfBuilder.Add.Text($"{headerIndex}.{sectionIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.Footnotesize)
                 .Color(Color.Blue).Return().Build()).TextAlignment(HorizontalAlignment.Center).Action.ReferenceTo(reference).Margin.SetAll(0).Padding.SetAll(0).Build();
 
             sectionTable.AddToDocumentHere();
@@ -289,7 +289,7 @@ namespace WelveTia.Print.TableOfContent
                 .AddColumn().Width(14).TextAlignment(HorizontalAlignment.Center ).Build();
 
             table.SkipCells(1).AddCell(pdfBuilder.Add.Text($"{headerIndex}.{sectionIndex} {gridLineName}")
-                .TextStyle.Size(FontSize.SmallPlus).Color(Color.Blue).Return().Build())
+                .TextStyle.Size(FontSize.Footnotesize).Color(Color.Blue).Return().Build())
                 .Action.ReferenceTo($"{buildingSelector.Location.Get.Plane().ToGuid()}").Margin.SetAll(0).Padding.SetAll(0).Build();
 
             // Each optional cell that is empty is skipped rather than left out, so the icon always
@@ -440,7 +440,7 @@ namespace WelveTia.Print.TableOfContent
                 return pdfBuilder.Add.Images().InformationImageType(InfoType.Approved).Build().Build();
             }
 
-            return pdfBuilder.Add.Images().InformationImageType(InfoType.Insufficient).Build().Build();
+            return pdfBuilder.Add.Images().InformationImageType(InfoType.Error).Build().Build();
         }
 
         /// <summary>

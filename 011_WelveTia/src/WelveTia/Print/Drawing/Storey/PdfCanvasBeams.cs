@@ -166,7 +166,7 @@ namespace WelveTia.Print.Drawing.Storey
 
             // Fictitious bars take a fixed WhiteSmoke fill instead of a material colour, and their
             // tooltip shows the mark name.
-            pdfPathBuilder.Action.ToolTip(elementDefinition.Mark.Name, Fonts.Regular).Set().Fill(FluentPDF.Enum.Color.WhiteSmoke)
+            pdfPathBuilder.Action.ToolTip(elementDefinition.Mark.Name, Fonts.Regular).Set().Fill(FluentPDF.Enum.Color.White)
                 .AddToLayer(layer)
                 .Build();
 
@@ -183,7 +183,7 @@ namespace WelveTia.Print.Drawing.Storey
 
         private void AddLayer()
         {
-            layerName = ElementType.Roof.ToString();
+            layerName = "Roof";
             pdfBuilder.Settings.Sizes.SetLineLoadDefaultSize();
             // "TRoof" is visible only while both the Roof and Tags layers are on, so labels can be
             // hidden separately from the shapes.

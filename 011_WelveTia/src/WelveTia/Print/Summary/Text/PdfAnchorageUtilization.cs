@@ -101,7 +101,7 @@ namespace WelveTia.Print.Summary.Text
 			// repository by the id the manager returns.
 			var loadCombination             = unitOfWork.LoadCombinationRepository.Get( anchorageCapacityUtilizationManager.GetMaximumTensionUtilizationLoadCombination(elementWithMaximumTensionUtilization) );
 
-			return pdfBuilder.Add.Text().Text( buildingElementsLanguage.Element.UppercaseFirst() + " - " + elementWithMaximumTensionUtilization.Truss.Element.Name )
+			return pdfBuilder.Add.Text( buildingElementsLanguage.Element.UppercaseFirst() + " - " + elementWithMaximumTensionUtilization.Truss.Element.Name )
 											   .AppendLine()
 											   .AppendLine( architectureLanguage.Storey.UppercaseFirst()     + " - " + elementWithMaximumTensionUtilization.Truss.GetStorey().Name )
 											   .AppendLine( mechanicsLanguage.LoadCombination.UppercaseFirst() + " " +  defaultLanguage.Type + " - " + new LoadCombinationStringConverter().GetLoadCombinationTypeName( loadCombination.LoadCombinationType ) )
@@ -157,7 +157,7 @@ namespace WelveTia.Print.Summary.Text
 
 			var loadCombination             = unitOfWork.LoadCombinationRepository.Get( anchorageCapacityUtilizationManager.GetMaximumCompressionUtilizationLoadCombination(elementMaximumCompressionUtilization) );
 
-			return pdfBuilder.Add.Text().Text( buildingElementsLanguage.Element.UppercaseFirst() + " - " + elementMaximumCompressionUtilization.Truss.Element.Name )
+			return pdfBuilder.Add.Text( buildingElementsLanguage.Element.UppercaseFirst() + " - " + elementMaximumCompressionUtilization.Truss.Element.Name )
 				.AppendLine()
 				.AppendLine( architectureLanguage.Storey.UppercaseFirst()     + " - " + elementMaximumCompressionUtilization.Truss.GetStorey().Name )
 				.AppendLine( mechanicsLanguage.LoadCombination.UppercaseFirst() + " " +  defaultLanguage.Type+" - " + new LoadCombinationStringConverter().GetLoadCombinationTypeName( loadCombination.LoadCombinationType ) )

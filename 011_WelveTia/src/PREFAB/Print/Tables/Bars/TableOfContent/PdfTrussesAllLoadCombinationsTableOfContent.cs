@@ -132,7 +132,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
             this.Table
                 .AddTopLine()
                 .AddCell(this.pdfBuilder.Add
-                    .Text(this.defaultLanguage.Location.UppercaseFirst() + " " + this.defaultLanguage.Information)
+                    .Text(this.geometryLanguage.Location.UppercaseFirst() + " " + this.defaultLanguage.Information)
                     .TextStyle
                     .Size(FontSize.Normalsize)
                     .Bold()
@@ -265,7 +265,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
             this.Table
                 .AddTopLine()
                 .AddCell(this.pdfBuilder.Add
-                    .Text(this.defaultLanguage.Location.UppercaseFirst() + " " + this.defaultLanguage.Information)
+                    .Text(this.geometryLanguage.Location.UppercaseFirst() + " " + this.defaultLanguage.Information)
                     .TextStyle
                     .Size(FontSize.Normalsize)
                     .Bold()

@@ -96,7 +96,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
                resultantNormalForceLocal.Add (up.DeepCopy ().Scale (upValue));
             }
 
-            foreach (double forwardValue in loadCombinationResult.GetForceValues (ForceType.T))
+            foreach (double forwardValue in loadCombinationResult.GetForceValues (ForceType.ForceY))
             {
                resultantNormalForceLocal.Add (left.DeepCopy ().Scale (forwardValue));
             }

@@ -47,6 +47,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
 
         protected readonly MechanicsLanguage mechanicsLanguage = new MechanicsLanguage();
         protected readonly DefaultLanguage defaultLanguage = new DefaultLanguage();
+        protected readonly Common.Language.Geometry.GeometryLanguage geometryLanguage = new Common.Language.Geometry.GeometryLanguage();
         protected readonly PrintingLanguage printingLanguage = new PrintingLanguage();
         protected readonly BuildingElementsLanguage buildingElementsLanguage = new BuildingElementsLanguage();
         protected readonly ArchitectureLanguage architectureLanguage = new ArchitectureLanguage();
@@ -257,11 +258,10 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
         protected void AddLoadCombinationCellValue(List<IFEMResult> resultsOnElement,ForceType forceType,
             bool isTensionAllowed, bool isCompressionAllowed, Color color)
         {
-            // MaxBy can return several ties; the first is taken, so resultsOnElement must not be
-            // empty or First throws.
+            // MaxBy takes the first of several ties, so resultsOnElement must not be
+            // empty or MaxBy throws.
             var lcMax = resultsOnElement
-                .MaxBy(femResult => femResult.AbsMax(forceType,isTensionAllowed, isCompressionAllowed))
-                .First();
+                .MaxBy(femResult => femResult.AbsMax(forceType,isTensionAllowed, isCompressionAllowed));
            
             var force = lcMax.AbsMax(forceType, isTensionAllowed, isCompressionAllowed);
             

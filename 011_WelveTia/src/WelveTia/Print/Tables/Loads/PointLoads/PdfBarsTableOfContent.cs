@@ -59,7 +59,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
                         .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build())
                         .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                         .ColumnSpan(2).Build()
-                    .AddCell(pdfBuilder.Add.Text(defaultLanguage.Location.UppercaseFirst() + " " + defaultLanguage.Information)
+                    .AddCell(pdfBuilder.Add.Text(geometryLanguage.Location.UppercaseFirst() + " " + defaultLanguage.Information)
                         .TextStyle.Size(FluentPDF.Enum.FontSize.Normalsize).Bold().Return().Build())
                         .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Center)
                         .ColumnSpan(2).Build()
@@ -158,12 +158,12 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
             List<IFEMResult> forceValues = unitOfWork.BarResultRepository.GetAllResultOnElement(elementGuid).ToList();
 
             AddLoadCombinationCellValue(forceValues, ForceType.ForceX, true, true, Color.Red);
-            AddLoadCombinationCellValue(forceValues, ForceType.Vy, true, true, Color.Red);
-            AddLoadCombinationCellValue(forceValues, ForceType.Vz, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.ForceY, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.ForceZ, true, true, Color.Red);
 
-            AddLoadCombinationCellValue(forceValues, ForceType.Mx, true, true, Color.Red);
-            AddLoadCombinationCellValue(forceValues, ForceType.My, true, true, Color.Red);
-            AddLoadCombinationCellValue(forceValues, ForceType.Mz, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.MomentX, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.MomentY, true, true, Color.Red);
+            AddLoadCombinationCellValue(forceValues, ForceType.MomentZ, true, true, Color.Red);
         }
     }
 }

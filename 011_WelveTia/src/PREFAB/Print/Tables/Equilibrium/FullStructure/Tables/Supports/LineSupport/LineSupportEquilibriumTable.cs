@@ -2,6 +2,7 @@ using System.Linq;
 using Common.Enum;
 using Common.ExtensionMethods;
 using Common.Language.Mechanics;
+using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Cell;
@@ -48,7 +49,7 @@ namespace PREFAB.Print.Tables.Equilibrium.FullStructure.Tables.Supports.LineSupp
             }
             
             pdfBuilder.Add
-                .Section(SectionType.Section4)
+                .Section(SectionType.Sub3Section)
                 .Append(mechanicsLanguage.LineSupports.UppercaseFirst())
                 .AddToDocumentHere();
         }
