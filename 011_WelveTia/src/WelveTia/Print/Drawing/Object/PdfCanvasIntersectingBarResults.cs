@@ -87,7 +87,7 @@ namespace WelveTia.Print.Drawing.Object
                 var test = unitOfWork.PointConnectionRepository.Get(barShellResult.PointConnectionGuid);
                 // The first point of the connection is the drawing position.
                 var pointConnectionLocation = test.Points.First();
-                CreateReactionOnCanvas(pointConnectionLocation, barShellResult.Force, LoadType.Load);
+                CreateReactionOnCanvas(pointConnectionLocation, barShellResult.Force, LoadType.Force);
                 CreateReactionOnCanvas(pointConnectionLocation, barShellResult.Moment, LoadType.Moment);
             }
 
@@ -124,7 +124,7 @@ namespace WelveTia.Print.Drawing.Object
 
             // Kept in step with the names used in CreateIntersectingBarReactions, so drawn items
             // fall into the memberships built there.
-            layerName = (loadType == LoadType.Load ? "PointLoads" : "Moments");
+            layerName = (loadType == LoadType.Force ? "PointLoads" : "Moments");
             pdfCanvasPointLoad.Create(pointLoad3D, null, loadCombinationGuidString + layerName, loadCombinationGuidString + layerName + "Tags", false, false, false, "", "MultiLeaderReactions");
         }
 

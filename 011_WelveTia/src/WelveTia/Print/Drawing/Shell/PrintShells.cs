@@ -144,7 +144,7 @@ namespace WelveTia.Print.Drawing.Shell
 
                     // Fictitious shells carry no mark material, so they are added without a
                     // colour.
-                    _printShellEdgeConnections.AddShell(element);
+                    _printShellEdgeConnections.AddShell(element, FluentPDF.Enum.Color.None);
                     iteration++;
                     _dialogProgressBoxViewModel.MessageStringBuilder.Delete(lastIndex - 3, appendedLength);
                 }

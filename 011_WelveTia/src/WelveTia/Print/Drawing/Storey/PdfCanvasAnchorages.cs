@@ -203,10 +203,10 @@ namespace WelveTia.Print.Drawing.Storey
 
         private void AddLayer()
         {
-            var name = ElementType.LoadInformation.ToString();
+            var name = "LoadInformation";
             // The parent layer is hidden from the layer list. The memberships below combine it
             // with the Top, Bottom, Tags and NonStabilizingElement buttons.
-            canvas.Layer.Name(ElementType.LoadInformation.ToString()).HideInLayers().Build();
+            canvas.Layer.Name("LoadInformation").HideInLayers().Build();
             bottomLayerName = "B" + name;
             topLayerName = "T" + name;
             canvas.Layer.AddLayerMembership().Name(bottomLayerName).AllOn().AddLayer(name).AddLayer("Bottom").Build();

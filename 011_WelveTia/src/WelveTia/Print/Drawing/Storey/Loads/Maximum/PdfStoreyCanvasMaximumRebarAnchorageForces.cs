@@ -60,7 +60,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
             this.floorLoadPlanMembershipLayerBuilder = floorLoadPlanMembershipLayerBuilder;
             // The layer builder is shared, so this instance fixes its element type to Bar for
             // every layer name it produces.
-            floorLoadPlanMembershipLayerBuilder.ElementType = ElementType.Bar;
+            floorLoadPlanMembershipLayerBuilder.ElementType = ElementType.RebarAnchorage;
         }
 
         public void CreateRebarAnchorages()
@@ -116,7 +116,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
         private void AddRebarResults()
         {
             // Layer memberships must exist before values are added to them by name.
-            floorLoadPlanMembershipLayerBuilder.AddLayerColumnMemberships(new List<ElementType> {ElementType.Bar});
+            floorLoadPlanMembershipLayerBuilder.AddLayerColumnMemberships(new List<ElementType> {ElementType.RebarAnchorage});
 
             RebarDirections();
 
