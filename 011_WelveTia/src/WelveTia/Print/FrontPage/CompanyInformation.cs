@@ -99,7 +99,7 @@ namespace WelveTia.Print.FrontPage
             {
                 // Cursor positions are given from the page edge, so the project name and the
                 // file-information table sit at fixed places however much text came before them.
-                pdfBuilder.Set.CursorPositionPage(horizontal: 0, vertical: 130);
+                pdfBuilder.Set.CursorPositionPage(x: 0, y: 130);
 
                 pdfBuilder.Add.Text(unitOfWork.DefaultProjectInformationRepository.GetProjectName())
                     .TextStyle.Bold().Color(Color.Blue).Size(FontSize.LARGE).Return()
@@ -114,7 +114,7 @@ namespace WelveTia.Print.FrontPage
                 }
             }
 
-            pdfBuilder.Set.CursorPositionPage(horizontal: 0, vertical: 80);
+            pdfBuilder.Set.CursorPositionPage(x: 0, y: 80);
 
             pdfBuilder.Get.FileInformationTable()
                 .HorizontalAlignment(HorizontalAlignment.Left)
@@ -222,7 +222,7 @@ namespace WelveTia.Print.FrontPage
 
             if (string.IsNullOrEmpty(language))
             {
-                pdfBuilder.Settings.SetLanguage(Languages.EN_GB);
+                pdfBuilder.Settings.SetLanguage(Languages.enGB);
                 // With no language saved, UK English is used, but with a comma as decimal
                 // separator.
                 pdfBuilder.Settings.Decimal.SetDecimalSeparator(",");

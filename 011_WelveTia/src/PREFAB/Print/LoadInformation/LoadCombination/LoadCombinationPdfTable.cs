@@ -238,7 +238,7 @@ namespace PREFAB.Print.LoadInformation.LoadCombination
         {
             switch (loadCombinationType)
             {
-                case global::DataStructureDimension.Enums.LoadCombinationType.Intensity:
+                case global::DataStructureDimension.Enums.LoadCombinationType.Characteristic:
                     return loadCombinationsLanguage.Characteristic;
                 case global::DataStructureDimension.Enums.LoadCombinationType.Frequent:
                     return loadCombinationsLanguage.Frequent;
