@@ -22,6 +22,8 @@ using Domain.UnitOfWork;
 using Domain.UnitOfWork.Repository.Print;
 using FluentPDF.Common;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using PREFAB.Print.EdgeConnections;
 using PREFAB.Print.Tables.Bars;
@@ -191,7 +193,7 @@ namespace WelveTia.Print {
                             this.pdfBuilder
                                 .Add.Page().NewPage(PaperSize.A4)
                                 .IsPortrait()
-                                .Add.Section(SectionType.Level1)
+                                .Add.Section(SectionType.Chapter)
                                 .Append(this.architectureLanguage.Elevations.UppercaseFirst())
                                 .ReferenceForThis("ElevationsChapter")
                                 .AddToDocumentHere();
@@ -235,9 +237,9 @@ namespace WelveTia.Print {
                         .Finish();
                     this.barResultCharts.CreateBarGraphs();
 
-                    // The equilibrium check is skipped for the bottom-up method even when the
+                    // The equilibrium check is skipped for the plastic redistribution (bottom-up) method even when the
                     // setting asks for it.
-                    if (this.unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.BottomUp && this.unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck()) {
+                    if (this.unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.PrefabPlasticRedistribution && this.unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck()) {
                         this.pdfStructureEquilibrium.AddEquilibriumCheck();
                     }
                 }
@@ -270,7 +272,7 @@ namespace WelveTia.Print {
             List<Plane> gridLinesPlane = this.unitOfWork.GridLineRepository.GetAll().Select(x => x.GetPlane()).ToList();
             // Planes equal within fourth-order tolerance count as one, so near-duplicate planes
             // print once.
-            HashSet<Plane> planesToPrint = new HashSet<Plane>(new PlaneComparer(QualityOfResult.FourthOrder));
+            HashSet<Plane> planesToPrint = new HashSet<Plane>(new PlaneComparer(4));
 
             foreach (Plane plane in planes) {
                 this.buildingSelector
@@ -294,7 +296,7 @@ namespace WelveTia.Print {
             foreach (Plane printPlane in planesToPrint) {
                 // A matching grid line plane replaces the model plane so later name lookups find
                 // the grid line.
-                var gridLinePlane = gridLinesPlane.FirstOrDefault(x => x.Equals(printPlane, QualityOfResult.FourthOrder));
+                var gridLinePlane = gridLinesPlane.FirstOrDefault(x => x.Equals(printPlane, 4));
                 if (gridLinePlane != null) {
                     planesReturned.Add(gridLinePlane);
                 } else {
@@ -381,7 +383,7 @@ namespace WelveTia.Print {
             this.pdfBuilder
                 .Add.Page().NewPage(PaperSize.A4)
                 .IsPortrait()
-                .Add.Section(SectionType.Level2)
+                .Add.Section(SectionType.Section)
                 .Append(this.defaultLanguage.EdgeConnections.UppercaseFirst())
                 .ReferenceForThis("EdgeConnectionsTableOfContentSection")
                 .AddToDocumentHere();
@@ -396,7 +398,7 @@ namespace WelveTia.Print {
             this.pdfBuilder
                 .Add.Page().NewPage(PaperSize.A4)
                 .IsPortrait()
-                .Add.Section(SectionType.Level3)
+                .Add.Section(SectionType.SubSection)
                 .Append(this.printingLanguage.DetailedSettings.UppercaseFirst())
                 .ReferenceForThis("EdgeConnectionsInfoSubSection")
                 .AddToDocumentHere();

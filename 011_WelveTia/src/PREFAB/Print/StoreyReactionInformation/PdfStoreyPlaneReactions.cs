@@ -3,6 +3,7 @@ using Domain.DataTransferObject.Enums;
 using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using WelveTia.Print.Drawing.Elevation;
 using WelveTia.Print.Enums;
@@ -56,10 +57,10 @@ namespace PREFAB.Print.StoreyReactionInformation
             // break that placement.
             pdfBuilder.ContinueCanvas()
                       .AddSection()
-                      .SectionType(SectionType.Plane)
+                      .SectionType(SectionType.Section)
                       .InsertionPoint().RelativeToCanvas()
                       .Offset(moveX, moveY)
-                      .RectanglePosition(LocationRectangle.BottomLeft)
+                      .RectanglePosition(LocationRectangle.LeftBottom)
                       .Append(mechanicsLanguage.Reactions.UppercaseFirst())
                       .SetBuildReference("reactionsHeader")
                       .RemoveSectionNumber()
@@ -71,16 +72,16 @@ namespace PREFAB.Print.StoreyReactionInformation
                       .AddText()
                       .InsertionPoint().RelativeToBuildReference("reactionsHeader")
                       .Offset(5, 0)
-                      .RectanglePosition(LocationRectangle.TopRight)
+                      .RectanglePosition(LocationRectangle.RightTop)
                       .Append(buildingSelector.Loads.Get.LoadCombination().NameId())
-                      .StyleAsSectionType(SectionType.Plane)
+                      .StyleAsSectionType(SectionType.Section)
                       .Scaling.ExcludeFromGlobalScaling()
-                      .VerticalAlignment(VerticalAlignment.BaselineBottom)
+                      .VerticalAlignment(VerticalAlignment.Bottom)
                       .Build();
             pdfBuilder.ContinueCanvas()
                       .AddShape()
                       .MoveTo().RelativeToBuildReference("reactionsHeader")
-                      .RectanglePosition(LocationRectangle.TopLeft)
+                      .RectanglePosition(LocationRectangle.LeftTop)
                       .Build();
         }
     }

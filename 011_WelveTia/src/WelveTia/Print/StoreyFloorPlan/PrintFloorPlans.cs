@@ -195,12 +195,12 @@ namespace WelveTia.Print.StoreyFloorPlan
 
             // The storey heading sits below the chapter (offset 6) and section (offset 5) headings
             // at offset 3. Load-combination headings go one level deeper at offset 1.5.
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Storey).InsertionPoint().RelativeToCanvas()
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Section).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 3)
-                .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner)
+                .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                 .Append(storey.Name)
                 .ReferenceForThis($"{storey.Guid}{type}")
-                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center)
+                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                 .Build();
 
             // In one-combination-per-page mode, the storey heading is followed by a page for every
@@ -223,11 +223,11 @@ namespace WelveTia.Print.StoreyFloorPlan
 
             foreach (var combination in loadCombGuids)
             {
-                pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.LoadCombination).InsertionPoint().RelativeToCanvas()
+                pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.SubSection).InsertionPoint().RelativeToCanvas()
                     .Offset(0, 1.5)
-                    .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner)
+                    .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                     .Append(combination.NameId())
-                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center)
+                    .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                     .Build();
 
                 // The drawing reads the active combination from the selector, so this must be set
@@ -298,35 +298,35 @@ namespace WelveTia.Print.StoreyFloorPlan
         /// </summary>
         private void SetSection()
         {
-            var builder = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.ChapterPage).InsertionPoint().RelativeToCanvas()
+            var builder = pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Chapter).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 5)
-                .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner);
+                .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop);
 
             switch (type)
             {
                 case StoreyFloorPlanEnum.FloorPlan:
                     builder.Append(architectureLanguage.StructuralPlans.UppercaseFirst()).ReferenceForThis("ConstructionPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.OneLoadCombinationOnPage:
                     builder.Append(mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("LoadCombinationFloorPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.AllLoadCombinationOnPage:
                     builder.Append(mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("LoadCombinationFloorPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.MaximumValueLoadCombinationTypesOnPage:
                     builder.Append(printingLanguage.MaximumLoadCombinationType.UppercaseFirst()).ReferenceForThis("MaximumLoadCombinationFloorPlanChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.SurfaceLoadPlanLoadCases:
                     builder.Append(architectureLanguage.SurfaceLoadPlans.UppercaseFirst() +" - "+mechanicsLanguage.LoadCases.UppercaseFirst()).ReferenceForThis("SurfaceLoadPlanLoadCasesChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 case StoreyFloorPlanEnum.SurfaceLoadPlanLoadCombinations:
                     builder.Append(architectureLanguage.SurfaceLoadPlans.UppercaseFirst() +" - "+mechanicsLanguage.LoadCombinations.UppercaseFirst()).ReferenceForThis("SurfaceLoadPlanLoadCombinationsChapter")
-                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Center).Build();
+                        .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle).Build();
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
@@ -339,9 +339,9 @@ namespace WelveTia.Print.StoreyFloorPlan
         /// </summary>
         private void PrintChapterHeader()
         {
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.MainChapter).InsertionPoint().RelativeToCanvas()
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.Chapter).InsertionPoint().RelativeToCanvas()
                 .Offset(0, 6)
-                .RectanglePosition(FluentPDF.Enum.LocationRectangle.UpperLeftCorner)
+                .RectanglePosition(FluentPDF.Enum.LocationRectangle.LeftTop)
                 .Append(architectureLanguage.FloorPlans.UppercaseFirst()).ReferenceForThis("FloorPlanChapter").Build();
         }
     }

@@ -30,6 +30,8 @@ using Domain.UnitOfWork;
 using FluentPDF.Action;
 using FluentPDF.Common;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Column;
@@ -112,7 +114,7 @@ namespace WelveTia.Print.TableOfContent
             printTimeEstimation.TableOfContent().StartIteration();
 
             pdfBuilder.Add
-                .Section(SectionType.GenericSection)
+                .Section(SectionType.Chapter)
                 .Append(defaultLanguage.TableOfContents.UppercaseFirst() + " / " + defaultLanguage.Summary.UppercaseFirst())
                 .RemoveSectionNumber()
                 .AddToDocumentHere();
@@ -221,7 +223,7 @@ namespace WelveTia.Print.TableOfContent
 
             tableOfContentsTable.Margin.SetAll(0).Padding.SetAll(0).HorizontalAlignment(HorizontalAlignment.Center).AddToDocumentHere();
 
-            pdfBuilder.Add.Page().NewPage(PaperSize.APortrateTableOfContest).IsPortrait();
+            pdfBuilder.Add.Page().NewPage(PaperSize.A4).IsPortrait();
 
             printTimeEstimation.TableOfContent().Finish();
         }
@@ -237,7 +239,7 @@ namespace WelveTia.Print.TableOfContent
 
             // Two em quad characters separate the number from the title. The reference must equal
             // the destination name used where the chapter is written, or the link leads nowhere.
-            chapterTable.AddCell(pdfBuilder.Add.Text($"{headerIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.MidiumPlus)
+            chapterTable.AddCell(pdfBuilder.Add.Text($"{headerIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.large)
                 .Color(Color.Blue).Return().Build()).TextAlignment(HorizontalAlignment.Center ).Action.ReferenceTo(reference).Margin.SetAll(0).Padding.SetAll(0).Build();
 
             chapterTable.AddToDocumentHere();
@@ -250,7 +252,7 @@ namespace WelveTia.Print.TableOfContent
 
             var sectionTable = pdfBuilder.Add.Table().AddColumn().Width(10).AddColumn().Width(165).TextAlignment(HorizontalAlignment.Center ).Build().HeaderComplete();
 
-            sectionTable.SkipCells(1).AddCell(pdfBuilder.Add.Text($"{headerIndex}.{sectionIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.SmallPlus)
+            sectionTable.SkipCells(1).AddCell(pdfBuilder.Add.Text($"{headerIndex}.{sectionIndex}\x2001\x2001{headerText}").TextStyle.Size(FontSize.Footnotesize)
                 .Color(Color.Blue).Return().Build()).TextAlignment(HorizontalAlignment.Center).Action.ReferenceTo(reference).Margin.SetAll(0).Padding.SetAll(0).Build();
 
             sectionTable.AddToDocumentHere();
@@ -287,7 +289,7 @@ namespace WelveTia.Print.TableOfContent
                 .AddColumn().Width(14).TextAlignment(HorizontalAlignment.Center ).Build();
 
             table.SkipCells(1).AddCell(pdfBuilder.Add.Text($"{headerIndex}.{sectionIndex} {gridLineName}")
-                .TextStyle.Size(FontSize.SmallPlus).Color(Color.Blue).Return().Build())
+                .TextStyle.Size(FontSize.Footnotesize).Color(Color.Blue).Return().Build())
                 .Action.ReferenceTo($"{buildingSelector.Location.Get.Plane().ToGuid()}").Margin.SetAll(0).Padding.SetAll(0).Build();
 
             // Each optional cell that is empty is skipped rather than left out, so the icon always
@@ -438,7 +440,7 @@ namespace WelveTia.Print.TableOfContent
                 return pdfBuilder.Add.Images().InformationImageType(InfoType.Approved).Build().Build();
             }
 
-            return pdfBuilder.Add.Images().InformationImageType(InfoType.Insufficient).Build().Build();
+            return pdfBuilder.Add.Images().InformationImageType(InfoType.Error).Build().Build();
         }
 
         /// <summary>
@@ -643,7 +645,7 @@ namespace WelveTia.Print.TableOfContent
         public double GetWeightShellElement(Domain.Models.Dimension.Mark.Slabs.ISlabMark shell)
         {
             // Bracing shells add no weight.
-            if (shell.Type == ElementType.Bracing) return 0;
+            if (shell.Type == ElementType.Truss) return 0;
 
             var density = materialService.GetDensity(unitOfWork.MaterialRepository.Get(shell.Material));
 
@@ -657,7 +659,7 @@ namespace WelveTia.Print.TableOfContent
         public double GetWeightBarElement(Domain.Models.Dimension.Mark.Bars.IBarMark bar)
         {
             // Reinforcement bars add no weight.
-            if (bar.Type == ElementType.ReinforcementBar) return 0;
+            if (bar.Type == ElementType.RebarAnchorage) return 0;
 
             var materials =
                 unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(bar.StartSection);
@@ -676,7 +678,7 @@ namespace WelveTia.Print.TableOfContent
 
         public double GetWeightShellElement(Domain.Models.Dimension.Mark.Fictitious.IFictitiousShellMark fictitiousShellMark)
         {
-            if (fictitiousShellMark.Type == ElementType.Bracing) return 0;
+            if (fictitiousShellMark.Type == ElementType.Truss) return 0;
 
             var density =
                 fictitiousShellMark.Density;

@@ -11,10 +11,11 @@ using Domain.Services.Selector;
 using Domain.UnitOfWork;
 using Common.ExtensionMethods;
 using Common.Geometry;
-using DataStructure.Script;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
+using PaperSize = FluentPDF.Enum.PaperSize;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Cell;
@@ -85,7 +86,7 @@ namespace WelveTia.Print.Tables.Bars
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -10)
-                .RectanglePosition(LocationRectangle.TopLeft)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .Append(printingLanguage.BeamReactionsOnPlane)
                 .VerticalAlignment(VerticalAlignment.Top)
                 .AddToLayer(tableLayerName)
@@ -256,7 +257,7 @@ namespace WelveTia.Print.Tables.Bars
                         .InsertionPoint()
                         .RelativeToLast()
                         .Offset(0, -4)
-                        .RectanglePosition(LocationRectangle.TopLeft)
+                        .RectanglePosition(LocationRectangle.LeftTop)
                         .AddToLayer(tableLayerName);
                     break;
                 case PrintFormat.FullSizeFormat:

@@ -2,9 +2,7 @@ using Common.Language.Architecture;
 using Common.Language.BuildingElements;
 using Common.Language.Default;
 using Common.Language.Mechanics;
-using DataAccess.ADO.NET.LoadCombination;
 using Common.Geometry;
-using DataStructure.ArrayList;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.Printing;
 using Domain.Models.Dimension.Axis;
@@ -16,12 +14,12 @@ using Domain.Models.Dimension.Mark.Fictitious;
 using Domain.Models.Dimension.Storey;
 using Domain.Services.Element;
 using Domain.UnitOfWork;
-using DotNetExtensions.Extensions;
 using FluentPDF.Common;
 using FluentPDF.Common.Size;
 using FluentPDF.Common.Style;
 using FluentPDF.Enum;
 using FluentPDF.File;
+using FluentPDF.Table;
 using FluentPDF.Text.Regular;
 using FluentPDF.ExtensionMethods;
 using PREFAB.Print.Tables;
@@ -31,7 +29,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ClosedXML.Excel;
 using Common.Math;
-using DataAccess.ADO.NET.FEMResult;
 using MoreLinq;
 using PREFAB.Print.Tables.Bars.TableOfContent;
 using WelveTia.Print.Drawing.Icons;
@@ -50,6 +47,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
 
         protected readonly MechanicsLanguage mechanicsLanguage = new MechanicsLanguage();
         protected readonly DefaultLanguage defaultLanguage = new DefaultLanguage();
+        protected readonly Common.Language.Geometry.GeometryLanguage geometryLanguage = new Common.Language.Geometry.GeometryLanguage();
         protected readonly PrintingLanguage printingLanguage = new PrintingLanguage();
         protected readonly BuildingElementsLanguage buildingElementsLanguage = new BuildingElementsLanguage();
         protected readonly ArchitectureLanguage architectureLanguage = new ArchitectureLanguage();
@@ -260,11 +258,10 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
         protected void AddLoadCombinationCellValue(List<IFEMResult> resultsOnElement,ForceType forceType,
             bool isTensionAllowed, bool isCompressionAllowed, Color color)
         {
-            // MaxBy can return several ties; the first is taken, so resultsOnElement must not be
-            // empty or First throws.
+            // MaxBy takes the first of several ties, so resultsOnElement must not be
+            // empty or MaxBy throws.
             var lcMax = resultsOnElement
-                .MaxBy(femResult => femResult.AbsMax(forceType,isTensionAllowed, isCompressionAllowed))
-                .First();
+                .MaxBy(femResult => femResult.AbsMax(forceType,isTensionAllowed, isCompressionAllowed));
            
             var force = lcMax.AbsMax(forceType, isTensionAllowed, isCompressionAllowed);
             

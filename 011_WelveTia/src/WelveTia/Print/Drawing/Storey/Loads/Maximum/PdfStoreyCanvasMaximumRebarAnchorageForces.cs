@@ -60,7 +60,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
             this.floorLoadPlanMembershipLayerBuilder = floorLoadPlanMembershipLayerBuilder;
             // The layer builder is shared, so this instance fixes its element type to Bar for
             // every layer name it produces.
-            floorLoadPlanMembershipLayerBuilder.ElementType = ElementType.Bar;
+            floorLoadPlanMembershipLayerBuilder.ElementType = ElementType.RebarAnchorage;
         }
 
         public void CreateRebarAnchorages()
@@ -116,7 +116,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
         private void AddRebarResults()
         {
             // Layer memberships must exist before values are added to them by name.
-            floorLoadPlanMembershipLayerBuilder.AddLayerColumnMemberships(new List<ElementType> {ElementType.Bar});
+            floorLoadPlanMembershipLayerBuilder.AddLayerColumnMemberships(new List<ElementType> {ElementType.RebarAnchorage});
 
             RebarDirections();
 
@@ -138,7 +138,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
             var loadPlacement = GetBarCenterLocation(rebar);
 
             // Bars without a normal force result are skipped without drawing anything.
-            var result = anchorageResults?.GetElement(rebar.Truss.Element.Guid)?.GetResult(ForceType.Normal);
+            var result = anchorageResults?.GetElement(rebar.Truss.Element.Guid)?.GetResult(ForceType.ForceX);
 
             if (result == null) return;
 

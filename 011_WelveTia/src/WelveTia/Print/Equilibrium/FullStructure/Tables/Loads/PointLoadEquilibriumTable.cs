@@ -4,13 +4,13 @@ using Common.ExtensionMethods;
 using Common.Geometry;
 using Common.Language.Geometry;
 using Common.Language.Mechanics;
-using DataStructure.Enums;
 using Domain.DataTransferObject.Enums;
 using Domain.Language.ElementTypes;
 using Domain.Language.Printing;
 using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.UnitOfWork;
 using FluentPDF.Enum;
+using SectionType = FluentPDF.Enum.SectionType;
 using FluentPDF.File;
 using PREFAB.Print.Tables;
 
@@ -72,7 +72,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
             Reset();
             // Context.First() throws on an empty list, so this relies on AnyContent() having
             // returned true before Rows() is called.
-            pdfBuilder.Add.Section(SectionType.Level3).Append($"{mechanicsLanguage.PointLoads.UppercaseFirst()}")
+            pdfBuilder.Add.Section(SectionType.SubSection).Append($"{mechanicsLanguage.PointLoads.UppercaseFirst()}")
                 .ReferenceForThis($@"PointLoad{Context.First().LoadCaseGuid}").AddToDocumentHere();
             AddRows(Context);
             return Table;
@@ -167,11 +167,11 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
         private void BuilderTopHeaderText()
         {
             Table
-                .AddTopLine().AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Element ?? "").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
-                .AddCell(pdfBuilder.Add.Text($"{geometryLanguage.Placement.UppercaseFirst()}, m").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
-                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Resultant.UppercaseFirst()}, kN").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
-                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Force.UppercaseFirst()} {mechanicsLanguage.Resultant}, kN").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
-                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Moment.UppercaseFirst()} {mechanicsLanguage.Resultant}, kNm").TextStyle.Bold().Size(FontSize.Normal).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build();
+                .AddTopLine().AddCell(pdfBuilder.Add.Text(elementTypesLanguage.Element ?? "").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
+                .AddCell(pdfBuilder.Add.Text($"{geometryLanguage.Placement.UppercaseFirst()}, m").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
+                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Resultant.UppercaseFirst()}, kN").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).TextAlignment(HorizontalAlignment.Center).Build()
+                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Force.UppercaseFirst()} {mechanicsLanguage.Resultant}, kN").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build()
+                .AddCell(pdfBuilder.Add.Text($"{mechanicsLanguage.Moment.UppercaseFirst()} {mechanicsLanguage.Resultant}, kNm").TextStyle.Bold().Size(FontSize.Normalsize).Return().Build()).VerticalAlignment(VerticalAlignment.Bottom).ColumnSpan(3).Build();
         }
 
         private void CreateSum()
