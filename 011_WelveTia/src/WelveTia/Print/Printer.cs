@@ -237,9 +237,9 @@ namespace WelveTia.Print {
                         .Finish();
                     this.barResultCharts.CreateBarGraphs();
 
-                    // The equilibrium check is skipped for the plastic redistribution (bottom-up) method even when the
-                    // setting asks for it.
-                    if (this.unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.PrefabPlasticRedistribution && this.unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck()) {
+                    // The equilibrium check is skipped for the method based on the analysis program, which has
+                    // no plastic equilibrium, even when the setting asks for it.
+                    if (this.unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.BasedOnFEMDesign && this.unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck()) {
                         this.pdfStructureEquilibrium.AddEquilibriumCheck();
                     }
                 }
