@@ -99,7 +99,10 @@ namespace Common.ExtensionMethods {
 			return double.Parse(stringToConvertToDouble.Replace(".", decimalSeparator));
 		}
 
-		public static double Round(this double value, int decimalNumbers) {
+		/// <summary>
+		/// Without a count of decimals it keeps one, as the report's load tables print their loads.
+		/// </summary>
+		public static double Round(this double value, int decimalNumbers = 1) {
 			return Math.Round(value, decimalNumbers);
 		}
 

@@ -266,6 +266,19 @@ public class Point2D :
         return false;
     }
 
+    /// <summary>
+    /// True when this vector points along the given direction: parallel to it and the same way.
+    /// </summary>
+    public bool IsOneDirection(Point2D point, int decimalTolerance = 6)
+    {
+        return IsParallel(point, decimalTolerance) && 0 < DotProduct(point);
+    }
+
+    /// <summary>
+    /// A new unit vector along negative X on each call, so a caller's change cannot alter it.
+    /// </summary>
+    public static Point2D XNegative => new Point2D(-1, 0);
+
     public Point2D Abs()
     {
         X = Math.Abs(X);

@@ -24,5 +24,9 @@ namespace FluentPDF.Chart.Graph
     /// </summary>
     public interface IMaxMinGraphBuilder : IMaxMinBuilder, IGraphBuilder
     {
+        /// <summary>
+        /// Can set if the points of the envelope should be shown
+        /// </summary>
+        IGraphPointBuilder ShowPoints(bool showPoints);
     }
 }

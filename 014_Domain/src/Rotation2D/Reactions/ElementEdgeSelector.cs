@@ -1,4 +1,5 @@
 using System;
+using Domain.Models.Dimension.DimensionResult;
 using Domain.Models.Dimension.EdgeConnection;
 using Domain.UnitOfWork;
 
@@ -35,6 +36,13 @@ namespace Domain.Rotation2D.Reactions
         public int GetLineIndex() => lineIndex;
 
         public IEdgeConnection GetEdgeConnection() => unitOfWork.EdgeConnectionRepository.Get(edgeConnectionGuid);
+
+        /// <summary>
+        /// The forces along this edge in one load combination (X along the edge, Y normal to it), or
+        /// null when the combination has no result on the edge.
+        /// </summary>
+        public IForceDistribution GetForceDistribution(Guid loadCombinationGuid) =>
+            unitOfWork.DimensionResultRepository.GetDimensionResult(loadCombinationGuid, elementGuid, lineIndex)?.ForceDistribution;
 
         public bool Equals(ElementEdgeSelector other)
         {

@@ -69,7 +69,7 @@ namespace WelveTia.Print.FrontPage
             // everything printed after it.
             SetLanguage();
 
-            pdfBuilder.Settings.Section.SetMinimumSectionIndexLevel(SectionType.Paragraph).SetMinimumOpenBookMarkLevel(SectionType.Chapter);
+            pdfBuilder.Settings.Section.SetMinimumSectionIndexLevel(SectionType.Sub3Section).SetMinimumOpenBookMarkLevel(SectionType.Chapter);
 
             AddVersion();
             DefineInformation();
@@ -236,8 +236,8 @@ namespace WelveTia.Print.FrontPage
 
                 pdfBuilder.Settings.SetLanguage(selectedLanguage);
 
-                // Every language except US English uses a comma as decimal separator.
-                if (pdfBuilder.Settings.GetLanguage() != Languages.EN_US)
+                // Every language except English uses a comma as decimal separator.
+                if (pdfBuilder.Settings.GetLanguage() != Languages.enGB)
                 {
                     pdfBuilder.Settings.Decimal.SetDecimalSeparator(",");
                 }

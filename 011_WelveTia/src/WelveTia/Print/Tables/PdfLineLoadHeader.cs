@@ -145,7 +145,7 @@ namespace WelveTia.Print.Tables
 
             // The three branches differ only in label, icon resource and unit. Point-load types
             // add no force cell, which leaves the top row short.
-            if (forceType == ForceType.NormalForce)
+            if (forceType == ForceType.ForceY)
             {
                 // The export array is sized to the force span, so it has 1 or 2 columns matching
                 // the cell's column span.
@@ -173,14 +173,16 @@ namespace WelveTia.Print.Tables
                             .Bold()
                             .Size(FluentPDF.Enum.FontSize.large)
                             .Return()
-                            .Build())
+                            .Build()
+                        .Build())
+                        .Build()
                         .Build())
                     .OverwriteValueInExcelExport(overwriteItArray)
                     .ColumnSpan(ForceColumnCellSpan())
                     .Build();
             }
 
-            else if (forceType == ForceType.ShearForce)
+            else if (forceType == ForceType.ForceX)
             {
                 var overwriteItArray = new string[1, ForceColumnCellSpan()];
                 overwriteItArray[0, 0] = mechanicsLanguage.ShearLoad.UppercaseFirst() + ", kN/m";
@@ -206,14 +208,16 @@ namespace WelveTia.Print.Tables
                             .Bold()
                             .Size(FluentPDF.Enum.FontSize.large)
                             .Return()
-                            .Build())
+                            .Build()
+                        .Build())
+                        .Build()
                         .Build())
                     .OverwriteValueInExcelExport(overwriteItArray)
                     .ColumnSpan(ForceColumnCellSpan())
                     .Build();
             }
 
-            else if (forceType == ForceType.Moment)
+            else if (forceType == ForceType.MomentZ)
             {
                 var overwriteItArray = new string[1, ForceColumnCellSpan()];
                 overwriteItArray[0, 0] = mechanicsLanguage.Moment.UppercaseFirst() + ", kNm/m";
@@ -239,7 +243,9 @@ namespace WelveTia.Print.Tables
                             .Bold()
                             .Size(FluentPDF.Enum.FontSize.large)
                             .Return()
-                            .Build())
+                            .Build()
+                        .Build())
+                        .Build()
                         .Build())
                     .OverwriteValueInExcelExport(overwriteItArray)
                     .ColumnSpan(ForceColumnCellSpan())
@@ -332,18 +338,12 @@ namespace WelveTia.Print.Tables
         {
             switch (forceType)
             {
-                case ForceType.ShearForce:
+                case ForceType.ForceX:
                     return "v";
-                case ForceType.NormalForce:
+                case ForceType.ForceY:
                     return "q";
-                case ForceType.AxialPointLoad:
-                    throw new ArgumentOutOfRangeException();
-                case ForceType.Moment:
+                case ForceType.MomentZ:
                     return "m";
-                case ForceType.ShearPointLoad:
-                    throw new ArgumentOutOfRangeException();
-                case ForceType.MomentPointLoad:
-                    throw new ArgumentOutOfRangeException();
             }
 
             throw new ArgumentOutOfRangeException();

@@ -18,6 +18,7 @@ using FluentPDF.Images;
 using FluentPDF.Table;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.Column;
+using FluentPDF.Table.Interface;
 using FluentPDF.Table.HorizontalLine;
 using FluentPDF.Table.Layer;
 using FluentPDF.Text.Regular;
@@ -176,7 +177,7 @@ namespace WelveTia.Print.Tables
                 excellHeaderText2[0, 0] = mechanicsLanguage.NormalForce.UppercaseFirst() + ", kN/m";
                 // Builds an inner two-column table holding the force symbol image and the unit.
                 // The image is read from an embedded resource of the running assembly.
-                table.AddCell(pdfBuilder.Add.Table().AddColumn().Width().DuplicateBuild(2)
+                table.AddCell(pdfBuilder.Add.Table().AddColumn().Width(-1).DuplicateBuild(2)
                         .AddCell(pdfBuilder.Add.Images().ImageFromStream()
                             .ReadStream(Assembly.GetExecutingAssembly()
                                 .GetManifestResourceStream("PREFAB.Resources.normalForce.svg"), ImageType.Svg, "normalForce")
@@ -190,7 +191,7 @@ namespace WelveTia.Print.Tables
             }
 
             if (hasShearForce)
-                table.AddCell(pdfBuilder.Add.Table().AddColumn().Width().DuplicateBuild(2)
+                table.AddCell(pdfBuilder.Add.Table().AddColumn().Width(-1).DuplicateBuild(2)
                         .AddCell(pdfBuilder.Add.Images().ImageFromStream()
                             .ReadStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("PREFAB.Resources.shearForce.svg"), ImageType.Svg, "shearForce")
                             .Width(5).Build())

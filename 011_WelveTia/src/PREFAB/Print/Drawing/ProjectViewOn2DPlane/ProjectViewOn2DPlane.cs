@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.FileManagement;
+using Common.ExtensionMethods;
 using Common.Geometry;
 using Common.Language.Mechanics;
 using Domain.DataTransferObject.Enums;
@@ -489,7 +490,7 @@ namespace PREFAB.Print.Drawing.ProjectViewOn2DPlane
 
             // The sign marker is chosen the opposite way round for rods compared with other bar
             // types.
-            if (bar.Type != ElementType.Rod)
+            if (bar.Type != ElementType.Truss)
             {
                 textPlus = resultantVector3D.Z < 0 ? "̈" : "̅";
             }

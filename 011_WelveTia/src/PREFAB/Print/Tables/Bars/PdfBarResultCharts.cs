@@ -424,38 +424,38 @@ namespace PREFAB.Print.Tables.Bars
                 .PopupToLeft().AddBookmarkLocation().RightTopCorner()
                 .VerticalAlignment(VerticalAlignment.Top)
                 .Axis().X().NumberInterval(XInterval).GridColor(FluentPDF.Enum.Color.Cyan)
-                .ShowGrid().Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
-                .Build().Build().Axis().Y().Mirror().ShowGrid().NumberInterval(YInterval).GridColor(GridColor).Label(mechanicsLanguage.Load.UppercaseFirst() + " [kN]").Build().Build().Legend().IsVisible().Location()
+                .ShowGrid(true).Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
+                .Build().Build().Axis().Y().Mirror(true).ShowGrid(true).NumberInterval(YInterval).GridColor(GridColor).Label(mechanicsLanguage.Load.UppercaseFirst() + " [kN]").Build().Build().Legend().IsVisible(true).Location()
                 .OutsideGraphBoundary(LocationRectangle.RightBottom)
                 .Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults.Select(x => new PdfPoint(x.Placement, x.Force.X)))
                 .ShowPoints(ShowPoints).Label(mechanicsLanguage.NormalForce.UppercaseFirst()).Build().Color(Color.Red)
-                .ShowPeaksLeader().UseGraphColor().Build()
+                .ShowPeaksLeader(true).UseGraphColor(true).Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults.Select(x => new PdfPoint(x.Placement, x.Force.Y)))
                 .ShowPoints(ShowPoints).Label(mechanicsLanguage.ShearLoad.UppercaseFirst() + " Y").Build().Color(Color.Orange)
-                .ShowPeaksLeader().UseGraphColor().Build().AddPointGraph().AddPointSeries(forces.LineResults
+                .ShowPeaksLeader(true).UseGraphColor(true).Build().AddPointGraph().AddPointSeries(forces.LineResults
                     .Select(x => new PdfPoint(x.Placement, x.Force.Z))).ShowPoints(ShowPoints).Label(mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z").Build().Color(Color.Pink)
-                .ShowPeaksLeader().UseGraphColor().Build();
+                .ShowPeaksLeader(true).UseGraphColor(true).Build();
 
             pdfBuilder.ContinueCanvas().AddChart().InsertionPoint().RelativeToBuildReference("BarTable").Offset(110, -70)
                 .RectanglePosition(LocationRectangle.LeftTop).Width(100).Height(40)
                 .AddToLayer(loadCombinationGuid.ToString()).AddExcelExport()
                 .PopupToLeft().AddBookmarkLocation().RightTopCorner()
                 .VerticalAlignment(VerticalAlignment.Top)
-                .Axis().X().NumberInterval(XInterval).GridColor(FluentPDF.Enum.Color.Cyan).ShowGrid().Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
-                .Build().Build().Axis().Y().Mirror().ShowGrid().NumberInterval(YInterval).GridColor(GridColor).Label(mechanicsLanguage.Moment.UppercaseFirst() + " [kNm]")
-                .Build().Build().Legend().IsVisible().Location().OutsideGraphBoundary(LocationRectangle.RightBottom)
+                .Axis().X().NumberInterval(XInterval).GridColor(FluentPDF.Enum.Color.Cyan).ShowGrid(true).Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
+                .Build().Build().Axis().Y().Mirror(true).ShowGrid(true).NumberInterval(YInterval).GridColor(GridColor).Label(mechanicsLanguage.Moment.UppercaseFirst() + " [kNm]")
+                .Build().Build().Legend().IsVisible(true).Location().OutsideGraphBoundary(LocationRectangle.RightBottom)
                 .Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults
                     .Select(x => new PdfPoint(x.Placement, x.Moment.X))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Torsion.UppercaseFirst() ?? "").Build().Color(Color.Red)
-                .ShowPeaksLeader().UseGraphColor().Build()
+                .ShowPeaksLeader(true).UseGraphColor(true).Build()
                 .AddPointGraph().AddPointSeries(forces.LineResults
                     .Select(x => new PdfPoint(x.Placement, x.Moment.Y))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Moment.UppercaseFirst() + " Y")
                 .Build().Color(Color.Orange)
-                .ShowPeaksLeader().UseGraphColor().Build().AddPointGraph()
+                .ShowPeaksLeader(true).UseGraphColor(true).Build().AddPointGraph()
                 .AddPointSeries(forces.LineResults
                     .Select(x => new PdfPoint(x.Placement, x.Moment.Z))).ShowPoints(ShowPoints).Label(mechanicsLanguage.Moment.UppercaseFirst() + " Z").Build().Color(Color.Pink)
-                .ShowPeaksLeader().UseGraphColor().Build();
+                .ShowPeaksLeader(true).UseGraphColor(true).Build();
         }
 
         /// <summary>
@@ -468,13 +468,13 @@ namespace PREFAB.Print.Tables.Bars
 
             // Bars
 
-            IEnumerable<IElementDefinition<IBarMark>> bars = GetBarsActingOnElement(elementDefinition).ToList();
+            List<IElementDefinition<IBarMark>> bars = GetBarsActingOnElement(elementDefinition).ToList();
 
             // Bounding Box
 
             BoundingBox3D boundingBox = GetSurroundingBoundingBox(elementDefinition);
 
-            projectViewOn2DPlane.ProjectOn2DPlane(ViewType2D.SouthWestToNorthEast, elementDefinition.CastElementDefinition<IBarMark>(), bars, boundingBox);
+            projectViewOn2DPlane.ProjectOn2DPlane(ViewType2D.Isometric, elementDefinition.CastElementDefinition<IBarMark>(), bars, boundingBox);
         }
 
         private BoundingBox3D GetSurroundingBoundingBox(IElementDefinition<IBarLocationMark> elementDefinition)
@@ -544,9 +544,9 @@ namespace PREFAB.Print.Tables.Bars
                 .PopupToLeft().AddBookmarkLocation().RightTopCorner()
                 .VerticalAlignment(VerticalAlignment.Top)
                 .Axis().X().NumberInterval(XInterval).GridColor(FluentPDF.Enum.Color.Cyan)
-                .ShowGrid().Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
-                .Build().Build().Axis().Y().Mirror().ShowGrid().NumberInterval(YInterval).GridColor(GridColor).Label(mechanicsLanguage.Load
-                    .UppercaseFirst() + " [kN]").Build().Build().Legend().IsVisible().Location()
+                .ShowGrid(true).Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
+                .Build().Build().Axis().Y().Mirror(true).ShowGrid(true).NumberInterval(YInterval).GridColor(GridColor).Label(mechanicsLanguage.Load
+                    .UppercaseFirst() + " [kN]").Build().Build().Legend().IsVisible(true).Location()
                 .OutsideGraphBoundary(LocationRectangle.RightBottom)
                 .Build()
                 .AddMaxMinGraph().AddGraphGroup();
@@ -555,22 +555,22 @@ namespace PREFAB.Print.Tables.Bars
             // envelope for that single force component.
             maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.ForceX, mechanicsLanguage.NormalForce.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
 
-            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.ShearForceY, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Y", Color.Orange).AddMaxMinGraph().AddGraphGroup();
+            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.ForceY, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Y", Color.Orange).AddMaxMinGraph().AddGraphGroup();
 
-            AddGraphGroup(maxMinGroup, ForceType.ShearForceZ, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z", Color.Pink);
+            AddGraphGroup(maxMinGroup, ForceType.ForceZ, mechanicsLanguage.ShearLoad.UppercaseFirst() + " Z", Color.Pink);
 
             maxMinGroup = pdfBuilder.ContinueCanvas().AddChart().InsertionPoint().RelativeToBuildReference("BarTable").Offset(110, -70)
                 .RectanglePosition(LocationRectangle.LeftTop).Width(100).Height(40)
                 .AddToLayer(loadCombinationGuid).AddExcelExport().PopupToLeft().AddBookmarkLocation().RightTopCorner()
                 .VerticalAlignment(VerticalAlignment.Top)
-                .Axis().X().NumberInterval(XInterval).ShowGrid().Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
-                .Build().Build().Axis().Y().Mirror().ShowGrid().NumberInterval(YInterval).GridColor(Color.LightGray).Label(mechanicsLanguage.Moment
+                .Axis().X().NumberInterval(XInterval).ShowGrid(true).Label(geometryLanguage.Length.UppercaseFirst() + " [m]")
+                .Build().Build().Axis().Y().Mirror(true).ShowGrid(true).NumberInterval(YInterval).GridColor(Color.LightGray).Label(mechanicsLanguage.Moment
                     .UppercaseFirst() + " [kNm]")
-                .Build().Build().Legend().IsVisible().Location().OutsideGraphBoundary(LocationRectangle.RightBottom)
+                .Build().Build().Legend().IsVisible(true).Location().OutsideGraphBoundary(LocationRectangle.RightBottom)
                 .Build()
                 .AddMaxMinGraph().AddGraphGroup();
 
-            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.Torque, mechanicsLanguage.Torsion.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
+            maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.MomentX, mechanicsLanguage.Torsion.UppercaseFirst(), Color.Red).AddMaxMinGraph().AddGraphGroup();
 
             maxMinGroup = AddGraphGroup(maxMinGroup, ForceType.MomentY, mechanicsLanguage.Moment.UppercaseFirst() + " Y", Color.Orange).AddMaxMinGraph().AddGraphGroup();
 
@@ -620,7 +620,7 @@ namespace PREFAB.Print.Tables.Bars
 
             // pointSeriesBuilder stays null only when there are no load combinations, and Min
             // above would already have thrown in that case.
-            return pointSeriesBuilder.Build().ShowPoints(ShowPoints).Color(graphColor).ShowPeaksLeader().UseGraphColor().Label(text).Build().Build();
+            return pointSeriesBuilder.Build().ShowPoints(ShowPoints).Color(graphColor).ShowPeaksLeader(true).UseGraphColor(true).Label(text).Build().Build();
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace PREFAB.Print.Tables.Loads
             
             // The heading is placed 10 units below the last element, without a section number or
             // bookmark.
-            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.NoHeading).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.LeftTop).Append(header).VerticalAlignment(VerticalAlignment.Bottom).AddToLayer(layerName).RemoveSectionNumberAndBookmark(true).Build();
+            pdfBuilder.ContinueCanvas().AddSection().SectionType(FluentPDF.Enum.SectionType.SubSection).InsertionPoint().RelativeToLast().Offset(0, -10).RectanglePosition(LocationRectangle.LeftTop).Append(header).VerticalAlignment(VerticalAlignment.Bottom).AddToLayer(layerName).RemoveSectionNumberAndBookmark(true).Build();
         }
     }
 }

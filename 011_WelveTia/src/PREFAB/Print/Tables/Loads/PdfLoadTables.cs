@@ -60,9 +60,9 @@ namespace PREFAB.Print.Tables.Loads
             // The same line-load table instance is reused three times, each with its own context
             // carrying the loads and the force type that selects its contents.
             IEnumerable<NormalLineLoad2D> normalForceLoads = buildingSelector.Loads.Get.LineLoadsNormalToAxis();
-            PrintLineLoadTable(pdfLineLoadTable, layerName, isElementConnectionVisible, normalForceLoads, Domain.DataTransferObject.Enums.ForceType.NormalForce);
+            PrintLineLoadTable(pdfLineLoadTable, layerName, isElementConnectionVisible, normalForceLoads, Domain.DataTransferObject.Enums.ForceType.ForceY);
             IEnumerable<LoadParallelToLine2D> parallelForceLoads = buildingSelector.Loads.Get.LineLoads2DParallelToAxis();
-            PrintLineLoadTable(pdfLineLoadTable, layerName, isElementConnectionVisible, parallelForceLoads, Domain.DataTransferObject.Enums.ForceType.ShearForce);
+            PrintLineLoadTable(pdfLineLoadTable, layerName, isElementConnectionVisible, parallelForceLoads, Domain.DataTransferObject.Enums.ForceType.ForceX);
 
             // The reactions are keyed by Guid, so ToDictionary throws if two reactions share a
             // Guid.
@@ -89,7 +89,7 @@ namespace PREFAB.Print.Tables.Loads
             }
 
             IEnumerable<LoadParallelToLine2D> momentsLoads = buildingSelector.Loads.Get.LineMoments2DParallelToAxis();
-            PrintLineLoadTable(pdfLineLoadTable, layerName, isElementConnectionVisible, momentsLoads, Domain.DataTransferObject.Enums.ForceType.Moment);
+            PrintLineLoadTable(pdfLineLoadTable, layerName, isElementConnectionVisible, momentsLoads, Domain.DataTransferObject.Enums.ForceType.MomentZ);
 
             // The edge-connection table of contents is only added when element columns are shown,
             // since that is when loads refer to elements.

@@ -58,7 +58,7 @@ namespace WelveTia.Print.Drawing.Object
         private void CreatePointLoads()
         {
             var pointLoads = buildingSelector.Loads.Get.PointLoads()
-                .Where(x => x.LoadType == LoadType.Linear).ToList();
+                .Where(x => x.LoadType == LoadType.Force).ToList();
             layerName = "PointLoads";
 
             if (!pointLoads.Any()) return;

@@ -209,7 +209,7 @@ namespace WelveTia.Print.Drawing.Object {
 			pdfBuilder.ContinueCanvas()
 				.AddStructure.Forces.ShearLineLoad()
 				.StartPoint(vector.Point1.X, vector.Point1.Y).EndPoint(vector.Point2.X, vector.Point2.Y)
-				.Color(Color.Force)
+				.Color(Color.Red)
 				.ActionEqualReaction(anchorage.IsTwoWay())
 				.AddMultiLeader("MultiLeaderReactions")
 				.Append(Math.Abs(lineLoad.GetResultant())).Append(" kN")

@@ -101,7 +101,7 @@ namespace WelveTia.Print.Drawing.Object
             // Crossings closer than the comparer's precision of 3 are merged, so a line passing
             // through a shared corner yields one point rather than two.
             var numbers = geometry.OuterGeometry.Edges
-                .Where(x => x.EdgeType == EdgeType.Outer)
+                .Where(x => x.EdgeType == EdgeType.Line)
                 .Select(x => x.GetLineSegment().GetIntersection(intersectionLine).ToleranceDefault())
                 .Where(x => x != null)
                 .Distinct(new Point2DComparer(3))

@@ -134,7 +134,7 @@ public class PrintShellDesignReport
 
         // The chapter heading needs a page of its own before the first element, and "ShellSingle"
         // is the reference other parts of the document can point to.
-        this.pdfBuilder.Add.Page().NewPage(PaperSize.A3).IsPortrait();
+        this.pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A3).IsPortrait();
         this.pdfBuilder.Add.Section(SectionType.Chapter).Append(elementTypesLanguage.ShellElements)
             .ReferenceForThis("ShellSingle").AddToDocumentHere();
 
@@ -207,9 +207,9 @@ public class PrintShellDesignReport
 
         // The "LoadHeader" reference set here is the anchor that the per-combination loop below
         // moves back to.
-        canvasBuilderFacade.AddSection().SectionType(SectionType.SubSectionWithoutNumber).InsertionPoint()
-            .RelativeToCanvas().Offset(x, y - 10).RectanglePosition(LocationRectangle.LeftTop).VerticalAlignment(VerticalAlignment.Bottom)
-            .Append(loadsOrReational)
+        canvasBuilderFacade.AddSection().SectionType(SectionType.SubSection).InsertionPoint()
+            .RelativeToCanvas().Offset(x, y - 10).RectanglePosition(LocationRectangle.LeftTop)
+            .Append(loadsOrReational).VerticalAlignment(VerticalAlignment.Bottom)
             .Scaling.ExcludeFromGlobalScaling().SetBuildReference("LoadHeader").Build();
 
         SingleElement(elementDefinition);
@@ -266,7 +266,7 @@ public class PrintShellDesignReport
                 case ChapterEnum.SingleElementLoads:
                     if (unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
                     {
-                        var orientationBestFit = this.pdfBuilder.Add.Page().NewPage(PaperSize.A3);
+                        var orientationBestFit = this.pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A3);
 
                         // Combinations without point loads get a landscape page and the others get
                         // portrait.
@@ -291,7 +291,7 @@ public class PrintShellDesignReport
                 case ChapterEnum.SingleElementReactions:
                     if (this.unitOfWork.PrintSettingsRepository.GetPrintFormat() == PrintFormat.A4Format)
                     {
-                        this.pdfBuilder.Add.Page().NewPage(PaperSize.A3).IsLandScape()
+                        this.pdfBuilder.Add.Page().NewPage(FluentPDF.Enum.PaperSize.A3).IsLandScape()
                             .Add.Section(SectionType.SubSection)
                             .Append(this.buildingSelector.Loads.Get.LoadCombination().Name ?? "")
                             .AddToDocumentHere();

@@ -24,7 +24,7 @@ namespace WelveTia.Print.StoreyInformation.Text
         /// </summary>
         public double GetWeightShellElement(ISlabMark shell)
         {
-            if (shell.Type == ElementType.Void)
+            if (shell.Type == ElementType.Cover)
             {
                 return 0;
             }
@@ -37,7 +37,7 @@ namespace WelveTia.Print.StoreyInformation.Text
         
         public double GetWeightShellElement(IFictitiousShellMark fictitiousShellMark)
         {
-            if (fictitiousShellMark.Type == ElementType.Void)
+            if (fictitiousShellMark.Type == ElementType.Cover)
             {
                 return 0;
             }

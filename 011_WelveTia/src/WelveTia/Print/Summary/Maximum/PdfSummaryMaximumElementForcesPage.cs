@@ -93,7 +93,7 @@ namespace WelveTia.Print.Summary.Maximum
             // with the selected plane.
             pdfBuilder.ContinueCanvas()
                 .AddSection()
-                .SectionType(SectionType.Text)
+                .SectionType(SectionType.SubSection)
                 .InsertionPoint()
                 .RelativeToCanvas()
                 .Offset(0, 10)

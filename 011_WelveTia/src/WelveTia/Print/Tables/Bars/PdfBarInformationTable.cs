@@ -57,7 +57,7 @@ namespace WelveTia.Print.Tables.Bars
         {
             // Idealized bars get their own three-column table and skip the material and section
             // rows, so barMark is never set on that path.
-            if (barElement.Mark.Type == ElementType.Fictitious)
+            if (barElement.Mark.Type == ElementType.FictitiousBar)
             {
                 PrintFictitiousBarInformation();
                 return;
@@ -68,7 +68,7 @@ namespace WelveTia.Print.Tables.Bars
             // into the wrong columns.
             table = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint()
             .RelativeToBuildReference("barHeader").Offset(0, -10)
-                .RectanglePosition(LocationRectangle.TopBottomLeftRight)
+                .RectanglePosition(LocationRectangle.LeftTop)
                 .AddColumn().Width(0).TextAlignment(HorizontalAlignment.Center)
                 .DuplicateBuild(2).HeaderComplete().HorizontalAlignment(HorizontalAlignment.Center)
                 .SetBuildReference("BarTable");
@@ -114,7 +114,7 @@ namespace WelveTia.Print.Tables.Bars
             // DuplicateBuild count differs from the real-bar table.
             table = pdfBuilder.ContinueCanvas().AddTable().InsertionPoint()
             .RelativeToBuildReference("barHeader").Offset(0, -10)
-                .RectanglePosition(LocationRectangle.TopBottomLeftRight).
+                .RectanglePosition(LocationRectangle.LeftTop).
                 AddColumn().Width(0).TextAlignment(HorizontalAlignment.Center)
                 .DuplicateBuild(3).HeaderComplete().HorizontalAlignment(HorizontalAlignment.Center)
                 .DefaultTextSize(FontSize.tiny)

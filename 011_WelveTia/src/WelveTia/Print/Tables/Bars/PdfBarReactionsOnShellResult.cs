@@ -20,6 +20,7 @@ using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Cell;
 using FluentPDF.Table.Column;
+using FluentPDF.Table.Interface;
 using MoreLinq;
 using WelveTia.Items.Reactions;
 using iText.Layout.Element;
@@ -82,7 +83,7 @@ namespace WelveTia.Print.Tables.Bars
 
             pdfBuilder.ContinueCanvas()
                 .AddSection()
-                .SectionType(SectionType.Title)
+                .SectionType(SectionType.SubSection)
                 .InsertionPoint()
                 .RelativeToLast()
                 .Offset(0, -10)
@@ -219,7 +220,7 @@ namespace WelveTia.Print.Tables.Bars
                         tableBuilder.AddCell(
                             pdfBuilder.Add.Images().FontAwesomeRegular().ArrowAltCircleRightRegular().Color(Color.Blue)
                                 .Build()).Action
-                            .AddArrow().ArrowTo(point2D.X * 10, point2D.Y * 10).ArrowLineStartLocation(LocationRectangle.MidLeft)
+                            .AddArrow().ArrowTo(point2D.X * 10, point2D.Y * 10).ArrowLineStartLocation(LocationRectangle.LeftMiddle)
                             .Color(Color.Blue).Build().Build();
                     }
 
@@ -357,8 +358,8 @@ namespace WelveTia.Print.Tables.Bars
         {
             // Positive moments are drawn counterclockwise, and zero or negative moments clockwise.
             return momentValue > 0
-                ? pdfBuilder.Add.Images().ModernUI().TransformRotateCounterclockwise().Size(FontSize.Size3).Build().Build()
-                : pdfBuilder.Add.Images().ModernUI().TransformRotateClockwise().Size(FontSize.Size3)
+                ? pdfBuilder.Add.Images().ModernUI().TransformRotateCounterclockwise().Size(FontSize.Scriptsize).Build().Build()
+                : pdfBuilder.Add.Images().ModernUI().TransformRotateClockwise().Size(FontSize.Scriptsize)
                     .Build().Build();
         }
     }

@@ -258,12 +258,12 @@ namespace WelveTia.Print.Tables.EdgeConnections
         {
             if (setLineLoad.HasCapacity())
             {
-                return InfoType.CapacityInformation;
+                return InfoType.Approved;
             }
 
             if (setLineLoad.NormalLoad.HasCapacity() && !setLineLoad.ShearLoad.IsShearLimitUpperLimit())
             {
-                return InfoType.Shear;
+                return InfoType.Information;
             }
 
             return InfoType.Warning;

@@ -51,10 +51,10 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                     break;
                 // All steel kinds, including reinforcing and prestressing steel, share one steel
                 // repository.
-                case MaterialType.Steel7:
-                case MaterialType.Steel8:
-                case MaterialType.Reinforcing:
-                case MaterialType.PrestressingSteel:
+                case MaterialType.Steel:
+                case MaterialType.SteelRolled:
+                case MaterialType.SteelColdWorked:
+                case MaterialType.SteelWelded:
                     elasticity = unitOfWork.SteelMaterialRepositoryRepository.Get(material.MaterialPropertyGuid)
                         .CharacteristicElasticityModulus;
                     break;
@@ -86,10 +86,10 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                     // stored 2.5 prints as 2500.
                     density = unitOfWork.ConcreteMaterialRepository.Get(material.MaterialPropertyGuid).Density * 1000;
                     break;
-                case MaterialType.Steel7:
-                case MaterialType.Steel8:
-                case MaterialType.Reinforcing:
-                case MaterialType.PrestressingSteel:
+                case MaterialType.Steel:
+                case MaterialType.SteelRolled:
+                case MaterialType.SteelColdWorked:
+                case MaterialType.SteelWelded:
                     density = unitOfWork.SteelMaterialRepositoryRepository.Get(material.MaterialPropertyGuid).Density *
                               1000;
                     break;
@@ -115,10 +115,10 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                     materialName = materialTypesLanguage.Concrete.UppercaseFirst();
                     break;
                 // All steel kinds print the same generic steel name.
-                case MaterialType.Steel7:
-                case MaterialType.Steel8:
-                case MaterialType.Reinforcing:
-                case MaterialType.PrestressingSteel:
+                case MaterialType.Steel:
+                case MaterialType.SteelRolled:
+                case MaterialType.SteelColdWorked:
+                case MaterialType.SteelWelded:
                     materialName = materialTypesLanguage.Steel.UppercaseFirst();
                     break;
                 case MaterialType.Timber:

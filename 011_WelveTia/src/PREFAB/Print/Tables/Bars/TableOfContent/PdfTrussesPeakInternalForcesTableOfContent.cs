@@ -235,8 +235,8 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
             List<IFEMResult> resultsOnElement = this.unitOfWork.BarResultRepository.GetAllResultOnElement(elementGuid).ToList();
             // Both calls use the absolute-maximum force; the two flags pick compression (blue) or
             // tension (red), matching the header order.
-            this.AddLoadCombinationCellValue(resultsOnElement, ForceType.AbsoluteMax, false, true, FluentPDF.Enum.Color.Blue);
-            this.AddLoadCombinationCellValue(resultsOnElement, ForceType.AbsoluteMax, true, false, FluentPDF.Enum.Color.Red);
+            this.AddLoadCombinationCellValue(resultsOnElement, ForceType.ForceX, false, true, FluentPDF.Enum.Color.Blue);
+            this.AddLoadCombinationCellValue(resultsOnElement, ForceType.ForceX, true, false, FluentPDF.Enum.Color.Red);
 
             // The two extra cells are written only when the header and columns were built for
             // plastic optimisation, and this repository check is the same one those methods use.

@@ -28,6 +28,7 @@ using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Table;
 using FluentPDF.Table.Column;
+using FluentPDF.Table.Interface;
 using FluentPDF.Text.FontAwesome;
 
 using iText.Layout.Element;
@@ -92,7 +93,7 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
             pdfBuilder
                .ContinueCanvas()
                .AddSection()
-               .SectionType(FluentPDF.Enum.SectionType.Word)
+               .SectionType(FluentPDF.Enum.SectionType.SubSection)
                .InsertionPoint()
                .RelativeToLast()
                .Offset(0, -10)
@@ -316,13 +317,13 @@ namespace PREFAB.Print.Tables.Loads.PointLoads
                                                .Images()
                                                .FontAwesomeRegular()
                                                .ArrowAltCircleRightRegular()
-                                               .Color(Color.Colored)
+                                               .Color(Color.Red)
                                                .Build())
                                .Action
                                .AddArrow()
                                .ArrowTo((rotatedTransformRelativeToAnchorage.X * 10), (rotatedTransformRelativeToAnchorage.Y * 10))
                                .ArrowLineStartLocation(LocationRectangle.Center)
-                               .Color(Color.Colored)
+                               .Color(Color.Red)
                                .Build()
                                .Build();
                         }

@@ -257,7 +257,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                 if (nodeLocation.Equals(pointLoad.Placement))
                 {
                     var resultant = pointLoad.GetResultantVector();
-                    if (pointLoad.LoadType == LoadType.Live)
+                    if (pointLoad.LoadType == LoadType.Force)
                     {
                         lineResult.Force.X += resultant.X;
                         lineResult.Force.Y += resultant.Y;

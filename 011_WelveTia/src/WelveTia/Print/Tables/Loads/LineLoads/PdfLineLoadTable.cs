@@ -66,13 +66,13 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
             string header;
             switch (Context.ForceType)
             {
-                case ForceType.ShearLoad:
+                case ForceType.ForceX:
                     header = mechanicsLanguage.ShearLoads.UppercaseFirst();
                     break;
-                case ForceType.LineLoad:
+                case ForceType.ForceY:
                     header = mechanicsLanguage.LineLoads.UppercaseFirst();
                     break;
-                case ForceType.LineMoment:
+                case ForceType.MomentZ:
                     header = mechanicsLanguage.LineMoments.UppercaseFirst();
                     break;
                 default:
@@ -247,7 +247,8 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
                                 .FontAwesomeRegular()
                                 .ArrowAltCircleRightRegular()
                                 .Color(Color.Orange)
-                                .Build().Action)
+                                .Build())
+                                .Action
                         .AddArrow()
                             .ArrowTo(center.X * 10, center.Y * 10)
                             .ArrowLineStartLocation(LocationRectangle.Center)

@@ -280,7 +280,7 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
 
         private Point2D SetLocalForceValue(IPointLoad pointLoad)
         {
-            return pointLoad.GetRotatedLoad2D(buildingSelector.Location.Get.Quaternion(), Rotation.CLOCKWISE);
+            return pointLoad.GetRotatedLoad2D(buildingSelector.Location.Get.Quaternion());
         }
 
 

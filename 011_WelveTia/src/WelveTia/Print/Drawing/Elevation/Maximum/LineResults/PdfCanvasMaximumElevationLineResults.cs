@@ -87,9 +87,9 @@ namespace WelveTia.Print.Drawing.Elevation.Maximum.LineResults
 					Point2D elementLocation = coverElementDefinition.Element.GetPlacement2D();
 					var edges = coverElementDefinition.Mark.GetAllEdgesWithEdgeConnection().ToList();
 
-					var resultantForces = maximumResult.GetResults(ForceType.ResultantForce);
-					var lineDistributions = maximumResult.GetResults(ForceType.LineDistribution);
-					var resultantMoment = maximumResult.GetResults(ForceType.ResultantMoment);
+					var resultantForces = maximumResult.GetResults(ForceType.ForceX);
+					var lineDistributions = maximumResult.GetResults(ForceType.ForceY);
+					var resultantMoment = maximumResult.GetResults(ForceType.MomentZ);
 
 					// The winding of the first outer geometry decides which perpendicular points
 					// to the drawing side. Every offset, rotation and start/end swap below follows

@@ -106,7 +106,7 @@ public class PdfCanvasMaximumRebarAnchorageForces
     private void AddForceConnectionPoint(IAnchorage bar)
     {
 
-        var result = results.GetElement(bar.Truss.Element.Guid)?.GetResult(ForceType.RebarForce);
+        var result = results.GetElement(bar.Truss.Element.Guid)?.GetResult(ForceType.ForceX);
 
         if (result == null)
             return;
@@ -129,9 +129,9 @@ public class PdfCanvasMaximumRebarAnchorageForces
 
             var normalForce = result.Value(extremumType);
 
-            if (extremumType is ExtremumType.Min && normalForce.Value < 0)
+            if (extremumType is ExtremumType.Minimum && normalForce.Value > 0)
                 continue;
-            if (extremumType is ExtremumType.Max && normalForce.Value > 0)
+            if (extremumType is ExtremumType.Maximum && normalForce.Value < 0)
                 continue;
 
             bool isCompression = normalForce.Value < 0;
@@ -173,7 +173,7 @@ public class PdfCanvasMaximumRebarAnchorageForces
 
         PointLoad pointLoad = new()
         {
-            LoadType = LoadType.NormalForce,
+            LoadType = LoadType.Force,
             Placement = pointLoadIntersectionPoint.TransformLocalToGlobal(shell.Element.Quaternion,
                 shell.Element.Placement),
             Value = normalForce.Value,

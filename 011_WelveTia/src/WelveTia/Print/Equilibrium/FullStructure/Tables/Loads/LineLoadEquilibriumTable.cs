@@ -79,7 +79,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
             // another load case does not carry totals over.
             Reset();
             pdfBuilder.Add
-                .Section(Enum.SectionType.Output)
+                .Section(Enum.SectionType.SubSection)
                 .Append($"{mechanicsLanguage.LineLoads.UppercaseFirst()}")
                 .ReferenceForThis($"LineLoad{Context.First().LoadCaseGuid}")
                 .AddToDocumentHere();
@@ -122,7 +122,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
                     // Only distributed loads contribute a resultant force; for any other load type
                     // the force columns show zero and add nothing to the force sum, while the
                     // moment is still taken.
-                    var force = lineLoadCopy.LoadType == LoadType.Distributed
+                    var force = lineLoadCopy.LoadType == LoadType.Force
                         ? lineLoadCopy.GetResultantVector().DeepCopy().RoundToDecisive(3)
                         : new Point3D();
                     // The moment is taken about the global origin, so the summed moment row

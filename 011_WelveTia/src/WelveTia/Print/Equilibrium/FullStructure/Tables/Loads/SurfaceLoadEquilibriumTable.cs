@@ -109,7 +109,7 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads
                     // Only loads of type Surface add to the force columns and the force sum; any
                     // other type shows a zero vector, yet its moment below is still listed and
                     // summed.
-                    var resultantVector = load.LoadType == LoadType.Surface
+                    var resultantVector = load.LoadType == LoadType.Force
                         ? load.GetResultantVector().DeepCopy().RoundToDecisive(3)
                         : new Point3D();
                     // The moment is taken about the global origin, so every row shares one
