@@ -63,6 +63,9 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.PrefabSettings.IPrefabSettingsRepository>().To<Implementations.Domain.UnitOfWork.Repositories.PrefabSettingsRepository>().InSingletonScope();
             IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.IElementRepository>().ToMethod(ctx => new WelveTia.Implementations.Domain.UnitOfWork.Repositories.ElementRepository(new System.Collections.Generic.List<global::Domain.Models.Dimension.ElementDefinition.IElement>()));
             IoC.Kernel.Bind<global::Domain.UnitOfWork.IUnitOfWork>().To<WelveTia.Implementations.Domain.UnitOfWork.UnitOfWork>().InSingletonScope();
+            // Save, save as and the locked viewer copy (J3).
+            IoC.Kernel.Bind<IExport>().To<Export>();
+            IoC.Kernel.Bind<IDatabaseDimension>().To<WelveTia.Implementations.Domain.File.IO.Dimension.DatabaseDimension>();
 
             // The analysis model read from a .struxml file and the converters that turn it into the project (J2).
             IoC.Kernel.Bind<global::Domain.File.IO.IDatabaseStruXML>().To<Implementations.Domain.File.IO.StruXML.DatabaseStruXML>().InSingletonScope();
@@ -97,7 +100,23 @@ namespace PREFAB
             // Export of the project as StruXML (J4).
             IoC.Kernel.Bind<global::Domain.Services.Paths.IPathService>().To<Implementations.Domain.Services.Paths.PathService>();
             // StruXMLExport rebinds the export strategy at run time; the plane export is the default.
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLExport>().To<StruXML.StruXMLExport>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.IElementStruXMLExport>().To<StruXML.ExportFormat.PlaneExport.ElementStruXMLExport>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.ITrussExport>().To<StruXML.ExportFormat.PlaneExport.TrussExport>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.ILoadExport>().To<StruXML.ExportFormat.PlaneExport.LoadExport>();
+            IoC.Kernel.Bind<global::Domain.Services.Equilibrium.IElementEquilibriumControl>().To<Services.Equilibrium.PlaneSelectionEquilibriumControl>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.IStoreyExport>().To<StruXML.ExportFormat.PlaneExport.StoreyExport>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.IGridLineExport>().To<StruXML.ExportFormat.PlaneExport.GridLineExport>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.ISupportGuidStruXMLExport>().To<StruXML.ExportFormat.PlaneExport.LineSupportExport>();
             IoC.Kernel.Bind<StruXML.ExportFormat.IAddEdgeConnectionsStruXMLExport>().To<StruXML.ExportFormat.PlaneExport.AddEdgeConnectionsStruXMLExport>();
+            IoC.Kernel.Bind<StruXML.ExportFormat.IFictitiousBarFixCoverMomentExport>().To<StruXML.ExportFormat.PlaneExport.FictitiousBarFixCoverMomentExport>();
+            IoC.Kernel.Bind<StruXML.Supports.ICoverIntersectionLineSupportExport>().To<StruXML.Supports.CoverIntersectionLineSupportExport>();
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLConverter>().To<WelveTia.StruXML.ExportFormat.SingleElement.StruXMLConverter>();
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLResultSelection>().To<WelveTia.Implementations.Domain.Services.StruXML.StruXMLResultSelection>();
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.Builders.IStruXMLReactionConverter>().To<WelveTia.Implementations.Domain.Services.StruXML.Builders.StruXMLReactionConverter>();
+            IoC.Kernel.Bind<global::Domain.Services.StruXML.Builders.IStruXMLShellEdgeConnectionsResult>().To<Implementations.Domain.Services.StruXML.Builders.StruXMLShellEdgeConnectionsResult>();
+            IoC.Kernel.Bind<ISlabGeometryConverterService>().To<SlabGeometryConverterService>();
+            IoC.Kernel.Bind<ISurfaceLoadAdjustmentService>().To<SurfaceLoadAdjustmentService>();
             IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLBuilder>().To<StruXML.StruXMLBuilder>();
             IoC.Kernel.Bind<global::Domain.Services.Element.IElementJoinedMarkService>().To<WelveTia.Services.Element.ElementJoinedMarkService>();
             IoC.Kernel.Bind<global::Domain.Services.Building.IBuildingService>().To<global::Domain.Services.Building.BuildingServiceService>();
@@ -117,6 +136,18 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationService>().To<WelveTia.Implementations.Domain.Services.LoadCombinations.LoadCombinationService>();
             IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionManager>();
 
+            // The loads, their combinations, the equilibrium check and the design of bars and anchorages.
+            IoC.Kernel.Bind<global::Domain.Services.Loads.IAssignLoads>().To<WelveTia.Services.Loads.Assign.AssignLoads>();
+            IoC.Kernel.Bind<global::Domain.Services.Loads.IJoinLoads>().To<WelveTia.Services.Loads.Join.JoinLoads>();
+            IoC.Kernel.Bind<global::Domain.Services.Loads.ILoadsInLoadCombinations>().To<WelveTia.Services.Loads.LoadCombination.LoadsInLoadCombinations>();
+            IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationManager>().To<WelveTia.Services.LoadCombinations.LoadCombinationManager>();
+            // Each check starts its own run with CheckShells, on the equilibrium control of the export strategy bound now.
+            IoC.Kernel.Bind<global::Domain.Services.Equilibrium.IEquilibrium>().To<Services.Equilibrium.Equilibrium>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.IBarSectionService>().To<WelveTia.Services.Bars.BarSectionService>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.Anchorage.IAnchorage>().To<WelveTia.Services.Bars.Anchorage.Anchorage>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.Anchorage.IAnchorageDesignValues>().To<WelveTia.Services.Bars.Anchorage.AnchorageDesignValues>();
+            IoC.Kernel.Bind<PlasticOptimization.Services.Builder.IPlasticElementsBuilder>().To<PlasticOptimization.Services.Builder.PlasticElementsBuilder>();
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();
@@ -133,6 +164,9 @@ namespace PREFAB
             // as it loads them. The dialogs (IUIManager) are WPF views: App binds them.
             IoC.Kernel.Bind<ApplicationViewModel>().ToSelf().InSingletonScope();
             IoC.Kernel.Bind<SettingsViewModel>().ToSelf().InSingletonScope();
+            IoC.Kernel.Bind<IGoToPage>().To<WelveTia.Implementations.Common.Services.GoToPage>();
+            IoC.Kernel.Bind<IBeforePageChange>().To<WelveTia.Implementations.Common.Services.BeforePageChange>();
+            IoC.Kernel.Bind<IBeforeClose>().To<WelveTia.Implementations.Common.Services.BeforeClose>();
 
             // Licence: the licence system itself is bound by BindLicenseSystem.
             IoC.Kernel.Bind<ILicenseSystemAccessor>().To<LicenseSystemAccessor>().InSingletonScope();
@@ -149,6 +183,12 @@ namespace PREFAB
 
             // The 3D view.
             IoC.Kernel.Bind<IProjectManagerCommandHandler>().To<ProjectManagerCommandHandler>().InSingletonScope();
+            // Selections made through the selector are read by the report sections and the 3D view.
+            IoC.Kernel.Bind<global::Domain.Services.Selector.IBuildingSelector>().To<WelveTia.Services.Shell.BuildingSelector>().InSingletonScope();
+            IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionCapacityUtilizationManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionCapacityUtilizationManager>();
+            IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IForceEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.ForceEdgeConnectionManager>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.Anchorage.IAnchorageCapacityUtilizationManager>().To<WelveTia.Services.Bars.Anchorage.AnchorageCapacityUtilizationManager>();
+            IoC.Kernel.Bind<global::Domain.Services.GridLine.IGridLineService>().To<Services.GridLine.GridLineService>();
 
             // The new-features slide shows, shown at the start from the newest the user has not seen.
             IoC.Kernel.Bind<NewFeatures.INewFeatures>().To<NewFeatures.NewFeatures2204>();
@@ -165,6 +205,18 @@ namespace PREFAB
 
             new CommonLanguage().SetupLanguageIoC();
             new DomainLanguage().SetupLanguageIoC();
+        }
+
+        /// <summary>
+        /// The bindings whose classes hold WPF types: App calls this after Bind; the tests, which
+        /// run without WPF, resolve what these classes ask for through Bind alone.
+        /// </summary>
+        public static void BindViews()
+        {
+            // The pages are built once and kept until a refresh clears them.
+            IoC.Kernel.Bind<IApplicationPageHelpers>().To<WelveTia.ValueConverters.ApplicationPageHelpers>().InSingletonScope();
+            // The page's view model is the one the report's images are taken from.
+            IoC.Kernel.Bind<PribeDex.Eyeshot.ViewModels.IEyeshotViewModel>().To<PribeDex.Eyeshot.ViewModels.EyeshotViewModel>().InSingletonScope();
         }
 
         /// <summary>

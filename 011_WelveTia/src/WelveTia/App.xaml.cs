@@ -23,6 +23,7 @@ namespace WelveTia
             ShutdownMode = ShutdownMode.OnExplicitShutdown;
 
             CompositionRoot.Bind();
+            CompositionRoot.BindViews();
             IoC.Kernel.Bind<IUIManager>().To<UIManager>().InSingletonScope();
             var defaultFileLocations = IoC.Get<IDefaultFileLocations>();
             Directory.CreateDirectory(defaultFileLocations.OtherSettingsPathDirectoryPath);

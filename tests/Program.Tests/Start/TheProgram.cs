@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Common.FileManagement;
+using Common.Implementations;
 using Common.InversionOfControl.Base;
 using PREFAB;
 
@@ -15,6 +16,8 @@ namespace Program.Tests.Start
         private static readonly Lazy<string> Folder = new(() =>
         {
             CompositionRoot.Bind();
+            // App's BindViews binds the pages, WPF controls that don't load here: navigation runs without them.
+            IoC.Kernel.Bind<IApplicationPageHelpers>().ToMethod(ctx => null);
             var folder = Path.Combine(Path.GetTempPath(), "prefab-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var locations = IoC.Get<IDefaultFileLocations>();

@@ -28,6 +28,7 @@ namespace PREFAB.StruXML
             IoC.Kernel.Rebind<IGridLineExport>().To<PREFAB.StruXML.ExportFormat.PlaneExport.GridLineExport>();
             IoC.Kernel.Rebind<ISupportGuidStruXMLExport>().To<PREFAB.StruXML.ExportFormat.SingleElement.LineSupportExport>();
             IoC.Kernel.Rebind<IAddEdgeConnectionsStruXMLExport>().To<PREFAB.StruXML.ExportFormat.SingleElement.AddEdgeConnectionsStruXMLExport>();
+            IoC.Kernel.Rebind<IFictitiousBarFixCoverMomentExport>().To<PREFAB.StruXML.ExportFormat.SingleElement.FictitiousBarFixCoverMomentExport>();
         }
 
         /// <summary>
@@ -43,6 +44,7 @@ namespace PREFAB.StruXML
             IoC.Kernel.Rebind<IGridLineExport>().To<PREFAB.StruXML.ExportFormat.PlaneExport.GridLineExport>();
             IoC.Kernel.Rebind<ISupportGuidStruXMLExport>().To<PREFAB.StruXML.ExportFormat.PlaneExport.LineSupportExport>();
             IoC.Kernel.Rebind<IAddEdgeConnectionsStruXMLExport>().To<PREFAB.StruXML.ExportFormat.PlaneExport.AddEdgeConnectionsStruXMLExport>();
+            IoC.Kernel.Rebind<IFictitiousBarFixCoverMomentExport>().To<PREFAB.StruXML.ExportFormat.PlaneExport.FictitiousBarFixCoverMomentExport>();
         }
 
         /// <summary>
@@ -59,6 +61,7 @@ namespace PREFAB.StruXML
             IoC.Kernel.Rebind<IGridLineExport>().To<PREFAB.StruXML.ExportFormat.Custom.GridLineExport>();
             IoC.Kernel.Rebind<ISupportGuidStruXMLExport>().To<PREFAB.StruXML.ExportFormat.Custom.LineSupportExport>();
             IoC.Kernel.Rebind<IAddEdgeConnectionsStruXMLExport>().To<PREFAB.StruXML.ExportFormat.Custom.AddEdgeConnectionsStruXMLExport>();
+            IoC.Kernel.Rebind<IFictitiousBarFixCoverMomentExport>().To<PREFAB.StruXML.ExportFormat.PlaneExport.FictitiousBarFixCoverMomentExport>();
         }
     }
 
