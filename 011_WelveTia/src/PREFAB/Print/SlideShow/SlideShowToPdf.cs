@@ -343,8 +343,9 @@ public class SlideShowToPdf
                     
                     IBlockElement blockElement;
                     // The image path is appended directly to the executable's parent directory, so
-                    // it must begin with a separator. Images are always read as JPEG.
-                    using (var myFileStream = System.IO.File.OpenRead(path + slideImage.Path))
+                    // it must begin with a separator (a backslash, read as '/' on every system, or '/').
+                    // Images are always read as JPEG.
+                    using (var myFileStream = System.IO.File.OpenRead(path + slideImage.Path.Replace('\\', '/')))
                     {
                         blockElement = pdfBuilder.Add.Images()
                             .ImageFromStream()
