@@ -136,6 +136,18 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationService>().To<WelveTia.Implementations.Domain.Services.LoadCombinations.LoadCombinationService>();
             IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionManager>();
 
+            // The PDF report (J6).
+            IoC.Kernel.Bind<global::Domain.Print.IPrinter>().To<WelveTia.Print.Printer>();
+            IoC.Kernel.Bind<WelveTia.Print.Dialog.IPrintTimeEstimation>().To<WelveTia.Print.Dialog.PrintTimeEstimation>();
+            IoC.Kernel.Bind<global::Domain.Services.Print.Shells.IPrintShells>().To<WelveTia.Print.Drawing.Shell.PrintShells>();
+            IoC.Kernel.Bind<global::Domain.Services.Print.ProjectViewOn2DPlane.IProjectViewOn2DPlane>().To<Print.Drawing.ProjectViewOn2DPlane.ProjectViewOn2DPlane>();
+            // The page kinds follow the project's print format until the print page's format switch rebinds them.
+            System.Func<bool> fullSize = () => IoC.Get<global::Domain.UnitOfWork.IUnitOfWork>().PrintSettingsRepository.GetPrintFormat() == global::Domain.DataTransferObject.Enums.PrintFormat.FullSizeFormat;
+            IoC.Kernel.Bind<WelveTia.Print.Summary.IPdfSummary>().ToMethod(ctx => fullSize() ? ctx.Kernel.Get<WelveTia.Print.Summary.PdfSummaryPageScale>() : ctx.Kernel.Get<WelveTia.Print.Summary.PdfSummaryPageA4>());
+            IoC.Kernel.Bind<WelveTia.Print.StoreyFloorPlan.IPdfFloorPlans>().ToMethod(ctx => fullSize() ? ctx.Kernel.Get<WelveTia.Print.StoreyFloorPlan.PdfFloorPlanPageScale>() : ctx.Kernel.Get<WelveTia.Print.StoreyFloorPlan.PdfFloorPlanPageA4>());
+            IoC.Kernel.Bind<WelveTia.Print.LoadInformation.IPdfStoreyPlaneLoads>().ToMethod(ctx => fullSize() ? ctx.Kernel.Get<WelveTia.Print.LoadInformation.PdfStoreyPlaneLoadsPageScale>() : ctx.Kernel.Get<WelveTia.Print.LoadInformation.PdfStoreyPlaneLoadsPageA4>());
+            IoC.Kernel.Bind<WelveTia.Print.StoreyReactionInformation.IPdfElevationReactions>().ToMethod(ctx => fullSize() ? ctx.Kernel.Get<WelveTia.Print.StoreyReactionInformation.PdfElevationReactionPageScale>() : ctx.Kernel.Get<WelveTia.Print.StoreyReactionInformation.PdfElevationReactionPageA4>());
+
             // The loads, their combinations, the equilibrium check and the design of bars and anchorages.
             IoC.Kernel.Bind<global::Domain.Services.Loads.IAssignLoads>().To<WelveTia.Services.Loads.Assign.AssignLoads>();
             IoC.Kernel.Bind<global::Domain.Services.Loads.IJoinLoads>().To<WelveTia.Services.Loads.Join.JoinLoads>();
