@@ -117,6 +117,11 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationService>().To<WelveTia.Implementations.Domain.Services.LoadCombinations.LoadCombinationService>();
             IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionManager>();
 
+            // The default project page: one national annex for each the program knows.
+            // The language texts name none of them, so each shows its own name.
+            foreach (var annex in System.Enum.GetValues<global::Common.Enum.NationalAnnexEnum>())
+                IoC.Kernel.Bind<INationalAnnex>().ToConstant(new NationalAnnexOption { NationalAnnex = annex, Name = annex.ToString() });
+
             // Settings of the user and of the program.
             IoC.Kernel.Bind<IDatabaseSettings>().To<DatabaseSettings>().InSingletonScope();
             IoC.Kernel.Bind<IDatabaseRecentFiles>().To<DatabaseRecentFiles>().InSingletonScope();

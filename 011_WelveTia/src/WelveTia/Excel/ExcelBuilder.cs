@@ -258,9 +258,9 @@ namespace WelveTia.Excel
                 return;
             }
 
-            // Process.Start on a file path hands the file to the shell, which opens it with its
-            // default program.
-            Process.Start(filePath);
+            // .NET starts a document (not a program) only through the shell, which opens it with
+            // its default program.
+            Process.Start(new ProcessStartInfo(filePath) { UseShellExecute = true });
         }
     }
 }

@@ -129,7 +129,7 @@ public class SlideShowToPdf
             pdfBuilder.Close();
 
             File.Copy(tempPath, filePath, true);
-            Process.Start(filePath);
+            Process.Start(new ProcessStartInfo(filePath) { UseShellExecute = true });
             
             IoC.Get<IDataServiceSettings>().UpdateOpenPdf(openPdf);
             File.Delete(tempPath);
