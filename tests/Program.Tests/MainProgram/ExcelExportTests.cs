@@ -29,10 +29,9 @@ namespace Program.Tests.MainProgram
         private static EdgeDto Line(double x1, double y1, double x2, double y2) =>
             new EdgeDto { EdgeType = EdgeType.Line, Points = new List<Point2D> { new Point2D(x1, y1), new Point2D(x2, y2) } };
 
-        [Fact]
-        public void ShellGeometryIsWrittenAndReadBack()
+        /// <summary>The converter tests' project with its element as a 4 x 3 wall shell.</summary>
+        internal static DimensionContextDto ProjectWithAShell()
         {
-            var folder = Start.TheProgram.Start();
             var project = (DimensionContextDto)typeof(DataTransferObjectConverterTests)
                 .GetMethod("Project", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, null);
             var element = project.Elements.Single();
@@ -46,6 +45,15 @@ namespace Program.Tests.MainProgram
                     Holes = new List<ContourDto>()
                 }
             });
+            return project;
+        }
+
+        [Fact]
+        public void ShellGeometryIsWrittenAndReadBack()
+        {
+            var folder = Start.TheProgram.Start();
+            var project = ProjectWithAShell();
+            var element = project.Elements.Single();
             IoC.Get<IUnitOfWork>().ImportData(IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(project, false));
             var path = Path.Combine(folder, "geometry.xlsx");
             IoC.Get<IDataServiceSettings>().UpdateOpenExcel(false);

@@ -15,10 +15,10 @@ namespace WelveTia.Implementations.Converter.StruXML.Loads
     /// </summary>
     public class LoadAdjustmentErrorReporter : ILoadAdjustmentErrorReporter
     {
-        private readonly KeyWordsLanguage keyWordsLanguage;
-        private readonly EyeshotPageLanguage eyeshotPageLanguage;
-        private readonly ExportPageLanguage exportPageLanguage;
-        private readonly MessageBoxDialogViewModel errorDialogViewModel;
+        private readonly KeyWordsLanguage keyWordsLanguage = new();
+        private readonly EyeshotPageLanguage eyeshotPageLanguage = new();
+        private readonly ExportPageLanguage exportPageLanguage = new();
+        private readonly MessageBoxDialogViewModel errorDialogViewModel = new();
 
         public bool ShowImmediately { get; set; }
 

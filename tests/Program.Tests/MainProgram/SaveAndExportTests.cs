@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using ClosedXML.Excel;
+using Common.DataModels;
+using Common.FileManagement;
+using Common.Geometry;
+using Common.InversionOfControl.Base;
+using Common.Services;
+using Common.Services.ProjectInformation;
+using Common.Services.Settings;
+using DataStructureDimension.Enums;
+using Domain.Converter;
+using Domain.DataTransferObject.Enums;
+using Domain.DataTransferObject.LoadCombination;
+using Domain.DataTransferObject.LoadCombination.LoadCase;
+using Domain.File.IO;
+using Domain.UnitOfWork;
+using PribeDex.Interop.StruXml.Data;
+using Program.Tests.Start;
+using WelveTia.ViewModels.Pages;
+using Xunit;
+
+namespace Program.Tests.MainProgram
+{
+    /// <summary>
+    /// J3, J4 and J5 from the file menu and the Export page: the project is saved to a file that
+    /// opens again, and the page's StruXML and Excel exports write the project's shells, loads and
+    /// results.
+    /// </summary>
+    [Collection("IoC")]
+    public class SaveAndExportTests
+    {
+        private static void OpenProject()
+        {
+            var project = ExcelExportTests.ProjectWithAShell();
+            project.SlabMarks.Single().PhysicalAlignment = new[] { new Point2D(0, 0) };
+            var uls = Guid.NewGuid();
+            project.LoadCombinations.Add(new LoadCombinationDto
+            {
+                Guid = uls, Name = "ULS", Active = true, Print = true, IsPlasticSolutionFound = true, LoadCombinationType = LoadCombinationType.Ultimate
+            });
+            project.LoadCombinationLoadCases.Add(new LoadCombinationLoadCaseDto
+            {
+                Guid = Guid.NewGuid(), LoadCombination = uls, LoadCase = project.LoadCases[0].Guid, Coefficient = 1.35
+            });
+            IoC.Get<IUnitOfWork>().ImportData(IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(project, false));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task SaveWritesTheProjectToAFileThatOpensAgain()
+        {
+            var folder = TheProgram.Start();
+            GrantedLicense.Bind();
+            TestDialogs.Bind(null);
+            OpenProject();
+            var path = Path.Combine(folder, "tower.pfp");
+            File.WriteAllText(path, "");
+            IoC.Get<IDefaultFileLocations>().FilePath = path;
+            IoC.Get<IDefaultProjectInformationRepository>().UpdateFileType(FileTypes.PREFAB);
+
+            Assert.True(await IoC.Get<ISaveFileService>().SaveFile());
+
+            var database = IoC.Get<IDatabaseDimension>();
+            database.Initialize(path);
+            Assert.Equal("W1", database.GetElements().Single().Name);
+            Assert.Equal("Level 1", database.GetStoreys().Single().Name);
+            Assert.Equal("ULS", database.GetLoadCombinations().Single().Name);
+        }
+
+        /// <summary>The Export page of the opened project, its save dialog answering path, every combination ticked.</summary>
+        private static ExportViewModel ExportPage(string path)
+        {
+            GrantedLicense.Bind();
+            TestDialogs.Bind(path);
+            OpenProject();
+            var page = IoC.Get<ExportViewModel>();
+            // The page starts with no load combination chosen; the user ticks them all.
+            page.LoadCombinationTypeViewModel.IsAllLoadCombinationsSelected = true;
+            page.LoadCombinationTypeViewModel.IsAllLoadCombinationsSelectedCommand.Execute(null);
+            return page;
+        }
+
+        [Fact]
+        public void TheExportPageWritesTheShellsAndTheirLoadsAsStruXML()
+        {
+            var path = Path.Combine(TheProgram.Start(), "plates.struxml");
+            var page = ExportPage(path);
+            page.SelectedExportStruXML = ExportStruXMLEnum.OtherShellsEdgeConnectionsResultPlane;
+
+            page.ExportStruXMLCommand.Execute(null);
+
+            var entities = Database.Load(path).Entities;
+            Assert.Equal("W1", entities.Slab.Single().Name);
+            Assert.Equal(12, entities.Loads.Point_load.Single().Load.Val);
+            Assert.Contains(entities.Loads.Load_case, x => x.Name == "Dead load");
+        }
+
+        [Fact]
+        public void TheExportPageWritesTheResultsWorkbookWithItsSheets()
+        {
+            var path = Path.Combine(TheProgram.Start(), "results.xlsx");
+            var page = ExportPage(path);
+            IoC.Get<IDataServiceSettings>().UpdateOpenExcel(false);
+
+            page.ExportExcelCommand.Execute(null);
+
+            using var workbook = new XLWorkbook(path);
+            // The element's results, their maxima and its point load; sheets with no rows are left out.
+            Assert.Equal(new[] { "Shell elements", "Max", "Point loads" }, workbook.Worksheets.Select(x => x.Name));
+            Assert.Contains("12", workbook.Worksheet("Point loads").CellsUsed().Select(cell => cell.GetString()));
+        }
+    }
+}
