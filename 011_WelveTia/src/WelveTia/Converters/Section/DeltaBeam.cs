@@ -20,5 +20,11 @@ namespace WelveTia.Converters.Section
     {
       return new Guid($"DE17AB00-0000-0000-0000-{(int)this.type:D12}");
     }
+
+    /// <summary>
+    /// No table of delta beam masses is held, so 0: the self weight is then taken from the
+    /// section's area times the density.
+    /// </summary>
+    public double UnitMass => 0;
   }
 }

@@ -77,7 +77,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
         {
             // With an empty unit of work nothing runs, and the calculated flag is left unchanged.
             if (unitOfWork.Size == 0) { return; }
-            if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.PLASTIC_NON_UNIFORM)
+            if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() == MethodEnum.BasedOnFEMDesign)
             {
                 RefreshDimensionResults();
             }
@@ -117,17 +117,17 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
         {
             dialogImportPrefabResults.ConvertingFEMResults();
 
-            var distributionType = DistributionType.ELASTIC;
+            var distributionType = DistributionType.Elastic;
             switch (unitOfWork.OtherProjectInformationRepository.GetSolutionEnum())
             {
-                case SolutionEnum.FEMDESIGN_FORCE_TO_EDGECONNECTION:
-                    distributionType = DistributionType.ELASTIC;
+                case SolutionEnum.ElasticCompressionZones:
+                    distributionType = DistributionType.Elastic;
                     break;
-                case SolutionEnum.PLASTIC_NON_UNIFORM:
-                    distributionType = DistributionType.PLASTIC;
+                case SolutionEnum.PlasticCompressionZones:
+                    distributionType = DistributionType.Plastic;
                     break;
-                case SolutionEnum.FEMDESIGN_RESULT_POINTLOAD:
-                    distributionType = DistributionType.FEMDESIGN;
+                case SolutionEnum.DirectConstantByElement:
+                    distributionType = DistributionType.ConstantByElement;
                     break;
                 // An unknown solution type throws on the worker thread before anything is
                 // converted.
@@ -159,11 +159,11 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                     var type = shell.Mark.Type;
                     // Only these element types are converted; results on other marks are skipped
                     // without a message.
-                    if (type != ElementType.SHELL && type != ElementType.INSULATION && type != ElementType.SANDWICH && type != ElementType.CONCRETE && type != ElementType.SLAB) { continue; }
+                    if (type != ElementType.Wall && type != ElementType.Plate) { continue; }
 
-                    // FEMDESIGN stores the FEM result unchanged, and so does the branch below for
+                    // ConstantByElement stores the FEM result unchanged, and so does the branch below for
                     // results without line results.
-                    if (distributionType == DistributionType.FEMDESIGN)
+                    if (distributionType == DistributionType.ConstantByElement)
                     {
                         unitOfWork.DimensionResultRepository.Add(femResult.ToDimensionResult());
                     }
@@ -186,9 +186,9 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         var offsets = new List<double>();
                         foreach (var myDiv in dividedFemResults)
                         {
-                            // Shear is always distributed plastically here. The values 0.01 and
+                            // Shear follows the connection's detachment here. The values 0.01 and
                             // 0.1 are the tolerance and xTolerance passed to DivideMethod.
-                            var converted = CovertFEMResultToDimensionResult(distributionType, ShearDistributionType.PLASTIC, 0.01, 0.1,
+                            var converted = CovertFEMResultToDimensionResult(distributionType, ShearDistributionType.Detach, 0.01, 0.1,
                                 myDiv.FEMResult, edgeConnection, uplift);
                             dimensionResults.Add(converted);
                             offsets.Add(myDiv.Offset);
@@ -244,7 +244,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
 
                 if (lineSupport != null)
                 {
-                    if (distributionType == DistributionType.FEMDESIGN)
+                    if (distributionType == DistributionType.ConstantByElement)
                     {
                         unitOfWork.DimensionResultRepository.Add(femResult.ToDimensionResult());
                     }
@@ -258,7 +258,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         var offsets = new List<double>();
                         foreach (var bar in dividedFemResults)
                         {
-                            var converted = CovertFEMResultToDimensionResult(distributionType, ShearDistributionType.PLASTIC, 0.01, 0.1, bar.FEMResult, edgeConnection, uplift);
+                            var converted = CovertFEMResultToDimensionResult(distributionType, ShearDistributionType.Detach, 0.01, 0.1, bar.FEMResult, edgeConnection, uplift);
                             dimensionResults.Add(converted);
                             offsets.Add(bar.Offset);
                         }
@@ -449,19 +449,20 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             // Y must be built before X, because shear is placed using the signs of the Y segments.
             foreach (var pair in lengthDivision.ForceYDivision)
             {
-                dimResult.ForceDistribution.Y.Add(DistributionMethod(distributionType, ForceType.Y, pair, femResult));
+                dimResult.ForceDistribution.Y.Add(DistributionMethod(distributionType, ForceType.ForceY, pair, femResult));
             }
-            // Shear is placed only where the Y distribution is negative in two cases: plastic
-            // shear on a connection with plastic detachment, or no shear rule at all. In every
-            // other case it is spread evenly over the full length.
-            if ((shearDistributionType == ShearDistributionType.PLASTIC && edgeConnection.Detach == DetachEnum.PLASTIC) ||
-                shearDistributionType == ShearDistributionType.NONE)
+            // Shear is placed only where the Y distribution is negative in two cases: shear that
+            // follows detachment on a connection that detaches (it then carries shear by friction
+            // where it is pressed), or shear in the compression zone. In every other case it is
+            // spread evenly over the full length.
+            if ((shearDistributionType == ShearDistributionType.Detach && edgeConnection.Detach != DetachEnum.None) ||
+                shearDistributionType == ShearDistributionType.CompressionZone)
             {
                 var sum = 0d;
                 var sum2 = 0d;
                 foreach (var line in dimResult.ForceDistribution.Y)
                 {
-                    var res = dimResult.GetResultantBetweenPoints(ForceType.Y, line.x1, line.x2);
+                    var res = dimResult.GetResultantBetweenPoints(ForceType.ForceY, line.x1, line.x2);
                     if (res < 0)
                     {
                         sum += line.x2 - line.x1;
@@ -476,7 +477,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                 {
                     foreach (var line in dimResult.ForceDistribution.Y)
                     {
-                        var res = dimResult.GetResultantBetweenPoints(ForceType.Y, line.x1, line.x2);
+                        var res = dimResult.GetResultantBetweenPoints(ForceType.ForceY, line.x1, line.x2);
                         if (res < 0)
                         {
                             var pair = new Pair(line.x1, line.x2);
@@ -487,24 +488,24 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                             // Length = 3 and a segment length of 0.5, the value is 1/3 · 2 · 3 /
                             // 0.5 = 4.
                             var div = res / sum2;
-                            dimResult.ForceDistribution.X.Add(DistributionMethodShear(pair, (div * femResult.Resultant(ForceType.X, 0, femResult.Length) * femResult.Length / length)));
+                            dimResult.ForceDistribution.X.Add(DistributionMethodShear(pair, (div * femResult.Resultant(ForceType.ForceX, 0, femResult.Length) * femResult.Length / length)));
                         }
                     }
                 }
-                else if (Math.Abs(femResult.Resultant(ForceType.X, 0, femResult.Length)) > 0)
+                else if (Math.Abs(femResult.Resultant(ForceType.ForceX, 0, femResult.Length)) > 0)
                 {
                     var pair = new Pair(0, femResult.Length);
-                    dimResult.ForceDistribution.X.Add(DistributionMethodShear(pair, femResult.Resultant(ForceType.X, 0, femResult.Length)));
+                    dimResult.ForceDistribution.X.Add(DistributionMethodShear(pair, femResult.Resultant(ForceType.ForceX, 0, femResult.Length)));
                 }
             }
             else
             {
                 var pair = new Pair(0, femResult.Length);
-                dimResult.ForceDistribution.X.Add(DistributionMethodShear(pair, femResult.Resultant(ForceType.X, 0, femResult.Length)));
+                dimResult.ForceDistribution.X.Add(DistributionMethodShear(pair, femResult.Resultant(ForceType.ForceX, 0, femResult.Length)));
             }
             foreach (var pair in lengthDivision.ForceZDivision)
             {
-                dimResult.ForceDistribution.Z.Add(DistributionMethod(distributionType, ForceType.Z, pair, femResult));
+                dimResult.ForceDistribution.Z.Add(DistributionMethod(distributionType, ForceType.ForceZ, pair, femResult));
             }
             foreach (var pair in lengthDivision.MomentXDivision)
             {
@@ -546,13 +547,13 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             var lineDist = new LineDistribution();
             switch (distributionType)
             {
-                case DistributionType.HORIZONTAL:
+                case DistributionType.Trapeze:
                     lineDist.x1 = pair.First;
                     lineDist.x2 = pair.Second;
                     lineDist.y1 = femResult.TrapezeLeft(forceType, pair.First, pair.Second, pair.AddForceLeft, pair.AddForceRight, pair.AddMomentLeft, pair.AddMomentRight);
                     lineDist.y2 = femResult.TrapezeRight(forceType, pair.First, pair.Second, pair.AddForceLeft, pair.AddForceRight, pair.AddMomentLeft, pair.AddMomentRight);
                     break;
-                case DistributionType.PLASTIC:
+                case DistributionType.Plastic:
                     // When EccentricityNotOK holds, the segment falls back to the trapeze over its
                     // full length.
                     if (LineResultFunction.EccentricityNotOK(femResult.Eccentricity(forceType, pair.First, pair.Second, pair.AddForceLeft, pair.AddForceRight, pair.AddMomentLeft, pair.AddMomentRight), pair.Second - pair.First))
@@ -585,7 +586,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         }
                     }
                     break;
-                case DistributionType.ELASTIC:
+                case DistributionType.Elastic:
                     // When PosNeg holds for the segment, the trapeze is used as is.
                     if (femResult.PosNeg(forceType, pair.First, pair.Second))
                     {
@@ -631,9 +632,9 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
 
         private bool CheckDimensionResult(IDimensionResult dimResult, IFEMResult femResult)
         {
-            if (!CheckDimensionResultByForceType(ForceType.X, dimResult, femResult)) { return false; }
-            if (!CheckDimensionResultByForceType(ForceType.Y, dimResult, femResult)) { return false; }
-            if (!CheckDimensionResultByForceType(ForceType.Z, dimResult, femResult)) { return false; }
+            if (!CheckDimensionResultByForceType(ForceType.ForceX, dimResult, femResult)) { return false; }
+            if (!CheckDimensionResultByForceType(ForceType.ForceY, dimResult, femResult)) { return false; }
+            if (!CheckDimensionResultByForceType(ForceType.ForceZ, dimResult, femResult)) { return false; }
             if (!CheckDimensionResultByForceType(ForceType.MomentX, dimResult, femResult)) { return false; }
             if (!CheckDimensionResultByForceType(ForceType.MomentY, dimResult, femResult)) { return false; }
             if (!CheckDimensionResultByForceType(ForceType.MomentZ, dimResult, femResult)) { return false; }
@@ -686,7 +687,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                 return false;
             }
 
-            if (forceType != ForceType.X)
+            if (forceType != ForceType.ForceX)
             {
                 diff = (dimResult.GetResultantMoment(forceType) / dimResult.Length) - femResult.ResultantMoment(forceType, 0, femResult.Length);
                 if (diff > 0.05 && Math.Abs(diff / femResult.ResultantMoment(forceType, 0, femResult.Length)) > 0.005)
@@ -704,9 +705,9 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
         private static double CheckDifferenceDimensionResult(IDimensionResult dimResult, IFEMResult femResult)
         {
             var max = 0d;
-            max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.X) - femResult.Resultant(ForceType.X)));
-            max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.Y) - femResult.Resultant(ForceType.Y)));
-            max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.Z) - femResult.Resultant(ForceType.Z)));
+            max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.ForceX) - femResult.Resultant(ForceType.ForceX)));
+            max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.ForceY) - femResult.Resultant(ForceType.ForceY)));
+            max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.ForceZ) - femResult.Resultant(ForceType.ForceZ)));
             max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.MomentX) - femResult.Resultant(ForceType.MomentX)));
             max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.MomentY) - femResult.Resultant(ForceType.MomentY)));
             max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.MomentZ) - femResult.Resultant(ForceType.MomentZ)));
@@ -715,9 +716,9 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             // the other types are compared too, so the returned figure can only grow from here.
             if (max > 1)
             {
-                max = Math.Max(max, Math.Abs(Math.Abs(dimResult.GetResultant(ForceType.X)) - Math.Abs(femResult.Resultant(ForceType.X))));
-                max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.Y) / dimResult.Length - femResult.Resultant(ForceType.Y, 0, femResult.Length)));
-                max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.Z) / dimResult.Length - femResult.Resultant(ForceType.Z, 0, femResult.Length)));
+                max = Math.Max(max, Math.Abs(Math.Abs(dimResult.GetResultant(ForceType.ForceX)) - Math.Abs(femResult.Resultant(ForceType.ForceX))));
+                max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.ForceY) / dimResult.Length - femResult.Resultant(ForceType.ForceY, 0, femResult.Length)));
+                max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.ForceZ) / dimResult.Length - femResult.Resultant(ForceType.ForceZ, 0, femResult.Length)));
                 max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.MomentX) / dimResult.Length - femResult.Resultant(ForceType.MomentX, 0, femResult.Length)));
                 max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.MomentY) / dimResult.Length - femResult.Resultant(ForceType.MomentY, 0, femResult.Length)));
                 max = Math.Max(max, Math.Abs(dimResult.GetResultant(ForceType.MomentZ) / dimResult.Length - femResult.Resultant(ForceType.MomentZ, 0, femResult.Length)));
@@ -731,8 +732,8 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
         /// </summary>
         private static double CheckDifferenceMomentDimensionResult(IDimensionResult dimResult, IFEMResult femResult)
         {
-            var max2 = Math.Max(0, Math.Abs(dimResult.GetResultantMoment(ForceType.Y) - femResult.ResultantMoment(ForceType.Y)));
-            max2 = Math.Max(max2, Math.Abs(dimResult.GetResultantMoment(ForceType.Z) - femResult.ResultantMoment(ForceType.Z)));
+            var max2 = Math.Max(0, Math.Abs(dimResult.GetResultantMoment(ForceType.ForceY) - femResult.ResultantMoment(ForceType.ForceY)));
+            max2 = Math.Max(max2, Math.Abs(dimResult.GetResultantMoment(ForceType.ForceZ) - femResult.ResultantMoment(ForceType.ForceZ)));
             max2 = Math.Max(max2, Math.Abs(dimResult.GetResultantMoment(ForceType.MomentX) - femResult.ResultantMoment(ForceType.MomentX)));
             max2 = Math.Max(max2, Math.Abs(dimResult.GetResultantMoment(ForceType.MomentY) - femResult.ResultantMoment(ForceType.MomentY)));
             max2 = Math.Max(max2, Math.Abs(dimResult.GetResultantMoment(ForceType.MomentZ) - femResult.ResultantMoment(ForceType.MomentZ)));
@@ -871,7 +872,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         AssignedToElementGuid = barShellResult.ShellGuid,
                         Direction = force.DeepCopy().ConvertToUnitVector(),
                         Value = force.GetLength(),
-                        LoadType = LoadType.FORCE,
+                        LoadType = LoadType.Force,
                         LoadCaseGuid = unitOfWork.LoadCombinationRepository.Get(barShellResult.LoadCombinationGuid).ConvertToUniqueGuidReactionLoadCase()
                     });
                     addPointLoads.Add(new PointLoad()
@@ -880,7 +881,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         AssignedToElementGuid = barShellResult.ShellGuid,
                         Direction = moment.DeepCopy().ConvertToUnitVector(),
                         Value = moment.GetLength(),
-                        LoadType = LoadType.MOMENT,
+                        LoadType = LoadType.Moment,
                         LoadCaseGuid = unitOfWork.LoadCombinationRepository.Get(barShellResult.LoadCombinationGuid).ConvertToUniqueGuidReactionLoadCase()
                     });
                 }
@@ -906,7 +907,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         AssignedToElementGuid = barGuid,
                         Direction = force.DeepCopy().ConvertToUnitVector(),
                         Value = force.GetLength(),
-                        LoadType = LoadType.FORCE,
+                        LoadType = LoadType.Force,
                         LoadCaseGuid = unitOfWork.LoadCombinationRepository.Get(barShellResult.LoadCombinationGuid).ConvertToUniqueGuidReactionLoadCase()
                     });
                     addPointLoads.Add(new PointLoad()
@@ -915,7 +916,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                         AssignedToElementGuid = barGuid,
                         Direction = moment.DeepCopy().ConvertToUnitVector(),
                         Value = moment.GetLength(),
-                        LoadType = LoadType.MOMENT,
+                        LoadType = LoadType.Moment,
                         LoadCaseGuid = unitOfWork.LoadCombinationRepository.Get(barShellResult.LoadCombinationGuid).ConvertToUniqueGuidReactionLoadCase()
                     });
                 }
@@ -1102,13 +1103,13 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             {
                 var array = new List<Guid>() { pointLoad.AssignedToElementGuid };
                 var barShellResult = new BarShellResult() { LoadCombinationGuid = pointLoad.LoadCaseGuid, ShellGuid = pointLoad.AssignedToElementGuid, Guid = Guid.NewGuid(), Point = pointLoad.Placement, BarGuids = array };
-                // Load types other than FORCE and MOMENT leave both Force and Moment unset.
+                // Load types other than Force and Moment leave both Force and Moment unset.
                 switch (pointLoad.LoadType)
                 {
-                    case LoadType.FORCE:
+                    case LoadType.Force:
                         barShellResult.Force = new Force(pointLoad.Direction.X * pointLoad.Value, pointLoad.Direction.Y * pointLoad.Value, pointLoad.Direction.Z * pointLoad.Value);
                         break;
-                    case LoadType.MOMENT:
+                    case LoadType.Moment:
                         barShellResult.Moment = new Force(pointLoad.Direction.X * pointLoad.Value, pointLoad.Direction.Y * pointLoad.Value, pointLoad.Direction.Z * pointLoad.Value);
                         break;
                 }

@@ -25,6 +25,7 @@ using WelveTia.Converters.FEMDesignResults.AnalysisResults.Enums;
 using Common.InversionOfControl.Base;
 using Common.ViewModels.Dialogs.MessageBox;
 using Common.ViewModels.Dialogs.MessageLogBox;
+using Element = WelveTia.Converters.FEMDesignResults.AnalysisResults.Definition.Element;
 
 namespace WelveTia.Converters.FEMDesignResults.FEMResult
 {
