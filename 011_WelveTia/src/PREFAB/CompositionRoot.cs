@@ -97,6 +97,17 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Validation.IStruXMLValidator>().To<WelveTia.Implementations.Validator.StruXMLValidator>();
             IoC.Kernel.Bind<global::Domain.Converter.IConvertStruXML>().To<WelveTia.Implementations.Converter.StruXML.ConvertStruXML>();
 
+            // The analysis results, Calculate and the plastic optimisation (J1, J2, J8, J9).
+            IoC.Kernel.Bind<IImport>().To<Implementations.Common.FileManagement.Import>();
+            IoC.Kernel.Bind<global::Domain.Converter.Results.IFEMResults>().To<WelveTia.Converters.FEMDesignResults.ConvertToFEMResults.FEMResults>();
+            IoC.Kernel.Bind<global::Domain.Converter.Results.IDimensionResults>().To<WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults.DimensionResults>();
+            IoC.Kernel.Bind<global::Domain.Services.Bar.IBarService>().To<WelveTia.Services.Bars.BarService>();
+            IoC.Kernel.Bind<PlasticOptimization.IOptimizationEngine>().To<PlasticOptimization.OptimizationEngine>();
+            // Choosing a plastic solution rebinds these two (OtherProjectInformationRepository.SetSolutionEnum);
+            // storey by storey, the settings' fallback, is bound until then.
+            IoC.Kernel.Bind<PlasticOptimization.OptimizationModes.IOptimizeModel>().To<PlasticOptimization.OptimizationModes.OptimizeByStoreyMode>();
+            IoC.Kernel.Bind<PlasticOptimization.Dialog.IPlasticDialogOptimizationProgress>().To<PlasticOptimization.Dialog.PlasticDialogStoreyMode>();
+
             // Export of the project as StruXML (J4).
             IoC.Kernel.Bind<global::Domain.Services.Paths.IPathService>().To<Implementations.Domain.Services.Paths.PathService>();
             // StruXMLExport rebinds the export strategy at run time; the plane export is the default.
