@@ -161,8 +161,8 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                     // without a message.
                     if (type != ElementType.Wall && type != ElementType.Plate) { continue; }
 
-                    // ConstantByElement stores the FEM result unchanged, and so does the branch below for
-                    // results without line results.
+                    // ConstantByElement stores the FEM result unchanged, and so does the branch below
+                    // for results without line results.
                     if (distributionType == DistributionType.ConstantByElement)
                     {
                         unitOfWork.DimensionResultRepository.Add(femResult.ToDimensionResult());
