@@ -35,6 +35,11 @@ using WelveTia.Converters.FEMDesignResults.FEMResult;
 using WelveTia.ViewModels.Pages;
 using Xunit;
 
+// The container is global, and a test outside the "IoC" collection rebinds it too (the slide-show
+// download binds its own dialogs): the collections run one after another so no binding changes
+// under a running import.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Program.Tests.MainProgram
 {
     /// <summary>
@@ -45,7 +50,7 @@ namespace Program.Tests.MainProgram
     /// test doubles bound by the tests.
     /// </summary>
     [Collection("IoC")]
-    public class ImportTests
+    public class ImportTests : IDisposable
     {
         private const string CalculationId = "FD000123";
 
@@ -73,14 +78,17 @@ namespace Program.Tests.MainProgram
                 }
             }
 
-            /// <summary>Waits until the progress dialog offers OK: the work it shows is done.</summary>
+            /// <summary>
+            /// Waits until the progress dialog offers OK at 100 %: the work it shows is done. (Closed
+            /// before that, it cancels, and its cancel resets the project.)
+            /// </summary>
             public DialogProgressBoxViewModel WaitUntilDone()
             {
                 var deadline = DateTime.Now.AddMinutes(2);
                 while (DateTime.Now < deadline)
                 {
                     var dialog = GetProgressDialogViewModel("ImportFile", 0);
-                    if (dialog != null && string.Equals(dialog.CancelText, "OK", StringComparison.OrdinalIgnoreCase)) return dialog;
+                    if (dialog != null && string.Equals(dialog.CancelText, "OK", StringComparison.OrdinalIgnoreCase) && dialog.ProgressValue >= 100) return dialog;
                     Thread.Sleep(20);
                 }
                 throw new TimeoutException("The progress dialog never finished: " + GetProgressDialogViewModel("ImportFile", 0)?.MessageStringBuilder + string.Join("\n", Messages));
@@ -182,6 +190,13 @@ namespace Program.Tests.MainProgram
             unitOfWork.OtherProjectInformationRepository.SetAutomaticRecalculate(true);
             unitOfWork.PrefabSettingsRepository.SetMethod(MethodEnum.BasedOnFEMDesign);
             unitOfWork.PrefabSettingsRepository.SetSolution(SolutionEnum.PlasticCompressionZones);
+        }
+
+        /// <summary>The navigation and the analysis program's folders go back to the program's own.</summary>
+        public void Dispose()
+        {
+            IoC.Kernel.Rebind<IGoToPage>().To<WelveTia.Implementations.Common.Services.GoToPage>();
+            IoC.Kernel.Rebind<IPathService>().To<PREFAB.Implementations.Domain.Services.Paths.PathService>();
         }
 
         /// <summary>Imports through the program's Import and waits for its worker thread.</summary>
