@@ -35,11 +35,6 @@ using WelveTia.Converters.FEMDesignResults.FEMResult;
 using WelveTia.ViewModels.Pages;
 using Xunit;
 
-// The container is global, and a test outside the "IoC" collection rebinds it too (the slide-show
-// download binds its own dialogs): the collections run one after another so no binding changes
-// under a running import.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Program.Tests.MainProgram
 {
     /// <summary>

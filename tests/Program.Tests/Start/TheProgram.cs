@@ -4,6 +4,11 @@ using Common.FileManagement;
 using Common.Implementations;
 using Common.InversionOfControl.Base;
 using PREFAB;
+using Xunit;
+
+// The container is global and tests of several collections rebind it: the collections run one after
+// another, so no binding changes under a running test.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Program.Tests.Start
 {
