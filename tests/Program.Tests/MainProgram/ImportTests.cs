@@ -33,6 +33,7 @@ using Fluent.StruXML.Loads.LoadCase;
 using PribeDex.Interop.StruXml.Data;
 using WelveTia.Converters.FEMDesignResults.FEMResult;
 using WelveTia.ViewModels.Pages;
+using Program.Tests.Start;
 using Xunit;
 
 namespace Program.Tests.MainProgram
@@ -123,28 +124,6 @@ namespace Program.Tests.MainProgram
             public string SaveFileDialog(SaveFileDialogViewModel viewModel) => throw new NotSupportedException();
             public string SaveFileDialogThreadSafe(SaveFileDialogViewModel viewModel) => throw new NotSupportedException();
             public ISlideShowDialogBuilder NewSlideShowDialog() => throw new NotSupportedException();
-        }
-
-        /// <summary>A licence that holds the given licence types (commercial or not) and checks out nothing more.</summary>
-        private class Licence : ILicenseSystem
-        {
-            private readonly bool commercial;
-            private readonly LicenseType[] held;
-
-            public Licence(bool commercial, params LicenseType[] held)
-            {
-                this.commercial = commercial;
-                this.held = held;
-            }
-
-            public Task<bool> InitAsync() => Task.FromResult(true);
-            public Task<bool> CheckoutLicenseAsync(List<LicenseType> licenseTypes) => Task.FromResult(false);
-            public Task<bool> HasActiveLicenseAsync(LicenseType licenseType) => Task.FromResult(held.Contains(licenseType));
-            public Task<bool> HasActiveLicenseAsync() => Task.FromResult(held.Any());
-            public Task CloseAsync() => Task.CompletedTask;
-            public Task<string> GetApplicationNameExtensionAsync() => Task.FromResult(string.Empty);
-            public Task<bool> IsCommercialAsync() => Task.FromResult(commercial);
-            public Task<bool> CanCalculateAsync() => Task.FromResult(held.Any());
         }
 
         /// <summary>The analysis program's temp folder, which its installation would name.</summary>

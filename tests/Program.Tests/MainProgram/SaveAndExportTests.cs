@@ -51,7 +51,7 @@ namespace Program.Tests.MainProgram
         public async System.Threading.Tasks.Task SaveWritesTheProjectToAFileThatOpensAgain()
         {
             var folder = TheProgram.Start();
-            GrantedLicense.Bind();
+            Licence.BindFull();
             TestDialogs.Bind(null);
             OpenProject();
             var path = Path.Combine(folder, "tower.pfp");
@@ -71,7 +71,7 @@ namespace Program.Tests.MainProgram
         /// <summary>The Export page of the opened project, its save dialog answering path, every combination ticked.</summary>
         private static ExportViewModel ExportPage(string path)
         {
-            GrantedLicense.Bind();
+            Licence.BindFull();
             TestDialogs.Bind(path);
             OpenProject();
             var page = IoC.Get<ExportViewModel>();

@@ -5,7 +5,6 @@ using System.Reflection;
 using Common.Builders.SlideShow.Image;
 using Common.FileManagement;
 using Common.InversionOfControl.Base;
-using Common.Services;
 using Common.Services.Settings;
 using Domain.File.IO;
 using FluentPDF;
@@ -27,13 +26,6 @@ namespace Program.Tests.Report
     public class SlideShowImageTests : IDisposable
     {
         private readonly string folder = Directory.CreateTempSubdirectory("slides").FullName;
-
-        /// <summary>The dialogs are WPF views: this stand-in of the dialog host shows none.</summary>
-        public class NoDialogs : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo method, object[] args) =>
-                method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
-        }
 
         private static void SetLicenceLoaded(bool loaded) =>
             typeof(PdfITextLicense).GetField("isLicenseLoaded", BindingFlags.NonPublic | BindingFlags.Static)!
@@ -74,7 +66,7 @@ namespace Program.Tests.Report
         {
             SetLicenceLoaded(true);
             Start.TheProgram.Start();
-            IoC.Kernel.Rebind<IUIManager>().ToConstant(DispatchProxy.Create<IUIManager, NoDialogs>());
+            Start.TestDialogs.Bind(null);
             IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
             var locations = IoC.Get<IFileLocations>();
             var temp = locations.TempDirectory;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -47,7 +48,7 @@ namespace Program.Tests.Start
         {
             TheProgram.Start();
             // The Export page asks the licence as it is built.
-            GrantedLicense.Bind();
+            Licence.BindFull();
             var viewModels = new[]
             {
                 typeof(global::Common.ViewModels.FileControl.TopMenuControlViewModel), typeof(FileControlViewModel),
@@ -106,22 +107,29 @@ namespace Program.Tests.Start
         }
     }
 
-    /// <summary>
-    /// A licence that is granted, for tests that begin behind the licence check (the program's
-    /// licence systems refuse here).
-    /// </summary>
-    internal class GrantedLicense : ILicenseSystem
+    /// <summary>A licence that holds the given licence types (commercial or not) and checks out nothing more.</summary>
+    internal class Licence : ILicenseSystem
     {
-        public static void Bind() => IoC.Kernel.Rebind<ILicenseSystem>().To<GrantedLicense>();
+        private readonly bool commercial;
+        private readonly LicenseType[] held;
+
+        /// <summary>Binds a commercial full licence, for tests that begin behind the licence check.</summary>
+        public static void BindFull() => IoC.Kernel.Rebind<ILicenseSystem>().ToConstant(new Licence(true, LicenseType.Full));
+
+        public Licence(bool commercial, params LicenseType[] held)
+        {
+            this.commercial = commercial;
+            this.held = held;
+        }
 
         public Task<bool> InitAsync() => Task.FromResult(true);
-        public Task<bool> CheckoutLicenseAsync(System.Collections.Generic.List<LicenseType> licenseTypes) => Task.FromResult(true);
-        public Task<bool> HasActiveLicenseAsync(LicenseType licenseType) => Task.FromResult(licenseType == LicenseType.Full);
-        public Task<bool> HasActiveLicenseAsync() => Task.FromResult(true);
+        public Task<bool> CheckoutLicenseAsync(List<LicenseType> licenseTypes) => Task.FromResult(false);
+        public Task<bool> HasActiveLicenseAsync(LicenseType licenseType) => Task.FromResult(held.Contains(licenseType));
+        public Task<bool> HasActiveLicenseAsync() => Task.FromResult(held.Any());
         public Task CloseAsync() => Task.CompletedTask;
-        public Task<string> GetApplicationNameExtensionAsync() => Task.FromResult("");
-        public Task<bool> IsCommercialAsync() => Task.FromResult(true);
-        public Task<bool> CanCalculateAsync() => Task.FromResult(true);
+        public Task<string> GetApplicationNameExtensionAsync() => Task.FromResult(string.Empty);
+        public Task<bool> IsCommercialAsync() => Task.FromResult(commercial);
+        public Task<bool> CanCalculateAsync() => Task.FromResult(held.Any());
     }
 
     /// <summary>
