@@ -6,8 +6,8 @@ namespace Common.Math
 
     /// <summary>
     /// Collects values with their Guids and gives the extremes: the largest and smallest value, and
-    /// the values largest and smallest in size. With nothing added each extreme is null; of equal
-    /// values the first added is given.
+    /// the values largest and smallest in size. With nothing added each extreme is a zero value
+    /// with an empty Guid (the callers read its value); of equal values the first added is given.
     /// </summary>
     public class MinMaxGuid : IMinMax<GuidValue>
     {
@@ -19,12 +19,12 @@ namespace Common.Math
             return this;
         }
 
-        public GuidValue GetMaximum() => values.OrderByDescending(x => x.Value).FirstOrDefault();
+        public GuidValue GetMaximum() => values.OrderByDescending(x => x.Value).FirstOrDefault(new GuidValue());
 
-        public GuidValue GetMinimum() => values.OrderBy(x => x.Value).FirstOrDefault();
+        public GuidValue GetMinimum() => values.OrderBy(x => x.Value).FirstOrDefault(new GuidValue());
 
-        public GuidValue GetAbsoluteMinimum() => values.OrderBy(x => System.Math.Abs(x.Value)).FirstOrDefault();
+        public GuidValue GetAbsoluteMinimum() => values.OrderBy(x => System.Math.Abs(x.Value)).FirstOrDefault(new GuidValue());
 
-        public GuidValue GetAbsoluteMaximum() => values.OrderByDescending(x => System.Math.Abs(x.Value)).FirstOrDefault();
+        public GuidValue GetAbsoluteMaximum() => values.OrderByDescending(x => System.Math.Abs(x.Value)).FirstOrDefault(new GuidValue());
     }
 }

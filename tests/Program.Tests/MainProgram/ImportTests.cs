@@ -181,7 +181,7 @@ namespace Program.Tests.MainProgram
         }
 
         /// <summary>Imports and waits for the work the import starts, until its dialog offers OK.</summary>
-        private DialogProgressBoxViewModel ImportFile(string path)
+        internal DialogProgressBoxViewModel ImportFile(string path)
         {
             StartImport(path);
             return dialogs.WaitUntilDone();
@@ -205,7 +205,7 @@ namespace Program.Tests.MainProgram
         /// start and an end section, a line load on the slab, a point load on the beam, and two
         /// load combinations; with its result files. Returns the .struxml's path.
         /// </summary>
-        private string WriteCalculation(Action<AnalysisResultFiles> changeResults = null)
+        internal string WriteCalculation(Action<AnalysisResultFiles> changeResults = null)
         {
             var fluent = NewCalculation();
             foreach (var (guid, size) in new[] { (SectionStart, 0.3), (SectionEnd, 0.4) })
@@ -272,7 +272,7 @@ namespace Program.Tests.MainProgram
         /// A calculation for the plastic optimisation, which takes walls only: a wall on a line
         /// support and a second wall resting on it through a hinged edge, loaded along its top.
         /// </summary>
-        private string WriteWalls()
+        internal string WriteWalls()
         {
             var fluent = NewCalculation();
             AddWall(fluent, "W1", Wall, 0, false);

@@ -6,7 +6,9 @@ using Common.InversionOfControl.Base;
 using Common.Services.Settings;
 using Domain.Converter;
 using Domain.File.IO;
+using Domain.Print;
 using Domain.Services.Element;
+using Domain.Services.LoadCombinations;
 using Domain.Services.Loads;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
@@ -14,23 +16,31 @@ using Fluent.StruXML.Loads.LoadCase;
 using FluentPDF;
 using FluentPDF.File;
 using PREFAB;
+using PREFAB.Print.Tables.Bars;
+using PREFAB.Print.Tables.Equilibrium.FullStructure;
 using PribeDex.Interop.StruXml.Data;
+using Program.Tests.MainProgram;
 using Program.Tests.Start;
 using UglyToad.PdfPig;
+using WelveTia.Print;
+using WelveTia.Print.Drawing;
 using WelveTia.Print.Drawing.Object;
+using WelveTia.Print.Drawing.Shell;
 using WelveTia.Print.LoadCombinationInformation;
 using WelveTia.Print.Specification;
 using WelveTia.Print.StoreyFloorPlan;
 using WelveTia.Print.TableOfContent;
 using Xunit;
+using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
+using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 
 namespace Program.Tests.Report
 {
     /// <summary>
-    /// J6: the report's sections, as the program wires them, write a model imported from StruXML
-    /// into the one PDF builder in Printer's order; the PDF is read back. The front page is left
-    /// out: it renders the 3D view (Windows Forms), which does not load here. The iText licence
-    /// check stays in force: the test passes it by setting its own loaded flag.
+    /// J6: the report's sections, as the program wires them, write an imported model into the one
+    /// PDF builder in Printer's order; the PDF is read back. The front page and the elevations' 3D
+    /// views are left out: they render the 3D view (Windows Forms), which does not load here. The
+    /// iText licence check stays in force: the test passes it by setting its own loaded flag.
     /// </summary>
     [Collection("IoC")]
     public class PrinterTests : IDisposable
@@ -75,6 +85,43 @@ namespace Program.Tests.Report
             IoC.Get<IAssignLoads>().PointLoads();
         }
 
+        /// <summary>
+        /// Printer.Print's sections in its order, but the front page, the elevations' chapter
+        /// heading (Printer's own lines) and their 3D views; the result sections only when a load
+        /// combination is calculated. Returns the PDF's bookmarked headings and its text.
+        /// </summary>
+        private static (string[] Headings, string Text) Print(string path)
+        {
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            var settings = unitOfWork.PrintSettingsRepository;
+            var pdfBuilder = IoC.Get<IPdfBuilder>();
+            pdfBuilder.Path(path).Add.Page().NewPage(global::FluentPDF.Enum.PaperSize.A4).IsPortrait();
+            var planes = IoC.Get<IElementService>().GetUniqueVerticalPlanes().ToList();
+            IoC.Get<TableOfContent>().Build(planes);
+            IoC.Get<FileSpecification>().AddToDocument();
+            IoC.Get<PdfLoadCombinationInformation>().Create();
+            IoC.Get<PdfSections>().AddCrossSectionsAsImagesToPdf();
+            IoC.Get<PrintFloorPlans>().AddFloorPlansSetToPrint();
+            if (IoC.Get<ILoadCombinationService>().AnyCalculatedToPrint())
+            {
+                if (settings.GetPrintElevations() || settings.GetPrintMaximumElevations())
+                {
+                    typeof(Printer).GetMethod("AddEdgeConnectionsPage", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(IoC.Get<IPrinter>(), null);
+                    planes.ForEach(IoC.Get<PdfPlanes>().Create);
+                }
+                if (settings.GetPrintSingleShells())
+                    IoC.Get<PrintShellDesignReport>().PrintSelection(IoC.Get<IElementJoinedMarkService>().GetFEMShellElements().Where(x => x.Element.IsElementPrinted));
+                IoC.Get<PdfBarResultCharts>().CreateBarGraphs();
+                if (unitOfWork.OtherProjectInformationRepository.GetMethodEnum() != MethodEnum.BasedOnFEMDesign && settings.GetPrintEquilibriumCheck())
+                    IoC.Get<PdfStructureEquilibrium>().AddEquilibriumCheck();
+            }
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            Assert.True(document.TryGetBookmarks(out var bookmarks));
+            return (bookmarks.GetNodes().Select(x => x.Title.Trim()).ToArray(), string.Concat(document.GetPages().Select(page => page.Text)));
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -88,25 +135,62 @@ namespace Program.Tests.Report
             var settings = IoC.Get<IUnitOfWork>().PrintSettingsRepository;
             settings.SetPrintTableOfContents(true);
             settings.SetPrintFloorPlan(floorPlans);
-            var path = Path.Combine(folder, $"report-{floorPlans}.pdf");
+            var (_, text) = Print(Path.Combine(folder, $"report-{floorPlans}.pdf"));
 
-            var pdfBuilder = IoC.Get<IPdfBuilder>();
-            pdfBuilder.Path(path).Add.Page().NewPage(global::FluentPDF.Enum.PaperSize.A4).IsPortrait();
-            IoC.Get<TableOfContent>().Build(IoC.Get<IElementService>().GetUniqueVerticalPlanes().ToList());
-            IoC.Get<FileSpecification>().AddToDocument();
-            IoC.Get<PdfLoadCombinationInformation>().Create();
-            IoC.Get<PdfSections>().AddCrossSectionsAsImagesToPdf();
-            IoC.Get<PrintFloorPlans>().AddFloorPlansSetToPrint();
-            pdfBuilder.Close();
-
-            using var document = PdfDocument.Open(path);
-            var text = string.Concat(document.GetPages().Select(page => page.Text));
             Assert.Contains("Table of contents", text);
             Assert.Contains("Load combinations", text);
             // Without results no combination is calculated: the load combination table has no row.
             Assert.DoesNotContain("ULS", text);
             Assert.Equal(floorPlans, text.Contains("Structural plans"));
             Assert.Equal(floorPlans, text.Contains("Level 1"));
+        }
+
+        /// <summary>
+        /// A calculation imported with its results through the program's Import (as ImportTests
+        /// imports it): the result pages follow the floor plans. Results based on the analysis
+        /// program print no equilibrium check though the options ask for it; the plastic
+        /// optimisation's (of walls only) print it. The single shells, switched off in the print
+        /// options for the plastic case, are absent there.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TheResultSectionsFollowWhenCombinationsAreCalculated(bool plastic)
+        {
+            var folder = TheProgram.Start();
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            using (var import = new ImportTests())
+            {
+                if (plastic)
+                {
+                    unitOfWork.PrefabSettingsRepository.SetMethod(MethodEnum.PrefabPlasticRedistribution);
+                    unitOfWork.PrefabSettingsRepository.SetSolution(SolutionEnum.PerStorey);
+                }
+                import.ImportFile(plastic ? import.WriteWalls() : import.WriteCalculation());
+            }
+            SetLicenceLoaded(true);
+            TestDialogs.Bind(null);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            var settings = unitOfWork.PrintSettingsRepository;
+            settings.SetFloorPlanOneLoadCombinationPerPage(true);
+            settings.SetPrintElevations(true);
+            settings.SetPrintMaximumElevations(true);
+            settings.SetPrintBeams(true);
+            settings.SetPrintEquilibriumCheck(true);
+            settings.SetPrintSingleShells(!plastic);
+
+            var (headings, text) = Print(Path.Combine(folder, $"results-{plastic}.pdf"));
+
+            bool Has(string heading) => headings.Any(x => x.EndsWith(heading));
+            // A storey plan per combination, the edge connections, and per combination type the
+            // elevation's loads and reactions; the summary's utilisations.
+            Assert.True(Has("1 - ULS") && Has("2 - SLS"), string.Join("; ", headings));
+            Assert.True(Has("Detailed settings") && Has("Ultimate state (U)") && Has("External Loads") && Has("Reactions"), string.Join("; ", headings));
+            Assert.Contains("Maximum compression utilization", text);
+            Assert.Equal(!plastic, Has("Shell elements"));
+            Assert.Equal(plastic, Has("Equilibrium check"));
+            // The bar charts: the walls have no beam.
+            Assert.Equal(!plastic, Has("Beam B1"));
         }
     }
 }

@@ -8,9 +8,9 @@ using Domain.Models.Dimension.SectionMaterial;
 namespace WelveTia.Implementations.Converter.StruXML
 {
    /// <summary>
-   /// One combined section material per complex section of the model file (its Guid is the one the
-   /// bars refer to), with one entry per section part. The material is the one the bars using the
-   /// complex section are given.
+   /// One combined section material per section that a complex section of the model file lists
+   /// (the bar marks take their start and end sections by those Guids). The material is the one
+   /// the bars using the complex section are given.
    /// </summary>
    public class SectionMaterialConverterService : ISectionMaterialConverterService
    {
@@ -31,11 +31,12 @@ namespace WelveTia.Implementations.Converter.StruXML
             foreach (var section in complexSection.Section)
             {
                var sectionGuid = new Guid(section.Guid);
+               if (sectionMaterials.Any(x => x.CombinedSectionMaterialGuid == sectionGuid)) continue;
                // A merged section resolves to the section that was kept.
                var kept = mergedSections.FirstOrDefault(x => x.Value.Contains(sectionGuid));
                sectionMaterials.Add(new SectionMaterial
                {
-                  CombinedSectionMaterialGuid = new Guid(complexSection.Guid),
+                  CombinedSectionMaterialGuid = sectionGuid,
                   SectionGuid = kept.Value is null ? sectionGuid : kept.Key,
                   MaterialGuid = materialGuid is null ? Guid.Empty : new Guid(materialGuid),
                });
