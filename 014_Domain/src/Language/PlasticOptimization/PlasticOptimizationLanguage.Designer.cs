@@ -156,7 +156,7 @@ namespace Domain.Language.PlasticOptimization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Starting plastic optimization for {0}.
+        ///   Looks up a localized string similar to Starting plastic optimization.
         /// </summary>
         public string StartingPlasticCalculation {
             get {
