@@ -208,6 +208,8 @@ namespace PREFAB
             IoC.Kernel.Bind<IWebLicensePipeClient>().To<WebLicensePipeClient>().InSingletonScope();
             IoC.Kernel.Bind<WebLicenseSystem>().ToSelf().InSingletonScope();
             IoC.Kernel.Bind<IUserLicenseSystem>().ToMethod(ctx => ctx.Kernel.Get<WebLicenseSystem>());
+            // The profile panel follows the user notifier for as long as the program runs.
+            IoC.Kernel.Bind<WelveTia.Controls.IProfileSettingsViewModel>().To<WelveTia.Controls.ProfileSettingsViewModel>().InSingletonScope();
 
             // The 3D view.
             IoC.Kernel.Bind<IProjectManagerCommandHandler>().To<ProjectManagerCommandHandler>().InSingletonScope();

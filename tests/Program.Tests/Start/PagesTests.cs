@@ -53,7 +53,8 @@ namespace Program.Tests.Start
             {
                 typeof(global::Common.ViewModels.FileControl.TopMenuControlViewModel), typeof(FileControlViewModel),
                 typeof(OpenFileControlViewModel), typeof(SaveFileControlViewModel), typeof(ExportViewModel), typeof(ProjectInformationViewModel), typeof(PrintViewModel),
-                typeof(DefaultProjectViewModel), typeof(SettingsViewModel), typeof(UserManualViewModel), typeof(IApplicationInformation)
+                typeof(DefaultProjectViewModel), typeof(SettingsViewModel), typeof(UserManualViewModel), typeof(IApplicationInformation),
+                typeof(WelveTia.Controls.IProfileSettingsViewModel)
             };
             // What the commands resolve as they run (the import and the printer belong to their own jobs);
             // the window's view model (WPF) asks for the licence notifier and, on closing, IBeforeClose.
