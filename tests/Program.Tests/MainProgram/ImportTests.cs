@@ -24,6 +24,7 @@ using Common.ViewModels.Dialogs.VerifyBox;
 using Common.ViewModels.Dialogs.VerifyCancelBox;
 using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
 using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
+using ForceType = Domain.DataTransferObject.Enums.ForceType;
 using Domain.Language.PlasticOptimization;
 using Domain.License;
 using Domain.Services.Paths;
@@ -269,17 +270,21 @@ namespace Program.Tests.MainProgram
         }
 
         /// <summary>
-        /// A calculation for the plastic optimisation, which takes walls only: a wall on a line
-        /// support and a second wall resting on it through a hinged edge, loaded along its top.
+        /// A calculation for the plastic optimisation, which takes walls only: three walls stacked
+        /// over three storeys (a storey level at each wall's top), the bottom one on a line support,
+        /// each other hinged on the one below, the top one loaded along its top.
         /// </summary>
         internal string WriteWalls()
         {
             var fluent = NewCalculation();
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 2").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 6).SetDirection(1, 0).Build();
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 3").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 9).SetDirection(1, 0).Build();
             AddWall(fluent, "W1", Wall, 0, false);
             AddWall(fluent, "W2", Slab, 3, true);
+            AddWall(fluent, "W3", Guid.NewGuid(), 6, true);
             AddLineSupport(fluent);
             fluent.AddLoad().LineLoad().SetGuid(Guid.NewGuid()).LoadCase(Imposed)
-                .StartLocation(0, 0, 6).StartValue(10).EndLocation(4, 0, 6).EndValue(10).Direction(0, 0, -1).Build();
+                .StartLocation(0, 0, 9).StartValue(10).EndLocation(4, 0, 9).EndValue(10).Direction(0, 0, -1).Build();
             var path = SaveCalculation(fluent);
             WallResults(path).Write(calculationFolder, CalculationId, 2);
             return path;
@@ -337,20 +342,23 @@ namespace Program.Tests.MainProgram
         }
 
         /// <summary>
-        /// The results along the bottom wall: its line support's and the hinge's three-node
-        /// elements, the hinge's naming the edge connection on the edge above.
+        /// The results along the walls: the bottom wall's line support's and each hinge's three-node
+        /// elements, a hinge's naming its edge connection, on the top of the wall below it.
         /// </summary>
         private static AnalysisResultFiles WallResults(string path)
         {
             var results = new AnalysisResultFiles();
             var bottom = Enumerable.Range(0, 5).Select(x => results.Node(x, 0, 0)).ToArray();
-            var top = Enumerable.Range(0, 5).Select(x => results.Node(x, 0, 3)).ToArray();
             results.Element("LineSupport", LineSupport, new[] { 0, 0, 20.0, 0, 0, 0 }, bottom[0], bottom[1], bottom[2]);
             results.Element("LineSupport", LineSupport, new[] { 0, 0, 20.0, 0, 0, 0 }, bottom[2], bottom[3], bottom[4]);
-            var hinge = Guid.Parse(XDocument.Load(path).Descendants().Single(x => x.Name.LocalName == "edge_connection").Attribute("guid")!.Value);
-            results.Element("LineConnection", hinge, new[] { 0, -10.0, 0, 0, 0, 0 }, top[0], top[1], top[2]);
-            results.Element("LineConnection", hinge, new[] { 0, -10.0, 0, 0, 0, 0 }, top[2], top[3], top[4]);
-            results.Counts[177] = 2; // shells
+            var hinges = XDocument.Load(path).Descendants().Where(x => x.Name.LocalName == "edge_connection").Select(x => Guid.Parse(x.Attribute("guid")!.Value)).ToList();
+            foreach (var (hinge, level) in hinges.Select((x, i) => (x, i + 1)))
+            {
+                var top = Enumerable.Range(0, 5).Select(x => results.Node(x, 0, 3 * level)).ToArray();
+                results.Element("LineConnection", hinge, new[] { 0, -10.0, 0, 0, 0, 0 }, top[0], top[1], top[2]);
+                results.Element("LineConnection", hinge, new[] { 0, -10.0, 0, 0, 0, 0 }, top[2], top[3], top[4]);
+            }
+            results.Counts[177] = hinges.Count + 1; // shells
             results.Counts[190] = 1; // line supports
             return results;
         }
@@ -442,6 +450,17 @@ namespace Program.Tests.MainProgram
             Assert.All(unitOfWork.LoadCombinationRepository.GetAll(), x => Assert.True(x.IsPlasticSolutionFound, dialog.MessageStringBuilder.ToString()));
             Assert.DoesNotContain(dialogs.Messages, x => x.Contains(new PlasticOptimizationLanguage().NotInEquilibrium));
             Assert.NotEmpty(unitOfWork.DimensionResultRepository.GetAll());
+            // The bottom line support's Fz in each combination is what the full-structure mode
+            // gives for the same calculation.
+            double[] Reactions() => unitOfWork.LoadCombinationRepository.GetAll()
+                .Select(c => unitOfWork.DimensionResultRepository.GetDimensionResults(LineSupport).Single(x => x.LoadCombinationGuid == c.Guid).GetResultant(ForceType.ForceZ)).ToArray();
+            var perStorey = Reactions();
+            Assert.DoesNotContain(0.0, perStorey);
+            dialog.Close();
+            unitOfWork.OtherProjectInformationRepository.SetSolutionEnum(SolutionEnum.FullStructure);
+            IoC.Get<ProjectInformationViewModel>().CalculateCommand.Execute(null);
+            dialogs.WaitUntilDone();
+            Assert.All(Reactions().Zip(perStorey), x => Assert.Equal(x.First, x.Second, 6));
         }
 
         /// <summary>

@@ -162,8 +162,10 @@ namespace PREFAB.PlasticOptimization
 						.Utilization} {(maxBarUtilization * 100).Round(0)} %");
 			}
 
-			// Line support results are added once, after all combinations are saved.
-			plasticResultSaver.AddLineSupportResults();
+			// Line support results are added once, after all combinations are saved, and only when
+			// the whole model was solved; the storey mode adds them after its last storey.
+			if (elements == plasticElementsFullModelMode)
+				plasticResultSaver.AddLineSupportResults();
 			foreach (var loadCombination in
 				loadCombinationsNoSolution)
 			{

@@ -31,13 +31,14 @@ namespace PREFAB.PlasticOptimization.OptimizationModes
         private readonly ElementForces elementForces;
         private readonly PlasticSupportBuilder plasticSupportBuilder;
         private readonly IOptimizationEngine optimizationEngine;
+        private readonly PlasticResultSaver plasticResultSaver;
         private DialogProgressBoxViewModel dialogProgressBoxViewModel;
         private IList<PlasticShellElement> plasticShells;
         private IList<PlasticLineSupport> plasticLineSupports;
         private IList<PlasticPointSupport> plasticPointSupports;
         private IList<PlasticAnchorage> plasticTrusses;
 
-        public OptimizeByStoreyMode(IUnitOfWork unitOfWork, FullPlasticModelElementBuilder fullPlasticModelElementBuilder, IPlasticElementsBuilder plasticElementsBuilder, PlasticSupportBuilder plasticSupportBuilder, IOptimizationEngine optimizationEngine, ElementForces elementForces)
+        public OptimizeByStoreyMode(IUnitOfWork unitOfWork, FullPlasticModelElementBuilder fullPlasticModelElementBuilder, IPlasticElementsBuilder plasticElementsBuilder, PlasticSupportBuilder plasticSupportBuilder, IOptimizationEngine optimizationEngine, ElementForces elementForces, PlasticResultSaver plasticResultSaver)
         {
             this.unitOfWork = unitOfWork;
             this.fullPlasticModelElementBuilder = fullPlasticModelElementBuilder;
@@ -45,6 +46,7 @@ namespace PREFAB.PlasticOptimization.OptimizationModes
             this.elementForces = elementForces;
             this.plasticSupportBuilder = plasticSupportBuilder;
             this.optimizationEngine = optimizationEngine;
+            this.plasticResultSaver = plasticResultSaver;
         }
 
         /// <summary>
@@ -135,6 +137,8 @@ namespace PREFAB.PlasticOptimization.OptimizationModes
                 // solved after this one.
                 optimizationEngine.OptimizeLoadCombinations(plasticStoreyElements, connectedToShellsContainer, plasticModelElements);
             }
+            // The line support results are added once every storey is solved.
+            plasticResultSaver.AddLineSupportResults();
         }
 
         /// <summary>

@@ -157,6 +157,11 @@ namespace PREFAB.PlasticOptimization.Services
                             edge.IsEdgeConnection()).Any(y =>
                             y.GetLineSegment3D(element).GetParallelIntersections(e.Get3DLineSegment()).Count == 2)))
                 .ToList();
+            // A neighbour's edge gives a limit only through its element's other supported edges.
+            // With no such edge and no line support (the element stands on another element)
+            // nothing here limits the joint: a rigid joint of the default capacity stands in.
+            if (!connectedSupports.Any() && connectedEdges.All(x => x.GetShellElement().GetEdges().All(e => e.IsFree() || e == x)))
+                return new EdgeConnection(StiffnessPredefined.Rigid);
 
             // Every other direction sums what each neighbouring edge's own supports can give, with
             // that edge excluded from its own element's total.
