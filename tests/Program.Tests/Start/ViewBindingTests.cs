@@ -26,6 +26,7 @@ namespace Program.Tests.Start
             ("006_Common/src/Controls/TopMenu/File/OpenControl.xaml", "Common.ViewModels.FileControl.OpenFileControlViewModel"),
             ("006_Common/src/Controls/TopMenu/File/SaveControl.xaml", "Common.ViewModels.FileControl.SaveFileControlViewModel"),
             ("011_WelveTia/src/WelveTia/Controls/TopMenuPageControl.xaml", "PREFAB.ViewModels.MainWindow.TopMenuControlViewModel"),
+            ("011_WelveTia/src/WelveTia/Controls/ProfileSettingsControl.xaml", "WelveTia.Controls.ProfileSettingsViewModel"),
             ("011_WelveTia/src/WelveTia/Pages/ProjectInformationPage.xaml", "WelveTia.ViewModels.Pages.ProjectInformationViewModel"),
             ("011_WelveTia/src/WelveTia/Pages/ExportPage.xaml", "WelveTia.ViewModels.Pages.ExportViewModel"),
             ("011_WelveTia/src/WelveTia/Pages/PrintPage.xaml", "WelveTia.ViewModels.Pages.PrintViewModel"),
@@ -40,6 +41,7 @@ namespace Program.Tests.Start
             ("011_WelveTia/src/WelveTia/Controls/LoadCombinations/LoadCombinationsControl.xaml", "PREFAB.ViewModels.LoadCombination.LoadCombinationViewModels"),
             ("011_WelveTia/src/WelveTia/Pages/EyeshotPage.xaml", "PribeDex.Eyeshot.ViewModels.EyeshotViewModel"),
             ("011_WelveTia/src/PREFAB/Pages/UserManualPage.xaml", "PREFAB.UserManual.ViewModels.UserManualViewModel"),
+            ("011_WelveTia/src/PREFAB/Pages/XamlContentPresenter.xaml", "PREFAB.UserManual.ViewModels.ITreeViewWithContextViewModel"),
         };
 
         [Fact]
