@@ -39,6 +39,13 @@ namespace Program.Tests.Start
             ("011_WelveTia/src/WelveTia/Controls/LoadCombinations/LoadCombinationTypesControl.xaml", "PREFAB.ViewModels.LoadCombination.LoadCombinationTypeViewModel"),
             ("011_WelveTia/src/WelveTia/Controls/LoadCombinations/LoadCombinationsControl.xaml", "PREFAB.ViewModels.LoadCombination.LoadCombinationViewModels"),
             ("011_WelveTia/src/WelveTia/Pages/EyeshotPage.xaml", "PribeDex.Eyeshot.ViewModels.EyeshotViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/PropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.PropertiesViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/OpenPropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.PropertiesViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/GeneralInformationPropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.GeneralInformationPropertiesViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/LocationPropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.LocationPropertiesViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/GeometryPropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.GeometryPropertiesViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/MaterialPropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.MaterialPropertiesViewModel"),
+            ("007_PribeDexEyeshot/src/Controls/Properties/CalculationPropertiesControl.xaml", "PribeDex.Eyeshot.ViewModels.Properties.CalculationPropertiesViewModel"),
             ("011_WelveTia/src/PREFAB/Pages/UserManualPage.xaml", "PREFAB.UserManual.ViewModels.UserManualViewModel"),
         };
 
