@@ -13,8 +13,9 @@ namespace Program.Tests.Start
     /// <summary>
     /// The window's views, read as they ship: every binding at a view's own data context names a
     /// public member of the view model that its code-behind (or its parent) sets, so a renamed
-    /// command or choice leaves no control bound to nothing. Bindings inside templates, below an
-    /// element that sets its own DataContext, and those with their own source are left out.
+    /// command or choice leaves no control bound to nothing. Bindings inside templates and styles
+    /// (they bind the elements they are applied to), below an element that sets its own DataContext,
+    /// and those with their own source are left out.
     /// </summary>
     public class ViewBindingTests
     {
@@ -70,14 +71,18 @@ namespace Program.Tests.Start
 
         private static void Check(XElement element, Type viewModel, string view, List<string> faults)
         {
-            if (element.Name.LocalName.EndsWith("Template"))
+            if (element.Name.LocalName.EndsWith("Template") || element.Name.LocalName.EndsWith("Style"))
                 return;
             var dataContext = element.Attribute("DataContext");
-            foreach (var attribute in dataContext == null ? element.Attributes() : new[] { dataContext })
+            var bindings = (dataContext == null ? element.Attributes() : new[] { dataContext }).Select(x => (x.Name.LocalName, x.Value));
+            // A binding written as an element, <Binding Path="…" />, reads as its markup form.
+            if (element.Name.LocalName == "Binding")
+                bindings = new[] { ("Binding", "{Binding " + string.Join(", ", element.Attributes().Select(x => $"{x.Name.LocalName}={x.Value}")) + "}") };
+            foreach (var (name, value) in bindings)
             {
-                var path = BindingPath(attribute.Value);
+                var path = BindingPath(value);
                 if (path != null && !Resolves(viewModel, path))
-                    faults.Add($"{view}: {element.Name.LocalName}.{attribute.Name.LocalName} binds {path}, not a member of {viewModel.Name}");
+                    faults.Add($"{view}: {element.Name.LocalName}.{name} binds {path}, not a member of {viewModel.Name}");
             }
             if (dataContext != null || element.Elements().Any(x => x.Name.LocalName.EndsWith(".DataContext")))
                 return;
