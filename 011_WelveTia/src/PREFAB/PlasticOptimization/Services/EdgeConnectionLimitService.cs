@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Common.ExtensionMethods.Geometry.Dimensions3D;
 using Domain.DataTransferObject.Enums;
@@ -59,19 +60,25 @@ namespace PREFAB.PlasticOptimization.Services
             };
         }
 
-        private EdgeConnection GetLimitsFromSupportingEdges(IElementDefinition<ICoverMark> elementBelow, 
+        private List<PlasticEdge> GetSupportingEdges(IElementDefinition<ICoverMark> elementBelow,
             PlasticLine edge, PlasticElements allPlasticElements)
         {
-            // Edges that are free (unconnected) are dropped because they provide no support. If
-            // nothing remains, every sum below is zero, and the later minimum then returns zero
-            // limits.
-            var connectedEdges = allPlasticElements
+            // Edges that are free (unconnected) are dropped because they provide no support.
+            return allPlasticElements
                 .GetShellElements()
                 .First(x => x.GetShell().Element.Guid.Equals(elementBelow.Element.Guid))
                 .GetEdges()
                 .Where(x => !x.IsFree())
                 .Where(x => !x.Get3DLineSegment().EqualLineSegments(edge?.Get3DLineSegment()).ToleranceDefault())
                 .ToList();
+        }
+
+        private EdgeConnection GetLimitsFromSupportingEdges(IElementDefinition<ICoverMark> elementBelow, 
+            PlasticLine edge, PlasticElements allPlasticElements)
+        {
+            // If no supporting edge remains, every sum below is zero, and the later minimum then
+            // returns zero limits.
+            var connectedEdges = GetSupportingEdges(elementBelow, edge, allPlasticElements);
 
             // Each edge is transformed to global axes and then inverted before summing, so that
             // edges in different orientations add up per global direction. The sum is a
@@ -160,7 +167,7 @@ namespace PREFAB.PlasticOptimization.Services
             // A neighbour's edge gives a limit only through its element's other supported edges.
             // With no such edge and no line support (the element stands on another element)
             // nothing here limits the joint: a rigid joint of the default capacity stands in.
-            if (!connectedSupports.Any() && connectedEdges.All(x => x.GetShellElement().GetEdges().All(e => e.IsFree() || e == x)))
+            if (!connectedSupports.Any() && connectedEdges.All(x => !GetSupportingEdges(x.GetShellElement().GetShell(), x, allPlasticElements).Any()))
                 return new EdgeConnection(StiffnessPredefined.Rigid);
 
             // Every other direction sums what each neighbouring edge's own supports can give, with
