@@ -114,7 +114,7 @@ namespace LicenseSystemLibrary.Desktop.Services
         private static int? GetStatusCode(object obj)
         {
             // Any object with a property named StatusCode qualifies, including exception types.
-            // Strings and enums are handled by parsing their text with ToString.
+            // Enums are converted to their numeric value; strings are parsed from their text.
             var statusCodeProperty = obj?.GetType().GetProperty("StatusCode");
             if (statusCodeProperty == null) return null;
 
@@ -122,6 +122,11 @@ namespace LicenseSystemLibrary.Desktop.Services
             if (value is int intValue)
             {
                 return intValue;
+            }
+
+            if (value is Enum enumValue)
+            {
+                return Convert.ToInt32(enumValue);
             }
 
             if (value != null && int.TryParse(value.ToString(), out var statusCode))
