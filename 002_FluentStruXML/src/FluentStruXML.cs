@@ -160,7 +160,7 @@ namespace Fluent.StruXML
                 UseShellExecute = true,
                 FileName = fdDirectory + @"\fd3dstruct.exe",
                 WindowStyle = ProcessWindowStyle.Hidden,
-                Arguments = fullPath
+                Arguments = "\"" + fullPath + "\""
             };
             // Up to five attempts 500 ms apart; once a start succeeds, run turns false and the
             // remaining passes do nothing.
