@@ -94,7 +94,10 @@ namespace PribeDex.Interop.StruXml.Data
             dY = dY / d;
             dZ = dZ / d;
 
-            return new Point_type_3d(dZ, -dX, dY);
+            double h = Math.Sqrt(dX * dX + dY * dY);
+            if (h == 0)
+                return new Point_type_3d(1, 0, 0);
+            return new Point_type_3d(dY / h, -dX / h, 0);
         }
     }
 }
