@@ -181,7 +181,7 @@ namespace PribeDex.Interop.StruXml.Data
         /// <remarks/>
         public override string ToString()
         {
-            return this.Name.ToString();
+            return this.Name ?? string.Empty;
         }
     }
 }
