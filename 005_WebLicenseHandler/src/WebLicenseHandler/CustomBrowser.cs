@@ -111,6 +111,13 @@ namespace WebLicenseHandler
                         window!.Activate();
                         window!.Topmost = false; // Remove it so it can go to the background if the user wants to
                     }
+                    else if (!e.IsSuccess && !tcs.Task.IsCompleted && window!.Opacity == 0 && e.WebErrorStatus != CoreWebView2WebErrorStatus.OperationCanceled)
+                    {
+                        // The page failed to load while the window is still hidden, so the user
+                        // cannot close it; report the error and close the window.
+                        tcs.TrySetResult(new BrowserResult { ResultType = BrowserResultType.UnknownError, Error = $"Navigation failed: {e.WebErrorStatus}" });
+                        window!.Close();
+                    }
                 };
 
                 webView.NavigationStarting += (s, e) =>
