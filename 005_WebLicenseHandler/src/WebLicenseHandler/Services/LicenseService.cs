@@ -59,7 +59,11 @@ namespace WebLicenseHandler.Services
                     if (auth.GetConsumedLimitationName() != limitationConsumptionResult.LimitationName)
                     {
                         var previousConsumption = auth.RemoveLimitationConsumption();
-                        await slasconeService.RollbackConsumptionHeartbeat(previousConsumption.LimitationId, previousConsumption.TransactionId);
+                        // Guid.Empty marks that no seat was held, so nothing is sent.
+                        if (previousConsumption.LimitationId != Guid.Empty)
+                        {
+                            await slasconeService.RollbackConsumptionHeartbeat(previousConsumption.LimitationId, previousConsumption.TransactionId);
+                        }
                     }
 
                     // Replaces whatever was stored; the previous entry was already removed above
