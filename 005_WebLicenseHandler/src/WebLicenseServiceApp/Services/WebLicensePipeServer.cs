@@ -156,7 +156,15 @@ namespace WebLicenseServiceApp.Services
                     break;
                 }
 
-                pipe.EndWaitForConnection(iar);
+                try
+                {
+                    pipe.EndWaitForConnection(iar);
+                }
+                catch (IOException)
+                {
+                    pipe.Dispose();
+                    continue;
+                }
                 // The counter is incremented before the handler is queued, so it cannot reach
                 // zero, and trigger shutdown, before this client's handler runs.
                 Interlocked.Increment(ref connectedClients);
@@ -361,10 +369,16 @@ namespace WebLicenseServiceApp.Services
                 }
                 
                 loginInProgress = true;
-                // If LoginAsync throws, the flag stays set and later login requests are refused as
-                // already in progress.
-                var loginResult = await authorizationManager.LoginAsync();
-                loginInProgress = false;
+                // The flag is cleared even if LoginAsync throws.
+                Auth0LoginResult loginResult;
+                try
+                {
+                    loginResult = await authorizationManager.LoginAsync();
+                }
+                finally
+                {
+                    loginInProgress = false;
+                }
 
                 if (loginResult == Auth0LoginResult.Success)
                 {
