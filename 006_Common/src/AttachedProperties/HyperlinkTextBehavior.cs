@@ -69,7 +69,7 @@ namespace Common.AttachedProperties
         {
             // Hands the address to the shell to open with the default handler. Setting Handled
             // stops further processing of the navigation.
-            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
+            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
             e.Handled = true;
         }
     }
