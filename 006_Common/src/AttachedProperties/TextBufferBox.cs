@@ -14,9 +14,13 @@ namespace Common.AttachedProperties
                 new UIPropertyMetadata(null, PropertyChangedCallback)
             );
 
+        // Marks the most recent attachment so handlers from earlier buffers stay inactive.
+        private static readonly DependencyProperty AttachmentProperty =
+            DependencyProperty.RegisterAttached("TextBufferAttachment", typeof(object), typeof(TextBufferBox));
+
         /// <summary>
-        /// Expects a TextBox target and a non-null ITextStringBuffer value, and keeps the two in
-        /// sync in both directions.
+        /// Expects a TextBox target and keeps it in sync with the ITextStringBuffer value in both
+        /// directions. A null value only detaches the earlier buffer.
         /// </summary>
         private static void PropertyChangedCallback(
             DependencyObject dependencyObject,
@@ -24,6 +28,9 @@ namespace Common.AttachedProperties
         {
             TextBox textBox = (TextBox)dependencyObject;
             ITextStringBuffer textBuffer = (ITextStringBuffer)depPropChangedEvArgs.NewValue;
+            object attachment = new object();
+            textBox.SetValue(AttachmentProperty, attachment);
+            if (textBuffer == null) return;
 
             // Prevents echo: text that arrives from the buffer must not be sent back into it.
             bool detectChanges = true;
@@ -35,6 +42,7 @@ namespace Common.AttachedProperties
             textBuffer.BufferAppendedHandler +=
                 (sender, appendedText) =>
                 {
+                    if (textBox.GetValue(AttachmentProperty) != attachment) return;
                     detectChanges = false;
                     textBox.AppendText(appendedText);
                     detectChanges = true;
@@ -43,7 +51,7 @@ namespace Common.AttachedProperties
             textBox.TextChanged +=
                 (sender, args) =>
                 {
-                    if (detectChanges == false) return;
+                    if (detectChanges == false || textBox.GetValue(AttachmentProperty) != attachment) return;
 
                     // Changes use TextBox offsets, which must match buffer positions for Append
                     // and Delete to land in the right place.
@@ -51,6 +59,7 @@ namespace Common.AttachedProperties
                     {
                         if (change.AddedLength > 0)
                         {
+                            if (change.RemovedLength > 0) textBuffer.Delete(change.Offset, change.RemovedLength);
                             string addedText = textBox.Text.Substring(change.Offset, change.AddedLength);
 
                             //Добавил каст, потому что не понятно как вызывать метод интерфейса не вызывая
