@@ -523,7 +523,7 @@ public partial class RangeSlider
             // Truncates the shown value toward zero to a multiple of TickFrequency. Example: 7.5
             // with frequency 2 shows 6. Only the displayed value snaps; LowerValue is left as it
             // is.
-            displayLower = displayLower - (displayLower % TickFrequency);
+            displayLower = SnapDownToTick(displayLower, TickFrequency);
         }
 
         LowerValueNew = displayLower;
@@ -543,7 +543,7 @@ public partial class RangeSlider
         // shown one step short. Example: Maximum 10 with frequency 3 would otherwise show 9.
         if (IsSnapToTickEnabled && TickFrequency > 0 && !AreClose(displayUpper, Maximum))
         {
-            displayUpper = displayUpper - (displayUpper % TickFrequency);
+            displayUpper = SnapDownToTick(displayUpper, TickFrequency);
         }
 
         UpperValueNew = displayUpper;
@@ -565,6 +565,16 @@ public partial class RangeSlider
     private static bool AreClose(double a, double b)
     {
         return Math.Abs(a - b) < 1e-9;
+    }
+
+    // Truncates toward zero to a multiple of frequency; a remainder that is a full step within
+    // rounding error counts as zero.
+    private static double SnapDownToTick(double value, double frequency)
+    {
+        var remainder = value % frequency;
+        if (AreClose(Math.Abs(remainder), frequency))
+            remainder = 0;
+        return value - remainder;
     }
 
     private static void SetZIndex(RangeSlider s)
