@@ -86,8 +86,9 @@ namespace Common.Dialogs
           dialogWindow.ViewModel.Content = this;
           if (viewModel.FullScreen)
           {
-            dialogWindow.Show();
+            dialogWindow.WindowStartupLocation = WindowStartupLocation.Manual;
             SetFullScreenMode();
+            dialogWindow.ShowDialog();
           }
           else
           {
