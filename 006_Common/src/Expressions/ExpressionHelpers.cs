@@ -29,7 +29,7 @@ namespace Common.Expressions
             PropertyInfo propertyInfo = (PropertyInfo) memberExpression.Member;
             // Evaluates the owner expression to get the instance whose property will be set. For a
             // static property this is null.
-            object target = Expression.Lambda(memberExpression.Expression).Compile().DynamicInvoke();
+            object target = memberExpression.Expression == null ? null : Expression.Lambda(memberExpression.Expression).Compile().DynamicInvoke();
             propertyInfo.SetValue(target, value);
         }
 
