@@ -57,12 +57,12 @@ namespace Common.ExtensionMethods.Geometry {
         }
 
         /// <summary>
-        /// Returns true when the directions are parallel.
+        /// Returns true when the directions are not parallel.
         /// </summary>
         public static bool IsIndefiniteIntersecting(
             this ILine2DExtensions line,
             ILine2DExtensions otherLine) {
-            return line.GetLine()
+            return !line.GetLine()
                 .GetDirection()
                 .IsParallel(otherLine.GetLine()
                     .GetDirection());
@@ -71,7 +71,7 @@ namespace Common.ExtensionMethods.Geometry {
         public static bool IsIndefiniteIntersecting(
             this ILine2DExtensions line,
             Line2D otherLine) {
-            return line.GetLine()
+            return !line.GetLine()
                 .GetDirection()
                 .IsParallel(otherLine.GetDirection());
         }
