@@ -32,7 +32,7 @@ namespace Common.ExtensionMethods {
                 int i;
 
                 while ((i = sb.ToString()
-                           .LastIndexOf("\n", j, StringComparison.Ordinal)) == j) {
+                           .LastIndexOf("\n", j, StringComparison.Ordinal)) == j && 0 < i) {
                     j = i - 1;
                 }
 
