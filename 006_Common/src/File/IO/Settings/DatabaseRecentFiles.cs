@@ -27,7 +27,8 @@ namespace Common.File.IO.Settings
             {
                 var appDataSettingsFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
                                                            "/PribeDex/WelveTia", "Recent Files.json");
-                if (System.IO.File.Exists(appDataSettingsFilePath))
+                if (System.IO.File.Exists(appDataSettingsFilePath) &&
+                    Directory.Exists(this.defaultFileLocations.OtherSettingsPathDirectoryPath))
                     System.IO.File.Copy(appDataSettingsFilePath, this.filePath);
             }
 
