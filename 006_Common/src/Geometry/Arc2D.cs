@@ -187,7 +187,7 @@ namespace Common.Geometry
 
         public Point2D GetCenter()
         {
-            return GetStartPoint2D().Add(Math.Cos((EndAngle-StartAngle)/2) * Radius, Math.Sin((EndAngle-StartAngle)/2) * Radius);
+            return GetPointAtAngle((StartAngle + EndAngle) / 2);
         }
 
         public bool Equals(Arc2D other)
@@ -316,9 +316,9 @@ namespace Common.Geometry
 
         public IEnumerable<LineSegment2D> SplitToLineSegments()
         {
-            // The segment count is inversely tied to the sweep: a sweep of π/2 gives 2π/(π/2)*36 =
-            // 144 segments, and a full turn gives 36.
-            var count = Math.Round(2*Math.PI / Math.Abs(StartAngle - EndAngle) * 36);
+            // The segment count scales with the sweep: a sweep of π/2 gives (π/2)/2π*36 =
+            // 9 segments, and a full turn gives 36.
+            var count = Math.Ceiling(Math.Abs(StartAngle - EndAngle) / (2*Math.PI) * 36);
             var step = (EndAngle - StartAngle) / count;
 
             var angles = new List<double>();
