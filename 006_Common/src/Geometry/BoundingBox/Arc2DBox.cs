@@ -44,11 +44,11 @@ namespace Common.Geometry.BoundingBox
                 this.ArcPoint(arc2D.EndAngle)
             };
 
-            // This finds the multiples of π/2 strictly between the angle bounds; the truncation
-            // works toward zero. For example bounds 0.3 and 2.0 give i = 1 only, the top point at
+            // This finds the multiples of π/2 strictly between the angle bounds; the rounding
+            // works downward. For example bounds 0.3 and 2.0 give i = 1 only, the top point at
             // π/2.
-            int firstCoordinate = (int) Math.Truncate(Math.Min(arc2D.StartAngle, arc2D.EndAngle) / (Math.PI / 2)) + 1;
-            int lastCoordinate = (int) Math.Truncate(Math.Max(arc2D.StartAngle, arc2D.EndAngle) / (Math.PI / 2));
+            int firstCoordinate = (int) Math.Floor(Math.Min(arc2D.StartAngle, arc2D.EndAngle) / (Math.PI / 2)) + 1;
+            int lastCoordinate = (int) Math.Floor(Math.Max(arc2D.StartAngle, arc2D.EndAngle) / (Math.PI / 2));
 
             for (int i = firstCoordinate; i <= lastCoordinate; i++)
             {

@@ -190,10 +190,10 @@ namespace FluentPDF.Canvas.Shape.Path
         {
             // First multiple of PI/2 strictly above the smaller angle; start 0.3 gives quadrant 1,
             // which is PI/2.
-            int startQuadrant = (int) Math.Truncate(Math.Min(startAngle, endAngle) / (Math.PI / 2)) + 1;
+            int startQuadrant = (int) Math.Floor(Math.Min(startAngle, endAngle) / (Math.PI / 2)) + 1;
             // Last multiple of PI/2 at or below the larger angle; with 3.5 this is 2, so PI/2 and
             // PI are added as extreme points.
-            int endQuadrant = (int) Math.Truncate(Math.Max(startAngle, endAngle) / (Math.PI / 2));
+            int endQuadrant = (int) Math.Floor(Math.Max(startAngle, endAngle) / (Math.PI / 2));
             var cornersByAngle =
                 new List<PdfPoint>
                 {

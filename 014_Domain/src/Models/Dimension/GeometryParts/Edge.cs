@@ -516,8 +516,8 @@ namespace Domain.Models.Dimension.GeometryParts
       // axis-extreme points of the arc, so they must join the two end points in the bounding box.
       // For example, start 0.3 and end 2.0 give min 1 and max 1, which adds the point at pi/2,
       // that is (0, R).
-      var minQuarter = (int)Math.Truncate(Math.Min(startAngle, endAngle) / (Math.PI / 2)) + 1;
-      var maxQuarter = (int)Math.Truncate(Math.Max(startAngle, endAngle) / (Math.PI / 2));
+      var minQuarter = (int)Math.Floor(Math.Min(startAngle, endAngle) / (Math.PI / 2)) + 1;
+      var maxQuarter = (int)Math.Floor(Math.Max(startAngle, endAngle) / (Math.PI / 2));
       var arcCorners = new List<Point2D>
       {
         new Point2D(Math.Cos(startAngle) * Radius, Math.Sin(startAngle) * Radius),
