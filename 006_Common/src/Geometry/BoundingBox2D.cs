@@ -66,6 +66,7 @@ namespace Common.Geometry
                 }
             }
 
+            if (!boundingPoints2D.Any()) return;
             MinimumPoint = new Point2D(boundingPoints2D.Min(item => item.MinimumPoint.X),
                 boundingPoints2D.Min(item => item.MinimumPoint.Y));
             MaximumPoint = new Point2D(boundingPoints2D.Max(item => item.MaximumPoint.X),
@@ -176,7 +177,9 @@ namespace Common.Geometry
             return new BoundingBox3D(new List<Point3D>
             {
                 MinimumPoint.TransformLocalToGlobal(quaternion, placement),
-                MaximumPoint.TransformLocalToGlobal(quaternion, placement)
+                new Point2D(MaximumPoint.X, MinimumPoint.Y).TransformLocalToGlobal(quaternion, placement),
+                MaximumPoint.TransformLocalToGlobal(quaternion, placement),
+                new Point2D(MinimumPoint.X, MaximumPoint.Y).TransformLocalToGlobal(quaternion, placement)
             });
         }
 

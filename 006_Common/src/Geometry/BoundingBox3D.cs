@@ -122,8 +122,12 @@ namespace Common.Geometry
             }
 
 
-            // If every entry was null the list is now empty and Min throws
-            // InvalidOperationException.
+            // If every entry was null the list is now empty and is treated as no boxes.
+            if (!tempList.Any())
+            {
+                return;
+            }
+
             this.MinimumPoint = new Point3DClass(
                 tempList.Min(item => item.MinimumPoint.X),
                 tempList.Min(item => item.MinimumPoint.Y),
