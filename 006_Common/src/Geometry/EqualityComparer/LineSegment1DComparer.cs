@@ -4,8 +4,8 @@ using Common.Math.Comparer;
 namespace Common.Geometry.EqualityComparer
 {
     /// <summary>
-    /// Equality here ignores direction while the hash uses endpoints in order, so reversed segments
-    /// compare equal but may hash differently.
+    /// Equality here ignores direction and the hash orders the endpoint hashes, so reversed segments
+    /// compare equal and hash alike.
     /// </summary>
     public sealed class LineSegment1DComparer : IEqualityComparer<LineSegment1D>
     {
@@ -40,11 +40,12 @@ namespace Common.Geometry.EqualityComparer
 
         public int GetHashCode(LineSegment1D obj)
         {
-            // Combines endpoint hashes as 17*23+h1 then *23+h2 in a long, so the intermediate
+            // Combines endpoint hashes, smaller first, as 17*23+h1 then *23+h2 in a long, so the intermediate
             // result does not overflow int.
             long hash = 17;
             var hashCode1 = doubleComparer.GetHashCode(obj.Point1);
             var hashCode2 = doubleComparer.GetHashCode(obj.Point2);
+            if (hashCode1 > hashCode2) { var swap = hashCode1; hashCode1 = hashCode2; hashCode2 = swap; }
             hash = hash * 23 + hashCode1;
             hash = hash * 23 + hashCode2;
             return hash.GetHashCode();
