@@ -40,9 +40,10 @@ namespace Common.Geometry.EqualityComparer
             var xPoint = new Point2D(1, 1);
             // Normalising first makes vectors of different length hash alike.
             var deepCopy = obj.DeepCopy().ConvertToUnitVector();
-            // The sign test uses the original vector; a dot product of zero keeps the sign as it
-            // is.
-            if (obj.DotProduct(xPoint) < 0)
+            // The sign test uses the original vector; a dot product of zero falls back to the sign
+            // of the x component.
+            var dotProduct = obj.DotProduct(xPoint);
+            if (dotProduct < 0 || (dotProduct == 0 && obj.DotProduct(new Point2D(1, 0)) < 0))
             {
                 deepCopy = deepCopy.DeepCopy().Scale(-1);
             }
