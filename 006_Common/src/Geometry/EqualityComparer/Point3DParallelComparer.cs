@@ -40,8 +40,17 @@ namespace Common.Geometry.EqualityComparer
             var xPoint = new Point3D(1, 1, 1);
             // Normalising makes vectors of different length hash alike.
             var deepCopy = obj.DeepCopy().ConvertToUnitVector();
-            // The sign is picked against (1,1,1), so v and -v give the same hash.
-            if (obj.DotProduct(xPoint) < 0)
+            // The sign is picked against (1,1,1), or against the x then y axis when orthogonal to it, so v and -v give the same hash.
+            var sign = deepCopy.DotProduct(xPoint);
+            if (System.Math.Abs(sign) <= tolerance)
+            {
+                sign = deepCopy.DotProduct(new Point3D(1, 0, 0));
+            }
+            if (System.Math.Abs(sign) <= tolerance)
+            {
+                sign = deepCopy.DotProduct(new Point3D(0, 1, 0));
+            }
+            if (sign < 0)
             {
                 deepCopy = deepCopy.DeepCopy().Scale(-1);
             }
