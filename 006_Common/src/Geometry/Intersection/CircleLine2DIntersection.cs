@@ -45,9 +45,10 @@ namespace Common.Geometry.Intersection
             HashSet<Point2D> result = new HashSet<Point2D>(new Point2DComparer(tolerance));
 
             double discriminant = Discriminant();
-            // A clearly negative discriminant means the line misses the circle. Slightly negative
-            // values within tolerance are treated as tangent.
-            if (discriminant < -tolerance)
+            // A line farther from the centre than the radius plus tolerance misses the circle. Lines
+            // that miss by no more than the tolerance are treated as tangent.
+            double lineDistance = Math.Abs(LineDeterminant()) / LineVector().GetLength();
+            if (lineDistance - circle.Radius > tolerance)
                 return result.ToList();
             discriminant =
                 Math.Max(discriminant, 0); // prevent any imprecision, i.e.: -1e-15 -> throws exception Math.Sqrt
