@@ -1,5 +1,6 @@
 using Common.Implementations.Builders;
 using Common.Interfaces;
+using System.Linq;
 
 namespace Common.Geometry.Intersection
 {
@@ -30,9 +31,9 @@ namespace Common.Geometry.Intersection
             // Only the ray is null-checked; the segment is passed on as is.
             if (lineRay2D == null) return false;
             if (onlyParallelIntersections)
-                return lineRay2D.GetIntersection(lineSegment).OnlyParallelIntersections().Tolerance(tolerance) != null;
+                return lineRay2D.GetIntersection(lineSegment).OnlyParallelIntersections().Tolerance(tolerance).Any();
 
-            return lineRay2D.GetIntersection(lineSegment).IncludeParallelIntersections().Tolerance(tolerance) != null;
+            return lineRay2D.GetIntersection(lineSegment).IncludeParallelIntersections().Tolerance(tolerance).Any();
         }
     }
 }
