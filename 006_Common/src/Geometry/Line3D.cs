@@ -221,13 +221,13 @@ namespace Common.Geometry
             var directionAbs = Direction.DeepCopy().Abs();
 
             // Divide by the largest component of the direction, so the division is as exact as it
-            // can be. If components tie, X is used.
-            if (System.Math.Max(directionAbs.Y, directionAbs.Z) < directionAbs.X)
+            // can be. If components tie, the first of them in X, Y, Z order is used.
+            if (System.Math.Max(directionAbs.Y, directionAbs.Z) <= directionAbs.X)
             {
                 return (nearestPointOnLine.X - Point.X) / Direction.X;
             }
 
-            if (System.Math.Max(directionAbs.X, directionAbs.Z) < directionAbs.Y)
+            if (System.Math.Max(directionAbs.X, directionAbs.Z) <= directionAbs.Y)
             {
                 return (nearestPointOnLine.Y - Point.Y) / Direction.Y;
             }
@@ -365,9 +365,9 @@ namespace Common.Geometry
         {
             if (IsParallel(other))
             {
-                // For parallel lines every point is equally close, so the other line's base point
-                // is returned as it is, without a copy.
-                return other.Point;
+                // For parallel lines every point is equally close, so a copy of this line's base
+                // point is returned.
+                return Point.DeepCopy();
             }
 
             var cross = Direction.DeepCopy().CrossProduct(other.Direction);
