@@ -69,15 +69,15 @@ namespace Common.Geometry
             double y = Point.Y;
             // Directions within 10^-12 of zero on an axis are treated as not moving along that
             // axis, so no infinite extent is set for them.
-            if (Direction.X < Math.Pow(10, -12))
+            if (Direction.X < -Math.Pow(10, -12))
             {
                 x = double.MinValue;
             }
-            if (-Math.Pow(10, -12) < Direction.X)
+            if (Math.Pow(10, -12) < Direction.X)
             {
                 x = double.MaxValue;
             }
-            if (Direction.Y < Math.Pow(10, -12))
+            if (Direction.Y < -Math.Pow(10, -12))
             {
                 y = double.MinValue;
             }
@@ -234,7 +234,7 @@ namespace Common.Geometry
         {
             BoundingBox2D box2D = GetBoundingBox2D();
             return new List<Point2D>{box2D.MinimumPoint,
-                box2D.MinimumPoint};
+                box2D.MaximumPoint};
         }
 
         public IToleranceBuilder<bool> IsParallel(Point2D direction)
