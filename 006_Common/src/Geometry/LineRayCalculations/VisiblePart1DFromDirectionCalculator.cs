@@ -56,9 +56,8 @@ namespace Common.Geometry.LineRayCalculations
 
             for (int i = 0; i < (visiblePoints.Count - 1); i++)
             {
-                // The index list has no entry for skipped pairs, so it can be shorter than the
-                // number of point pairs. From the point where the first pair is skipped, index[i]
-                // no longer lines up with pair i.
+                // The index list holds one entry per point pair, with -1 for skipped pairs, so
+                // index[i] lines up with pair i.
                 if (i >= index.Count)
                 {
                     break;
@@ -106,6 +105,7 @@ namespace Common.Geometry.LineRayCalculations
                 if (indexGeometryIntersection == -1)
                 {
                     noIntersectionBetween.Add(i);
+                    index.Add(-1);
                     continue;
                 }
 
