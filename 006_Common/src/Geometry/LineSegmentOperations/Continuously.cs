@@ -33,7 +33,7 @@ namespace Common.Geometry.LineSegmentOperations
             List<LineSegment1D> remaining = originalLineSegments.Skip(1).ToList();
             // Both orderings are lazy and re-sort the remaining segments when enumerated.
             IOrderedEnumerable<LineSegment1D> minOrdered = remaining.OrderBy(x => x.Min());
-            IOrderedEnumerable<LineSegment1D> maxOrdered = remaining.OrderBy(x => x.Max());
+            IOrderedEnumerable<LineSegment1D> maxOrdered = remaining.OrderByDescending(x => x.Max());
             List<LineSegment1D> bothWays = new List<LineSegment1D>();
             double value = first.Min();
             // Walks down from the first segment's minimum, taking each segment whose maximum meets
@@ -42,8 +42,8 @@ namespace Common.Geometry.LineSegmentOperations
             {
                 double lineSegmentMax = segment.Max();
 
-                // Sorted by maximum ascending, yet the loop stops at the first maximum below the
-                // chain end, so a gap at the start ends the backward walk at once.
+                // Sorted by maximum descending, so once a maximum falls below the chain end no
+                // later segment can meet it.
                 if (lineSegmentMax < value - tolerance)
                 {
                     break;
