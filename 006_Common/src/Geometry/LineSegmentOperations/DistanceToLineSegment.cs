@@ -22,10 +22,14 @@ namespace Common.Geometry.LineSegmentOperations
 
         public double Calculate()
         {
-            // Only the second segment's endpoints are measured against the first segment.
+            // Each segment's endpoints are measured against the other segment.
             double distMin = System.Math.Min(
-                lineSegments[0].DistanceToPoint(lineSegments[1].Point1),
-                lineSegments[0].DistanceToPoint(lineSegments[1].Point2));
+                System.Math.Min(
+                    lineSegments[0].DistanceToPoint(lineSegments[1].Point1),
+                    lineSegments[0].DistanceToPoint(lineSegments[1].Point2)),
+                System.Math.Min(
+                    lineSegments[1].DistanceToPoint(lineSegments[0].Point1),
+                    lineSegments[1].DistanceToPoint(lineSegments[0].Point2)));
 
             // No crossing, a crossing that maps to NaN, or one off any original segment falls back
             // to the endpoint distance.
