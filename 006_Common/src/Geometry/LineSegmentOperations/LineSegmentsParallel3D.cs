@@ -73,8 +73,8 @@ namespace Common.Geometry.LineSegmentOperations
 
         public Point3D GetNonParallelLineIntersection(LineSegment3D lineSegment)
         {
-            // Lines count as crossing only if they come within 1e-20 of each other.
-            return line.GetIntersection(lineSegment.Get3DLine(), System.Math.Pow(10, -20));
+            // Lines count as crossing only if they come within 1e-10 of each other.
+            return line.GetIntersection(lineSegment.Get3DLine(), System.Math.Pow(10, -10));
         }
 
         public List<LineSegment3D> GetOriginals()
