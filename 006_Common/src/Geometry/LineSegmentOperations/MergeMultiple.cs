@@ -38,6 +38,10 @@ namespace Common.Geometry.LineSegmentOperations
         {
             if (lineSegments1D.Count < 2)
             {
+                if (isPositiveDirection != thisLineSegment.IsPositiveDirection())
+                {
+                    thisLineSegment.SwitchDirection();
+                }
                 return lineSegmentConverter.TransformLineSegment(thisLineSegment);
             }
             // The length before this pass. A merge that adds at least the tolerance counts as
