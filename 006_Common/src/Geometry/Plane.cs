@@ -276,12 +276,12 @@ namespace Common.Geometry
         }
         
         /// <summary>
-        /// Returns true when the line direction is perpendicular to the normal, which means the
-        /// line runs parallel to the plane.
+        /// Returns true when the line direction is not perpendicular to the normal, which means the
+        /// line is not parallel to the plane.
         /// </summary>
         public bool IsLineIntersectingPlane(Line3D line, double tolerance)
         {
-            return IsDirectionPerpendicularToPlane(line.Direction, tolerance);
+            return !IsDirectionPerpendicularToPlane(line.Direction, tolerance);
         }
         
         public bool IsLineIntersectingPlane(LineSegment3D lineSegment3D, int decimalTolerance = 6)
@@ -424,11 +424,14 @@ namespace Common.Geometry
               
            var sign = distance < -Math.Pow(10, -5) ? -1 : 1;
            // For planes through the origin the distance sign cannot pick a side, so the sign comes
-           // from the normal's dot product with (1,1,1).
+           // from the normal's dot product with (1,1,1), or from X and then Y when that is zero.
            if(Math.Abs(distance) < Math.Pow(10, -5))
            {
                sign = 1; 
-               if (NormalVector3D.DotProduct(new Point3D(1, 1, 1)) < 1)
+               var side = NormalVector3D.DotProduct(new Point3D(1, 1, 1));
+               if (Math.Abs(side) < Math.Pow(10, -5)) side = NormalVector3D.X;
+               if (Math.Abs(side) < Math.Pow(10, -5)) side = NormalVector3D.Y;
+               if (side < 0)
                {
                    sign = -1;
                }
