@@ -78,13 +78,13 @@ public sealed class Point3D : Point2D,
     }
 
     /// <summary>
-    /// Works on a copy of this point, but other.Abs() changes the argument in place.
+    /// Works on copies of this point and the argument, so neither is changed.
     /// </summary>
     public Point3D AbsMaximumSize(Point3D other)
     {
         if (other == null)
             return this;
-        return DeepCopy().Abs().MaximumSize(other.Abs());
+        return DeepCopy().Abs().MaximumSize(other.DeepCopy().Abs());
     }
 
     /// <summary>
@@ -442,9 +442,9 @@ public sealed class Point3D : Point2D,
     //Return Angle in Radians. Note: Math.PI = 180 degrees
     public double AngleBetweenVectors(Point3D vector)
     {
-        // Result is in [0, pi]. A zero-length vector gives NaN, as can rounding that pushes the
-        // ratio just past ±1.
-        return Math.Acos(this.DotProduct(vector) / (this.GetLength() * vector.GetLength()));
+        // Result is in [0, pi]. A zero-length vector gives NaN; the ratio is clamped so rounding
+        // cannot push it just past ±1.
+        return Math.Acos(Math.Clamp(this.DotProduct(vector) / (this.GetLength() * vector.GetLength()), -1.0, 1.0));
     }
 
     #region Overrided
