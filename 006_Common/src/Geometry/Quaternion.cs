@@ -147,7 +147,7 @@ public sealed class Quaternion : ICloneable<Quaternion>,
     {
         // For unit quaternions this gives the rotation angle between them, in [0, pi]. Squaring
         // the dot product makes q and -q give the same result.
-        return Math.Acos(2 * Math.Pow(DotProduct(other), 2) - 1);
+        return Math.Acos(Math.Clamp(2 * Math.Pow(DotProduct(other), 2) - 1, -1.0, 1.0));
     }
 
     /// <summary>
