@@ -121,8 +121,9 @@ namespace Common.Math.Comparer
                 return value.GetHashCode();
             }
 
-            // Scale down large numbers and round to the nearest integer within tolerance.
-            long longValue = (long)System.Math.Round(System.Math.Round((decimalValue / tolerance) * 100) / 1000);
+            // All finite values share one bucket. Equality within tolerance is not transitive, so
+            // any finer bucketing would split some pair of values that compare equal.
+            long longValue = 0;
 
             // Handle negative numbers by flipping the sign of the hash.
             if (value < 0)
