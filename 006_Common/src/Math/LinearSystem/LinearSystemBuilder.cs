@@ -11,8 +11,8 @@ namespace Common.Math.LinearSystem
     internal class LinearSystemBuilder : ILinearSystemMatrixStep, ILinearSystemVectorStep, ISolver<double[]>
     {
         /// <summary>
-        /// The stored arrays are handed to the solver, which changes both of them in place during
-        /// elimination.
+        /// Copies of the stored arrays are handed to the solver, which changes the copies in place
+        /// during elimination.
         /// </summary>
         private double[,] matrix;
         private double[] vector;
@@ -77,7 +77,7 @@ namespace Common.Math.LinearSystem
                 throw new InvalidOperationException("Matrix and vector must be set before solving.");
             }
 
-            LinearSystemSolver solver = new LinearSystemSolver(matrix, vector);
+            LinearSystemSolver solver = new LinearSystemSolver((double[,])matrix.Clone(), (double[])vector.Clone());
             return solver.Solve();
         }
     }
