@@ -72,6 +72,18 @@ namespace Program.Tests.Common
         }
 
         [Fact]
+        public void OpenedFileIsRecordedWhenTheStoredRecentListIsNull()
+        {
+            using var locations = new TestFileLocations();
+            File.WriteAllText(Path.Combine(locations.OtherSettingsPathDirectoryPath, "Recent Files.json"), "{ \"RecentFiles\": null }");
+            var settings = Start(locations);
+
+            settings.AddRecentFile("/projects/a.pfp");
+
+            Assert.Equal(new[] { "/projects/a.pfp" }, Start(locations).GetRecentFiles().Select(file => file.FullPath));
+        }
+
+        [Fact]
         public void RemovedRecentFileStaysRemoved()
         {
             using var locations = new TestFileLocations();

@@ -215,14 +215,13 @@ namespace Common.Services.Settings
 
         public IEnumerable<RecentFile> GetRecentFiles()
         {
-            // The null fallback covers only this getter. AddRecentFile and RemoveRecentFile use
-            // the list directly.
+            // The null fallback covers this getter, AddRecentFile and RemoveRecentFile.
             return recentFiles.RecentFiles ?? new List<RecentFile>();
         }
 
         public bool AddRecentFile(string filePath)
         {
-            var recentFilesList = recentFiles.RecentFiles.ToList();
+            var recentFilesList = GetRecentFiles().ToList();
             // The new entry's timestamp is whatever RecentFile sets by default. It is ordered by
             // that timestamp before duplicates are removed, and DistinctBy keeps the first entry
             // for each path, so the newest copy of a path survives.
@@ -248,7 +247,7 @@ namespace Common.Services.Settings
         public void RemoveRecentFile(string filePath)
         {
             // Path matching is ordinal and case-sensitive.
-            recentFiles.RecentFiles = recentFiles.RecentFiles.Where(x => x.FullPath != filePath).ToList();
+            recentFiles.RecentFiles = GetRecentFiles().Where(x => x.FullPath != filePath).ToList();
             databaseRecentFiles.Save(recentFiles);
         }
 
