@@ -101,7 +101,7 @@ namespace Common.Services.TimeEstimation
             // The filter compares the signed relative difference, so every point with fewer
             // iterations passes and only ones at least 20% above are dropped. Zero iterations on
             // the current value divides by zero.
-            var timeIterationPoints = GetTimeSizeIterationPoints(timeEstimates.Where(x => ((double)(x.NumberOfIterations - value.NumberOfIterations) / value.NumberOfIterations) < 0.2));
+            var timeIterationPoints = GetTimeSizePoints(timeEstimates.Where(x => ((double)(x.NumberOfIterations - value.NumberOfIterations) / value.NumberOfIterations) < 0.2));
             if (timeIterationPoints.Count < numberOfValues)
             {
                 return new LinearGuesses
@@ -122,7 +122,7 @@ namespace Common.Services.TimeEstimation
                 // choosing the extra points.
                 timeIterationPoints.RemoveAll(x => Math.Abs(x.X - distinctValueList.First().X) < Math.Pow(10, -3));
 
-                var timeIterationPoints2 = timeIterationPoints.OrderBy(x => Math.Abs(x.Y - value.Size) / value.Size)
+                var timeIterationPoints2 = timeIterationPoints.OrderBy(x => Math.Abs(x.X - value.Size) / value.Size)
                     .Take(Math.Min(2, timeIterationPoints.Count)).ToList();
 
                 timeSizePoints.AddRange(timeIterationPoints2);
@@ -157,7 +157,7 @@ namespace Common.Services.TimeEstimation
             {
                 timeIterationPoints.RemoveAll(x => Math.Abs(x.X - distinctValueList.First().X) < Math.Pow(10, -3));
 
-                var timeIterationPoints2 = timeIterationPoints.OrderBy(x => Math.Abs(x.Y - value.NumberOfIterations) / value.NumberOfIterations)
+                var timeIterationPoints2 = timeIterationPoints.OrderBy(x => Math.Abs(x.X - value.NumberOfIterations) / value.NumberOfIterations)
                     .Take(Math.Min(2, timeIterationPoints.Count)).ToList();
 
                 timeSizePoints.AddRange(timeIterationPoints2);
@@ -177,7 +177,7 @@ namespace Common.Services.TimeEstimation
             var iterationValue = Value(value);
             // Filters on the product of iterations and size, with the same one-sided 20% rule.
             // Unlike the other two nearest guesses, there is no handling of a single distinct X.
-            var timeIterationPoints = GetTimeIterationPoints(timeEstimates.Where(x => (Value(x) - iterationValue) / iterationValue < 0.2));
+            var timeIterationPoints = GetTimeSizeIterationPoints(timeEstimates.Where(x => (Value(x) - iterationValue) / iterationValue < 0.2));
             if (timeIterationPoints.Count < numberOfValues)
             {
                 return new LinearGuesses
@@ -280,7 +280,7 @@ namespace Common.Services.TimeEstimation
 
             foreach (var point in points)
             {
-                dictionary.Add(index, Math.Abs(point.Y - currentValue));
+                dictionary.Add(index, Math.Abs(point.X - currentValue));
                 index++;
             }
 
