@@ -16,7 +16,7 @@ namespace Common.StaticFunctions.Path
         /// </summary>
         public static List<NodeViewModel> DimensionLine(Point2D start, Point2D end, string text, double size = 12)
         {
-            double alpha = Math.Atan((end.Y - start.Y) / (end.X - start.X));
+            double alpha = Math.Atan2(end.Y - start.Y, end.X - start.X);
             double rotationInDegrees = alpha * 180 / Math.PI;
             double dimensionLength = Math.Sqrt(Math.Pow((end.X - start.X), 2) + Math.Pow((end.Y - start.Y), 2));
             List<NodeViewModel> items = new()
