@@ -15,7 +15,7 @@ namespace Common.Styles
         /// No metadata is given, so the flag defaults to false.
         /// </summary>
         public static readonly DependencyProperty IsSaveSettingsIconVisibleProperty =
-            DependencyProperty.Register("IsSaveSettingsIconVisible", typeof(bool), typeof(ComboBox.ComboBoxSaveSettings), null);
+            DependencyProperty.Register("IsSaveSettingsIconVisible", typeof(bool), typeof(ButtonSaveSettings), null);
 
         public bool IsSaveSettingsIconVisible
         {
@@ -27,7 +27,7 @@ namespace Common.Styles
         /// Defaults to null until a command is bound.
         /// </summary>
         public static readonly DependencyProperty SaveSettingsCommandProperty =
-            DependencyProperty.Register("SaveSettingsCommand", typeof(ICommand), typeof(ComboBox.ComboBoxSaveSettings), null);
+            DependencyProperty.Register("SaveSettingsCommand", typeof(ICommand), typeof(ButtonSaveSettings), null);
 
         public ICommand SaveSettingsCommand
         {
