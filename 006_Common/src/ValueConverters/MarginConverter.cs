@@ -25,6 +25,9 @@ namespace Common.ValueConverters
                     return new Thickness(listDouble[0], listDouble[1], listDouble[0], listDouble[1]);
                 case 0:
                     return new Thickness(0);
+                case 3:
+                    // Three values are read as left, top, right, and the bottom is zero.
+                    return new Thickness(listDouble[0], listDouble[1], listDouble[2], 0);
                 default:
                     // Four or more values are read as left, top, right, bottom, and any extras are
                     // ignored.
