@@ -18,6 +18,7 @@ namespace Common.ViewModels.Dialogs.ProgressBox.Builders
         private readonly string identifier;
         private long objectSize;
         private TimeEstimate estimate;
+        private readonly object sizeLock = new object();
 
         public ProgressEstimationBuilder(ProgressEstimation progressEstimation, string identifier)
         {
@@ -34,7 +35,7 @@ namespace Common.ViewModels.Dialogs.ProgressBox.Builders
         public IProgressIterationsBuilder SetObjectSize(object objectToFindSizeOf)
         {
             // Size is computed on a separate thread; it writes to the estimate, which is only
-            // created in SetIterations, so that call must come first.
+            // created in SetIterations, or is picked up there if computed before.
             var thread = new Thread(() => { Test(objectToFindSizeOf); });
             thread.Start();
             return this;
@@ -42,8 +43,11 @@ namespace Common.ViewModels.Dialogs.ProgressBox.Builders
 
         public IProgressReadingMessage SetIterations(int iterations)
         {
-            estimate = IoC.Get<TimeEstimate>();
-            estimate.DefineEstimation(identifier, objectSize, iterations);
+            lock (sizeLock)
+            {
+                estimate = IoC.Get<TimeEstimate>();
+                estimate.DefineEstimation(identifier, objectSize, iterations);
+            }
             estimate.DialogMessageBuilder = progressEstimation.DialogMessageBuilder;
             // A negative count is logged and never added to the list.
             if (iterations < 0)
@@ -84,8 +88,14 @@ namespace Common.ViewModels.Dialogs.ProgressBox.Builders
             // Size is the UTF-16 byte count of the serialized JSON, for example 10 characters give
             // 20 bytes.
             var size = System.Text.Encoding.Unicode.GetByteCount(json); 
-            objectSize = size;
-            estimate.Size = objectSize;
+            lock (sizeLock)
+            {
+                objectSize = size;
+                if (estimate != null)
+                {
+                    estimate.Size = objectSize;
+                }
+            }
         }
     }
 }
