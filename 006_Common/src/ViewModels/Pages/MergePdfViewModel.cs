@@ -222,9 +222,9 @@ namespace Common.ViewModels.Pages
 
 			if (insertIndex != -1 && targetIndex != -1)
 			{
-				// targetIndex + 1 must still be a valid index: dropping after the last item gives
-				// Count, which Move rejects.
-				pdfList.Move(insertIndex, targetIndex + 1);
+				// targetIndex + 1 is capped at the last index: dropping after the last item would
+				// give Count, which Move rejects.
+				pdfList.Move(insertIndex, System.Math.Min(targetIndex + 1, pdfList.Count - 1));
 			}
 		}
 
