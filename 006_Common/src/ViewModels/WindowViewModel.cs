@@ -396,6 +396,7 @@ namespace Common.ViewModels
         private void SetMaximizedWindowState()
         {
             WindowMaximized = window.WindowState == WindowState.Maximized;
+            SetResizeBorderThickness();
             SetPageContentMargin();
         }
 
