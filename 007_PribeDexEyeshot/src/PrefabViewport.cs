@@ -197,14 +197,14 @@ namespace PribeDex.Eyeshot
 			}
 
 			// Entities are matched by BlockName. Any existing reference whose BlockName appears in
-			// the new list is removed from allEntities first, so reloading an element replaces it
-			// rather than duplicating it.
+			// the new list is removed from allEntities and the viewport first, so reloading an element
+			// replaces it rather than duplicating it.
 			Dictionary<string, int> indexMap = new Dictionary<string, int>(allEntities.Count);
 			for (int i = 0; i < allEntities.Count; i++) indexMap[allEntities[i].BlockName] = i;
 			List<int> indicesToRemove = new List<int>();
 
 			foreach (PrefabBlockReference block in entityList)
-				if (indexMap.TryGetValue(block.BlockName, out int idx))
+				if (indexMap.TryGetValue(block.BlockName, out int idx) && !indicesToRemove.Contains(idx))
 					indicesToRemove.Add(idx);
 			if (indicesToRemove.Count > 0)
 			{
@@ -212,7 +212,10 @@ namespace PribeDex.Eyeshot
 				// indices still waiting to be removed unchanged.
 				indicesToRemove.Sort();
 				for (int i = indicesToRemove.Count - 1; i >= 0; i--)
+				{
+					Entities.Remove(allEntities[indicesToRemove[i]]);
 					allEntities.RemoveAt(indicesToRemove[i]);
+				}
 			}
 
 			allEntities.AddRange(entityList);
@@ -427,6 +430,7 @@ namespace PribeDex.Eyeshot
 		{
 			// hiddenEntities is rebuilt from scratch, so it ends up holding exactly the entities
 			// that are not isolated.
+			tempShowHidden = false;
 			hiddenEntities.Clear();
 			List<Guid> visibleIds = new List<Guid>(collection);
 
