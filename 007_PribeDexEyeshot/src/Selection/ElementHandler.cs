@@ -142,9 +142,8 @@ namespace PribeDex.Eyeshot.Selection
 
       foreach (Guid guid in removedList.ToList())
       {
-        // An id that is a storey or grid line but not an element passes this check, so the
-        // allElements lookup below would throw for it.
-        if (!allElements.ContainsKey(guid) && !allStoreysData.ContainsKey(guid) && !allGridLinesData.ContainsKey(guid)) continue;
+        // Ids that are not elements, such as storey or grid line ids, are skipped here.
+        if (!allElements.ContainsKey(guid)) continue;
         // An id that is both added and removed counts as added, so one call can keep it selected.
         if (addedList.Contains(guid))
         {
@@ -186,8 +185,9 @@ namespace PribeDex.Eyeshot.Selection
 
     public void SelectAll()
     {
-      // Clearing first makes the new order follow the key order of allElements.
+      // Clearing first makes the new order follow the key order of allElements, selected ids first.
       selectionOrder.Clear();
+      selectionOrder.AddRange(allElements.Where(x => x.Value).Select(x => x.Key));
       ChangeSelection(allElements.Keys, null);
     }
 
