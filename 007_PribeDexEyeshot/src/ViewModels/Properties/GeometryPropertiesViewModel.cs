@@ -157,7 +157,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
 
                 var changed = false;
                 foreach (IElementDefinition<ICoverMark> coverElement in coverElements)
-                    if (!coverElement.Mark.Thickness.Equals(CoverThickness / 1000))
+                    if (!(coverElement.Mark.Thickness * 1000).Equals(value))
                     {
                         // The backing field is written, so the mark gets the thickness in metres,
                         // not the displayed millimetres.
