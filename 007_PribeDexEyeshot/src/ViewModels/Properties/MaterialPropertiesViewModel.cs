@@ -604,10 +604,13 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
                 : this.MaterialNamesToolTip.Substring(0, Math.Min(this.MaterialNamesToolTip.Length, 19)) + "...";
 
             // Values are shown only when every resolved material shares one MaterialType. In a
-            // mixed selection only the names are shown, and MaterialIsVisible keeps its previous
-            // value because this return skips the update at the end.
+            // mixed selection only the names are shown, and MaterialIsVisible is updated before
+            // this return.
             if (countDistinctMaterialTypes != 1)
+            {
+                this.MaterialIsVisible = !string.IsNullOrEmpty(this.MaterialNames);
                 return;
+            }
 
             var materialType = materials.First().MaterialType;
             
