@@ -61,6 +61,7 @@ namespace PribeDex.Eyeshot.ViewModels.Properties
             // Restores the saved pin state; the setter writes the same value back to the settings
             // repository.
             PropertiesIsPined = unitOfWork.PrefabSettingsRepository.GetIsPropertiesPinnedEyeshot();
+            PropertiesWidth = PropertiesIsPined ? 300 : 30;
 
             GeneralInformationViewModel =
                 new GeneralInformationPropertiesViewModel(elementHandler, unitOfWork, elementJoinedMarkService);
