@@ -116,7 +116,7 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
 
         private static Circle CreateCircle(IEdge edge, Plane plane)
         {
-            // Unlike CreateLine, this scales the edge's own point in place.
+            // GetStartPoint2D returns a copy, so scaling it leaves the edge as it is.
             var startPoint = edge.GetStartPoint2D().Scale(ScaleFactor);
             return new Circle(plane, new Point2D(startPoint.X, startPoint.Y), edge.Radius * ScaleFactor);
         }
