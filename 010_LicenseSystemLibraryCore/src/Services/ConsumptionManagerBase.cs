@@ -177,6 +177,15 @@ public abstract class ConsumptionManagerBase : IConsumptionManager
 
     protected virtual void AfterRollback(string userId, ICollection<LimitationResult> succeeded)
     {
-        RemoveConsumptions(succeeded);
+        if (_userConsumptions.TryGetValue(userId, out var userConsumptionList))
+        {
+            lock (userConsumptionList)
+            {
+                foreach (var consumption in succeeded)
+                {
+                    userConsumptionList.Remove(consumption);
+                }
+            }
+        }
     }
 }
