@@ -75,12 +75,11 @@ namespace PREFAB.Dialogs.ElementImport
         }
 
         /// <summary>
-        /// Finishes "StruXML", which this class never registers, not the "ExportStruXML" estimate
-        /// added by ReadStruXML.
+        /// Finishes the "ExportStruXML" estimate added by ReadStruXML.
         /// </summary>
         public void FinishReadStruXML()
         {
-            dialogProgressBoxViewModel.TimeEstimation.FinishTimeEstimation("StruXML");
+            dialogProgressBoxViewModel.TimeEstimation.FinishTimeEstimation("ExportStruXML");
         }
 
         private bool ResetUnitOfWork()
@@ -103,8 +102,6 @@ namespace PREFAB.Dialogs.ElementImport
 
         public void SavePrefabFile()
         {
-            dialogProgressBoxViewModel.AddMethodToCallOnCancel(ResetUnitOfWork);
-
             // Sized from the current model, so call this after the model is complete.
             dialogProgressBoxViewModel.TimeEstimation.AddNewTimeEstimates("pfpSave").SetObjectSize(unitOfWork.Size)
                 .SetIterations(1).ReadingMessage(importStruXMLLanguage.ReadWelveTiaFile).StartIteration("pfpSave");

@@ -129,8 +129,6 @@ namespace PREFAB.Dialogs.ElementImport
         /// </summary>
         public void SavePrefabFile()
         {
-            dialogProgressBoxViewModel.AddMethodToCallOnCancel(ResetUnitOfWork);
-
             // The save step shows the same message text as the load step.
             dialogProgressBoxViewModel.TimeEstimation.AddNewTimeEstimates("pfpSave").SetObjectSize(unitOfWork.Size)
                 .SetIterations(1).ReadingMessage(importStruXMLLanguage.ReadWelveTiaFile).StartIteration("pfpSave");
