@@ -171,6 +171,7 @@ namespace PREFAB.Implementations.Common.FileManagement
                     if (!femDesignFileSelection.Read(dialogImportStruXML, out videoPreviewFilePath))
                     {
                         dialogImportStruXML.Cancel();
+                        return;
                     }
                     else
                     {
