@@ -134,18 +134,18 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.ExtractInformation.B
         public IEndCondition GetEndEndCondition()
         {
             var barPart = GetBarPart(); 
-            // The end condition reads index 1, so a connectivity list with only one entry throws
-            // here.
+            // The end condition reads index 1, or index 0 when a single entry serves both ends.
             if (barPart.Connectivity.Any() == false) return new EndCondition();
+            var endIndex = barPart.Connectivity.Count() > 1 ? 1 : 0;
 
             return new EndCondition()
             {
-                MotionX = !barPart.Connectivity[1].M_x ? barPart.Connectivity[1].M_x_release : (double?)null,
-                MotionY = !barPart.Connectivity[1].M_y ? barPart.Connectivity[1].M_y_release : (double?)null,
-                MotionZ = !barPart.Connectivity[1].M_z ? barPart.Connectivity[1].M_z_release : (double?)null,
-                RotationX = !barPart.Connectivity[1].R_x ? barPart.Connectivity[1].R_x_release : (double?)null,
-                RotationY = !barPart.Connectivity[1].R_y ? barPart.Connectivity[1].R_y_release : (double?)null,
-                RotationZ = !barPart.Connectivity[1].R_z ? barPart.Connectivity[1].R_z_release : (double?)null,
+                MotionX = !barPart.Connectivity[endIndex].M_x ? barPart.Connectivity[endIndex].M_x_release : (double?)null,
+                MotionY = !barPart.Connectivity[endIndex].M_y ? barPart.Connectivity[endIndex].M_y_release : (double?)null,
+                MotionZ = !barPart.Connectivity[endIndex].M_z ? barPart.Connectivity[endIndex].M_z_release : (double?)null,
+                RotationX = !barPart.Connectivity[endIndex].R_x ? barPart.Connectivity[endIndex].R_x_release : (double?)null,
+                RotationY = !barPart.Connectivity[endIndex].R_y ? barPart.Connectivity[endIndex].R_y_release : (double?)null,
+                RotationZ = !barPart.Connectivity[endIndex].R_z ? barPart.Connectivity[endIndex].R_z_release : (double?)null,
             };
             
         }
