@@ -59,8 +59,8 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Bars
             }
 
             this.elementMarkConverter.SetElementMarkInformation(mark, barInformation);
-            // If no section source yields exactly two guids, SetSections indexes a null list and
-            // throws NullReferenceException.
+            // If no section source yields any guid, SetSections leaves the start and end sections
+            // unset.
             this.SetSections(mark, barInformation, sections);
             BarMarkConverter.SetPhysicalAlignment(mark, barInformation);
             mark.Edge = edge;
@@ -107,8 +107,13 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Bars
             var sectionTypes = this.SectionType(barInformation.GetComplexSection(), sections)
                                ?? this.SectionType(barInformation.GetComplexComposite(), sections);
 
+            if (sectionTypes is null || sectionTypes.Count == 0)
+            {
+                return;
+            }
+
             mark.StartSection = sectionTypes[0];
-            mark.EndSection = sectionTypes[1];
+            mark.EndSection = sectionTypes[Math.Min(1, sectionTypes.Count - 1)];
         }
 
         private static void SetPhysicalAlignment(IBarMark mark, IBarInformation barInformation)
