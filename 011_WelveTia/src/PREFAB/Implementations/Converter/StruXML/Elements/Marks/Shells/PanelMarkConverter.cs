@@ -82,8 +82,8 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
             Point3D loc = panelMarkInformation.GetAnchorPoint();
             if (loc != null)
             {
-                // The Z component is dropped by the Point2D cast before rotating, so the offset
-                // from the placement is treated as planar. When the anchor point is missing,
+                // The Point2D cast keeps the Point3D, so the whole offset from the placement is
+                // rotated before its planar part is taken. When the anchor point is missing,
                 // AnchorPoint keeps its previous value.
                 Point3D v = ((Point2D)loc.DeepCopy().Subtract(element.Placement)).Rotate(element.Quaternion.DeepCopy().Inverse());
                 mark.AnchorPoint = new Point2D(v.X, v.Y);
