@@ -25,8 +25,8 @@ namespace PREFAB.Implementations.Converter.StruXML
         private List<IOrthotropicShellStrength> strengths;
         private List<IOrthotropicShellServiceFactors> serviceFactors;
         /// <summary>
-        /// Created once and never cleared, so a second Convert on the same instance adds the same
-        /// library Guids again and Dictionary.Add throws.
+        /// Created once and cleared at the start of each library conversion, so a second Convert on
+        /// the same instance starts from an empty map.
         /// </summary>
         private readonly Dictionary<Guid, string> materialNames = new Dictionary<Guid, string>();
 
@@ -113,6 +113,7 @@ namespace PREFAB.Implementations.Converter.StruXML
         /// </summary>
         private void ConvertOrthotropicShellMaterials()
         {
+            materialNames.Clear();
             stiffnesses = new List<IOrthotropicShellStiffness>();
             strengths = new List<IOrthotropicShellStrength>();
             serviceFactors = new List<IOrthotropicShellServiceFactors>();
