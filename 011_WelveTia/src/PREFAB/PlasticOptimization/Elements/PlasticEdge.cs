@@ -92,9 +92,9 @@ namespace PREFAB.PlasticOptimization.Elements {
         public void ConnectSupports(IEnumerable<PlasticLineSupport> supports) {
             foreach (PlasticLineSupport plasticLineSupport in supports) {
                 // A support is linked only when it coincides with the whole edge, in either
-                // direction. The Guid check stops the same partner from being linked twice, and
-                // the link goes both ways.
-                if (plasticLineSupport.Get3DLineSegment().EqualsIgnoreDirection(LineSegment).ToleranceDefault() && !ConnectedTo.Any(x => x.Guid == Guid)) {
+                // direction. The Contains check stops the same support from being linked twice,
+                // and the link goes both ways.
+                if (plasticLineSupport.Get3DLineSegment().EqualsIgnoreDirection(LineSegment).ToleranceDefault() && !ConnectedTo.Contains(plasticLineSupport)) {
                     // This marks the support as part of the equation system before it is linked.
                     plasticLineSupport.SetIsAddedToEquationSystem();
                     ConnectedTo.Add(plasticLineSupport);
