@@ -45,9 +45,8 @@ namespace PREFAB.PlasticOptimization.Elements
             this.trusses = trusses;
             this.lineSupports = lineSupports;
             this.pointSupports = pointSupports;
-            // Duplicates by element guid are dropped from the stored list only. The shellElements
-            // parameter, not this field, is what the constructor passes to the later steps, so
-            // those steps still see any duplicates.
+            // Duplicates by element guid are dropped from the stored list. The pruning, splitting
+            // and joining steps below use this field, so those steps do not see any duplicates.
             this.shellElements = shellElements.DistinctBy(x=> x.GetElementGuid()).ToList();
 
             // Order matters. Fake edges and edge splitting come first so that anchorage
@@ -58,12 +57,12 @@ namespace PREFAB.PlasticOptimization.Elements
 
             // Line supports must be pruned before they are split, so that split pieces are made
             // only for supports that touch a shell.
-            RemoveUnusedLineSupports(shellElements);
-            SplitLineSupports(shellElements);
+            RemoveUnusedLineSupports(this.shellElements);
+            SplitLineSupports(this.shellElements);
 
-            foreach (PlasticShellElement element in shellElements)
+            foreach (PlasticShellElement element in this.shellElements)
             {
-                element.JoinEdgesToOtherElementsEdges(shellElements);
+                element.JoinEdgesToOtherElementsEdges(this.shellElements);
                 element.JoinEdgesToSupports(this.lineSupports);
             }
 
