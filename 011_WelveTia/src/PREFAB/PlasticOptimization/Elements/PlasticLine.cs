@@ -233,9 +233,8 @@ namespace PREFAB.PlasticOptimization.Elements
 
         public virtual void SetId(int elementId)
         {
-            // Every element is given the id 1 whatever value is passed in. GetUniqueId and the
-            // support ordering therefore depend on overrides.
-            Id = 1;
+            // The passed id is stored and returned by GetUniqueId.
+            Id = elementId;
         }
 
         public virtual Guid GetStoreyGuid()
