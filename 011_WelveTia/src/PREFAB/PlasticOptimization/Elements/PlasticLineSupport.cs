@@ -130,11 +130,11 @@ namespace PREFAB.PlasticOptimization.Elements
             var connectedToStiffnesses = ConnectedTo.Select(x => x.GetGlobalStiffnesses().Inverse()).ToList();
             var globalStiffnesses = EdgeConnection.Stiffnesses.TransformToGlobal(GetQuaternion());
 
-            // With nothing connected, the support's own stiffness is returned, still in global
-            // axes, not transformed back to local.
+            // With nothing connected, the support's own stiffness is returned, transformed back
+            // to local axes.
             if (connectedToStiffnesses.Count == 0)
             {
-                return globalStiffnesses;
+                return globalStiffnesses.TransformToLocal(GetQuaternion());
             }
 
             return new Stiffnesses
@@ -157,11 +157,11 @@ namespace PREFAB.PlasticOptimization.Elements
             var connectedToStiffnesses = ConnectedTo.Select(x => x.GetGlobalPlasticLimits().Inverse()).ToList();
             var globalStiffnesses = EdgeConnection.PlasticLimits.TransformToGlobal(GetQuaternion());
 
-            // With nothing connected, the support's own limits are returned in global axes without
-            // converting back to local.
+            // With nothing connected, the support's own limits are returned, converted back to
+            // local axes.
             if (connectedToStiffnesses.Count == 0)
             {
-                return globalStiffnesses;
+                return globalStiffnesses.TransformToLocal(GetQuaternion());
             }
 
             return new PlasticLimits
