@@ -70,9 +70,8 @@ namespace PREFAB.PlasticOptimization.Elements
         public Double GetPlasticLimitDirection(Point3D direction)
         {
             var closet = Double.MaxValue;
-            // The ray uses the absolute value of the direction, while the sign tests below use the
-            // signed direction.
-            var line = Line3D.NewLine().StartPoint(0, 0, 0).Direction(direction.DeepCopy().Abs());
+            // The ray uses the signed direction, as do the sign tests below.
+            var line = Line3D.NewLine().StartPoint(0, 0, 0).Direction(direction.DeepCopy());
 
             var pointLoadExtensionX = pointSupport.Rotation.GetLeftVector();
             var pointLoadExtensionY = pointSupport.Rotation.GetUpVector();
