@@ -607,9 +607,8 @@ namespace PREFAB.PlasticOptimization.Elements
                 var leverArm = new Point3D(momentAround, plasticEdge.GetCenter());
                 point3D.Add(leverArm.CrossProduct(plasticEdge.Resultant.GetGlobalResultant()));
                 // On top of r × F, each fake edge's ForceY moment is added about its local Z axis.
-                // It is turned to global with the first edge's resultant rotation, not the fake
-                // edge's own rotation.
-                point3D.Add(edges.First().Resultant.ConvertToGlobalForce(new Point3D(0, 0, plasticEdge.Resultant.ForceY.GetMoment())));
+                // It is turned to global with the fake edge's own resultant rotation.
+                point3D.Add(plasticEdge.Resultant.ConvertToGlobalForce(new Point3D(0, 0, plasticEdge.Resultant.ForceY.GetMoment())));
             }
 
             return point3D;
