@@ -72,8 +72,8 @@ namespace PREFAB.PlasticOptimization
 
         }
         /// <summary>
-        /// Worker thread body. Any exception is swallowed here, so a failure ends the thread
-        /// without finishing the progress dialog.
+        /// Worker thread body. Any exception is reported in the progress dialog, which is then
+        /// finished.
         /// </summary>
         private void Optimization()
         {
@@ -103,9 +103,21 @@ namespace PREFAB.PlasticOptimization
                 plasticDialogOptimizationProgress.FinishProgress();
 
             }
-            catch
+            catch (Exception exception)
             {
+                var dialog = IoC.UI.GetProgressDialogViewModel("ImportFile", 1000);
+                while (dialog == null)
+                {
+                    dialog = IoC.UI.GetProgressDialogViewModel("ImportFile", 1000);
+                }
 
+                dialog.MessageStringBuilder
+                    .AppendLine()
+                    .AppendLine()
+                    .AppendLine(exception.Message);
+
+                dialog.TimeEstimation.FinishAllEstimations();
+                dialog.CancelText = "OK";
             }
         }
 
