@@ -215,9 +215,9 @@ namespace PREFAB.PlasticOptimization.Services.Builder.Elements
                     // self weight.
                     if (unitOfWork.LoadCaseRepository.Get(pointLoad.LoadCaseGuid).SelfWeight)
                     {
-                        // Each end carries half of the truss weight times 9.81, downward along Z.
-                        // For example, a weight of 100 gives a Z force of -490.5.
-                        forces.Add(new Forces3D(new Point3D(0, 0, -truss.GetWeight() / 2 * 9.81), new Point3D(0, 0, 0)));
+                        // Each end carries half of the truss weight (already a force), downward
+                        // along Z. For example, a weight of 100 gives a Z force of -50.
+                        forces.Add(new Forces3D(new Point3D(0, 0, -truss.GetWeight() / 2), new Point3D(0, 0, 0)));
                     }
                 }
                 else

@@ -203,7 +203,7 @@ namespace PREFAB.PlasticOptimization.Services.Builder.Elements
                     // one self-weight case, half the weight is added once per load.
                     if (!isAnchorage && unitOfWork.LoadCaseRepository.Get(load.LoadCaseGuid).SelfWeight)
                     {
-                        forces3D.Add(new Domain.Models.Dimension.Loads.Forces3D(new Point3D(0, 0, -truss.GetWeight() / 2 * 9.81), new Point3D(0, 0, 0)));
+                        forces3D.Add(new Domain.Models.Dimension.Loads.Forces3D(new Point3D(0, 0, -truss.GetWeight() / 2), new Point3D(0, 0, 0)));
                     }
                 } else
                 {
@@ -219,7 +219,7 @@ namespace PREFAB.PlasticOptimization.Services.Builder.Elements
             {
                 if (!isAnchorage && loadCase.SelfWeight && !loadCombinationForce.Forces.Any(x => x.GetLoadCaseGuid().Equals(loadCase.Guid)))
                 {
-                    var forces = new LoadCaseForce3D(new Domain.Models.Dimension.Loads.Forces3D(new Point3D(0, 0, -truss.GetWeight() / 2 * 9.81),
+                    var forces = new LoadCaseForce3D(new Domain.Models.Dimension.Loads.Forces3D(new Point3D(0, 0, -truss.GetWeight() / 2),
                         new Point3D(0, 0, 0)), loadCase.Guid);
                     loadCombinationForce.Forces.Add(forces);
                 }
