@@ -171,20 +171,6 @@ namespace PREFAB.PlasticOptimization.Services.Builder.Elements
 				plasticElements.Add(plasticElement);
 			}
 
-			foreach (var slabMark in shells)
-			{
-				var materialLimit = materialLimitBuilder.GetShellPlasticLimit(slabMark.Mark);
-				var plasticElement = new PlasticShellElement(slabMark, loadCaseMaxForce[slabMark.Element.Guid], materialLimit);
-				AddElementPlasticEdges(plasticElement);
-
-				if (allPlasticElements != null)
-				{
-					allPlasticElements.GetShellElements().First(x => x.GetShell().Element.Guid == slabMark.Element.Guid).GetEdges().Where(x => x.IsFakeEdge).ForEach(x => plasticElement.AddEdge(0, x.Get3DLineSegment(), x.EdgeConnection, x.GetQuaternion(), 0, true));
-				}
-
-				plasticElements.Add(plasticElement);
-			}
-
 			foreach (var fictitiousShellElement in fictitiousShells)
 			{
 				var materialLimit = materialLimitBuilder.GetUnlimited();
