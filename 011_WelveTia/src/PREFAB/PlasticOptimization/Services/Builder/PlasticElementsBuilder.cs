@@ -304,7 +304,7 @@ public class PlasticElementsBuilder : IPlasticElementsBuilder
           // Loads from every other anchorage meeting this support point are added; the anchorage
           // the support was made for is skipped.
           if (anchorage.Truss.Element.Guid != rebarTrussElement.Truss.Element.Guid &&
-              rebarTrussElement.IsConnectedToPoint(pointSupport.Position))
+              anchorage.IsConnectedToPoint(pointSupport.Position))
           {
             AddToPlasticLimit(fakePlasticEdgeConnection.PlasticLimits, anchorage, pointSupport.Position);
             AddToStiffnesses(fakePlasticEdgeConnection.Stiffnesses, anchorage, pointSupport.Position);
