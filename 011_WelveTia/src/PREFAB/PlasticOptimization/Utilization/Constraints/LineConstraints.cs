@@ -64,8 +64,8 @@ namespace PREFAB.PlasticOptimization.Utilization.Constraints
 
         /// <summary>
         /// Returns the highest ratio of solved force to capacity over all edges and all directions.
-        /// Each loop stops at the first edge lacking that variable. A zero capacity makes the
-        /// division give infinity or NaN.
+        /// Each loop stops at the first edge lacking that variable. A direction whose capacity got
+        /// no rows is skipped.
         /// </summary>
         public double Utilization()
         {
@@ -74,35 +74,35 @@ namespace PREFAB.PlasticOptimization.Utilization.Constraints
             {
                 double shear = System.Math.Abs(plasticLimits.GetShear() * edge.GetLength());
                 // Shear uses the resultant of the x variables rather than their one-sided sums.
-                if (edge.GetXDirectionVariables()?.GetSumPositive() == null) break;
+                if (plasticLimits.GetShear() <= Tolerance || edge.GetXDirectionVariables()?.GetSumPositive() == null) break;
                 result = System.Math.Max(edge.GetXDirectionVariables().GetResultant() / shear, result);
             }
 
             foreach (FiniteEdgeVariables edge in edgeVariables.GetFiniteEdgeVariables())
             {
                 double yDirectionCompression = System.Math.Abs(plasticLimits.GetYCompression()) * edge.GetLength();
-                if (edge.GetYDirectionVariables()?.GetSumNegative() == null) break;
+                if (plasticLimits.GetYCompression() <= Tolerance || edge.GetYDirectionVariables()?.GetSumNegative() == null) break;
                 result = System.Math.Max(edge.GetYDirectionVariables().GetSumNegative().SolutionValue() / yDirectionCompression, result);
             }
             
             foreach (FiniteEdgeVariables edge in edgeVariables.GetFiniteEdgeVariables())
             {
                 double yTension = System.Math.Abs(plasticLimits.GetYTension()) * edge.GetLength();
-                if (edge.GetYDirectionVariables()?.GetSumPositive() == null) break;
+                if (plasticLimits.GetYTension() <= Tolerance || edge.GetYDirectionVariables()?.GetSumPositive() == null) break;
                 result = System.Math.Max(edge.GetYDirectionVariables().GetSumPositive().SolutionValue() / yTension, result);
             }
             
             foreach (FiniteEdgeVariables edge in edgeVariables.GetFiniteEdgeVariables())
             {
                 double zCompression = System.Math.Abs(plasticLimits.GetZCompression()) * edge.GetLength();
-                if (edge.GetZDirectionVariables()?.GetSumNegative() == null) break;
+                if (plasticLimits.GetZCompression() <= Tolerance || edge.GetZDirectionVariables()?.GetSumNegative() == null) break;
                 result = System.Math.Max(edge.GetZDirectionVariables().GetSumNegative().SolutionValue() / zCompression, result);
             }
             
             foreach (FiniteEdgeVariables edge in edgeVariables.GetFiniteEdgeVariables())
             {
                 double zTension = System.Math.Abs(plasticLimits.GetZTension()) * edge.GetLength();
-                if (edge.GetZDirectionVariables()?.GetSumPositive() == null) break;
+                if (plasticLimits.GetZTension() <= Tolerance || edge.GetZDirectionVariables()?.GetSumPositive() == null) break;
                 result = System.Math.Max(edge.GetZDirectionVariables().GetSumPositive().SolutionValue() / zTension, result);
             }
             return result;
