@@ -42,6 +42,7 @@ namespace PREFAB.PlasticOptimization.Utilization.Variables.Edge
             var maximumShear = 0d;
             foreach (var finiteEdgeVariables in finiteEdgesVariables)
             {
+                if (!(0.1 < plasticLine.GetPlasticEdgeLimit().GetShear())) continue;
                 maximumShear = Math.Max(Math.Abs(finiteEdgeVariables.GetXDirectionVariables().GetResultant()), maximumShear);
             }
             return maximumShear;
@@ -76,6 +77,7 @@ namespace PREFAB.PlasticOptimization.Utilization.Variables.Edge
                 }
 
                 if (plasticLine.GetPlasticEdgeLimit().IsPureShear()) continue;
+                if (!(0.1 < Math.Max(plasticLine.GetPlasticEdgeLimit().GetYCompression(), plasticLine.GetPlasticEdgeLimit().GetYTension()))) continue;
                 yDirectionSum += finiteEdgeVariable.GetYDirectionVariables().GetResultant();
                 // The moment is the Y force times the segment's arm to the line center. Forces of
                 // +2 and -2 at arms of 1 and -1 give a moment of 4.
