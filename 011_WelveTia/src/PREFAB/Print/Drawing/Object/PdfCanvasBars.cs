@@ -171,8 +171,7 @@ namespace PREFAB.Print.Drawing.Object
                 if (!nameAdded)
                 {
                     // Tag sits at the maximum X and minimum Y of the section geometry. That corner
-                    // is taken from the rotated geometry's own coordinates, not from coordinates
-                    // moved by the intersection point.
+                    // is read after Add has moved the geometry to the intersection point.
                     var tagPointLocation = new Point2D(geometryOperationResult.Geometry.GetMaximumSizesXY().X, geometryOperationResult.Geometry.GetMinimumSizesXY().Y);
                     AddTag(bar.Element.Name, tagPointLocation, barsLayer);
                     nameAdded = true;
