@@ -138,9 +138,9 @@ namespace PREFAB.Print.Drawing.ProjectViewOn2DPlane
             {
                 case ViewType2D.Isometric:
                     // Rotates the eye by 2 degrees (PI/90) per step until no two bars appear to
-                    // overlap. There is no step limit; the loop ends only when the check returns
-                    // false.
-                    while (CheckForBarsVisuallyOverlapping(bar, bars, viewOffset))
+                    // overlap. The loop stops after one full turn (180 steps) if the check never
+                    // returns false.
+                    for (int step = 0; step < 180 && CheckForBarsVisuallyOverlapping(bar, bars, viewOffset); step++)
                     {
                         viewOffset.Rotate(-Math.PI / 90);
                     }
@@ -153,15 +153,22 @@ namespace PREFAB.Print.Drawing.ProjectViewOn2DPlane
                     break;
 
                 case ViewType2D.Perspective:
-                    // Perspective steps are 10 degrees (PI/18), in the opposite rotation sense.
-                    while (CheckForBarsVisuallyOverlapping(bar, bars, viewOffset))
+                    // Perspective steps are 10 degrees (PI/18), in the opposite rotation sense,
+                    // for at most one full turn (36 steps).
+                    for (int step = 0; step < 36 && CheckForBarsVisuallyOverlapping(bar, bars, viewOffset); step++)
                     {
                         viewOffset.Rotate(Math.PI / 18);
                     }
 
+                    viewDirection = viewOffset.DeepCopy().Scale(-1);
+
                     analyticalLines = lines.Select(x => projection3DTo2DService.CreatePerspectiveViewLine(viewOffset, viewDirection, x)).Where(x => x != null).ToList();
                     break;
             }
+
+            projectionPlane = ProjectionPlane(viewType);
+
+            View(bar, viewType);
 
             faces.Clear();
 
@@ -170,15 +177,15 @@ namespace PREFAB.Print.Drawing.ProjectViewOn2DPlane
             loads.Clear();
 
             // Adds one zero-valued placeholder per neighbour so DrawPointLoads can index the
-            // dictionary and compare magnitudes. A duplicate Mark.Guid would make Add throw.
+            // dictionary and compare magnitudes. Elements sharing a Mark.Guid share one entry.
             foreach (IElementDefinition<IBarMark> element in bars)
             {
-                loads.Add(element.Mark.Guid,
+                loads[element.Mark.Guid] =
                     new PointLoad()
                     {
                         AssignedToElementGuid = element.Mark.Guid,
                         Direction = new Point3D(1, 0, 0),
-                    });
+                    };
             }
 
             // Each combination draws onto its own layer, named by its Guid string.
