@@ -238,10 +238,10 @@ namespace PREFAB.Print.Tables.Loads.LineLoads
 
                 List<Domain.Models.Dimension.DimensionResult.ILineDistribution> desDist = unitOfWork.DimensionResultRepository.GetLineDistribution(ForceType.ForceZ, loadCase, lineLoad.AssignedToElementGuid, index);
 
-                // Each loop pass overwrites the capacity, so with several edges the last edge's
-                // shear capacity is compared. The force, by contrast, is the maximum over all
+                // Each loop pass keeps the lowest capacity, so with several edges the weakest
+                // edge's shear capacity is compared. The force, by contrast, is the maximum over all
                 // edges and the load itself.
-                maximumDesign = designEdgeConnectionManager.Shear(lineLoad.AssignedToElementGuid, index, loadCase);
+                maximumDesign = Math.Min(maximumDesign, designEdgeConnectionManager.Shear(lineLoad.AssignedToElementGuid, index, loadCase));
 
                 if (desDist.Any())
                 {
