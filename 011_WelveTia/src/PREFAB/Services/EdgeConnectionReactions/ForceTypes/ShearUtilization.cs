@@ -143,7 +143,7 @@ namespace PREFAB.Services.EdgeConnectionReactions.ForceTypes
             foreach (var elementGuid in elementGuids)
             {
                 var dimensionResults = unitOfWork.DimensionResultRepository.GetDimensionResults(elementGuid).ToList();
-                var newResult = GetMaximumUtilizationInfo(elementGuid, dimensionResults, false, true);
+                var newResult = GetMaximumUtilizationInfo(elementGuid, dimensionResults, false, false);
                 result.MaximumUtilization(newResult);
             }
 
