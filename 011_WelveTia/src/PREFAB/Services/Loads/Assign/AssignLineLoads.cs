@@ -281,7 +281,8 @@ namespace PREFAB.Services.Loads.Assign
                         var barLineSegment = bar.Mark.GetLineSegment();
                         // At least two parallel intersection points mean the load and bar share a
                         // stretch of length, not just a crossing point.
-                        if (barLineSegment != null && lineSegment.GetIntersection(barLineSegment).OnlyParallelIntersections().ToleranceDefault().Count >= 2)
+                        if (barLineSegment != null && !resultingBars.Any(existing => existing.Element.Guid == bar.Element.Guid)
+                            && lineSegment.GetIntersection(barLineSegment).OnlyParallelIntersections().ToleranceDefault().Count >= 2)
                         {
                             resultingBars.Add(bar);
                         }
