@@ -61,7 +61,7 @@ namespace PREFAB.Services.Loads.Assign
                     .Where(x => x.Mark.Geometry
                         .DeepCopy()
                         .TransformToOtherLocalSystem(x.Element.Quaternion, x.Element.Placement,
-                            x.GetPlane().GetQuaternion(), new Common.Geometry.Point3D(0d, 0d, 0d))
+                            surfaceLoad.GetPlane().GetQuaternion(), new Common.Geometry.Point3D(0d, 0d, 0d))
                         .IsOverlapping(surfaceLoad.GetGlobalGeometry())).ToList();
                 if (!intersectingElements.Any())
                 {
