@@ -95,10 +95,23 @@ namespace PREFAB.Services.Material
 
 
         /// <summary>
-        /// Unlike the overloads taking a Guid material, this one has no null check on concrete.
+        /// Like the other overload taking a concrete, a null concrete shows a dialog and returns 0.
         /// </summary>
         public double Reinforcement(IConcrete concrete, Guid loadCombinationGuid)
         {
+            if (concrete == null)
+            {
+                Common.ViewModels.Dialogs.MessageBox.MessageBoxDialogViewModel messageBoxVm = new Common.ViewModels.Dialogs.MessageBox.MessageBoxDialogViewModel
+                {
+                    CancelText = "OK",
+                    Title = "Error"
+                };
+                messageBoxVm.MessageStringBuilder.Append("The material is null");
+                IoC.UI.ShowMessageThreadSafe(messageBoxVm);
+                IoC.Logger.Warn("Concrete is null");
+                return 0;
+            }
+
             Domain.Models.Dimension.LoadCombination.ILoadCombination loadCombination = unitOfWork.LoadCombinationRepository.Get(loadCombinationGuid);
             if (loadCombination != null)
             {
