@@ -189,7 +189,10 @@ namespace PREFAB.Services
                 {
                     if (sortedLineSegments[i].Point2 < split.Point1 + 1e-05)
                     {
-                        j = i;
+                        if (i == j)
+                        {
+                            j = i + 1;
+                        }
                         continue;
                     }
 
@@ -207,13 +210,13 @@ namespace PREFAB.Services
                     {
                         additionalForce.X -= distribution.GetForceInDirection(left).StartValue;
                         additionalForce.Y -= distribution.GetForceInDirection(up).StartValue;
-                        additionalForce.Z -= distribution.GetForceInDirection(forward).EndValue;
+                        additionalForce.Z -= distribution.GetForceInDirection(forward).StartValue;
                     }
                     else
                     {
                         additionalMoment.X -= distribution.GetForceInDirection(left).StartValue;
                         additionalMoment.Y -= distribution.GetForceInDirection(up).StartValue;
-                        additionalMoment.Z -= distribution.GetForceInDirection(forward).EndValue;
+                        additionalMoment.Z -= distribution.GetForceInDirection(forward).StartValue;
 
                     }
                 }
