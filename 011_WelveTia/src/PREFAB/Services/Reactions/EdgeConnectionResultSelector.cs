@@ -116,7 +116,7 @@ namespace PREFAB.Services.Reactions
                 results.AddRange(GetContourResults(element, geometry.OuterGeometry, false));
                 foreach (var hole in geometry.Holes)
                 {
-                    results.AddRange(GetContourResults(element, hole, false));
+                    results.AddRange(GetContourResults(element, hole, true));
                 }
             }
 
