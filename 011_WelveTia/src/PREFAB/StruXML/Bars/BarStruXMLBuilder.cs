@@ -30,14 +30,14 @@ namespace PREFAB.StruXML.Bars
             {
                 var materialGuids = unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(bar.Mark.StartSection).ToList();
 
-                // Bars whose start section has more than one material or section part are skipped
-                // silently; with none, First() below throws.
-                if (1 < materialGuids.Count())
+                // Bars whose start section does not have exactly one material or section part are
+                // skipped silently.
+                if (1 != materialGuids.Count())
                     continue;
 
                 var sectionPartGuids = unitOfWork.SectionMaterialRepository.GetAllSectionPartsInSection(bar.Mark.StartSection).ToList();
 
-                if (1 < sectionPartGuids.Count())
+                if (1 != sectionPartGuids.Count())
                     continue;
 
                 // Don't use anchorage lines at this stage
@@ -65,7 +65,7 @@ namespace PREFAB.StruXML.Bars
                     SetSectionGuid(sectionPartGuids.First()).
                     
                     PhysicalAlignment().Start().Alignment(alignmentPoints[0].X, alignmentPoints[0].Y, alignmentPoints[0].Z).
-                    PhysicalAlignment().End().Alignment(alignmentPoints[0].X, alignmentPoints[0].Y, alignmentPoints[0].Z).
+                    PhysicalAlignment().End().Alignment(alignmentPoints.Last().X, alignmentPoints.Last().Y, alignmentPoints.Last().Z).
 
                     CompressionPlasticLimit().SameForAllCalculation(bar.Mark.CompressionLimit.Where(x => x.LoadCombinationType != 0).Min(x=> x.PlasticLimit)).
                     TensionPlasticLimit().SameForAllCalculation(bar.Mark.TensionLimit.Where(x => x.LoadCombinationType != 0).Min(x => x.PlasticLimit))
