@@ -160,7 +160,7 @@ namespace PREFAB.StruXML
                 Thread.Sleep(1000);
             }
 
-            return true;
+            return false;
         }
 
         public bool AnyFilesCalculated()
