@@ -40,9 +40,8 @@ namespace PREFAB.ViewModels.LoadCombination
             AddType(loadCombinationViewModels,
                 LoadCombinationType.AccidentSeismic);
 
-            // The flag starts false, so this sets Print to false on every active combination at
-            // construction.
-            SetLoadCombinationsSelection();
+            // The flag is computed from the groups at construction; no Print value is changed.
+            Update();
         }
 
         private ObservableCollection<LoadCombinationViewModels> loadCombinations = new ObservableCollection<LoadCombinationViewModels>();
