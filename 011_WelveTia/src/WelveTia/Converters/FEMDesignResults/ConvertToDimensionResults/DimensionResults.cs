@@ -348,6 +348,10 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                     message.AppendLine($"Point connection {pointConnection.Name} has more than one master element. Please edit the connection to have only one master element.");
                 }
             }
+            if (message.Length != 0)
+            {
+                dialogImportPrefabResults.ShowError(importStruXMLLanguage.ErrorInPREFABResult, message);
+            }
         }
 
         private void AddFEMResultsToBarResultRepository()
@@ -1184,14 +1188,14 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             if (!originalValues.Where(x => x.ShellGuid == barShellResult.ShellGuid).Any()) { return true; }
 
             // Check for bar shell results with the same number of BarGuids in the original values.
-            var originalShellResults = originalValues.Where(x => x.BarGuids.Count() == barShellResult.BarGuids.Count()).ToList();
+            var originalShellResults = originalValues.Where(x => x.ShellGuid == barShellResult.ShellGuid && x.BarGuids.Count() == barShellResult.BarGuids.Count()).ToList();
             if (!originalShellResults.Any()) { return true; }
 
             // Loop over values and check that none refer to the same point.
             foreach (var shellResult in originalShellResults)
             {
-                var point = unitOfWork.PointConnectionRepository.Get(shellResult.PointConnectionGuid).Points.First();
-                if (point.Equals(barShellResult.Point)) { return false; }
+                var point = shellResult.Point ?? unitOfWork.PointConnectionRepository.Get(shellResult.PointConnectionGuid)?.Points.FirstOrDefault();
+                if (point != null && point.Equals(barShellResult.Point)) { return false; }
             }
             return true;
         }
