@@ -87,8 +87,8 @@ public class DivideFEMResult
             GetNewXList(otherElements, otherLineSupports, otherPointSupports, support, femResult);
         List<double> orderedNewXList = [.. newXList.OrderBy(d => d)];
 
-        // Here the cut set has no explicit 0, so two entries means only one interior point plus
-        // the end; the result is then kept whole.
+        // As in the edge overload, the cut set holds 0 and the end, so two entries means nothing
+        // was found between them; the result is then kept whole.
         if (newXList.Count == 2)
         {
             dividedFemResults.Add(
@@ -97,8 +97,7 @@ public class DivideFEMResult
         }
         else
         {
-            // Unlike the edge overload, 0 is added only when some other object meets the support's
-            // first point, so without that the first segment starts at the first cut instead of at
+            // As in the edge overload, 0 is always in the cut set, so the first segment starts at
             // 0.
             for (int i = 1; i < orderedNewXList.Count; i++)
             {
@@ -188,6 +187,8 @@ public class DivideFEMResult
         ILineSupport support, IFEMResult femResult)
     {
         HashSet<double> xList = new(new DoubleComparer(6));
+
+        xList.Add(0);
 
         foreach (IElementDefinition<ICoverMark> otherElement in otherElements)
         {
