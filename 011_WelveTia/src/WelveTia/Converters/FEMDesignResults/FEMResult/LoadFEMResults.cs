@@ -105,7 +105,12 @@ namespace WelveTia.Converters.FEMDesignResults.FEMResult
                 // Types and guids are assigned to elements by position, so these steps must follow
                 // AddElements. Every later step that filters by ElementType depends on them.
                 AddElementType(data);
-                AddElementGuid(data);
+                if (!AddElementGuid(data))
+                {
+                    errorMessage = "FEM Design calculation not finished/Error in reading FEM-Design result file 155";
+                    error = errorMessage;
+                    return null;
+                }
 
                 // Every combination gets one ElementResult per element, so this must come after
                 // the elements are read.
@@ -520,6 +525,10 @@ namespace WelveTia.Converters.FEMDesignResults.FEMResult
                         // Only the first edge result of the connection is used, and its first
                         // shear force becomes the point force and moment.
                         eleResult = loadCombinationResult.ElementResultEdges[pointConnection.Guid].First();
+                    }
+                    if (eleResult == null)
+                    {
+                        continue;
                     }
                     var pointResult = new PointResult
                     {
