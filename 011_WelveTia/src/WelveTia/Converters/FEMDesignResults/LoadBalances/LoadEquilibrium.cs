@@ -168,15 +168,16 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
 
                     //Ide bidt på belastningens resultant
                     var length=lineLoad.Start.LengthToPoint(lineLoad.End);
-                    // Distance from Start to the resultant of a trapezoidal load,
-                    // L/3·(q1+2·q2)/(q1+q2); e.g. L=3, q1=1, q2=2 gives e=1.67. When
-                    // StartValue+EndValue is zero the division is by zero and e is not a finite
-                    // number.
-                    var e = length/3*(lineLoad.StartValue + 2 * lineLoad.EndValue)/(lineLoad.StartValue + lineLoad.EndValue);
+                    // The trapezoid is taken as two triangles: the start value's resultant acts at
+                    // L/3 from Start and the end value's at 2L/3. This gives the same moment as
+                    // the trapezoid's resultant at L/3·(q1+2·q2)/(q1+q2), and still holds when
+                    // StartValue+EndValue is zero, e.g. 2 and -2 give no force but a couple.
                     
                     //Find bidt på belastningens resultant
-                    var cog = new Point3D(lineLoad.Start.X + (lineLoad.End.X - lineLoad.Start.X) * e/ length,
-                        lineLoad.Start.Y + (lineLoad.End.Y - lineLoad.Start.Y) * e/ length, lineLoad.Start.Z + (lineLoad.End.Z - lineLoad.Start.Z) * e/ length).TransformGlobalToLocal(element.Quaternion, element.Placement);
+                    var cogStart = new Point3D(lineLoad.Start.X + (lineLoad.End.X - lineLoad.Start.X) / 3,
+                        lineLoad.Start.Y + (lineLoad.End.Y - lineLoad.Start.Y) / 3, lineLoad.Start.Z + (lineLoad.End.Z - lineLoad.Start.Z) / 3).TransformGlobalToLocal(element.Quaternion, element.Placement);
+                    var cogEnd = new Point3D(lineLoad.Start.X + (lineLoad.End.X - lineLoad.Start.X) * 2 / 3,
+                        lineLoad.Start.Y + (lineLoad.End.Y - lineLoad.Start.Y) * 2 / 3, lineLoad.Start.Z + (lineLoad.End.Z - lineLoad.Start.Z) * 2 / 3).TransformGlobalToLocal(element.Quaternion, element.Placement);
                     // Trapezoid area: the mean of the start and end intensities times the length,
                     // e.g. length 2 with 3 and 5 gives 8.
                     var resX = length*(resStartX + resEndX) / 2;
@@ -185,10 +186,11 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                     resultantY += resY;
                     // Moment about the local origin, taken as the planar cross product of the
                     // position (x, y) with the force (Fx, Fy): x·Fy − y·Fx.
-                    resultantMomentZ += (-resX * cog.Y) + (resY*cog.X); 
+                    var momentZ = length / 2 * ((-resStartX * cogStart.Y) + (resStartY * cogStart.X) + (-resEndX * cogEnd.Y) + (resEndY * cogEnd.X));
+                    resultantMomentZ += momentZ; 
                     // momzpos keeps only the positive moment contributions, load by load, so it
                     // can differ from the net moment in Z.
-                    momzpos += Math.Max(0, (-resX * cog.Y) + (resY * cog.X)); 
+                    momzpos += Math.Max(0, momentZ); 
 
                 }
                 if (lineLoad.LoadType == LoadType.Moment)
