@@ -56,7 +56,7 @@ namespace WelveTia.Excel.Types
 
         private void SetHeader()
         {
-            var loadCombinations = (unitOfWork.LoadCombinationRepository.GetAllToPrint()).ToList();
+            var loadCombinations = (loadCombinationService.GetAllCalculatedToPrint()).ToList();
             // Last column used: Guid, name, one column per printed combination, then compression
             // and tension maxima; this bounds the bold range.
             columnCount = columnIndex + 4 + loadCombinations.Count;
@@ -67,9 +67,8 @@ namespace WelveTia.Excel.Types
             var i = 1;
             foreach (var loadCombination in loadCombinations)
             {
-                // Header columns come from GetAllToPrint while the values come from
-                // GetAllCalculatedToPrint; the value columns only line up when both lists give the
-                // same combinations in the same order.
+                // Header columns and the values both come from GetAllCalculatedToPrint, so the
+                // value columns line up with the combination names.
                 workSheet.Cell(rowIndex, columnIndex + 1 + i).Value = loadCombination.Name;
                 i++;
             }
