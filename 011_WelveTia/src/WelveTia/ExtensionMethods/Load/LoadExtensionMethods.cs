@@ -217,10 +217,10 @@ namespace WelveTia.ExtensionMethods.Load
                             {
                                 // A load that ends before this segment starts, or within tolerance
                                 // of its start, only touches it. It is skipped, and the next
-                                // segment's sweep begins here.
+                                // segment's sweep begins past it once every earlier load has ended.
                                 if (sortedIds[i].Point2 < lineSegment.Point1 + tolerance)
                                 {
-                                    ind = i;
+                                    if (i == ind) ind = i + 1;
                                     continue;
                                 }
 
