@@ -188,6 +188,14 @@ namespace WelveTia.Implementations.Converter.StruXML.EdgeConnection
         {
             // Edgeconnection in library can only be defined as a rigidity group.
             var rigidityGroup = edgeConnection.Rigidity_group;
+            if (rigidityGroup == null)
+            {
+                return new EdgeConnection
+                {
+                    Guid = new Guid(edgeConnection.Guid),
+                    Name = edgeConnection.Name
+                };
+            }
             return new EdgeConnection
             {
                 Guid = new Guid(edgeConnection.Guid),
