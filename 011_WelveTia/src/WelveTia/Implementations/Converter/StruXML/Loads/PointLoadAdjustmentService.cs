@@ -126,30 +126,30 @@ namespace WelveTia.Implementations.Converter.StruXML.Loads
         private static Point3D GetMomentDirection(IPointLoad pointLoad, IPointLoad movedPointLoad)
         {
             var placementChange = movedPointLoad.Placement.DeepCopy().Subtract(pointLoad.Placement);
-            // Abs makes every component non-negative, so the direction does not carry the sign;
-            // the sign stays in the moment value from the difference.
-            return movedPointLoad.GetResultantVector().CrossProduct(placementChange).Abs().ConvertToUnitVector();
+            // The cross product of force and offset keeps its sign, so the direction lies along
+            // the moment difference.
+            return movedPointLoad.GetResultantVector().CrossProduct(placementChange).ConvertToUnitVector();
         }
 
         private static IEnumerable<IPointLoad> CreateMomentCompensationLoads(IPointLoad pointLoad, Point3D placement, Point3D momentDifference, Point3D momentDirection)
         {
             var movedPointLoads = new List<IPointLoad>();
-            // One moment load per component above 0.001; all share the same direction vector and
-            // differ only in value. With a difference of (0.0005, 2, -3), two loads with values 2
+            // One moment load per component above 0.001; each acts about its own global axis.
+            // With a difference of (0.0005, 2, -3), two loads with values 2
             // and -3 are made.
             if (Math.Abs(momentDifference.X) > 0.001)
             {
-                movedPointLoads.Add(CreateMomentLoad(pointLoad, placement, momentDifference.X, momentDirection));
+                movedPointLoads.Add(CreateMomentLoad(pointLoad, placement, momentDifference.X, new Point3D(1, 0, 0)));
             }
 
             if (Math.Abs(momentDifference.Y) > 0.001)
             {
-                movedPointLoads.Add(CreateMomentLoad(pointLoad, placement, momentDifference.Y, momentDirection));
+                movedPointLoads.Add(CreateMomentLoad(pointLoad, placement, momentDifference.Y, new Point3D(0, 1, 0)));
             }
 
             if (Math.Abs(momentDifference.Z) > 0.001)
             {
-                movedPointLoads.Add(CreateMomentLoad(pointLoad, placement, momentDifference.Z, momentDirection));
+                movedPointLoads.Add(CreateMomentLoad(pointLoad, placement, momentDifference.Z, new Point3D(0, 0, 1)));
             }
 
             return movedPointLoads;
