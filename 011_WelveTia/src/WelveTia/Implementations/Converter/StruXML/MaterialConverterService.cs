@@ -255,7 +255,7 @@ public class MaterialConverterService : IMaterialConverterService
          Fuk100 = 470, Fuk150 = 450, Fuk250 = 450, Fuk400 = 450, gammaM0Ultimate = 1.1, gammaM0Accident = 1,
          gammaM1Ultimate = 1.2, gammaM1Accident = 1, gammaM2Ultimate = 1.35, gammaM2Accident = 1, gammaM5Ultimate = 1.1,
          gammaM5Accident = 1, CharacteristicElasticityModulus = 210000, ElasticityModulusd0 = 190909,
-         ElasticityModulusd1 = 210000, ShearModulus = 80769, PoissonRatio = 0.3, Density = 7.85, Alpha = 0.00012
+         ElasticityModulusd1 = 210000, ShearModulus = 80769, PoissonRatio = 0.3, Density = 7.85, Alpha = 0.000012
       };
    }
 
