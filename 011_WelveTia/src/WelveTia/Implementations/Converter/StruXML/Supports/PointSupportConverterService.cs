@@ -157,9 +157,9 @@ namespace WelveTia.Implementations.Converter.StruXML.Supports
 
                 edgeConnection = SingleSupportEdgeConnection(pointSupport);
                 // The helper axis must not be parallel to the direction, or the cross product is
-                // zero. Global Z is used unless the direction is within 0.1 of Z = 1, in which
-                // case global X is used. For direction (0,0,1), X × Z gives (0,-1,0).
-                Point3D perpendicular = (Math.Abs(vector.Z - 1) < 0.1 ? new Point3D(1, 0, 0) : new Point3D(0, 0, 1)).CrossProduct(vector).ConvertToUnitVector();
+                // zero. Global Z is used unless the direction is within 0.1 of Z = 1 or Z = -1, in
+                // which case global X is used. For direction (0,0,1), X × Z gives (0,-1,0).
+                Point3D perpendicular = (Math.Abs(Math.Abs(vector.Z) - 1) < 0.1 ? new Point3D(1, 0, 0) : new Point3D(0, 0, 1)).CrossProduct(vector).ConvertToUnitVector();
                 support.Rotation = Quaternion.NewQuaternion().LeftVector(perpendicular).ForwardVector(vector);
             }
 
