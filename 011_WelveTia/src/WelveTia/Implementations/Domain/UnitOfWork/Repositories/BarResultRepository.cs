@@ -169,12 +169,16 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
         public IEnumerable<IFEMResult> GetBarReactionsAlongAxis(Guid elementGuid)
         {
             List<IFEMResult> femResults = new List<IFEMResult>();
-            // One reaction result is built per known load combination, across all elements, not
-            // only those holding results for this element.
+            // One reaction result is built per known load combination that holds a result for
+            // this element; combinations without one are skipped.
             foreach (Guid loadCombinationGuid in this.performanceDictionary.LoadCombinationGuidResults.Keys)
             {
                 // Each combination's node reactions become a synthetic result below.
-                List<ILineResult> lineResults = this.GetBarReactionsAlongAxis(loadCombinationGuid, elementGuid).ToList();
+                List<ILineResult>? lineResults = this.GetBarReactionsAlongAxis(loadCombinationGuid, elementGuid)?.ToList();
+                if (lineResults == null)
+                {
+                    continue;
+                }
                 global::Domain.Models.Dimension.FEMResult.FEMResult femResult = new global::Domain.Models.Dimension.FEMResult.FEMResult()
                 {
                     // Length is the largest reaction placement, so it equals the distance to the
