@@ -26,9 +26,13 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
 
         public IEnumerable<ILoadCombinationLoadCase> GetAllLoadCasesInLoadCombination(Guid loadCombinationGuid)
         {
-            // Dictionary indexer, so a combination guid with no entry throws instead of returning
-            // an empty sequence.
-            return performanceDictionary.LoadCombinationGuidResults[loadCombinationGuid];
+            // A combination guid with no entry yields an empty sequence.
+            if (performanceDictionary.LoadCombinationGuidResults.TryGetValue(loadCombinationGuid, out var results))
+            {
+                return results;
+            }
+
+            return Array.Empty<ILoadCombinationLoadCase>();
         }
     }
 }
