@@ -80,6 +80,7 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
 
             return storeyGuids
                 .Select(Get)
+                .OfType<IStorey>()
                 .OrderBy(x => x.Height).ToList();
         }
 
