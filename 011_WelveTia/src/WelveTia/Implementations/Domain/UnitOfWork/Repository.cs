@@ -104,13 +104,13 @@ namespace WelveTia.Implementations.Domain.UnitOfWork
 
         public IEnumerable<T> Except(IEnumerable<Guid> guids)
         {
-            // ToDictionary throws if the excluded guids contain a duplicate.
-            var options = guids.ToDictionary(key => key, val => val);
+            // A set tolerates duplicate guids in the exclusion list.
+            var options = new HashSet<Guid>(guids);
 
             if (options.Count < 1)
                 return GetAll();
 
-            return GetAll().Where(model => !options.ContainsKey(model.Guid)).ToList();
+            return GetAll().Where(model => !options.Contains(model.Guid)).ToList();
         }
 
         public IEnumerable<T> GetAll()
