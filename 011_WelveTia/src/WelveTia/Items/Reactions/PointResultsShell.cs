@@ -132,10 +132,12 @@ namespace WelveTia.Items.Reactions
 
             }
 
-            // The merged loads are new PointLoads whose placement is never set here; only value
+            // The merged loads are new PointLoads placed at the group's shared placement; value
             // and direction come from the sum.
             valueResult.Force.SetForce(additionPoint);
             valueResult.Moment.SetForce(additionMoment);
+            valueResult.Force.Placement = firstResult.Force.Placement;
+            valueResult.Moment.Placement = firstResult.Force.Placement;
 
             return valueResult;
         }
