@@ -29,6 +29,7 @@ namespace WelveTia.Print.Dialog
         private readonly ImportStruXMLLanguage importStruXMLLanguage = new ImportStruXMLLanguage();
         private DialogProgressBoxViewModel dialogProgressBoxViewModel;
         private Thread dialogThread;
+        private readonly ManualResetEventSlim estimatesReady = new ManualResetEventSlim(false);
         
         public PrintShellTimeEstimation(IUnitOfWork unitOfWork, IElementService elementService)
         {
@@ -50,8 +51,10 @@ namespace WelveTia.Print.Dialog
             
             // The dialog is shown on a separate thread. The caller receives that thread and can
             // track it or join it.
+            estimatesReady.Reset();
             dialogThread= new Thread(Dialog);
             dialogThread.Start();
+            estimatesReady.Wait();
 
             return dialogThread;
         }
@@ -69,6 +72,7 @@ namespace WelveTia.Print.Dialog
                 DialogWindowName = "PrintFile"
             };
             TimeGuess();
+            estimatesReady.Set();
 
             IoC.Get<IUIManager>().ShowProgressDialogThreadSafe(dialogProgressBoxViewModel);
         }
