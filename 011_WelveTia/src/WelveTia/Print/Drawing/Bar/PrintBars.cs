@@ -39,7 +39,7 @@ namespace WelveTia.Print.Drawing.Bar
         }
 
         /// <summary>
-        /// Only this path is passed to the PDF builder. It returns this so calls can be chained.
+        /// This path replaces the default one and is given to the PDF builder. It returns this so calls can be chained.
         /// </summary>
         public IPrintBars SetPath(string inputFilePath)
         {
@@ -60,6 +60,12 @@ namespace WelveTia.Print.Drawing.Bar
             var selectedElements = new List<IElementDefinition<IBarLocationMark>>();
             selectedElements.AddRange(beams);
             selectedElements.AddRange(fictitiousBars);
+
+            // Without SetPath no document is open, and the report goes to the default path.
+            if (pdfBuilder.Get.IsClosed())
+            {
+                pdfBuilder.Path(filePath);
+            }
 
             pdfBuilder.Close();
         }
