@@ -123,8 +123,9 @@ namespace WelveTia.Print.Drawing.Elevation.Maximum.LineResults
 						// The sign of this product between the chosen perpendicular and the edge
 						// direction is passed on as the clockwise flag of the moment symbol (cross
 						// < 0).
-						var cross = new Point3D(_isClockWise ? _edge.GetDirectionPerpendicularClockwise() : _edge.GetDirectionPerpendicularCounterClockwise()).DotProduct(
-							new Point3D(_edge.GetDirection()));
+						var perpendicular3D = new Point3D(_isClockWise ? _edge.GetDirectionPerpendicularClockwise() : _edge.GetDirectionPerpendicularCounterClockwise());
+						var direction3D = new Point3D(_edge.GetDirection());
+						var cross = perpendicular3D.X * direction3D.Y - perpendicular3D.Y * direction3D.X;
 						// The rotation is reset from the perpendicular to the edge direction here.
 						// The normal calls above must run before this line, and the shear calls
 						// after it. Swapping them turns normal arrows along the edge and shear
