@@ -55,6 +55,7 @@ namespace WelveTia.Print.Drawing.Object.Load.Line
             // flags set.
             isShearForce = false;
             AbsoluteCompression = false;
+            comment = null;
 
             startPoint = lineLoad.GetStartPoint().DeepCopy();
             endPoint = lineLoad.GetEndPoint().DeepCopy();
@@ -88,6 +89,7 @@ namespace WelveTia.Print.Drawing.Object.Load.Line
 
             isShearForce = true;
             AbsoluteCompression = false;
+            comment = null;
 
             startPoint = lineLoad.GetStartPoint().DeepCopy();
             endPoint = lineLoad.GetEndPoint().DeepCopy();
