@@ -135,9 +135,9 @@ namespace WelveTia.Print.Drawing.Object
                 .AllOn()
                 .AddLayer(layerName)
                 .AddLayer("ForceValues");
-            // An empty combination Guid means single-combination mode; then no per-combination
+            // An empty combination Guid string means single-combination mode; then no per-combination
             // layer exists to join and only the tag membership is built.
-            if (buildingSelector.Loads.Get.LoadCombination().Guid != Guid.Empty)
+            if (!string.IsNullOrEmpty(loadCombinationGuidString))
             {
                 pdfBuilder.ContinueCanvas().Layer.AddLayerMembership()
                     .Name(loadCombinationGuidString + layerName)
