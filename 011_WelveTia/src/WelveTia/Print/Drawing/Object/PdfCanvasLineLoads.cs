@@ -174,9 +174,10 @@ namespace WelveTia.Print.Drawing.Object
                             .Point1(uniqueLine.GetPointOnLine(locationScalars[i]))
                             .Point2(uniqueLine.GetPointOnLine(locationScalars[i + 1]));
 
-                        // The copy whose centre matches the sub-segment's centre to 3 decimals
-                        // serves as a template; gaps between loads find none and are skipped.
-                        var segmentLoad = loadsOnAssignedElement.FirstOrDefault(x => x.Get3DLineSegment().GetCenter().Equals(segment.GetCenter(), 3))?.DeepCopy();
+                        // The first load cut to the sub-segment serves as a template (a load that
+                        // misses it comes back as a zero load over it); a gap between loads gets
+                        // no contributing part below and adds nothing.
+                        var segmentLoad = loadsOnAssignedElement.Select(x => x.DeepCopy().SelectPart(segment)).FirstOrDefault(x => x.Start.Equals(x.End, Math.Pow(10, -5)) == false);
                         if (segmentLoad == null)
                         {
                             continue;
