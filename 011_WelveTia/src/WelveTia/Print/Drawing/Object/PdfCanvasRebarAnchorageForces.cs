@@ -216,7 +216,7 @@ namespace WelveTia.Print.Drawing.Object {
 				.AddToLayer(loadCombinationGuidString + shearLayerName + "Tags")
 				.Build().Action
 				.ToolTip(tooltip.GetText())
-				.AddToLayer(shearLayerName)
+				.AddToLayer(loadCombinationGuidString + shearLayerName)
 				.SetZIndex(elevationLayeringService.RebarAnchorageZIndex)
 				.Build();
 			// The line load is already drawn at this point; only the layer registration is skipped
