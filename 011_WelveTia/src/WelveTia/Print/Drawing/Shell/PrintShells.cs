@@ -59,9 +59,8 @@ namespace WelveTia.Print.Drawing.Shell
         }
 
         /// <summary>
-        /// Returns this so a path can be set fluently before a print call. Only this method passes
-        /// the path to the PDF builder; the constructor's default path is stored but not sent
-        /// there.
+        /// Returns this so a path can be set fluently before a print call. This path replaces the
+        /// constructor's default one and is given to the PDF builder.
         /// </summary>
         public IPrintShells SetPath(string inputFilePath)
         {
@@ -91,6 +90,12 @@ namespace WelveTia.Print.Drawing.Shell
                 _dialogProgressBoxViewModel.MessageStringBuilder.AppendLine(_printingLanguage.PrintingShells);
                 _dialogProgressBoxViewModel.MessageStringBuilder.IsEllipsisAtEnd(true);
                 _dialogProgressBoxViewModel.MessageStringBuilder.Append(_printingLanguage.NumberOfPrintedShells + " ");
+
+                // Without SetPath no document is open, and the report goes to the default path.
+                if (_pdfBuilder.Get.IsClosed())
+                {
+                    _pdfBuilder.Path(_filePath);
+                }
 
                 _companyInformation.AddToDocument();
 
@@ -156,9 +161,11 @@ namespace WelveTia.Print.Drawing.Shell
                 _dialogProgressBoxViewModel.TimeEstimation.FinishTimeEstimation("ShellEdgeConnections");
                 _dialogProgressBoxViewModel.CancelText = _defaultLanguage.Ok.ToUpperInvariant();
             }
-            catch
+            catch (Exception exception)
             {
-                // ignored
+                // The error is shown in the dialog and the user can close it.
+                _dialogProgressBoxViewModel.MessageStringBuilder.AppendLine(exception.Message);
+                _dialogProgressBoxViewModel.CancelText = _defaultLanguage.Ok.ToUpperInvariant();
             }
         }
 
@@ -200,14 +207,21 @@ namespace WelveTia.Print.Drawing.Shell
         {
             try
             {
+                if (_pdfBuilder.Get.IsClosed())
+                {
+                    _pdfBuilder.Path(_filePath);
+                }
+
                 _companyInformation.AddToDocument();
                 _pdfIcons.AddIconAsImagesToPdf();
                 _printShellDesignReport.PrintSelection(elements);
                 _pdfBuilder.Close();
             }
-            catch
+            catch (Exception exception)
             {
-                // ignored
+                // The error is shown in the dialog and the user can close it.
+                _dialogProgressBoxViewModel.MessageStringBuilder.AppendLine(exception.Message);
+                _dialogProgressBoxViewModel.CancelText = _defaultLanguage.Ok.ToUpperInvariant();
             }
         }
 
