@@ -164,16 +164,17 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
 
         private void AddValue(GuidValue value, Point2D placement)
         {
-            // Only values that round above 1 are drawn, so zeros from clamping and negative values
-            // never appear; 1.4 rounds to 1 and is hidden, 1.6 rounds to 2 and is drawn.
-            if (!(1 < value.Value.Round(0))) return;
+            // Only values whose magnitude rounds above 1 are drawn, so zeros from clamping never
+            // appear; 1.4 rounds to 1 and is hidden, 1.6 rounds to 2 and is drawn. The label shows
+            // the magnitude, and its arrow the sense, as the other storey labels do.
+            if (!(1 < Math.Abs(value.Value.Round(0)))) return;
 
             var layerMembershipName = floorLoadPlanMembershipLayerBuilder.GetLayerMembershipName();
 
             pdfBuilder
                 .ContinueCanvas().AddMultiLeader().ArrowHeadLocation(placement.X, placement.Y)
                 .MinimumDistanceToArrowHead(0)
-                .Append(floorLoadPlanMembershipLayerBuilder.GetValueString(value.Value.Round(0)))
+                .Append(floorLoadPlanMembershipLayerBuilder.GetValueString(Math.Abs(value.Value.Round(0))))
                 .Action
                 .ToolTip(unitOfWork.LoadCombinationRepository.Get(value.Guid).Name, Fonts.Regular).TextStyle
                 .Color(floorLoadPlanMembershipLayerBuilder.GetColor()).Size(7).Return()
@@ -201,7 +202,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
             var point2D = (Point2D) barMarkDefinition.Element.Placement.DeepCopy();
             // The first point of the bar mark's alignment is rotated by that angle and offset by
             // the placement to get the leader's plan position.
-            return point2D.Add(firstPoint2D.Rotate(atan));
+            return point2D.Add(firstPoint2D.DeepCopy().Rotate(atan));
         }
 
         private void RebarDirections()
