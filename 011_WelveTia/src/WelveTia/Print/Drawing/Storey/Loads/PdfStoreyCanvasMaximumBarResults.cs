@@ -163,8 +163,9 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                 {
                     // Only the lowest node (smallest Z) is tested, and it is drawn on its own only
                     // when it coincides with the bar's placement or transformed edge end point;
-                    // otherwise it is left out of both drawings.
-                    if (firstBarMaximumForce.Location.Equals(placement) || firstBarMaximumForce.Location.Equals(endPoint))
+                    // otherwise it joins the grouped leader.
+                    var isFirstDrawnAlone = firstBarMaximumForce.Location.Equals(placement) || firstBarMaximumForce.Location.Equals(endPoint);
+                    if (isFirstDrawnAlone)
                     {
                         floorLoadPlanMembershipLayerBuilder.IsTop = false;
                         AddForceConnectionPoint(firstBarMaximumForce);
@@ -174,7 +175,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                     // The remaining nodes are drawn as one grouped leader anchored at the highest
                     // node, because they are sorted by descending Z before drawing.
                     floorLoadPlanMembershipLayerBuilder.IsTop = true;
-                    AddForceConnectionPoint(barReactionResults.Skip(1).OrderBy(x => -x.Location.Z).ToList());
+                    AddForceConnectionPoint(barReactionResults.Skip(isFirstDrawnAlone ? 1 : 0).OrderBy(x => -x.Location.Z).ToList());
                 }
 
 
