@@ -86,6 +86,63 @@ namespace Program.Tests.Report
         }
 
         /// <summary>
+        /// Two walls stacked in the x-z plane (0 to 3 m and 3 to 6 m) and a vertical truss A1 in
+        /// their plane across the joint, with a physical alignment: a rebar anchorage between the
+        /// walls, as the import reads it. Returns the truss's element Guid.
+        /// </summary>
+        private static Guid ImportAnchorage(string folder)
+        {
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
+            Guid material = Guid.NewGuid(), section = Guid.NewGuid(), truss = Guid.NewGuid();
+            IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Ground").SetXDimension(10).SetYDimension(8).SetOrigo(0, 0, 0).SetDirection(1, 0).Build();
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(8).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
+            fluent.AddMaterial().SetName("C30/37").SetGuid(material).Concrete()
+                .SetMassDensity(2500).SetFck(30).SetFctk(2).SetFctm(2.9).SetEcm(33000)
+                .PartialCoefficientCompressionConcrete(1.5).PartialServiceAccidentCoefficientCompressionConcrete(1.2)
+                .SetGammaCE(1.2).SetGammaS0(1.15).SetGammaS1(1).SetAlphaCc(1).SetAlphaCt(1)
+                .SetEpsc3(1.75).SetEpscu3(3.5).SetCoefficientOfLinearThermalExpansion(1e-5).SetDefault().Build();
+            fluent.AddSection().SetGuid(section).SetName("R 0.02").MaterialType(Fd_mat_type.Item_1).SectionType(Sectiontype.Rect)
+                .SectionNameCode("Concrete").SectionNameType("R").SectionNameSize("20x20")
+                .OuterGeometry()
+                .AddLine().StartPoint(0, 0).EndPoint(0.02, 0).BuildEdge()
+                .AddLine().StartPoint(0.02, 0).EndPoint(0.02, 0.02).BuildEdge()
+                .AddLine().StartPoint(0.02, 0.02).EndPoint(0, 0.02).BuildEdge()
+                .AddLine().StartPoint(0, 0.02).EndPoint(0, 0).BuildEdge()
+                .BuildContour().BuildGeometry().Build();
+            foreach (var (name, z) in new[] { ("W1", 0.0), ("W2", 3.0) })
+            {
+                fluent.AddShell().SetName(name).SetGuid(Guid.NewGuid()).Wall().SetMaterialGuid(material).SetThickness(0.2)
+                    .SetPlacement(0, 0, z).SetLocalX(1, 0, 0).SetLocalY(0, 0, 1).OuterGeometry()
+                    .AddLine().StartPoint(0, 0).EndPoint(4, 0).BuildEdge()
+                    .AddLine().StartPoint(4, 0).EndPoint(4, 3).BuildEdge()
+                    .AddLine().StartPoint(4, 3).EndPoint(0, 3).BuildEdge()
+                    .AddLine().StartPoint(0, 3).EndPoint(0, 0).BuildEdge()
+                    .BuildContour().BuildGeometry().BuildSlab();
+            }
+            fluent.AddBar().SetName("A1").SetGuid(truss)
+                .Truss().StartLocation(2, 0, 2).EndLocation(2, 0, 4).SetLocalY(0.6, 0.8, 0)
+                .SetMaterialGuid(material).SetSectionGuid(section)
+                .CompressionPlasticLimit().SameForAllCalculation(1000).TensionPlasticLimit().SameForAllCalculation(1000).Build();
+            var path = Path.Combine(folder, "anchorage.struxml");
+            fluent.Save(path);
+            // The analysis program writes a uniform section as its start and its end, and the
+            // truss's physical alignment with its part.
+            var database = Database.Load(path);
+            database.Sections.Complex_section.Single().Section.Add(new Complex_section_typeSection { Guid = section.ToString(), Pos = 1, End = new Empty_type() });
+            database.Entities.Bar.Single().Bar_part.Single().Eccentricity = new Eccentricity_type
+            {
+                Physical = { new Ecc_value_type { Y = 0.05, Z = 0.02 }, new Ecc_value_type { Y = 0.05, Z = 0.02 } }
+            };
+            database.Save(path);
+
+            Assert.True(IoC.Get<IDatabaseStruXML>().Initialize(path));
+            IoC.Get<IUnitOfWork>().ImportData(IoC.Get<IConvertStruXML>().Convert());
+            IoC.Get<IElementService>().SetStoreyForElementsWithNone();
+            return truss;
+        }
+
+        /// <summary>
         /// Printer.Print's sections in its order, but the front page, the elevations' chapter
         /// heading (Printer's own lines) and their 3D views; the result sections only when a load
         /// combination is calculated. Returns the PDF's bookmarked headings and its text.
@@ -191,6 +248,30 @@ namespace Program.Tests.Report
             Assert.Equal(plastic, Has("Equilibrium check"));
             // The bar charts: the walls have no beam.
             Assert.Equal(!plastic, Has("Beam B1"));
+        }
+
+        /// <summary>
+        /// Drawing an anchorage on the floor plans (on each storey plan it shows on) reads its
+        /// truss's physical alignment and leaves it as it was: the project keeps the alignment
+        /// the import read.
+        /// </summary>
+        [Fact]
+        public void TheFloorPlansLeaveTheAnchoragesAlignmentAsItWas()
+        {
+            var folder = TheProgram.Start();
+            SetLicenceLoaded(true);
+            TestDialogs.Bind(null);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            var truss = ImportAnchorage(folder);
+            var alignment = IoC.Get<IElementJoinedMarkService>().GetTrussElements().Single(x => x.Element.Guid == truss).Mark.PhysicalAlignment.First();
+            var (x, y) = (alignment.X, alignment.Y);
+            var settings = IoC.Get<IUnitOfWork>().PrintSettingsRepository;
+            settings.SetPrintFloorPlan(true);
+
+            var (_, text) = Print(Path.Combine(folder, "anchorage.pdf"));
+
+            Assert.Contains("A1", text);
+            Assert.Equal((x, y), (alignment.X, alignment.Y));
         }
     }
 }

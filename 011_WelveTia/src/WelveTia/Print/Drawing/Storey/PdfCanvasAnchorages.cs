@@ -149,7 +149,7 @@ namespace WelveTia.Print.Drawing.Storey
             // DeepCopy keeps the repository geometry and the element placement from being changed
             // by Rotate and Add.
             var geometryRotated = geometry.DeepCopy().Rotate(angle);
-            var heightLocalToGlobalRotated = elementDefinition.Element.Placement.DeepCopy().Add(heightLocalToGlobal.Rotate(angle));
+            var heightLocalToGlobalRotated = elementDefinition.Element.Placement.DeepCopy().Add(heightLocalToGlobal.DeepCopy().Rotate(angle));
             
             var layerName = isBottomAnchorage ? bottomLayerName : topLayerName;
             // These names must match exactly those built in AddLayer, or shapes land in layers
