@@ -407,9 +407,9 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
             VerticalShear (shearForceVerticalPlanePoint2DWithSign, anchorage);
          }
 
-         // When both shear components are within tolerance, a zero cell spanning the two shear
-         // columns is added so the row keeps its width.
-         if (Math.Max (Math.Abs (shearForceVerticalPlanePoint2DWithSign),
+         // When both shear components of a one-direction anchorage are within tolerance, a zero
+         // cell spanning the two shear columns is added so the row keeps its width.
+         if (isOneDirection && Math.Max (Math.Abs (shearForceVerticalPlanePoint2DWithSign),
                        Math.Abs (shearForceHorizontalPlanePoint2DWithSign)) < anchorageTolerance)
          {
             table.AddCell (0).TextAlignment (HorizontalAlignment.Right).ColumnSpan (2).Build ();
@@ -434,7 +434,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          {
             Color color = anchorage.IsTension ? Color.Pink : Color.Blue;
             IBlockElement load = anchorage.Anchorage.IsTwoWay ()
-               ? NormalForceTwoWayLoadArrow (+horizontalForce > 0, anchorage.IsTension)
+               ? NormalForceTwoWayLoadArrow (anchorage.IsTension, true)
                : NormalForceOneWayLoadArrow (new Point2D(+horizontalForce, 0)).TextStyle.Color (color).Return ().Build ().Build ();
             table.AddCell (load).TextAlignment (HorizontalAlignment.Right).Build ();
             
