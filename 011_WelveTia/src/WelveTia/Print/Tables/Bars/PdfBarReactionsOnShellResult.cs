@@ -149,7 +149,7 @@ namespace WelveTia.Print.Tables.Bars
 
                 Guid barGuid = Guid.Empty;
                 foreach (PointResultsShell barReaction in relatedBarReactions2D.OrderBy(x => x.Shell.GetMinimumPoint2D().Y)
-                    .ThenBy(y => y.Shell.GetMinimumPoint2D().X))
+                    .ThenBy(y => y.Shell.GetMinimumPoint2D().X).ThenBy(z => z.Shell.Element.Guid))
                 {
                     if (barReaction.Shell.Element.Guid != barGuid)
                     {
@@ -159,11 +159,10 @@ namespace WelveTia.Print.Tables.Bars
                         if (barGuid != Guid.Empty)
                             tableBuilder.AddLineBetween().StartIndex(1).ToLastColumn();
 
-                        // The row span counts rows of this storey with the same element name,
-                        // while a new group starts on a change of element Guid. If two shells
-                        // share a name, or rows of one shell are not adjacent after sorting by
-                        // minimum Y then X, the spans no longer match the rows.
-                        var barCount = relatedBarReactions2D.Count(x => x.Shell.Element.Name == barReaction.Shell.Element.Name);
+                        // The row span counts rows of this storey with the same element Guid,
+                        // and a new group starts on a change of element Guid. Sorting by Guid
+                        // after minimum Y then X keeps the rows of one shell adjacent.
+                        var barCount = relatedBarReactions2D.Count(x => x.Shell.Element.Guid == barReaction.Shell.Element.Guid);
                         tableBuilder.AddCell(barReaction.Shell.Element.Name).MaxWidth(30)
                             .RowSpan(barCount).VerticalAlignment(VerticalAlignment.Middle).Build();
                     }
