@@ -131,11 +131,16 @@ namespace WelveTia.Print.Tables.EdgeConnections
             {
                 // The overlap test here uses a fixed tolerance of 2, not decimalTolerance.
                 var shearForce = shearForceOnLineSegments.FirstOrDefault(x => x.GetLineSegment().IsOverlapping(normalForce.GetLineSegment()).Tolerance(2));
-                // A shear load that reaches beyond the merged segment goes back into shearForces,
-                // and this normal load produces no entry.
+                // A shear load that reaches beyond the merged segment goes back into shearForces
+                // once, and this normal load is emitted without shear.
                 if (shearForce is not null && !lineSegment2DSegmentToFindLoadOn.IsInsideBox(shearForce.GetLineSegment()))
                 {
-                    shearForces.Add(shearForce);
+                    if (!shearForces.Contains(shearForce))
+                    {
+                        shearForces.Add(shearForce);
+                    }
+
+                    loads.Add(new ReactionSegment2D(normalForce, null));
                     continue;
                 }
 
