@@ -172,8 +172,8 @@ namespace WelveTia.Services.Bars.Anchorage
             // origo to the bar line, with its sign flipped so it points from origo to the line.
             var resultantForce = new Forces3D(normalForce.DeepCopy().Add(shear.GetResultantVector()),
                 shear.GetMomentAroundPoint(origo).Add(GetLineSegment3D().Get3DLine().PerpendicularVectorFromPointToLine(origo)
-                    .Scale(-1))
-                    .CrossProduct(normalForce));
+                    .Scale(-1)
+                    .CrossProduct(normalForce)));
             return resultantForce;
         }
 
@@ -540,9 +540,8 @@ namespace WelveTia.Services.Bars.Anchorage
             // The shear is spread over a 0.4 strip across the panel, centred on the bar crossing.
             // The strip runs along the panel forward axis × bar left axis.
             var length2 = 0.4;
-            // This crossing always comes from the start panel when one exists, even when
-            // elementGuid is the end panel.
-            var intersection = GetShellIntersectionPoint();
+            // This crossing is taken on the panel given by elementGuid.
+            var intersection = GetIntersectionPoint(elementGuid);
             var shell = elementJoinedMarkService.GetFEMShellElement(elementGuid);
             var shellDirection = shell.Element.Quaternion.GetForwardVector()
                 .CrossProduct(Truss.Element.Quaternion.GetLeftVector());
