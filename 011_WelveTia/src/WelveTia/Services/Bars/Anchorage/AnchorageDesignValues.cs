@@ -161,17 +161,27 @@ namespace WelveTia.Services.Bars.Anchorage
         {
             var minimumSectionArea = barSectionService.GetMinimumSectionArea(anchorage.Truss.Element.MarkGuid);
             var plasticLimit = anchorage.Truss.Mark.CompressionLimit.First(x => x.LoadCombinationType == loadCombinationType);
+            var yieldStrength = GetCharacteristicYieldStrength(anchorage);
+            if (yieldStrength == 0)
+            {
+                return 0;
+            }
             // The 0.8 factor reduces only the compression capacity. Tension omits it.
-            return Math.Min(minimumSectionArea * GetCharacteristicYieldStrength(anchorage) / GetPartialCoefficient(anchorage, loadCombinationType) * 0.8 * Math.Pow(10, 3), plasticLimit.PlasticLimit);
+            return Math.Min(minimumSectionArea * yieldStrength / GetPartialCoefficient(anchorage, loadCombinationType) * 0.8 * Math.Pow(10, 3), plasticLimit.PlasticLimit);
         }
 
         public double GetDesignTensionForce(IAnchorage anchorage, LoadCombinationType loadCombinationType)
         {
             var minimumSectionArea = barSectionService.GetMinimumSectionArea(anchorage.Truss.Element.MarkGuid);
             var plasticLimit = anchorage.Truss.Mark.TensionLimit.First(x => x.LoadCombinationType == loadCombinationType);
+            var yieldStrength = GetCharacteristicYieldStrength(anchorage);
+            if (yieldStrength == 0)
+            {
+                return 0;
+            }
             // This is the same as compression without the 0.8 factor. First() throws when the
             // tension limit list lacks this load combination type.
-            return Math.Min(minimumSectionArea * GetCharacteristicYieldStrength(anchorage) / GetPartialCoefficient(anchorage, loadCombinationType) * Math.Pow(10, 3), plasticLimit.PlasticLimit);
+            return Math.Min(minimumSectionArea * yieldStrength / GetPartialCoefficient(anchorage, loadCombinationType) * Math.Pow(10, 3), plasticLimit.PlasticLimit);
         }
 
         public double GetPartialCoefficient(IAnchorage anchorage, Guid loadCombinationGuid)
