@@ -80,9 +80,8 @@ namespace WelveTia.Services.EdgeConnectionReactions
         public double CompressionPlasticLimit(IEdgeConnection edgeConnection)
         {
             // Zero compressive stiffness means the joint carries no compression, so capacity is 0
-            // regardless of plastic limits; edgeConnection is dereferenced here before the
-            // null-conditional checks below.
-            if (Math.Abs(edgeConnection.Stiffnesses.MovingLocalY.Negative) < Math.Pow(10, -6))
+            // regardless of plastic limits; a missing edgeConnection falls through to 10^6.
+            if (edgeConnection != null && Math.Abs(edgeConnection.Stiffnesses.MovingLocalY.Negative) < Math.Pow(10, -6))
                 return 0;
             var compressionLimit = edgeConnection?.PlasticLimits?.CompressionNormalForceLimit();
             if (compressionLimit != null)
@@ -100,7 +99,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
         {
             // Zero tensile stiffness in local Y gives zero tension capacity; otherwise the plastic
             // limit, or 10^6 if none is set.
-            if (Math.Abs(edgeConnection.Stiffnesses.MovingLocalY.Positive) < Math.Pow(10, -6))
+            if (edgeConnection != null && Math.Abs(edgeConnection.Stiffnesses.MovingLocalY.Positive) < Math.Pow(10, -6))
                 return 0;
 
             var tensionLimit = edgeConnection?.PlasticLimits?.TensionYNormalForceLimit();
@@ -114,7 +113,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
         {
             var edgeConnection = GetEdgeConnection(elementGuid, lineIndex);
             // Same rule as TensionY but for local Z stiffness and limit.
-            if (Math.Abs(edgeConnection.Stiffnesses.MovingLocalZ.Positive) < Math.Pow(10, -6))
+            if (edgeConnection != null && Math.Abs(edgeConnection.Stiffnesses.MovingLocalZ.Positive) < Math.Pow(10, -6))
                 return 0;
             var tensionLimit = edgeConnection?.PlasticLimits?.TensionZNormalForceLimit();
             if (tensionLimit != null)
@@ -231,7 +230,7 @@ namespace WelveTia.Services.EdgeConnectionReactions
 
         /// <summary>
         /// Line supports take priority over element edges; null when neither exists, which callers
-        /// above dereference in the stiffness checks.
+        /// above treat as having no limit.
         /// </summary>
         private IEdgeConnection GetEdgeConnection(Guid elementGuid, int lineIndex)
         {
