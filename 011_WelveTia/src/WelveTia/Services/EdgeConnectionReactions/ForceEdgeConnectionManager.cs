@@ -201,9 +201,9 @@ namespace WelveTia.Services.EdgeConnectionReactions
 			{
 				return 0;
 			}
-			// The prepended sentinel keeps Max from throwing on an empty sequence; an empty but
-			// non-null distribution therefore returns double.MinValue, not 0.
-			return distribution.Select(lineDistribution => lineDistribution.GetAbsoluteMaximum()).Prepend(double.MinValue)
+			// The prepended zero keeps Max from throwing on an empty sequence; an empty but
+			// non-null distribution therefore returns 0.
+			return distribution.Select(lineDistribution => lineDistribution.GetAbsoluteMaximum()).Prepend(0)
 				.Max();
 		}
 
