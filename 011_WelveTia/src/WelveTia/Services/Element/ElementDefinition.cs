@@ -345,10 +345,9 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
 
         if (Mark.IsPlane())
         {
-            // The box runs from the local origin to the outline's maximum point, so outlines with
-            // negative coordinates get a box that is too small.
-            var maximumPoint = CastMark<ICoverMark>().Geometry.OuterGeometry.GetBoundingBox2D().MaximumPoint;
-            var bb2D = new BoundingBox2D(new Point2D(0, 0), maximumPoint);
+            // The box is the outline's own 2D box, so outlines with negative coordinates are
+            // covered too.
+            var bb2D = CastMark<ICoverMark>().Geometry.OuterGeometry.GetBoundingBox2D();
             boundingBox3D = Element.Get3DLocation(bb2D);
             return boundingBox3D;
         }
