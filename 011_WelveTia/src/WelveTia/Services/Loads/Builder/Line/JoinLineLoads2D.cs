@@ -41,7 +41,9 @@ namespace WelveTia.Services.Loads.Builder.Line {
 
         private void CombineLineLoads() {
             for (int index = 0; index < LineLoads.Count; index++) {
-                CombineLoad(LineLoads[index]);
+                T current = LineLoads[index];
+                CombineLoad(current);
+                index = LineLoads.LastIndexOf(current, Math.Min(index, LineLoads.Count - 1));
             }
         }
 
