@@ -137,11 +137,10 @@ namespace WelveTia.Services.Loads.Join
 
                     var load = JoinSpecificLoads(loadsInId);
 
-                    // One group netting to zero discards the joined loads of every other element
-                    // at this placement too.
+                    // A group netting to zero is skipped; other elements at this placement are kept.
                     if (load == null)
                     {
-                        return new List<IPointLoad>();
+                        continue;
                     }
 
                     joined.Add(load);
