@@ -53,14 +53,16 @@ namespace WelveTia.Services.Location
         {
             if (_buildingSelector.LocationObject.StoreyGuid != storeyGuidInput)
             {
-                // Selecting Guid.Empty returns before StoreyGuid is stored, so the old storey guid
-                // stays. Only a plane reselection is flagged, which reloads every element without
+                // Selecting Guid.Empty stores the empty guid and returns early. Only a plane
+                // reselection is flagged, which reloads every element without
                 // a storey filter.
                 if (storeyGuidInput == Guid.Empty)
                 {
                     _planeChanged = true;
+                    _buildingSelector.LocationObject.StoreyGuid = storeyGuidInput;
                     return this;
                 }
+                _planeChanged = true;
                 _storeyChanged = true;
             }
             _buildingSelector.LocationObject.StoreyGuid = storeyGuidInput;
