@@ -73,7 +73,12 @@ namespace WelveTia.Services.Shell
 		private ICoverMark GetCoverMark(Guid elementGuid)
 		{
 			// The mark is deep-copied so the thickness changes below never reach the stored mark.
-			var mark = elementService.GetCoverMarkFromGuid(elementGuid).DeepCopy<ICoverMark>();
+			var storedMark = elementService.GetCoverMarkFromGuid(elementGuid);
+
+			if (storedMark == null)
+				return null;
+
+			var mark = storedMark.DeepCopy<ICoverMark>();
 
 			// Fictitious shells always get a thickness of 0.15, whatever the mark held.
 			if (mark.Type == ElementType.FictitiousShell)
