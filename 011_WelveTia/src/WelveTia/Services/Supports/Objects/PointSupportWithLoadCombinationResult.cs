@@ -74,7 +74,7 @@ namespace WelveTia.Services.Supports.Objects
             var forceDirection = Support.ForceDirection(forceType);
             // The force is projected again here because its lever term about the origin belongs
             // with the moment component.
-            var force = forceDirection.Scale(forceDirection.DotProduct(pointResult.Force));
+            var force = forceDirection.DeepCopy().Scale(forceDirection.DotProduct(pointResult.Force));
             var lever = position.DeepCopy()
                                 .CrossProduct(force);
             // The moment is the projected support moment plus position × force, rounded to 3
