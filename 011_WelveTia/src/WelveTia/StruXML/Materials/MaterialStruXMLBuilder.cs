@@ -151,7 +151,7 @@ namespace WelveTia.StruXML.Materials {
 				.SetElasticityModulus(concrete.ElasticityModulus)
 				.SetRigidityModulus(concrete.RigidityModulus)
 				.SetEpsc2(concrete.YieldStrain2)
-				.SetEpscu2(concrete.YieldStrain2)
+				.SetEpscu2(concrete.UltimateStrain2)
 				.SetCharacteristicCompressiveCubeStrength(concrete.CharacteristicCompressiveCubeStrength)
 				.SetGammaCfi(concrete.GammaCfi)
 				.SetGammaSfi(concrete.GammaSfi)
