@@ -18,8 +18,8 @@ namespace PREFAB.ViewModels.Pages.Print
 
         /// <summary>
         /// Loading goes through the setters. A true value is written back to the repository and
-        /// sets its icon. A false value matches the field's initial state and returns early, so its
-        /// icon stays hidden.
+        /// sets its icon. A false value matches the field's initial state and returns early, so the
+        /// icons are set afterwards.
         /// </summary>
         public PrintElevationViewModel(IUnitOfWork unitOfWork)
         {
@@ -27,6 +27,9 @@ namespace PREFAB.ViewModels.Pages.Print
             PrintElevations = unitOfWork.PrintSettingsRepository.GetPrintElevations();
             PrintMaximumElevations = unitOfWork.PrintSettingsRepository.GetPrintMaximumElevations();
             PrintSingleShells = unitOfWork.PrintSettingsRepository.GetPrintSingleShells();
+            IsPrintElevationsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintElevations() != unitOfWork.PrintSettingsRepository.GetPrintElevations();
+            IsPrintMaximumElevationsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintMaximumElevations() != unitOfWork.PrintSettingsRepository.GetPrintMaximumElevations();
+            IsPrintSingleShellsPrintSingleShellsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintSingleShells() != unitOfWork.PrintSettingsRepository.GetPrintSingleShells();
         }
 
         /// <summary>

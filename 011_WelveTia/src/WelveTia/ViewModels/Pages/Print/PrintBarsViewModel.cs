@@ -33,14 +33,19 @@ namespace WelveTia.ViewModels.Pages.Print {
             // Assigning through the property setters also runs their side effects. Because each
             // backing field starts at false, a stored true runs the setter fully: it writes the
             // value back to the project repository and sets the save icon from the comparison with
-            // the default. A stored false hits the equality guard and leaves the icon hidden, even
-            // if the default is true.
+            // the default. A stored false hits the equality guard, so the icons are set below.
             PrintBeams = unitOfWork.PrintSettingsRepository.GetPrintBeams();
             PrintColumns = unitOfWork.PrintSettingsRepository.GetPrintColumns();
             PrintFictitiousBars = unitOfWork.PrintSettingsRepository.GetPrintFictitiousBars();
             PrintTrusses = unitOfWork.PrintSettingsRepository.GetPrintTrusses();
             PrintBarsAllLoadCombinations = unitOfWork.PrintSettingsRepository.GetPrintBarsAllLoadCombinations();
             PrintBarsAbsMaxMin = unitOfWork.PrintSettingsRepository.GetPrintBarsAbsMaxMin();
+            IsPrintBeamsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintBeams() != unitOfWork.PrintSettingsRepository.GetPrintBeams();
+            IsPrintColumnsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintColumns() != unitOfWork.PrintSettingsRepository.GetPrintColumns();
+            IsPrintFictitiousBarsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintFictitiousBars() != unitOfWork.PrintSettingsRepository.GetPrintFictitiousBars();
+            IsPrintTrussesSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintTrusses() != unitOfWork.PrintSettingsRepository.GetPrintTrusses();
+            IsPrintBarsAllLoadCombinationsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintBarsAllLoadCombinations() != unitOfWork.PrintSettingsRepository.GetPrintBarsAllLoadCombinations();
+            IsPrintBarsAbsMaxMinSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintBarsAbsMaxMin() != unitOfWork.PrintSettingsRepository.GetPrintBarsAbsMaxMin();
         }
 
         /// <summary>

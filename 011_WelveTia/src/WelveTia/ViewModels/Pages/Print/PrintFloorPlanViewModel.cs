@@ -35,6 +35,11 @@ namespace WelveTia.ViewModels.Pages.Print {
             OneLoadCombinationPerPage = unitOfWork.PrintSettingsRepository.GetFloorPlanOneLoadCombinationPerPage();
             AllLoadCombinationsInOne = unitOfWork.PrintSettingsRepository.GetFloorPlanAllLoadCombinationsInOne();
             MaximumLoadCombinationType = unitOfWork.PrintSettingsRepository.GetFloorPlanMaximumLoadCombinationType();
+            IsPrintFloorPlansSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintFloorPlan() != unitOfWork.PrintSettingsRepository.GetPrintFloorPlan();
+            IsOneLoadCombinationPerPageSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetFloorPlanOneLoadCombinationPerPage() != unitOfWork.PrintSettingsRepository.GetFloorPlanOneLoadCombinationPerPage();
+            IsAllLoadCombinationsInOneSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetFloorPlanAllLoadCombinationsInOne() != unitOfWork.PrintSettingsRepository.GetFloorPlanAllLoadCombinationsInOne();
+            IsMaximumLoadCombinationTypeSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetFloorPlanMaximumLoadCombinationType() != unitOfWork.PrintSettingsRepository.GetFloorPlanMaximumLoadCombinationType();
+            IsLineLoadStyleSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetFloorPlanLineLoadStyle() != unitOfWork.PrintSettingsRepository.GetFloorPlanLineLoadStyle();
         }
 
         public ICommand SavePrintFloorPlansAsDefaultSettingCommand => new RelayCommand(SavePrintFloorPlansAsDefaultSetting);

@@ -41,12 +41,18 @@ namespace WelveTia.ViewModels.Pages.Print
 
 			// Unlike the other views, these go through the property setters: each loaded true
 			// value writes itself back to the repository and sets its icon from a comparison with
-			// the default, while a false value equals the field's starting value and is skipped.
+			// the default, while a false value equals the field's starting value and is skipped,
+			// so the icons are set below.
 			this.AddExcel = unitOfWork.PrintSettingsRepository.GetAddExcel();
 			this.PrintToolTipsTip = unitOfWork.PrintSettingsRepository.GetPrintToolTipsTip();
 			this.PrintCalculationChecks = unitOfWork.PrintSettingsRepository.GetPrintCalculationChecks();
 			this.PrintTableOfContents = unitOfWork.PrintSettingsRepository.GetPrintTableOfContents();
 			this.PrintEquilibriumCheck = unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck();
+			this.IsPrintAddExcelSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetAddExcel() != unitOfWork.PrintSettingsRepository.GetAddExcel();
+			this.IsPrintToolTipsTipSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintToolTipsTip() != unitOfWork.PrintSettingsRepository.GetPrintToolTipsTip();
+			this.IsPrintCalculationChecksSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintCalculationChecks() != unitOfWork.PrintSettingsRepository.GetPrintCalculationChecks();
+			this.IsPrintTableOfContentsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintTableOfContents() != unitOfWork.PrintSettingsRepository.GetPrintTableOfContents();
+			this.IsPrintEquilibriumCheckSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintEquilibriumCheck() != unitOfWork.PrintSettingsRepository.GetPrintEquilibriumCheck();
 		}
 
 		public ICommand SavePrintToolTipsTipAsDefaultSettingCommand => new RelayCommand(this.SavePrintToolTipsTipAsDefaultSetting);

@@ -28,6 +28,8 @@ namespace WelveTia.ViewModels.Pages.Print {
 
             PrintSurfaceLoadPlansLoadCases = unitOfWork.PrintSettingsRepository.GetPrintSurfaceLoadPlanLoadCases();
             PrintSurfaceLoadPlansLoadCombinations = unitOfWork.PrintSettingsRepository.GetPrintSurfaceLoadPlanLoadCombinations();
+            IsPrintSurfaceLoadPlansLoadCasesSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintSurfaceLoadPlanLoadCases() != unitOfWork.PrintSettingsRepository.GetPrintSurfaceLoadPlanLoadCases();
+            IsPrintSurfaceLoadPlansLoadCombinationsSaveSettingsIconVisible = unitOfWork.PrefabSettingsRepository.PrintSettings.GetPrintSurfaceLoadPlanLoadCombinations() != unitOfWork.PrintSettingsRepository.GetPrintSurfaceLoadPlanLoadCombinations();
         }
 
         /// <summary>
