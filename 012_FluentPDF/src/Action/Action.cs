@@ -149,6 +149,7 @@ namespace FluentPDF.Action
         {
             // A null element is ignored without marking the action as having a tooltip.
             if (element == null) return this;
+            if (!pdfBuilder.Settings.GetPrintToolTips()) return this;
             hasToolTip = true;
             toolTipContent.Add(element);
             return this;
@@ -214,7 +215,7 @@ namespace FluentPDF.Action
             // to be created for the area.
             return hasToolTip || GetHasReferenceTo() || GetHasHyperlink() ||
                    arrow != null || !string.IsNullOrEmpty(javaScriptActionBuilder.GetJavaScriptCommandString()) ||
-                   exportToExcel.AnySet();
+                   exportToExcel.AnySet() || ocgState.IsOcgStateSet();
         }
 
         internal bool GetHasToolTip()
