@@ -118,9 +118,10 @@ namespace FluentPDF.Action
             // box by it again before the link is placed.
             var start = new BoundingBox2D(boundingBox).GetLocationAt(arrowStartLocation)
                 .Scale(1d / Common.Conversion.PointToMillimeter);
-            // The return value is ignored, so the canvas offset must take effect on
-            // arrowHeadPointBuild itself before it is mapped to the page.
-            arrowHeadPointBuild.Add(canvasObject?.OffsetFromOriginalOrigo);
+            var originalArrowHeadPoint = arrowHeadPointBuild;
+            // The offset is added to a copy: the stored head point is shared with the builders
+            // cast from this one and must stay unmapped for their own CreateAction.
+            arrowHeadPointBuild = arrowHeadPointBuild.DeepCopy().Add(canvasObject?.OffsetFromOriginalOrigo);
             var canvasArrowHeadPoint = canvasObject?.CanvasBuilder
                 .GetCurrentPageLocationOfPointOnCanvasDuringBuild(arrowHeadPointBuild.X, arrowHeadPointBuild.Y);
             // This is null when there is no canvas object, and the point is then kept as a page
@@ -135,6 +136,7 @@ namespace FluentPDF.Action
             var box = new BoundingBox2D(start, arrowHeadPointBuild);
             var layer = CreateLayers(layerName);
             CreateArrow(layer, box, start);
+            arrowHeadPointBuild = originalArrowHeadPoint;
             // Copied because CreateActions scales the box in place.
             return CreateActions(box.DeepCopy(), layer);
         }
