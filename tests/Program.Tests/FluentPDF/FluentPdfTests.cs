@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using FluentPDF;
+using FluentPDF.Common;
 using FluentPDF.Enum;
 using FluentPDF.File;
 using FluentPDF.Settings;
@@ -120,6 +121,34 @@ namespace Program.Tests.FluentPDF
             Assert.Equal("Loads", ((HexToken)arrow.Properties.Data["Name"]).Data);
             Assert.Contains("Page 1 of 2", page.Text);
             Assert.Contains("Page 2 of 2", document.GetPage(2).Text);
+        }
+
+        /// <summary>
+        /// J6: a chart's spreadsheet export, as the bar result charts add it, carries every X
+        /// value and every series value, the last point's column included.
+        /// </summary>
+        [Fact]
+        public void ChartExcelExportHoldsTheLastPoint()
+        {
+            SetLicenceLoaded(true);
+            var path = System.IO.Path.Combine(folder, "chart.pdf");
+            var pdfBuilder = new iTextBuilder(new DoNotOpen());
+            pdfBuilder.Path(path).Settings.Header.Build().Add.Page().NewPage(PaperSize.A4).IsPortrait();
+            pdfBuilder.Settings.SetAddExcel(true);
+
+            pdfBuilder.Add.Canvas().HereAt(20).AddChart().InsertionPoint(0, 0).Width(100).Height(40)
+                .AddExcelExport().RightTopCorner()
+                .AddPointGraph().AddPointSeries(new[] { new PdfPoint(1, 10), new PdfPoint(2, 20), new PdfPoint(3, 30) })
+                .Label("N").Build().Color(Color.Red).Build()
+                .Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var scripts = document.Structure.CrossReferenceTable.ObjectOffsets.Keys
+                .Select(x => document.Structure.GetObject(x).Data).OfType<DictionaryToken>()
+                .Where(x => x.ContainsKey(NameToken.Js)).Select(x => x.Data[NameToken.Js.Data]).OfType<HexToken>().Select(x => x.Data);
+            // The export's first row holds the X values, the next one the series' values.
+            Assert.Contains(scripts, x => x.StartsWith("e([['','1','2','3',],['N','10','20','30',]]"));
         }
     }
 }

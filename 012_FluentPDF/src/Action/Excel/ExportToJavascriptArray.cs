@@ -30,10 +30,9 @@ namespace FluentPDF.Action.Excel
 
         public ExportToJavascriptArray(string[,] tableArea)
         {
-            // From an existing array, the last row and the last column are left outside rowSize
-            // and columnSize.
-            rowSize = tableArea.GetLength(0) - 1;
-            columnSize = tableArea.GetLength(1) - 1;
+            // From an existing array, rowSize and columnSize cover every row and column.
+            rowSize = tableArea.GetLength(0);
+            columnSize = tableArea.GetLength(1);
             this.tableArea = tableArea;
         }
 
