@@ -541,9 +541,9 @@ namespace FluentPDF.Canvas
       var actions = new List<ICanvasObject>();
       var addedNewItems = GetAddedItemsOrdered(newIndexes);
 
-      var indexesBeforeAdd = CanvasObjects.Count;
       foreach (var co in addedNewItems)
       {
+        var indexesBeforeAdd = CanvasObjects.Count;
         canvas.SaveState();
         co.Create();
         canvas.RestoreState();
