@@ -183,6 +183,7 @@ namespace FluentPDF.Canvas
       // other.CanvasObject.
       CanvasObject.LayerName = other.CanvasObject.LayerName;
       ActionObject = other.ActionObject.Cast(newBuilder);
+      ScalingObject = new ScaleObjectBuilder<TBuilder>(newBuilder, Box);
       Action = ActionObject;
     }
 
@@ -867,11 +868,15 @@ namespace FluentPDF.Canvas
         new PdfPoint(buildTextWidth, 0));
 
       // For center alignment the segment is shifted left by half its width, which puts the
-      // insertion point at its middle. Right alignment keeps the segment to the right of the
-      // origin and only changes the rotation pivot.
+      // insertion point at its middle. Right alignment shifts it left by its whole width, which
+      // puts the insertion point at its end.
       if (SetTextAlignment == HorizontalAlignment.Center)
       {
         line.Subtract(new PdfPoint(buildTextWidth / 2, 0));
+      }
+      else if (SetTextAlignment == HorizontalAlignment.Right)
+      {
+        line.Subtract(new PdfPoint(buildTextWidth, 0));
       }
 
       // Method 'RotateAroundPoint' takes a point as it's first argument, 'pivot',
