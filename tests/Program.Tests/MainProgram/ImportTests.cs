@@ -27,11 +27,15 @@ using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 using ForceType = Domain.DataTransferObject.Enums.ForceType;
 using Domain.Language.PlasticOptimization;
 using Domain.License;
+using Domain.Models.Dimension.Mark.Covers;
+using Domain.Models.Dimension.Support;
+using Domain.Services.Element;
 using Domain.Services.Paths;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
 using Fluent.StruXML.Loads.LoadCase;
 using PribeDex.Interop.StruXml.Data;
+using WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults;
 using WelveTia.Converters.FEMDesignResults.FEMResult;
 using WelveTia.ViewModels.Pages;
 using Program.Tests.Start;
@@ -434,6 +438,26 @@ namespace Program.Tests.MainProgram
 
             Assert.Contains(unitOfWork.DimensionResultRepository.GetAll(), x => x.ElementGuid == LineSupport);
             Assert.True(unitOfWork.OtherProjectInformationRepository.GetIsCalculated());
+        }
+
+        /// <summary>
+        /// A line support's result is divided where other objects meet it; with none meeting it,
+        /// the result is kept whole from the support's start.
+        /// </summary>
+        [Fact]
+        public void J8ALineSupportThatNothingMeetsKeepsItsWholeResult()
+        {
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.OtherProjectInformationRepository.SetAutomaticRecalculate(false);
+            ImportFile(WriteCalculation()).Close();
+            var femResult = unitOfWork.FEMResultRepository.GetAll().First(x => x.ElementGuid == LineSupport);
+
+            var divided = IoC.Get<DivideFEMResult>().DivideFEMResultToList(new List<IElementDefinition<ICoverMark>>(), new List<ILineSupport>(),
+                new List<IPointSupport>(), femResult, unitOfWork.LineSupportRepository.Get(LineSupport), false);
+
+            var whole = Assert.Single(divided);
+            Assert.Equal(0, whole.Offset);
+            Assert.Equal(femResult.LineResults.Count, whole.FEMResult.LineResults.Count);
         }
 
         [Fact]

@@ -96,6 +96,26 @@ namespace Program.Tests.MainProgram
             Assert.Contains(entities.Loads.Load_case, x => x.Name == "Dead load");
         }
 
+        /// <summary>
+        /// A point load beside its wall is moved onto the wall's outline with moment loads that
+        /// make up for the move, one about each axis, so together they give the move's moment:
+        /// 12 kN moved by (-1, -1, 0) gives (-12, 12, 0), of size 12·√2.
+        /// </summary>
+        [Fact]
+        public void APointLoadMovedOntoItsWallIsWrittenWithTheMomentOfTheMove()
+        {
+            var path = Path.Combine(TheProgram.Start(), "moved-load.struxml");
+            var page = ExportPage(path);
+            page.SelectedExportStruXML = ExportStruXMLEnum.OtherShellsEdgeConnectionsResultPlane;
+            IoC.Get<IUnitOfWork>().PointLoadRepository.GetAll().Single().Placement = new Point3D(6, 6, 0);
+
+            page.ExportStruXMLCommand.Execute(null);
+
+            var moments = Database.Load(path).Entities.Loads.Point_load.Where(x => x.Load_type == Force_load_type.Moment).ToList();
+            var moment = new Point3D(moments.Sum(x => x.Load.Val * x.Direction.X), moments.Sum(x => x.Load.Val * x.Direction.Y), moments.Sum(x => x.Load.Val * x.Direction.Z));
+            Assert.Equal(12 * Math.Sqrt(2), moment.GetLength(), 3);
+        }
+
         [Fact]
         public void TheExportPageWritesTheResultsWorkbookWithItsSheets()
         {

@@ -1,16 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Common.Geometry;
 using Common.InversionOfControl.Base;
 using DataStructureDimension.Enums;
 using Domain.Converter;
 using Domain.DataTransferObject;
+using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.LoadCombination;
 using Domain.DataTransferObject.LoadCombination.LoadCase;
+using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Services.StruXML;
 using Domain.UnitOfWork;
 using PribeDex.Interop.StruXml.Data;
+using WelveTia.ExtensionMethods.Load;
 using Program.Tests.Domain;
 using Xunit;
 
@@ -45,6 +50,64 @@ namespace Program.Tests.MainProgram
             Assert.Equal(Loadcombtype.ULS_STR, combination.Type);
             Assert.Equal(new[] { 1.35, 1 }, combination.Load_case.Select(x => x.Gamma));
             Assert.Equal(2, loads.Load_case.Count);
+        }
+
+        /// <summary>A combination with no load cases yet, e.g. one just made, is written with its reaction case alone.</summary>
+        [Fact]
+        public void ACombinationWithoutLoadCasesIsWrittenWithTheReactionCase()
+        {
+            var folder = Start.TheProgram.Start();
+            var project = (DimensionContextDto)typeof(DataTransferObjectConverterTests)
+                .GetMethod("Project", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, null);
+            project.LoadCombinations.Add(new LoadCombinationDto { Guid = Guid.NewGuid(), Name = "New", LoadCombinationType = LoadCombinationType.Ultimate });
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.ImportData(IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(project, false));
+            var path = Path.Combine(folder, "new-combination.struxml");
+
+            IoC.Get<IStruXMLBuilder>().SetPath(path).AddLoadCombinations(unitOfWork.LoadCombinationRepository.GetAll()).BuildStruXMLResults();
+
+            Assert.Equal(new[] { 1.0 }, Database.Load(path).Entities.Loads.Load_combination.Single().Load_case.Select(x => x.Gamma));
+        }
+
+        /// <summary>Concrete is written with its own ultimate strain, not its yield strain, as the import reads it back.</summary>
+        [Fact]
+        public void ConcreteIsWrittenWithItsUltimateStrain()
+        {
+            var folder = Start.TheProgram.Start();
+            var project = (DimensionContextDto)typeof(DataTransferObjectConverterTests)
+                .GetMethod("Project", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, null);
+            project.Concrete.Single().YieldStrain2 = 2;
+            project.Concrete.Single().UltimateStrain2 = 3.5;
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.ImportData(IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(project, false));
+            var path = Path.Combine(folder, "materials.struxml");
+
+            IoC.Get<IStruXMLBuilder>().SetPath(path).AddMaterials(unitOfWork.MaterialRepository.GetAll()).BuildStruXMLResults();
+
+            var concrete = Database.Load(path).Materials.Material.Single().Concrete;
+            Assert.Equal(2, concrete.Epsc2);
+            Assert.Equal(3.5, concrete.Epscu2);
+        }
+
+        /// <summary>
+        /// The wall reactions are joined along a line (JoinGlobal) before they are written: a long
+        /// load keeps its value in every piece, also past a shorter load that ends inside it.
+        /// </summary>
+        [Fact]
+        public void JoinedLoadsKeepALongLoadPastAShortOneEndingInsideIt()
+        {
+            var loadCase = Guid.NewGuid();
+            LineLoad3D Load(double from, double to, double value) => new LineLoad3D
+            {
+                Guid = Guid.NewGuid(), LoadCaseGuid = loadCase, LoadType = LoadType.Force, Direction = new Point3D(0, 0, 1),
+                Start = new Point3D(from, 0, 0), End = new Point3D(to, 0, 0), StartValue = value, EndValue = value
+            };
+
+            var joined = new List<ILineLoad3D> { Load(0, 10, 5), Load(1, 3, 2), Load(5, 10, 1) }.JoinGlobal(1e-3);
+
+            var last = joined.Single(x => Math.Abs(x.Start.X - 5) < 1e-6);
+            Assert.Equal(6, last.StartValue, 6);
+            Assert.Equal(6, last.EndValue, 6);
         }
     }
 }
