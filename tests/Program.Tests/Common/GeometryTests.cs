@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Common.Geometry;
 using Common.Geometry.Builder;
 using Xunit;
@@ -46,6 +47,22 @@ namespace Program.Tests.Common
         }
 
         [Fact]
+        public void AnArcAcrossTheZeroAngleReachesItsRadiusInTheBox()
+        {
+            var arc = GeometryBuilder.Arc().Center(0, 0).Radius(2).CounterClockwise().StartAngle(-0.3).EndAngle(0.5);
+
+            Assert.Equal(2, arc.GetBoundingBox2D().MaximumPoint.X, 9);
+        }
+
+        [Fact]
+        public void AQuarterArcSplitsIntoTenDegreeChordsLikeACircle()
+        {
+            var arc = GeometryBuilder.Arc().Center(0, 0).Radius(2).CounterClockwise().StartAngle(0).EndAngle(Math.PI / 2);
+
+            Assert.Equal(9, arc.SplitToLineSegments().Count());
+        }
+
+        [Fact]
         public void TwoPlanesCrossAlongTheCommonLine()
         {
             var floor = GeometryBuilder.Plane().PointOnPlane(0, 0, 0).NormalVector(0, 0, 1);
@@ -64,6 +81,39 @@ namespace Program.Tests.Common
             var ceiling = GeometryBuilder.Plane().PointOnPlane(0, 0, 3).NormalVector(0, 0, 1);
 
             Assert.Null(floor.GetLineIntersectingPlanes(ceiling));
+        }
+
+        [Fact]
+        public void SegmentsCrossingInSpaceAreNoDistanceApart()
+        {
+            var first = GeometryBuilder.LineSegment3D().Point1(0.1, 0.2, 0.3).Point2(2.7, 1.9, 1.1);
+            var crossing = new Point3D(1.14, 0.88, 0.62);
+            var second = GeometryBuilder.LineSegment3D().Point1(crossing.X - 0.21, crossing.Y + 0.77, crossing.Z - 0.49)
+                .Point2(crossing.X + 0.27, crossing.Y - 0.99, crossing.Z + 0.63);
+
+            Assert.Equal(0, first.DistanceToLineSegment(second), 6);
+        }
+
+        [Fact]
+        public void CollinearSegmentsChainOnBothSidesOfTheFirst()
+        {
+            var first = GeometryBuilder.LineSegment3D().Point1(2, 0, 0).Point2(3, 0, 0);
+            var others = new[]
+            {
+                GeometryBuilder.LineSegment3D().Point1(0, 0, 0).Point2(1, 0, 0),
+                GeometryBuilder.LineSegment3D().Point1(1, 0, 0).Point2(2, 0, 0),
+                GeometryBuilder.LineSegment3D().Point1(3, 0, 0).Point2(4, 0, 0)
+            };
+
+            Assert.Equal(4, first.GetContinuously(others).ToleranceDefault().Count());
+        }
+
+        [Fact]
+        public void ARotationIsNoAngleAwayFromItself()
+        {
+            var rotation = new Quaternion(Math.Cos(Math.PI / 120), 0, 0, Math.Sin(Math.PI / 120));
+
+            Assert.Equal(0, rotation.AngleBetweenQuaternion(rotation.DeepCopy()), 6);
         }
     }
 }
