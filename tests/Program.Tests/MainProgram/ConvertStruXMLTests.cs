@@ -5,8 +5,11 @@ using Common.InversionOfControl.Base;
 using Common.Services.Settings;
 using Domain.Converter;
 using Domain.File.IO;
+using Domain.Services.Element;
+using Domain.Services.Loads;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
+using Fluent.StruXML.Loads.LoadCase;
 using PREFAB;
 using PribeDex.Interop.StruXml.Data;
 using Xunit;
@@ -49,6 +52,75 @@ namespace Program.Tests.MainProgram
             var sectionMaterials = unitOfWork.SectionMaterialRepository.GetAll().ToList();
             Assert.Equal(new[] { first, twin }, sectionMaterials.Select(x => x.CombinedSectionMaterialGuid));
             Assert.All(sectionMaterials, x => Assert.Equal(first, x.SectionGuid));
+        }
+
+        /// <summary>
+        /// A line load along a beam that lies where the plane of a wall meets the plane of a slab
+        /// (both elsewhere on those planes) is given to the beam as the import assigns the loads.
+        /// </summary>
+        [Fact]
+        public void ALineLoadAlongABeamWhereTwoPlanesMeetGoesToTheBeam()
+        {
+            var folder = Start.TheProgram.Start();
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
+            Start.TestDialogs.Bind(null);
+            Guid material = Guid.NewGuid(), section = Guid.NewGuid(), dead = Guid.NewGuid();
+            IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
+            fluent.AddMaterial().SetName("C30/37").SetGuid(material).Concrete()
+                .SetMassDensity(2500).SetFck(30).SetFctk(2).SetFctm(2.9).SetEcm(33000)
+                .PartialCoefficientCompressionConcrete(1.5).PartialServiceAccidentCoefficientCompressionConcrete(1.2)
+                .SetGammaCE(1.2).SetGammaS0(1.15).SetGammaS1(1).SetAlphaCc(1).SetAlphaCt(1)
+                .SetEpsc3(1.75).SetEpscu3(3.5).SetCoefficientOfLinearThermalExpansion(1e-5).SetDefault().Build();
+            fluent.AddSection().SetGuid(section).SetName("R 0.3").MaterialType(Fd_mat_type.Item_1).SectionType(Sectiontype.Rect)
+                .SectionNameCode("Concrete").SectionNameType("R").SectionNameSize("200x300")
+                .OuterGeometry()
+                .AddLine().StartPoint(0, 0).EndPoint(0.2, 0).BuildEdge()
+                .AddLine().StartPoint(0.2, 0).EndPoint(0.2, 0.3).BuildEdge()
+                .AddLine().StartPoint(0.2, 0.3).EndPoint(0, 0.3).BuildEdge()
+                .AddLine().StartPoint(0, 0.3).EndPoint(0, 0).BuildEdge()
+                .BuildContour().BuildGeometry().Build();
+            fluent.AddShell().SetName("W1").SetGuid(Guid.NewGuid()).Wall().SetMaterialGuid(material).SetThickness(0.2)
+                .SetPlacement(0, 0, 0).SetLocalX(1, 0, 0).SetLocalY(0, 0, 1)
+                .OuterGeometry()
+                .AddLine().StartPoint(0, 0).EndPoint(4, 0).BuildEdge()
+                .AddLine().StartPoint(4, 0).EndPoint(4, 3).BuildEdge()
+                .AddLine().StartPoint(4, 3).EndPoint(0, 3).BuildEdge()
+                .AddLine().StartPoint(0, 3).EndPoint(0, 0).BuildEdge()
+                .BuildContour().BuildGeometry().BuildSlab();
+            fluent.AddShell().SetName("S1").SetGuid(Guid.NewGuid()).Plate().SetMaterialGuid(material).SetThickness(0.2)
+                .SetPlacement(0, 2, 3).SetLocalX(1, 0, 0).SetLocalY(0, 1, 0)
+                .OuterGeometry()
+                .AddLine().StartPoint(0, 0).EndPoint(4, 0).BuildEdge()
+                .AddLine().StartPoint(4, 0).EndPoint(4, 4).BuildEdge()
+                .AddLine().StartPoint(4, 4).EndPoint(0, 4).BuildEdge()
+                .AddLine().StartPoint(0, 4).EndPoint(0, 0).BuildEdge()
+                .BuildContour().BuildGeometry().BuildSlab();
+            fluent.AddBar().SetName("B1").SetGuid(Guid.NewGuid())
+                .Truss().StartLocation(6, 0, 3).EndLocation(10, 0, 3).SetLocalY(0, 1, 0)
+                .SetMaterialGuid(material).SetSectionGuid(section).Build();
+            fluent.AddLoadCase().SetGuid(dead).SetName("Dead load").SetLoadCaseType(LoadCaseType.DeadLoad).DurationClass(Loadcasedurationtype.Permanent).Build();
+            fluent.AddLoad().LineLoad().SetGuid(Guid.NewGuid()).LoadCase(dead)
+                .StartLocation(6, 0, 3).StartValue(5).EndLocation(10, 0, 3).EndValue(5).Direction(0, 0, -1).Build();
+            var path = Path.Combine(folder, "beam-load.struxml");
+            fluent.Save(path);
+            // A beam of one section along its length, start and end, as the analysis program writes it.
+            var database = Database.Load(path);
+            database.Entities.Bar.Single().Type = Beamtype.Beam;
+            database.Sections.Complex_section.Single(x => x.Guid == section.ToString()).Section
+                .Add(new Complex_section_typeSection { Guid = section.ToString(), Pos = 1, End = new Empty_type() });
+            database.Save(path);
+
+            Assert.True(IoC.Get<IDatabaseStruXML>().Initialize(path));
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.ImportData(IoC.Get<IConvertStruXML>().Convert());
+            IoC.Get<IElementService>().SetStoreyForElementsWithNone();
+            IoC.Get<IAssignLoads>().LineLoads();
+
+            var beamMark = unitOfWork.BarRepository.GetAll().Single();
+            var beamElement = unitOfWork.ElementRepository.GetAll().Single(x => x.MarkGuid == beamMark.Guid);
+            var load = Assert.Single(unitOfWork.LineLoadRepository.GetAll());
+            Assert.Equal(beamElement.Guid, load.AssignedToElementGuid);
         }
     }
 }

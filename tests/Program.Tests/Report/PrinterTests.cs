@@ -30,6 +30,7 @@ using WelveTia.Print.LoadCombinationInformation;
 using WelveTia.Print.Specification;
 using WelveTia.Print.StoreyFloorPlan;
 using WelveTia.Print.TableOfContent;
+using WelveTia.ViewModels.Pages;
 using Xunit;
 using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
 using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
@@ -272,6 +273,24 @@ namespace Program.Tests.Report
 
             Assert.Contains("A1", text);
             Assert.Equal((x, y), (alignment.X, alignment.Y));
+        }
+
+        /// <summary>
+        /// The Print page, as it opens, lists the calculated combinations with the choice of which
+        /// go into the report; opening it leaves that choice as it was.
+        /// </summary>
+        [Fact]
+        public void OpeningThePrintPageKeepsTheCombinationsChosenForTheReport()
+        {
+            TheProgram.Start();
+            using (var import = new ImportTests())
+                import.ImportFile(import.WriteCalculation());
+            var loadCombinations = IoC.Get<IUnitOfWork>().LoadCombinationRepository.GetAll().ToList();
+            Assert.All(loadCombinations, x => Assert.True(x.Active && x.Print));
+
+            IoC.Get<PrintViewModel>();
+
+            Assert.All(loadCombinations, x => Assert.True(x.Print));
         }
     }
 }
