@@ -230,7 +230,7 @@ namespace FluentPDF.Canvas.Content.ComboBox
                 return topCon;
             }
 
-            return topCon.Add(0, LocationOptionCount() * dropDownCreator.Height);
+            return topCon.Add(0, (LocationOptionCount() - 1) * dropDownCreator.Height);
         }
 
         public override void Create()
