@@ -127,13 +127,12 @@ namespace FluentPDF.Canvas.OverLap
                 UpdatePosition();
             }
 
-            // Lists are cleared before the unlocked neighbours are read, so the list read below is
-            // always empty.
+            // Unlocked neighbours are read before the lists are cleared.
             isLocked = true;
+            var sort = intersecting.Where(x => !x.IsLocked()).ToList();
             validAreas.Clear();
             invalidAreas.Clear();
             intersecting.Clear();
-            var sort = intersecting.Where(x => !x.IsLocked()).ToList();
 
             if (sort.Count < 1)
             {
@@ -310,12 +309,12 @@ namespace FluentPDF.Canvas.OverLap
                 return currentPlacement;
             }
 
-            if (Math.Abs(foundX - currentMinX) < Math.Abs(foundX - currentMaxX))
+            if (Math.Abs(foundX - currentMinX) > Math.Abs(foundX - currentMaxX))
             {
                 // The 1e-6 margin keeps the moved box from touching the line.
                 foundX -= Math.Pow(10, -6);
-                return new BoundingBox2D(new PdfPoint(foundX, currentPlacement.MinimumPoint.Y),
-                    new PdfPoint(foundX - size.X, currentPlacement.MaximumPoint.Y));
+                return new BoundingBox2D(new PdfPoint(foundX - size.X, currentPlacement.MinimumPoint.Y),
+                    new PdfPoint(foundX, currentPlacement.MaximumPoint.Y));
             }
 
             foundX += Math.Pow(10, -6);
