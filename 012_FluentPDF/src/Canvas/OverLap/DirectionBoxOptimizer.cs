@@ -121,13 +121,18 @@ namespace FluentPDF.Canvas.OverLap
                 return;
             }
 
-            // Unlocked neighbours are stepped until they no longer overlap this box before the
-            // next lock.
+            // Unlocked neighbours are stepped until they no longer overlap this box, or stop moving
+            // farther, before the next lock.
             foreach (var o in sort)
             {
                 while (IsIntersecting(o))
                 {
+                    var before = o.GetOrderOfImportanceToMoveNoFurther();
                     o.UpdatePosition();
+                    if (before == o.GetOrderOfImportanceToMoveNoFurther())
+                    {
+                        break;
+                    }
                 }
             }
 
