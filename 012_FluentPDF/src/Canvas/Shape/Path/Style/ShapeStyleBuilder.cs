@@ -148,8 +148,9 @@ namespace FluentPDF.Canvas.Shape.Path.Style {
 
         /// <summary>
         /// A path counts as drawable only if it has commands and has something visible or
-        /// clickable: a stroke, a fill, or an action. A colour equal to transparent counts the same
-        /// as no colour.
+        /// clickable: a stroke, a fill, or an action. A colour equal to transparent (white, as RGB
+        /// drops the alpha) counts the same as no colour, but Construct gives every shape an
+        /// action, so any path with commands counts as drawable.
         /// </summary>
         public override bool IsValid() {
             if (!this.pathBuilder.Path.Any()) {
