@@ -469,6 +469,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
                 .SetTextMatrix((float)cos, (float)sin, (float)(-sin), (float)cos,
                     (float)textBoxPoint.GetX(), (float)textBoxPoint.GetY())
                 .ShowText("\uF362")
+                .EndText()
                 .RestoreState();
 
             if (!string.IsNullOrEmpty(canvasObject.LayerName))
