@@ -240,16 +240,13 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineMoment
             double arrowHeight = arrowFactory.ArrowSize;
             double maxArrowHeight = arrowHeight;
 
-            // The values are set against each end point's distance from the origin, and the zero
-            // crossing of that value line is found. The fraction along the member is taken from
-            // those distances, so it matches the true position only when both ends lie on one ray
-            // from the origin.
-            PdfLine zeroLine = new PdfLine(new PdfPoint(startPoint.GetLocation().VectorLength(), 0), new PdfPoint(endPoint.GetLocation().VectorLength(), 0));
-            PdfLine input = new PdfLine(new PdfPoint(startPoint.GetLocation().VectorLength(), startValue), new PdfPoint(endPoint.GetLocation().VectorLength(), endValue));
+            // The values are set against the fraction along the member, 0 at the start and 1 at
+            // the end, and the zero crossing of that value line gives the fraction directly.
+            PdfLine zeroLine = new PdfLine(new PdfPoint(0, 0), new PdfPoint(1, 0));
+            PdfLine input = new PdfLine(new PdfPoint(0, startValue), new PdfPoint(1, endValue));
 
-            // Example: start distance 0, end distance 10, values 2 and -3 give a crossing at 4, so
-            // the fraction is 0.4.
-            double whereIsTheIntersection = (zeroLine.GetIntersection(input).VectorLength() - startPoint.GetLocation().VectorLength()) / (endPoint.GetLocation().VectorLength() - startPoint.GetLocation().VectorLength());
+            // Example: values 2 and -3 give a crossing at 0.4, so the fraction is 0.4.
+            double whereIsTheIntersection = zeroLine.GetIntersection(input).VectorLength();
 
             PdfPoint intersection = startPoint.GetLocation()
                                               .DeepCopy()
