@@ -118,8 +118,9 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.PointForce
             IPathBuilder pathBuilder = canvasObject.CanvasBuilder.AddShape();
             if (ActionIsEqualToReaction)
             {
-                // Compression draws two arrows meeting in the middle; tension draws two arrows
-                // from the same line.
+                // Compression draws two arrows meeting in the middle; tension draws one line with
+                // a head at each end pointing outward. A path's first arrow starts at its own point
+                // and takes its direction from the path's last point.
                 if (IsCompression)
                 {
                     PdfPoint center = new PdfLineSegment(linePoint, arrowHeadPoint).GetCenter();
