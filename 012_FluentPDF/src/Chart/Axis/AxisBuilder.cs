@@ -160,7 +160,8 @@ namespace FluentPDF.Chart.Axis
             // usable span. For example, 5 and 5 become -5 and 5.
             if (MaxMarkerValue.Equals(MinMarkerValue) && MaxMarkerValue != 0)
             {
-                MinMarkerValue = -MaxMarkerValue;
+                MinMarkerValue = -Math.Abs(MaxMarkerValue);
+                MaxMarkerValue = -MinMarkerValue;
             }
 
             // When both ends are zero, the axis gets one interval on each side of zero.
