@@ -98,7 +98,7 @@ namespace FluentPDF.Chart.Graph
 
         public IGraphBuilder LineWidthMillimeter(double lineWidth)
         {
-            this.lineWidth = lineWidth;
+            this.lineWidth = lineWidth * 72.0 / 25.4;
             return this;
         }
 
@@ -388,8 +388,8 @@ namespace FluentPDF.Chart.Graph
                     // is drawn for it.
                     if (intersectionPoints != null)
                     {
-                        // Only the first intersection is used. When both ends lie outside, neither
-                        // branch below draws anything.
+                        // The first intersection is used when one end lies inside. When both ends
+                        // lie outside, the part between the two intersections is drawn.
                         PdfPoint transformedIntersection =
                             chartBuilder.ScalePointToGraph(intersectionPoints.First());
 
@@ -410,6 +410,18 @@ namespace FluentPDF.Chart.Graph
                                 .RelativeToBuildReference(chartBuilder.GetGraphAreaReference())
                                 .Offset(transformedIntersection.GetX(),
                                     transformedIntersection.GetY()).RectanglePosition(LocationRectangle.LeftBottom);
+                        }
+                        else if (!graphArea.IsPointInside(pointOne) && !graphArea.IsPointInside(pointTwo) &&
+                                 intersectionPoints.Count > 1)
+                        {
+                            PdfPoint transformedSecondIntersection =
+                                chartBuilder.ScalePointToGraph(intersectionPoints[1]);
+                            pathBuilder.MoveTo().RelativeToBuildReference(chartBuilder.GetGraphAreaReference())
+                                .Offset(transformedIntersection.GetX(), transformedIntersection.GetY())
+                                .RectanglePosition(LocationRectangle.LeftBottom).LineTo()
+                                .RelativeToBuildReference(chartBuilder.GetGraphAreaReference())
+                                .Offset(transformedSecondIntersection.GetX(),
+                                    transformedSecondIntersection.GetY()).RectanglePosition(LocationRectangle.LeftBottom);
                         }
 
                         // Each clipped piece is its own subpath. Resetting first makes the next
@@ -494,9 +506,10 @@ namespace FluentPDF.Chart.Graph
         }
 
         /// <summary>
-        /// Each group is drawn three times, as max, min and absolute max points. Each drawing gets
-        /// its own layer suffix from counter, which increases between them. GraphPoints is replaced
-        /// each time and ends as the last group's absolute max points.
+        /// Each group is drawn three times, as max, min and absolute max points, into the three
+        /// layer suffixes counter, counter + 1 and counter + 2 that the chart makes memberships
+        /// for; every group uses the same three. GraphPoints is replaced each time and ends as the
+        /// last group's absolute max points.
         /// </summary>
         public void CreateAbsMaxMinGraphs(int counter, BoundingBox2D graphArea)
         {
@@ -510,8 +523,8 @@ namespace FluentPDF.Chart.Graph
                 // Each set has its own no-overlap group, so labels of different sets are not
                 // pushed apart from each other.
                 CreatePeakLeaders($"{this.LayerId}-{counter}-PeakLayers", $"{LayerId}MaxLayers", graphArea,
-                    graphGroup.MaxPoints.OrderBy(x => x.Y).First(),
-                    graphGroup.MaxPoints.OrderBy(x => x.GetY()).Last());
+                    graphGroup.MaxPoints.OrderBy(x => x.GetY()).Last(),
+                    graphGroup.MaxPoints.OrderBy(x => x.GetY()).First());
                 counter++;
 
                 GraphPoints = graphGroup.MinPoints;
@@ -519,8 +532,8 @@ namespace FluentPDF.Chart.Graph
                     .HideInLayers().Build();
                 CreatePointGraph($"{LayerId}-{counter}");
                 CreatePeakLeaders($"{this.LayerId}-{counter}-PeakLayers", $"{LayerId}MinLayers", graphArea,
-                    graphGroup.MinPoints.OrderBy(x => x.GetY()).First(),
-                    graphGroup.MinPoints.OrderBy(x => x.GetY()).Last());
+                    graphGroup.MinPoints.OrderBy(x => x.GetY()).Last(),
+                    graphGroup.MinPoints.OrderBy(x => x.GetY()).First());
                 counter++;
 
                 GraphPoints = graphGroup.AbsoluteMaxPoints;
@@ -528,8 +541,9 @@ namespace FluentPDF.Chart.Graph
                     .HideInLayers().Build();
                 CreatePointGraph($"{LayerId}-{counter}");
                 CreatePeakLeaders($"{this.LayerId}-{counter}-PeakLayers", $"{LayerId}AbsMaxMinLayers", graphArea,
-                    graphGroup.AbsoluteMaxPoints.OrderBy(x => x.GetY()).First(),
-                    graphGroup.AbsoluteMaxPoints.OrderBy(x => x.GetY()).Last());
+                    graphGroup.AbsoluteMaxPoints.OrderBy(x => x.GetY()).Last(),
+                    graphGroup.AbsoluteMaxPoints.OrderBy(x => x.GetY()).First());
+                counter -= 2;
             }
         }
 
