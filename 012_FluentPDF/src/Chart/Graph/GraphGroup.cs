@@ -89,7 +89,7 @@ namespace FluentPDF.Chart.Graph {
             }
 
             if (lastPointYEqualsZero) {
-                tempGraphPoints.ForEach(x => x.RemoveAt(x.Count-1));
+                tempGraphPoints.ForEach(x => { if (x.Count > 0) x.RemoveAt(x.Count-1); });
             }
 
             foreach (double xValue in xAxis) {
