@@ -57,7 +57,7 @@ namespace FluentPDF.ColorScheme
         {
             // An exact match returns the stored colour unchanged. This also covers calling with
             // the same stop as both ends, where the blend would divide by zero.
-            if (Value.Equals(value))
+            if (Value.Equals(value) || Value.Equals(colorValue.Value))
                 return new iText.Kernel.Colors.DeviceRgb(red / 255f, green / 255f, blue / 255f);
             var lowerValue = colorValue.Value < value ? colorValue : this;
             var upperValue = colorValue.Value >= value ? colorValue : this;

@@ -270,15 +270,15 @@ namespace FluentPDF.ColorScheme.ColorSchemeLegendBuilder
                        .Value(index)
                        .Build();
 
-            // Labels are evenly spaced along the gradient span. With a single stop, Count − 1 is
-            // zero and the spacing divides by zero.
+            // Labels are evenly spaced along the gradient span. With a single stop, the only label
+            // sits at the bottom of the span.
             for (var i = 0; i < colorValues.Count; i++)
             {
                 var textObject = filledRectangle.AddText().InsertionPoint(leftCorner.GetX() + borderMargin +
                                                    colorBlockWidth + spacing,
                                                    leftCorner.GetY() + occupiedHeight + i * ((LegendStyle.Height
                                                                                              - occupiedHeight *
-                                                                                             2 - height) / (colorValues.Count - 1)))
+                                                                                             2 - height) / Math.Max(1, colorValues.Count - 1)))
                                                .Append($"{colorValues[i].Value}{LegendStyle.Units}")
                                                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                                                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left);
