@@ -186,12 +186,12 @@ namespace FluentPDF.Common
 			}
 
 			var firstBox = boundingBoxes.First();
-			MinimumPoint = firstBox.LeftLowerCorner();
-			MaximumPoint = firstBox.RightTopCorner();
+			MinimumPoint = firstBox.LeftLowerCorner().DeepCopy();
+			MaximumPoint = firstBox.RightTopCorner().DeepCopy();
 			foreach (var box in boundingBoxes.Skip(1))
 			{
-				MinimumPoint.MinimumSize(box.LeftLowerCorner());
-				MaximumPoint.MaximumSize(box.RightTopCorner());
+				MinimumPoint = MinimumPoint.MinimumSize(box.LeftLowerCorner());
+				MaximumPoint = MaximumPoint.MaximumSize(box.RightTopCorner());
 			}
 
 			Size = MaximumPoint.DeepCopy().Subtract(MinimumPoint);
@@ -253,7 +253,7 @@ namespace FluentPDF.Common
 						boundingBox.MinimumPoint,
 						this.GetLocationAt(LocationRectangle.RightBottom)),
 					new BoundingBox2D(
-						boundingBox.GetLocationAt(LocationRectangle.LeftBottom),
+						boundingBox.GetLocationAt(LocationRectangle.RightBottom),
 						this.MaximumPoint)
 				};
 			}
