@@ -214,12 +214,12 @@ namespace FluentPDF.Common
         public double DistanceToPoint(PdfPoint point)
         {
             // Adding the point back turns the relative result into the foot of the perpendicular.
-            // The distance is 0 only when the point is on the line and the foot lies within the
-            // segment. Otherwise it is the distance to the nearer endpoint.
+            // When the foot lies within the segment the distance is the perpendicular distance,
+            // which is 0 for a point on the segment. Otherwise it is the distance to the nearer endpoint.
             var pointOnLine = GetLine().NearestPointOnLine(point).Add(point);
 
-            return IsOn(pointOnLine) && GetLine().IsPointOnLine(point)
-                ? 0
+            return IsOn(pointOnLine)
+                ? point.Distance(pointOnLine)
                 : Math.Min(point.Distance(Point1), point.Distance(Point2));
         }
 
