@@ -62,7 +62,7 @@ namespace FluentPDF.Common
         /// </summary>
         internal PdfPointInt ConvertToUnitVector()
         {
-            var vectorLenght = VectorLength() / 100;
+            var vectorLenght = Math.Max(1, VectorLength() / 100);
             x /= vectorLenght;
             y /= vectorLenght;
             return this;
