@@ -127,7 +127,7 @@ namespace FluentPDF.File
             float x = pageSize.GetWidth() - pdfBuilder.Document.GetRightMargin();
             PdfFormXObject placeholder =
                 new PdfFormXObject(
-                    new Rectangle(pdfBuilder.Document.GetLeftMargin(), 0, x,
+                    new Rectangle(pdfBuilder.Document.GetLeftMargin(), 0, x - pdfBuilder.Document.GetLeftMargin(),
                         6 * Conversion.PointToMillimeterFloat));
             placeholders.Add(placeholder);
             // Width is stored in millimetres for the MoveTo in AddNumberOfPages.
