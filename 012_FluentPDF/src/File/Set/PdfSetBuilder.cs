@@ -12,8 +12,9 @@ namespace FluentPDF.File.Set
         }
 
         /// <summary>
-        /// x and y are in millimetres from the bottom left of the page. This changes the renderer's
-        /// current area directly, so later content continues from that point.
+        /// x is in millimetres from the left margin, y in millimetres from the bottom of the page.
+        /// This changes the renderer's current area directly, so later content continues from
+        /// that point.
         /// </summary>
         public IPdfBuilder CursorPositionPage(double x, double y)
         {
