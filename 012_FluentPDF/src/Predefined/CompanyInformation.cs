@@ -87,7 +87,7 @@ internal sealed class CompanyInformation
     }
 
     /// <summary>
-    /// The trailing globe cell starts a further row with no label or value after it.
+    /// Adds the phone row: icon, label and phone number.
     /// </summary>
     private void AddPhoneInformation()
     {
@@ -95,8 +95,7 @@ internal sealed class CompanyInformation
 
         table.AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().Phone().Build()).Build()
             .AddCell(companyInformationTranslation.GetPhone()).Build()
-            .AddCell(pdfBuilder.Settings.CompanyInformation.GetCompanyPhoneNumber()).Build()
-            .AddCell(pdfBuilder.Add.Images().FontAwesomeSolid().Globe().Build());
+            .AddCell(pdfBuilder.Settings.CompanyInformation.GetCompanyPhoneNumber()).Build();
     }
 
     private void AddCompanyWebsite()
