@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace FluentPDF.Settings.Decimals;
 
@@ -57,6 +58,6 @@ internal sealed class DecimalSettings : IDecimalSettings
     /// </summary>
     public string ConvertValue(double value)
     {
-        return $"{Math.Round(value, decimals)}".Replace(".", decimalSeparator);
+        return Math.Round(value, decimals).ToString(CultureInfo.InvariantCulture).Replace(".", decimalSeparator);
     }
 }
