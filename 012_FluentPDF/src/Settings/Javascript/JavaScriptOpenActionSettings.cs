@@ -5,8 +5,8 @@ namespace FluentPDF.Settings.Javascript;
 
 /// <summary>
 /// Builds the document-level JavaScript run on open. Each Get method returns a call expression and
-/// sets a flag for the helper it uses. The helper functions themselves are added in AddCatalog, and
-/// only L is defined there.
+/// sets a flag for the helper it uses. The helper functions themselves are added in AddCatalog: L
+/// always, and each other helper when its flag is set.
 /// </summary>
 internal sealed class JavaScriptOpenActionSettings : IJavaScriptOpenActionSettings
 {
@@ -76,7 +76,7 @@ internal sealed class JavaScriptOpenActionSettings : IJavaScriptOpenActionSettin
     {
         toggle = true;
 
-        return "OverwriteExcelValue(" + layerIndexArray + "," + variableNameForLayersOnPage + ")";
+        return "Toggle(" + layerIndexArray + "," + variableNameForLayersOnPage + ")";
     }
 
     public string GetOn(string layerIndexArray, string variableNameForLayersOnPage)
@@ -109,6 +109,21 @@ internal sealed class JavaScriptOpenActionSettings : IJavaScriptOpenActionSettin
             .Append("}")
             .Append("return A;")
             .Append("}");
+
+        if (anyOn)
+            userDefinedMethods.Append("function Any(a,l){for(var i=0;i<a.length;i++){if(l[a[i]].state)return true;}return false;}");
+        if (anyOff)
+            userDefinedMethods.Append("function Any0(a,l){for(var i=0;i<a.length;i++){if(!l[a[i]].state)return true;}return false;}");
+        if (allOn)
+            userDefinedMethods.Append("function All(a,l){for(var i=0;i<a.length;i++){if(!l[a[i]].state)return false;}return true;}");
+        if (allOff)
+            userDefinedMethods.Append("function All0(a,l){for(var i=0;i<a.length;i++){if(l[a[i]].state)return false;}return true;}");
+        if (toggle)
+            userDefinedMethods.Append("function Toggle(a,l){for(var i=0;i<a.length;i++){l[a[i]].state=!l[a[i]].state;}}");
+        if (on)
+            userDefinedMethods.Append("function On(a,l){for(var i=0;i<a.length;i++){l[a[i]].state=true;}}");
+        if (off)
+            userDefinedMethods.Append("function Off(a,l){for(var i=0;i<a.length;i++){l[a[i]].state=false;}}");
 
         // e(a,q) joins a 2D array into tab-separated rows, places it in a temporary text field at
         // rectangle q on the current page, and copies it. Calling er first removes any earlier
