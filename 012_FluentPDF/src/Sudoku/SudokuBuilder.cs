@@ -561,6 +561,8 @@ namespace FluentPDF.Sudoku
             var sameValueLayerName = GetSameValueLayerName(predefinedValue);
             var sameValueLayersToBeOff = sameValueLayerNameList.Where(s => s != sameValueLayerName).ToList();
             var layerName = GetSingleValueLayerName(column, row, predefinedValue);
+            CreateLayer(layerName, true);
+            initialLayerNameList.Add(layerName);
 
             // The two corner points span the cell from (c*10, r*10) to (c*10+10, r*10+10). The
             // unstroked line gives an invisible hit area for the cell.

@@ -55,8 +55,9 @@ namespace Program.Tests.FluentPDF
 
         /// <summary>
         /// SudokuCreator.CreatePdf writes an A8 sheet into the program's Sudoku folder. The given
-        /// digits and the number bar are the only digits drawn outside any layer; every other digit
-        /// (pencil marks, entered values) sits in a layer that the reader switches on.
+        /// digits and the number bar are the only digits shown when it opens; every other digit
+        /// (pencil marks, entered values) sits in a layer that starts hidden until the reader
+        /// switches it on.
         /// </summary>
         [Fact]
         public void SudokuSheetHoldsThePuzzlesGivenDigits()
@@ -72,8 +73,12 @@ namespace Program.Tests.FluentPDF
             using var document = PdfDocument.Open(path);
             var page = document.GetPage(1);
             Assert.Equal(74 * 72 / 25.4, page.Height, 1);
-            var inLayers = page.GetMarkedContents().SelectMany(x => x.Letters).ToHashSet();
-            var rows = page.Letters.Where(x => char.IsDigit(x.Value[0]) && !inLayers.Contains(x))
+            // A layer starts hidden unless its view state is on (memberships count as hidden).
+            var inHiddenLayers = page.GetMarkedContents()
+                .Where(x => !(x.Properties.TryGet(NameToken.Create("Usage"), out DictionaryToken usage)
+                              && ((DictionaryToken)usage.Data["View"]).Data["ViewState"] is NameToken { Data: "ON" }))
+                .SelectMany(x => x.Letters).ToHashSet();
+            var rows = page.Letters.Where(x => char.IsDigit(x.Value[0]) && !inHiddenLayers.Contains(x))
                 .GroupBy(x => Math.Round(x.StartBaseLine.Y)).OrderBy(x => x.Key).ToList();
             // The lowest row is the number bar under the grid; the rest are the givens.
             Assert.Equal("123456789", string.Concat(rows[0].OrderBy(x => x.StartBaseLine.X).Select(x => x.Value)));
