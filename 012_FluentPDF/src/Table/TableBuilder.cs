@@ -432,6 +432,7 @@ namespace FluentPDF.Table
 
         public double GetWidth()
         {
+            SetTable();
             return GetTablePart().GetWidth().GetValue();
         }
 
