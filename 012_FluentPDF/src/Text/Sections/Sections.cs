@@ -121,6 +121,7 @@ namespace FluentPDF.Text.Sections
             // this node.
             documentOutLine = pdfBuilder.Document.GetPdfDocument().GetOutlines(true);
             documentOutLine.SetTitle("Document");
+            chapterBookMark = sectionBookMark = subSectionBookMark = sub2SectionBookMark = sub3SectionBookMark = sub4SectionBookMark = sub5SectionBookMark = null;
             ChapterIndex = 0;
             sectionIndex = 0;
             subSectionIndex = 0;
