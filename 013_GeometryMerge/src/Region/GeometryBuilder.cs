@@ -20,6 +20,7 @@ namespace GeometryMerge.Region
         public IShapeBuilder<ISecondaryRegion> Tolerance(double inputTolerance)
         {
             tolerance = inputTolerance;
+            secondaryRegions.Clear();
             clipper = new Clipping.Clipper(this);
             var secondaryRegion = new SecondaryRegion(clipper, tolerance);
             primaryRegion = new PrimaryRegion(secondaryRegion, tolerance);
