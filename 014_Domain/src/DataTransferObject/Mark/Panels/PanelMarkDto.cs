@@ -18,10 +18,10 @@ namespace Domain.DataTransferObject.Mark.Panels
     public class PanelMarkDto : Slabs.SlabMarkDto
     {
         /// <summary>
-        /// Hides the SpanDirection inherited from CoverMarkDto, so code holding a CoverMarkDto
-        /// reference reads the base value, not this one.
+        /// Redeclares the SpanDirection inherited from CoverMarkDto and stores it in the base
+        /// property, so code holding a CoverMarkDto reference reads the same value.
         /// </summary>
-        public Point2D SpanDirection { get; set; }
+        public new Point2D SpanDirection { get => base.SpanDirection; set => base.SpanDirection = value; }
         public IEnumerable<InternalPanelDto> InternalPanels { get; set; }
         /// <summary>
         /// Defaults to 1, so a panel mark built without setting it keeps the same value in both
