@@ -90,7 +90,7 @@ namespace Domain.Mathematics.Volume
 
                         // A circular hole has no winding to make its contribution negative, so its
                         // full volume is subtracted explicitly.
-                        result -= common.Volume.VolumeByPlaneAndCircle(plane, Circle2D.NewCircle()
+                        result -= edgeMultiplier * common.Volume.VolumeByPlaneAndCircle(plane, Circle2D.NewCircle()
                             .Center(edge.Points.First().DeepCopy())
                             .Radius(edge.Radius));
 
@@ -189,7 +189,7 @@ namespace Domain.Mathematics.Volume
 
                         centerOfVolume = common.Volume.CenterOfVolumeByPlaneAndCircle(plane, Circle2D.NewCircle()
                             .Center(edge.Points.First())
-                            .Radius(edge.Radius), volume).Scale(-1);
+                            .Radius(edge.Radius), volume).Scale(-edgeMultiplier);
 
                         break;
 
