@@ -265,8 +265,9 @@ namespace Domain.Models.Dimension.DimensionResult
                     // A piece counts only if it covers the whole gap [x1, x2] within 1e-6.
                     if (lineDistribution.x1 < x1 + Math.Pow(10, -6) && x2 < lineDistribution.x2 + Math.Pow(10, -6))
                     {
-                        y1 += lineDistribution.y1;
-                        y2 += lineDistribution.y2;
+                        var load = lineDistribution.GetLoadBetween(x1, x2);
+                        y1 += load.y1;
+                        y2 += load.y2;
                     }
                 }
 
