@@ -57,7 +57,8 @@ namespace Domain.Models.Dimension.DimensionResult
 
         public double GetResultant() => GetAverage() * (x2 - x1);
 
-        public double GetResultantMoment() => GetResultant() * GetResultantLocation();
+        public double GetResultantMoment() =>
+            GetResultant() * x1 + y1 * GetLength() * GetLength() / 2 + (y2 - y1) * GetLength() * GetLength() / 3;
 
         /// <summary>
         /// On a piece shorter than 1e-5 it returns y1, which avoids dividing by zero. Outside the
