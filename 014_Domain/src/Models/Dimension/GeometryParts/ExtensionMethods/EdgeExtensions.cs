@@ -67,14 +67,14 @@ namespace Domain.Models.Dimension.GeometryParts.ExtensionMethods
 
             double minY = Math.Min(p1.Y, p2.Y);
 
-            // The point is outside the edge's y range, so the ray misses it. These bounds are
-            // strict, with no tolerance applied.
+            // The point is outside the edge's y range, so the ray misses it. The lower bound is
+            // inclusive and the upper bound exclusive, with no tolerance applied.
             if (point.Y < minY)
             {
                 return 0;
             }
 
-            if (Math.Max(p1.Y, p2.Y) < point.Y)
+            if (Math.Max(p1.Y, p2.Y) <= point.Y)
             {
                 return 0;
             }
