@@ -34,9 +34,8 @@ namespace Domain.Models.Dimension.GeometryParts.LineRay
 
         public IEdgeLineRayOperations Direction(double x, double y)
         {
-            // This overload sets no rotation, and it does not guard against a second call.
-            direction = new Point2D(x, y);
-            return this;
+            // This overload applies the same rotation and the same guard as the point overload.
+            return Direction(new Point2D(x, y));
         }
 
         public IEdgeLineRayOperations Direction(Point2D inputDirection)
@@ -48,9 +47,10 @@ namespace Domain.Models.Dimension.GeometryParts.LineRay
 
             direction = inputDirection;
 
-            // The dot product with the x axis is the cosine of the direction's angle. That cosine
-            // is what gets passed to Rotate.
-            double angle = new Point2D(1, 0).DotProduct(inputDirection.ConvertToUnitVector());
+            // The dot products with the x and y axes are the cosine and sine of the direction's angle.
+            // Rotating by minus that angle turns the direction onto +x, the axis the edge test casts along.
+            Point2D unitDirection = inputDirection.ConvertToUnitVector();
+            double angle = -Math.Atan2(new Point2D(0, 1).DotProduct(unitDirection), new Point2D(1, 0).DotProduct(unitDirection));
 
             foreach (IEdge edge in edges)
             {
