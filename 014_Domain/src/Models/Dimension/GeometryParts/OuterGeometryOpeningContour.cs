@@ -258,9 +258,9 @@ namespace Domain.Models.Dimension.GeometryParts
                         }
                         currentEndAngle += Math.PI / 2;
                     }
-                    // The expression parses as (EndAngle % π)/2, not EndAngle % (π/2). A tail is
-                    // appended only when this value is not near zero.
-                    if (Math.Abs(edge.EndAngle % Math.PI / 2) > Math.Pow(10, -6))
+                    // A tail is appended only when a part of the arc remains after the last
+                    // cut, i.e. the remaining span is not near zero.
+                    if (Math.Abs(edge.EndAngle - currentStartAngle) > Math.Pow(10, -6))
                     {
                         IEdge innerEdge = edge.DeepCopy();
                         if (isSplit)
