@@ -187,9 +187,9 @@ namespace Domain.Models.Dimension.Loads.LineLoad
 
         public Point3D GetResultantLocation()
         {
-            // With both values near zero the resultant is zero, so the origin is returned instead
-            // of dividing by it.
-            if (Math.Abs(this.StartValue) < Math.Pow(10, -6) && Math.Abs(this.EndValue) < Math.Pow(10, -6))
+            // With a resultant near zero the origin is returned instead of dividing by it.
+            if ((Math.Abs(this.StartValue) < Math.Pow(10, -6) && Math.Abs(this.EndValue) < Math.Pow(10, -6))
+                || Math.Abs(GetResultant()) < Math.Pow(10, -6))
             {
                 return new Point3D();
             }
@@ -429,16 +429,16 @@ namespace Domain.Models.Dimension.Loads.LineLoad
                 return null;
             }
 
-            // Positions are taken as the distances of Start and End from the origin, then the zero
+            // Positions are taken as distances along the segment from Start, then the zero
             // crossing of the value line is mapped back onto the segment by the fraction alpha.
-            var xStart = this.GetStartPoint().GetLength();
-            var xEnd = this.GetEndPoint().GetLength();
+            var xStart = 0.0;
+            var xEnd = this.GetLength();
 
             var load2DLine = Line2D.NewLine().StartPoint(xStart, GetStartValue()).EndPoint(xEnd, GetEndValue());
             var xAxis = Line2D.NewLine().StartPoint(0, 0).EndPoint(1, 0);
 
             var intersection = load2DLine.GetIntersection(xAxis).ToleranceDefault();
-            var alpha = (intersection.GetLength() - xStart) / (xEnd - xStart);
+            var alpha = (intersection.X - xStart) / (xEnd - xStart);
 
             return GetStartPoint().DeepCopy().Add(new Point3D(Start, End).Scale(alpha));
         }
@@ -589,8 +589,15 @@ namespace Domain.Models.Dimension.Loads.LineLoad
             }
 
             // The resultant acts at its centroid; with zero load the location is the origin and
-            // the vector is zero.
-            return new Point3D(momentAround, GetResultantLocation()).CrossProduct(GetResultantVector());
+            // the vector is zero. Equal and opposite end values still leave a couple, the load's
+            // first moment about Start.
+            var moment = new Point3D(momentAround, GetResultantLocation()).CrossProduct(GetResultantVector());
+            if (Math.Abs(GetResultant()) < Math.Pow(10, -6) && this.GetLength() >= Math.Pow(10, -5))
+            {
+                moment.Add(GetDirection().CrossProduct(Direction).Scale(AreaMomentAroundCenter()));
+            }
+
+            return moment;
         }
 
         public ILineLoad3D Rotate(Quaternion quaternion)
