@@ -396,9 +396,9 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
 
             if (Geometry.OuterGeometry.Edges.Any(x => x.EdgeType == EdgeType.Line))
             {
-                // Edges whose two ends have the same intensity are level lines. When one exists,
-                // the midpoint of the merged level segment is a better extreme point than a single
-                // vertex. The comparison uses exact double equality.
+                // Edges whose two ends have the same intensity are level lines. When one is as
+                // extreme as the vertices, the midpoint of the merged level segment is used in
+                // place of a single vertex. The comparison uses exact double equality.
                 var horizontalLines = Geometry.OuterGeometry.Edges.Where(x => plane
                                                                              .GetZ(x.GetStartPoint2D())
                                                                              .Equals(plane.GetZ(x.GetEndPoint2D()))).ToList();
@@ -411,13 +411,14 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
                            .Select(x => new Point3D(x.GetCenter()).Add(new Point3D(0, 0, plane.GetZ(x.GetCenter()))))
                            .OrderBy(x => x.Z)
                            .First();
-                else
-                    minimumPoint =
+                var minimumVertex =
                         Geometry.OuterGeometry.Edges
                                .Select(x => new Point3D(x.GetStartPoint2D())
                                 .Add(new Point3D(0, 0, plane.GetZ(x.GetStartPoint2D()))))
                                .OrderBy(x => x.Z)
                                .First();
+                if (minimumVertex.Z < minimumPoint.Z)
+                    minimumPoint = minimumVertex;
             }
 
             // Curved edges can reach past their end points, so each arc's own extreme is checked
@@ -466,13 +467,14 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
                            .Select(x => new Point3D(x.GetCenter()).Add(new Point3D(0, 0, plane.GetZ(x.GetCenter()))))
                            .OrderByDescending(x => x.Z)
                            .First();
-                else
-                    maximumPoint =
+                var maximumVertex =
                         Geometry.OuterGeometry.Edges
                                .Select(x => new Point3D(x.GetStartPoint2D())
                                 .Add(new Point3D(0, 0, plane.GetZ(x.GetStartPoint2D()))))
                                .OrderByDescending(x => x.Z)
                                .First();
+                if (maximumVertex.Z > maximumPoint.Z)
+                    maximumPoint = maximumVertex;
             }
 
             if (Geometry.OuterGeometry.Edges.Any(x =>
@@ -529,7 +531,7 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
             // Disjoint loads come back unchanged, with their original Guids. Otherwise the result
             // is the overlap pieces plus the parts that do not overlap, and every piece gets a new
             // Guid.
-            if (!intersections.Any())
+            if (!intersections.Any() || !GetPlane().Equals(otherSurfaceLoad.GetPlane()))
                 return new List<ISurfaceLoad3D> { this, otherSurfaceLoad };
 
             outgoingLoads.AddRange(intersections);
@@ -557,7 +559,7 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
             // Combine in global-plane coordinates, then subtract the transformed placement to
             // bring the result back to this load's local frame.
             localLoad.Geometry = GetGlobalGeometry().Union(otherSurfaceLoad.GetGlobalGeometry())
-                                                    .Subtract(Placement.DeepCopy().TransformPoint(Quaternion));
+                                                    .Subtract(Placement.DeepCopy().TransformToPoint2D(Quaternion));
             localLoad.Guid = System.Guid.NewGuid();
             return localLoad;
         }
@@ -577,7 +579,7 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
                     
             var localLoad = DeepCopy();
             localLoad.Geometry = GetGlobalGeometry().UnionCascaded(distinctLocalLoads)
-                                                    .Subtract(Placement.DeepCopy().TransformPoint(Quaternion));
+                                                    .Subtract(Placement.DeepCopy().TransformToPoint2D(Quaternion));
             localLoad.Guid = System.Guid.NewGuid();
             return localLoad;
         }
@@ -595,6 +597,10 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
             if (!outgoingGeometry.Any())
                 return new List<ISurfaceLoad3D>();
 
+            // Each load's local frame is the shared plane frame less its placement's offset.
+            var offset      = Placement.DeepCopy().TransformToPoint2D(Quaternion);
+            var otherOffset = otherSurfaceLoad.Placement.DeepCopy()
+                                              .TransformToPoint2D(otherSurfaceLoad.Quaternion);
             foreach (var geometry in outgoingGeometry)
             {
                 Plane newIntensityPlane;
@@ -609,7 +615,8 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
 
                     var point = IsForceConstant()
                                     ? otherSurfaceLoad.LocalLoadIntensityPlane.Point.DeepCopy()
-                                                      .Add(new Point3D(0, 0,
+                                                      .Add(new Point3D(otherOffset.X - offset.X,
+                                                                       otherOffset.Y - offset.Y,
                                                                        LocalLoadIntensityPlane.Point.Z))
                                     : LocalLoadIntensityPlane.Point.DeepCopy()
                                                              .Add(new Point3D(0, 0,
@@ -652,12 +659,15 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
 
                     // At each sample point the new intensity is the sum of both loads'
                     // intensities.
-                    var z1 = LocalLoadIntensityPlane.GetZ(point1) + otherSurfaceLoad.LocalLoadIntensityPlane.GetZ(point1);
-                    var z2 = LocalLoadIntensityPlane.GetZ(point2) + otherSurfaceLoad.LocalLoadIntensityPlane.GetZ(point2);
-                    var z3 = LocalLoadIntensityPlane.GetZ(point3) + otherSurfaceLoad.LocalLoadIntensityPlane.GetZ(point3);
-                    var pointOnPlane1 = new Point3D(point1.X, point1.Y, z1);
-                    var pointOnPlane2 = new Point3D(point2.X, point2.Y, z2);
-                    var pointOnPlane3 = new Point3D(point3.X, point3.Y, z3);
+                    var z1 = LocalLoadIntensityPlane.GetZ(point1.X - offset.X, point1.Y - offset.Y) +
+                             otherSurfaceLoad.LocalLoadIntensityPlane.GetZ(point1.X - otherOffset.X, point1.Y - otherOffset.Y);
+                    var z2 = LocalLoadIntensityPlane.GetZ(point2.X - offset.X, point2.Y - offset.Y) +
+                             otherSurfaceLoad.LocalLoadIntensityPlane.GetZ(point2.X - otherOffset.X, point2.Y - otherOffset.Y);
+                    var z3 = LocalLoadIntensityPlane.GetZ(point3.X - offset.X, point3.Y - offset.Y) +
+                             otherSurfaceLoad.LocalLoadIntensityPlane.GetZ(point3.X - otherOffset.X, point3.Y - otherOffset.Y);
+                    var pointOnPlane1 = new Point3D(point1.X - offset.X, point1.Y - offset.Y, z1);
+                    var pointOnPlane2 = new Point3D(point2.X - offset.X, point2.Y - offset.Y, z2);
+                    var pointOnPlane3 = new Point3D(point3.X - offset.X, point3.Y - offset.Y, z3);
 
                     newIntensityPlane = Plane.NewPlane().Point1(pointOnPlane1)
                                              .Point2(pointOnPlane2)
@@ -666,7 +676,7 @@ namespace Domain.Models.Dimension.Loads.SurfaceLoad
                 // Each overlap piece copies this load's metadata, and only the geometry, intensity
                 // plane and Guid are replaced.
                 var newLoad = DeepCopy();
-                newLoad.Geometry = geometry.Subtract(Placement.DeepCopy().TransformPoint(Quaternion));
+                newLoad.Geometry = geometry.Subtract(offset);
                 newLoad.LocalLoadIntensityPlane = newIntensityPlane;
                 newLoad.Guid = System.Guid.NewGuid();
                 loadsOut.Add(newLoad);
