@@ -32,10 +32,10 @@ namespace Domain.Models.Dimension.Mark.Panels
             Geometry = new GeometryParts.Geometry(dto.Geometry);
             SpanDirection = dto.SpanDirection;
 
-            // The sequence is lazy: each enumeration builds new InternalPanel objects, so changes
-            // made to one enumeration's panels are lost on the next.
+            // The InternalPanel objects are built once here, so changes made to them are kept.
             InternalPanels = dto.InternalPanels
-                                .Select(geometryDto => new InternalPanel(geometryDto));
+                                .Select(geometryDto => new InternalPanel(geometryDto))
+                                .ToList();
 
             SectionGuid = dto.SectionGuid;
             Gap = dto.Gap;
@@ -88,7 +88,7 @@ namespace Domain.Models.Dimension.Mark.Panels
                 Geometry = Geometry.DeepCopy(),
                 IsStabilizingElement = IsStabilizingElement,
                 SpanDirection = SpanDirection?.DeepCopy(),
-                InternalPanels = InternalPanels.Select(geometry => geometry.DeepCopy()),
+                InternalPanels = InternalPanels.Select(geometry => geometry.DeepCopy()).ToList(),
                 SectionGuid = SectionGuid,
                 Gap = Gap,
                 Orthotropy = Orthotropy,
