@@ -117,9 +117,10 @@ namespace Domain.Models.Dimension.Mark.Slabs
 
         public override T DeepCopy<T>()
         {
-            // IsStabilizingElement is not set on the copy, so it falls back to false.
+            // IsStabilizingElement is carried over to the copy.
             return (T)(object)new SlabMark
             {
+                IsStabilizingElement = IsStabilizingElement,
                 Guid = Guid,
                 Type = Type,
                 Name = Name,
