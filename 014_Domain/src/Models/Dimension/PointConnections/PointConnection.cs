@@ -58,10 +58,9 @@ namespace Domain.Models.Dimension.PointConnections
             if (!String.Equals(Name, other.Name)) return false;
             if (!Quaternion.Equals(other.Quaternion)) return false;
             if (PointConnectionType != other.PointConnectionType) return false;
-            // Uses the collections' own Equals, which is reference equality for a List, so a deep
-            // copy compares unequal unless that type overrides it.
-            if (!ElementReferences.Equals(other.ElementReferences)) return false;
-            if (!Points.Equals(other.Points)) return false;
+            // Compares the collections element by element, so a deep copy compares equal.
+            if (!ElementReferences.SequenceEqual(other.ElementReferences)) return false;
+            if (!Points.SequenceEqual(other.Points)) return false;
 
             return true;
         }
