@@ -154,13 +154,13 @@ namespace Domain.Models.Dimension.Support
 
         #region Cloneable
         /// <summary>
-        /// The copy keeps neither the Guid, which stays at its default value, nor any link to the
-        /// source. It has its own points and rotation.
+        /// The copy keeps the Guid but no link to the source. It has its own points and rotation.
         /// </summary>
         public ILineSupport DeepCopy()
         {
             return new LineSupport
             {
+                Guid = Guid,
                 Name = Name,
                 Start = Start.DeepCopy(),
                 End = End.DeepCopy(),
