@@ -64,6 +64,7 @@ namespace Domain.Rotation2D.Loads.Line
                               ? new LoadSegment2D(decimalSettings, -endValue, -startValue, Location)
                               : new LoadSegment2D(decimalSettings, startValue, endValue, Location);
             Location.FixPointOrder();
+            isValid = true;
         }
 
         /// <summary>
@@ -231,7 +232,9 @@ namespace Domain.Rotation2D.Loads.Line
 
         public NormalLineLoad2D DeepCopy()
         {
-            return new NormalLineLoad2D(decimalSettings, Location, LoadSegment, assignedToElementGuid);
+            NormalLineLoad2D copy = new NormalLineLoad2D(decimalSettings, Location, LoadSegment, assignedToElementGuid);
+            copy.isValid = isValid;
+            return copy;
         }
 
         public NormalLineLoad2D ShallowCopy()
