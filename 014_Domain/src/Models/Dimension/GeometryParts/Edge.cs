@@ -165,7 +165,7 @@ namespace Domain.Models.Dimension.GeometryParts
         case DataTransferObject.Enums.EdgeType.Circle:
         case DataTransferObject.Enums.EdgeType.Arc:
           var center = Points[0];
-          var direction = new Point2D(point, center);
+          var direction = new Point2D(center, point);
 
           // Check for point on circle
           if (Math.Abs(direction.GetLength() - Radius) > Math.Pow(10, -6))
@@ -173,12 +173,12 @@ namespace Domain.Models.Dimension.GeometryParts
           var pTheta = Math.Atan2(direction.Y, direction.X);
           if (EdgeType == DataTransferObject.Enums.EdgeType.Circle)
             return
-              Math.Abs(center.X + Radius * Math.Cos(pTheta)) < Math.Pow(10, -6) &&
-              Math.Abs(center.Y + Radius * Math.Sin(pTheta)) < Math.Pow(10, -6);
+              Math.Abs(center.X + Radius * Math.Cos(pTheta) - point.X) < Math.Pow(10, -6) &&
+              Math.Abs(center.Y + Radius * Math.Sin(pTheta) - point.Y) < Math.Pow(10, -6);
 
-          // Find angle in [0, 2Pi]
-          if (pTheta < 0)
-            pTheta = pTheta + (2 * Math.PI);
+          // Find angle in [lowAngle, lowAngle + 2Pi), lowAngle being the smaller arc angle
+          var lowAngle = Math.Min(StartAngle, EndAngle);
+          pTheta = lowAngle + (((pTheta - lowAngle) % (2 * Math.PI)) + (2 * Math.PI)) % (2 * Math.PI);
 
           // Check if point is inside arc
           if (StartAngle < EndAngle)
@@ -187,8 +187,8 @@ namespace Domain.Models.Dimension.GeometryParts
           if (EndAngle < StartAngle)
             if (!(EndAngle <= pTheta && pTheta <= StartAngle))
               return false;
-          return Math.Abs(center.X + Radius * Math.Cos(pTheta)) < Math.Pow(10, -6) &&
-                 Math.Abs(center.Y + Radius * Math.Sin(pTheta)) < Math.Pow(10, -6);
+          return Math.Abs(center.X + Radius * Math.Cos(pTheta) - point.X) < Math.Pow(10, -6) &&
+                 Math.Abs(center.Y + Radius * Math.Sin(pTheta) - point.Y) < Math.Pow(10, -6);
         default:
           return false;
       }
@@ -205,7 +205,7 @@ namespace Domain.Models.Dimension.GeometryParts
           var center = Points[0];
           Arc2D.NewArc().Center(center).Radius(Radius).StartAngle(StartAngle).EndAngle(EndAngle).IsOn(point)
             .ToleranceDefault();
-          var direction = new Point2D(point, center);
+          var direction = new Point2D(center, point);
 
           // Check for point on circle
           if (Math.Abs(direction.GetLength() - Radius) > tolerance)
@@ -213,12 +213,12 @@ namespace Domain.Models.Dimension.GeometryParts
           var pTheta = Math.Atan2(direction.Y, direction.X);
           if (EdgeType == DataTransferObject.Enums.EdgeType.Circle)
             return
-              Math.Abs(center.X + Radius * Math.Cos(pTheta)) < Math.Pow(10, -6) &&
-              Math.Abs(center.Y + Radius * Math.Sin(pTheta)) < Math.Pow(10, -6);
+              Math.Abs(center.X + Radius * Math.Cos(pTheta) - point.X) < tolerance &&
+              Math.Abs(center.Y + Radius * Math.Sin(pTheta) - point.Y) < tolerance;
 
-          // Find angle in [0, 2Pi]
-          if (pTheta < 0)
-            pTheta = pTheta + (2 * Math.PI);
+          // Find angle in [lowAngle, lowAngle + 2Pi), lowAngle being the smaller arc angle
+          var lowAngle = Math.Min(StartAngle, EndAngle);
+          pTheta = lowAngle + (((pTheta - lowAngle) % (2 * Math.PI)) + (2 * Math.PI)) % (2 * Math.PI);
 
           // Check if point is inside arc
           if (StartAngle < EndAngle)
@@ -227,8 +227,8 @@ namespace Domain.Models.Dimension.GeometryParts
           if (EndAngle < StartAngle)
             if (!(EndAngle <= pTheta && pTheta <= StartAngle))
               return false;
-          return Math.Abs(center.X + Radius * Math.Cos(pTheta)) < Math.Pow(10, -6) &&
-                 Math.Abs(center.Y + Radius * Math.Sin(pTheta)) < Math.Pow(10, -6);
+          return Math.Abs(center.X + Radius * Math.Cos(pTheta) - point.X) < tolerance &&
+                 Math.Abs(center.Y + Radius * Math.Sin(pTheta) - point.Y) < tolerance;
         default:
           return false;
       }
@@ -571,8 +571,9 @@ namespace Domain.Models.Dimension.GeometryParts
       {
         case DataTransferObject.Enums.EdgeType.Line:
           var lineSegment = GetLineSegment();
-          // The list always holds one entry for a Line, whatever the intersection call returns.
-          return new List<Point2D> {lineSegment.GetIntersection(line).ToleranceDefault()};
+          // The list holds one entry for a Line when the segment meets the line, else none.
+          var linePoint = lineSegment.GetIntersection(line).ToleranceDefault();
+          return linePoint == null ? new List<Point2D>() : new List<Point2D> {linePoint};
         case DataTransferObject.Enums.EdgeType.Arc:
           var points = Points[0];
           return GeometryBuilder.Arc().Center(points).Radius(Radius).StartAngle(StartAngle).EndAngle(EndAngle)
