@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,7 @@ using Common.InversionOfControl.Base;
 using Common.Sudoku;
 using Domain.File.IO;
 using UglyToad.PdfPig;
+using UglyToad.PdfPig.Geometry;
 using UglyToad.PdfPig.Tokens;
 using Xunit;
 
@@ -129,6 +131,34 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
+        /// J6: the report's numbers take the separator the report is set to, here the default dot,
+        /// also on a machine whose culture writes a decimal comma.
+        /// </summary>
+        [Fact]
+        public void ReportNumbersUseTheSetSeparatorWhateverTheMachinesCulture()
+        {
+            var machineCulture = CultureInfo.CurrentCulture;
+            var decimalComma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            decimalComma.NumberFormat.NumberDecimalSeparator = ",";
+            CultureInfo.CurrentCulture = decimalComma;
+            try
+            {
+                var pdfBuilder = NewA4Pdf("numbers.pdf", out var path);
+                var table = pdfBuilder.Add.Table().AddColumn().Width(40).Build().HeaderComplete();
+                table.AddCell(1.25).Build();
+                table.AddToDocumentHere();
+                pdfBuilder.Close();
+
+                using var document = PdfDocument.Open(path);
+                Assert.Contains("1.25", document.GetPage(1).Text);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = machineCulture;
+            }
+        }
+
+        /// <summary>
         /// J6: a chart's spreadsheet export, as the bar result charts add it, carries every X
         /// value and every series value, the last point's column included.
         /// </summary>
@@ -154,6 +184,172 @@ namespace Program.Tests.FluentPDF
                 .Where(x => x.ContainsKey(NameToken.Js)).Select(x => x.Data[NameToken.Js.Data]).OfType<HexToken>().Select(x => x.Data);
             // The export's first row holds the X values, the next one the series' values.
             Assert.Contains(scripts, x => x.StartsWith("e([['','1','2','3',],['N','10','20','30',]]"));
+        }
+
+        /// <summary>
+        /// J6: a combo box that opens upward takes as much room on its canvas as one that opens
+        /// downward: its header row and its visible options, only the other way.
+        /// </summary>
+        [Fact]
+        public void ComboBoxOpeningUpwardIsAsTallAsOneOpeningDownward()
+        {
+            var pdfBuilder = NewA4Pdf("combo.pdf", out _);
+
+            var down = pdfBuilder.Add.Canvas().HereAt(20).AddComboBox().InsertionPoint(0, 0).DropDown().Header("Loads")
+                .AddOption("Dead load").Build().AddOption("Live load").Build().Build();
+            var downHeight = down.GetCurrentCanvasSize().Y;
+            down.Build();
+            var up = pdfBuilder.Add.Canvas().HereAt(20).AddComboBox().InsertionPoint(0, 0).DropUp().Header("Loads")
+                .AddOption("Dead load").Build().AddOption("Live load").Build().Build();
+            var upHeight = up.GetCurrentCanvasSize().Y;
+            up.Build();
+            pdfBuilder.Close();
+
+            Assert.Equal(downHeight, upHeight, 6);
+        }
+
+        private iTextBuilder NewA4Pdf(string name, out string path)
+        {
+            SetLicenceLoaded(true);
+            path = System.IO.Path.Combine(folder, name);
+            var pdfBuilder = new iTextBuilder(new DoNotOpen());
+            pdfBuilder.Path(path).Settings.Header.Build().Add.Page().NewPage(PaperSize.A4).IsPortrait();
+            return pdfBuilder;
+        }
+
+        private static bool IsRed(UglyToad.PdfPig.Graphics.Colors.IColor color) =>
+            color != null && color.ToRGBValues() == (1, 0, 0);
+
+        /// <summary>
+        /// J6: a moment line load on a member centred on the canvas origin, its values changing
+        /// sign, draws its arrows meeting at the zero crossing, 40 % along for 2 and -3.
+        /// </summary>
+        [Fact]
+        public void MomentLineLoadAroundTheOriginMeetsAtItsZeroCrossing()
+        {
+            var pdfBuilder = NewA4Pdf("moment.pdf", out var path);
+            pdfBuilder.Add.Canvas().HereAt(20).AddStructure.Forces.LineMoment()
+                .StartPoint(-20, 0).EndPoint(20, 0).StartValue(2).EndValue(-3).Build().Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var page = document.GetPage(1);
+            var blue = page.Paths.Where(x => x.IsStroked && x.StrokeColor?.ToRGBValues() is (< 0.5, _, > 0.5))
+                .Select(x => x.GetBoundingRectangle()).OfType<UglyToad.PdfPig.Core.PdfRectangle>().ToList();
+            Assert.NotEmpty(blue);
+            var crossing = blue.Min(x => x.Left) + 0.4 * (blue.Max(x => x.Right) - blue.Min(x => x.Left));
+            var heads = page.Paths.Where(x => x.IsFilled).Select(x => x.GetBoundingRectangle()).OfType<UglyToad.PdfPig.Core.PdfRectangle>().ToList();
+            Assert.Contains(heads, x => Math.Abs(x.Right - crossing) < 0.5);
+            Assert.Contains(heads, x => Math.Abs(x.Left - crossing) < 0.5);
+        }
+
+        /// <summary>
+        /// J6: a chart whose values all equal the same negative tick, as a bar under constant
+        /// compression gives, keeps its Y axis rising through them and draws its points on it.
+        /// </summary>
+        [Fact]
+        public void ChartOfOneNegativeValueDrawsItsPointsOnItsYAxis()
+        {
+            var pdfBuilder = NewA4Pdf("negative.pdf", out var path);
+            pdfBuilder.Add.Canvas().HereAt(20).AddChart().InsertionPoint(0, 0).Width(100).Height(40)
+                .Axis().Y().NumberInterval(5).Build()
+                .AddPointGraph().AddPointSeries(new[] { new PdfPoint(0, -5), new PdfPoint(1, -5), new PdfPoint(2, -5) })
+                .ShowLines(false).Label("N").Build().Color(Color.Red).Build()
+                .Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var paths = document.GetPage(1).Paths.Where(x => x.IsStroked).ToLookup(x => IsRed(x.StrokeColor), x => x.GetBoundingRectangle()!.Value);
+            var yAxis = paths[false].MaxBy(x => x.Height);
+            Assert.Equal(3, paths[true].Count());
+            Assert.All(paths[true], x => Assert.InRange(x.Centroid.Y, yAxis.Bottom - 1, yAxis.Top + 1));
+        }
+
+        /// <summary>
+        /// J6: a line plot segment from below to above a locked Y range is drawn across the
+        /// whole plot area, from its bottom edge to its top edge.
+        /// </summary>
+        [Fact]
+        public void LinePlotDrawsASegmentCrossingThePlotArea()
+        {
+            var pdfBuilder = NewA4Pdf("crossing.pdf", out var path);
+            pdfBuilder.Add.Canvas().HereAt(20).AddChart().InsertionPoint(0, 0).Width(100).Height(40)
+                .Axis().Y().NumberInterval(5).MinimumValue(-5).MaximumValue(5).Build()
+                .AddPointGraph().AddPointSeries(new[] { new PdfPoint(0, -10), new PdfPoint(4, 10) })
+                .ShowPoints(false).Label("N").Build().Color(Color.Red).Build()
+                .Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var line = Assert.Single(document.GetPage(1).Paths, x => IsRed(x.StrokeColor));
+            Assert.Equal(40 * 72 / 25.4, line.GetBoundingRectangle()!.Value.Height, 1);
+        }
+
+        /// <summary>
+        /// J6: a max/min graph builds when every series of a group is a single zero point.
+        /// </summary>
+        [Fact]
+        public void MaxMinGraphOfSingleZeroPointsBuilds()
+        {
+            var pdfBuilder = NewA4Pdf("zeros.pdf", out var path);
+            pdfBuilder.Add.Canvas().HereAt(20).AddChart().InsertionPoint(0, 0).Width(100).Height(40)
+                .AddMaxMinGraph().AddGraphGroup().AddPointSeries(new() { new PdfPoint(0, 0) })
+                .AddPointSeries(new() { new PdfPoint(0, 0) }).Build().Color(Color.Red).Build()
+                .Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            Assert.Equal(1, document.NumberOfPages);
+        }
+
+        /// <summary>
+        /// J6: a max/min graph of two groups draws each group's max, min and absolute max
+        /// envelope in the layer of that envelope's switch, so both groups follow the switches.
+        /// </summary>
+        [Fact]
+        public void MaxMinGraphOfTwoGroupsDrawsEachEnvelopeInItsSwitchLayer()
+        {
+            var pdfBuilder = NewA4Pdf("groups.pdf", out var path);
+            pdfBuilder.Add.Canvas().HereAt(20).AddChart().InsertionPoint(0, 0).Width(100).Height(40)
+                .AddMaxMinGraph().AddGraphGroup().AddPointSeries(new() { new PdfPoint(0, 1), new PdfPoint(1, 3) })
+                .AddPointSeries(new() { new PdfPoint(0, -1), new PdfPoint(1, 2) }).Build()
+                .AddGraphGroup().AddPointSeries(new() { new PdfPoint(0, 4), new PdfPoint(1, 5) })
+                .AddPointSeries(new() { new PdfPoint(0, 6), new PdfPoint(1, 7) }).Build()
+                .ShowPoints(false).Color(Color.Red).Build()
+                .Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var page = document.GetPage(1);
+            Assert.Equal(6, page.Paths.Count(x => IsRed(x.StrokeColor)));
+            var layers = page.GetMarkedContents().Where(x => x.Paths.Any(y => IsRed(y.StrokeColor)))
+                .GroupBy(x => x.Properties.Data["OCGs"].ToString()).ToList();
+            Assert.Equal(3, layers.Count);
+            Assert.All(layers, x => Assert.Equal(2, x.Sum(y => y.Paths.Count(z => IsRed(z.StrokeColor)))));
+        }
+
+        /// <summary>
+        /// J6: a scheme with one colour stop, used for another value as well, gets a gradient
+        /// legend; its only label stands inside the legend's frame, beside the gradient's foot.
+        /// </summary>
+        [Fact]
+        public void SingleStopLegendLabelStandsInsideTheLegend()
+        {
+            var pdfBuilder = NewA4Pdf("legend.pdf", out var path);
+
+            var canvas = pdfBuilder.Add.Canvas().HereAt(20);
+            var legend = canvas.AddColorScheme().NewColorScheme().Name("Load").Color(Color.Red).Value(5)
+                .AddLegend().InsertionPoint(0, 0).Set().Units("kN").Return();
+            canvas.AddShape().MoveTo(20, 0).LineTo(30, 0).LineTo(30, 10).Close().Set()
+                .FillColorScheme().Name("Load").Value(3).Build();
+            legend.Build();
+            canvas.Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var page = document.GetPage(1);
+            var label = Assert.Single(page.GetWords(), x => x.Text == "5");
+            Assert.Contains(page.Paths, x => x.GetBoundingRectangle()?.Contains(label.BoundingBox.Centroid) == true);
         }
     }
 }
