@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using Common.Geometry;
 using Common.Geometry.Builder;
+using Domain.DataTransferObject.Enums;
+using Domain.Models.Dimension.GeometryParts;
 using Xunit;
 
 namespace Program.Tests.Common
@@ -114,6 +116,68 @@ namespace Program.Tests.Common
             var rotation = new Quaternion(Math.Cos(Math.PI / 120), 0, 0, Math.Sin(Math.PI / 120));
 
             Assert.Equal(0, rotation.AngleBetweenQuaternion(rotation.DeepCopy()), 6);
+        }
+
+        /// <summary>
+        /// A plate edge that is an arc or circle around (5, 3), the arc running from -45 to 45
+        /// degrees as a mirrored arc does: a point on it counts as on the edge, one off it does not.
+        /// </summary>
+        [Fact]
+        public void APointOnAnArcAwayFromTheOriginAndAcrossAngleZeroIsOnTheEdge()
+        {
+            var arc = new Edge { EdgeType = EdgeType.Arc, Points = { new Point2D(5, 3) }, Radius = 2, StartAngle = -Math.PI / 4, EndAngle = Math.PI / 4 };
+            var circle = new Edge { EdgeType = EdgeType.Circle, Points = { new Point2D(5, 3) }, Radius = 2 };
+            var below = new Point2D(5 + 2 * Math.Cos(-Math.PI / 8), 3 + 2 * Math.Sin(-Math.PI / 8));
+
+            Assert.True(arc.IsPointOnEdge(below));
+            Assert.True(arc.IsPointOnEdge(below, 0.001));
+            Assert.False(arc.IsPointOnEdge(new Point2D(3, 3)));
+            Assert.True(circle.IsPointOnEdge(new Point2D(3, 3)));
+        }
+
+        /// <summary>
+        /// A 4 x 4 square with a round hole, mirrored so its outline runs clockwise, under a load of
+        /// constant intensity: the hole pulls the centre away from it, as in the unmirrored square.
+        /// </summary>
+        [Fact]
+        public void ARoundHoleMovesTheLoadCentreOfAMirroredOutlineAwayFromIt()
+        {
+            var corners = new[] { new Point2D(0, 0), new Point2D(4, 0), new Point2D(4, 4), new Point2D(0, 4) };
+            var square = new Geometry
+            {
+                OuterGeometry = new Contour(corners.Select((p, i) => (IEdge)new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(p), new Point2D(corners[(i + 1) % 4]) } }).ToList()),
+                Holes = new[] { new Contour(new IEdge[] { new Edge { EdgeType = EdgeType.Circle, Points = { new Point2D(1, 2) }, Radius = 1 } }.ToList()) }
+            };
+            var plane = GeometryBuilder.Plane().PointOnPlane(0, 0, 1).NormalVector(0, 0, 1);
+
+            var center = new global::Domain.Mathematics.Volume.Volume().GetCenterOfVolume(square.MirrorX(), plane);
+
+            Assert.Equal(-(32 - Math.PI) / (16 - Math.PI), center.X, 6);
+            Assert.Equal(2, center.Y, 6);
+        }
+
+        /// <summary>
+        /// A notch from the top side of a 4 x 4 outline whose floor is a half circle bulging up: the
+        /// opening the drawings fill is the whole notch above the half circle.
+        /// </summary>
+        [Fact]
+        public void ANotchWithAHalfRoundFloorIsOneOpeningDownToTheWholeArc()
+        {
+            var outline = new Contour(new IEdge[]
+            {
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(0, 0), new Point2D(4, 0) } },
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(4, 0), new Point2D(4, 4) } },
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(4, 4), new Point2D(3, 4) } },
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(3, 4), new Point2D(3, 1) } },
+                new Edge { EdgeType = EdgeType.Arc, Points = { new Point2D(2, 1) }, Radius = 1, StartAngle = 0, EndAngle = Math.PI },
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(1, 1), new Point2D(1, 4) } },
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(1, 4), new Point2D(0, 4) } },
+                new Edge { EdgeType = EdgeType.Line, Points = { new Point2D(0, 4), new Point2D(0, 0) } }
+            }.ToList());
+
+            var opening = new Geometry { OuterGeometry = outline }.GetOuterGeometryOpeningContours().Single();
+
+            Assert.Equal(6 - Math.PI / 2, opening.Area(), 3);
         }
     }
 }

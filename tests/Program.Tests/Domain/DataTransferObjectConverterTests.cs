@@ -6,9 +6,11 @@ using Domain.DataTransferObject;
 using Domain.DataTransferObject.DimensionResult;
 using Domain.DataTransferObject.ElementDefinition;
 using Domain.DataTransferObject.Enums;
+using Domain.DataTransferObject.GeometryParts;
 using Domain.DataTransferObject.LoadCase;
 using Domain.DataTransferObject.Loads.LineLoad;
 using Domain.DataTransferObject.Loads.PointLoad;
+using Domain.DataTransferObject.Mark.Panels;
 using Domain.DataTransferObject.Material;
 using Domain.DataTransferObject.Material.Types;
 using Domain.DataTransferObject.Storey;
@@ -45,6 +47,38 @@ namespace Program.Tests.Domain
             Assert.Equal(4, saved.DimensionResults.Single().ForceDistribution.Y.Single().y2);
             Assert.Equal("Tower", saved.ProjectInformation.Name);
         }
+
+        /// <summary>
+        /// The internal panels of an opened panel mark are the ones the save writes, so an edge
+        /// connection given to a panel edge after opening (as MissingEdgeConnections does) is saved.
+        /// </summary>
+        [Fact]
+        public void AnEdgeConnectionGivenToAnInternalPanelAfterOpeningIsSaved()
+        {
+            Start.TheProgram.Start();
+            var project = Project();
+            var edges = new List<EdgeDto> { Line(0, 0, 2, 0), Line(2, 0, 2, 3), Line(2, 3, 0, 3), Line(0, 3, 0, 0) };
+            project.PanelMarks.Add(new PanelMarkDto
+            {
+                Guid = project.Elements.Single().MarkGuid, Type = ElementType.Wall, Name = "P1", Thickness = 0.2,
+                PhysicalAlignment = new List<Point2D>(),
+                Geometry = new GeometryDto { OuterGeometry = new ContourDto { Edges = edges }, Holes = new List<ContourDto>() },
+                InternalPanels = new List<InternalPanelDto>
+                {
+                    new InternalPanelDto { Guid = Guid.NewGuid(), Geometry = new GeometryDto { OuterGeometry = new ContourDto { Edges = edges }, Holes = new List<ContourDto>() } }
+                }
+            });
+            var context = IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(project, false);
+            var connection = Guid.NewGuid();
+
+            context.PanelMarks.Single().InternalPanels.Single().Geometry.OuterGeometry.Edges.First().EdgeConnectionType = connection;
+
+            var saved = context.ConvertToDto().PanelMarks.Single().InternalPanels.Single();
+            Assert.Equal(connection, saved.Geometry.OuterGeometry.Edges.First().EdgeConnectionType);
+        }
+
+        private static EdgeDto Line(double x1, double y1, double x2, double y2) =>
+            new EdgeDto { EdgeType = EdgeType.Line, Points = new List<Point2D> { new Point2D(x1, y1), new Point2D(x2, y2) } };
 
         private static DimensionContextDto Project()
         {
