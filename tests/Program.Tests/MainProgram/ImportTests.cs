@@ -294,16 +294,20 @@ namespace Program.Tests.MainProgram
             return path;
         }
 
+        /// <summary>The C30/37 concrete that the imported test models are made of.</summary>
+        internal static void AddConcrete(IFluentStruXML fluent, Guid material) =>
+            fluent.AddMaterial().SetName("C30/37").SetGuid(material).Concrete()
+                .SetMassDensity(2500).SetFck(30).SetFctk(2).SetFctm(2.9).SetEcm(33000)
+                .PartialCoefficientCompressionConcrete(1.5).PartialServiceAccidentCoefficientCompressionConcrete(1.2)
+                .SetGammaCE(1.2).SetGammaS0(1.15).SetGammaS1(1).SetAlphaCc(1).SetAlphaCt(1)
+                .SetEpsc3(1.75).SetEpscu3(3.5).SetCoefficientOfLinearThermalExpansion(1e-5).SetDefault().Build();
+
         private static IFluentStruXML NewCalculation()
         {
             IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
             fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Ground").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 0).SetDirection(1, 0).Build();
             fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
-            fluent.AddMaterial().SetName("C30/37").SetGuid(Material).Concrete()
-                .SetMassDensity(2500).SetFck(30).SetFctk(2).SetFctm(2.9).SetEcm(33000)
-                .PartialCoefficientCompressionConcrete(1.5).PartialServiceAccidentCoefficientCompressionConcrete(1.2)
-                .SetGammaCE(1.2).SetGammaS0(1.15).SetGammaS1(1).SetAlphaCc(1).SetAlphaCt(1)
-                .SetEpsc3(1.75).SetEpscu3(3.5).SetCoefficientOfLinearThermalExpansion(1e-5).SetDefault().Build();
+            AddConcrete(fluent, Material);
             fluent.AddConnectionToLibrary().AddEdgeConnectionType().SetGuid(SlabOnWall).SetName("Hinge")
                 .MotionXNegative(1e7).MotionXPositive(1e7).MotionYNegative(1e7).MotionYPositive(1e7).MotionZNegative(1e7).MotionZPositive(1e7).Build();
             fluent.AddLoadCase().SetGuid(Dead).SetName("Dead load").SetLoadCaseType(LoadCaseType.DeadLoad).DurationClass(Loadcasedurationtype.Permanent).Build();

@@ -62,11 +62,7 @@ namespace Program.Tests.Report
             Guid material = Guid.NewGuid(), deadLoad = Guid.NewGuid();
             IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
             fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(8).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
-            fluent.AddMaterial().SetName("C30/37").SetGuid(material).Concrete()
-                .SetMassDensity(2500).SetFck(30).SetFctk(2).SetFctm(2.9).SetEcm(33000)
-                .PartialCoefficientCompressionConcrete(1.5).PartialServiceAccidentCoefficientCompressionConcrete(1.2)
-                .SetGammaCE(1.2).SetGammaS0(1.15).SetGammaS1(1).SetAlphaCc(1).SetAlphaCt(1)
-                .SetEpsc3(1.75).SetEpscu3(3.5).SetCoefficientOfLinearThermalExpansion(1e-5).SetDefault().Build();
+            MainProgram.ImportTests.AddConcrete(fluent, material);
             fluent.AddShell().SetName("P1").SetGuid(Guid.NewGuid()).Plate().SetMaterialGuid(material).SetThickness(0.2)
                 .SetPlacement(0, 0, 3).SetLocalX(1, 0, 0).SetLocalY(0, 1, 0).OuterGeometry()
                 .AddLine().StartPoint(0, 0).EndPoint(4, 0).BuildEdge()
@@ -98,11 +94,7 @@ namespace Program.Tests.Report
             IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
             fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Ground").SetXDimension(10).SetYDimension(8).SetOrigo(0, 0, 0).SetDirection(1, 0).Build();
             fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(8).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
-            fluent.AddMaterial().SetName("C30/37").SetGuid(material).Concrete()
-                .SetMassDensity(2500).SetFck(30).SetFctk(2).SetFctm(2.9).SetEcm(33000)
-                .PartialCoefficientCompressionConcrete(1.5).PartialServiceAccidentCoefficientCompressionConcrete(1.2)
-                .SetGammaCE(1.2).SetGammaS0(1.15).SetGammaS1(1).SetAlphaCc(1).SetAlphaCt(1)
-                .SetEpsc3(1.75).SetEpscu3(3.5).SetCoefficientOfLinearThermalExpansion(1e-5).SetDefault().Build();
+            MainProgram.ImportTests.AddConcrete(fluent, material);
             fluent.AddSection().SetGuid(section).SetName("R 0.02").MaterialType(Fd_mat_type.Item_1).SectionType(Sectiontype.Rect)
                 .SectionNameCode("Concrete").SectionNameType("R").SectionNameSize("20x20")
                 .OuterGeometry()
