@@ -63,11 +63,11 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.PrefabSettings.IPrefabSettingsRepository>().To<Implementations.Domain.UnitOfWork.Repositories.PrefabSettingsRepository>().InSingletonScope();
             IoC.Kernel.Bind<global::Domain.UnitOfWork.Repository.IElementRepository>().ToMethod(ctx => new WelveTia.Implementations.Domain.UnitOfWork.Repositories.ElementRepository(new System.Collections.Generic.List<global::Domain.Models.Dimension.ElementDefinition.IElement>()));
             IoC.Kernel.Bind<global::Domain.UnitOfWork.IUnitOfWork>().To<WelveTia.Implementations.Domain.UnitOfWork.UnitOfWork>().InSingletonScope();
-            // Save, save as and the locked viewer copy (J3).
+            // Save, save as and the locked viewer copy.
             IoC.Kernel.Bind<IExport>().To<Export>();
             IoC.Kernel.Bind<IDatabaseDimension>().To<WelveTia.Implementations.Domain.File.IO.Dimension.DatabaseDimension>();
 
-            // The analysis model read from a .struxml file and the converters that turn it into the project (J2).
+            // The analysis model read from a .struxml file and the converters that turn it into the project.
             IoC.Kernel.Bind<global::Domain.File.IO.IDatabaseStruXML>().To<Implementations.Domain.File.IO.StruXML.DatabaseStruXML>().InSingletonScope();
             IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCaseConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCaseConverterService>();
             IoC.Kernel.Bind<global::Domain.Converter.StruXML.ILoadCombinationConverterService>().To<WelveTia.Implementations.Converter.StruXML.LoadCombinationConverterService>();
@@ -97,7 +97,7 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Validation.IStruXMLValidator>().To<WelveTia.Implementations.Validator.StruXMLValidator>();
             IoC.Kernel.Bind<global::Domain.Converter.IConvertStruXML>().To<WelveTia.Implementations.Converter.StruXML.ConvertStruXML>();
 
-            // The analysis results, Calculate and the plastic optimisation (J1, J2, J8, J9).
+            // The analysis results, Calculate and the plastic optimisation.
             IoC.Kernel.Bind<IImport>().To<Implementations.Common.FileManagement.Import>();
             IoC.Kernel.Bind<global::Domain.Converter.Results.IFEMResults>().To<WelveTia.Converters.FEMDesignResults.ConvertToFEMResults.FEMResults>();
             IoC.Kernel.Bind<global::Domain.Converter.Results.IDimensionResults>().To<WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults.DimensionResults>();
@@ -108,7 +108,7 @@ namespace PREFAB
             IoC.Kernel.Bind<PlasticOptimization.OptimizationModes.IOptimizeModel>().To<PlasticOptimization.OptimizationModes.OptimizeByStoreyMode>();
             IoC.Kernel.Bind<PlasticOptimization.Dialog.IPlasticDialogOptimizationProgress>().To<PlasticOptimization.Dialog.PlasticDialogStoreyMode>();
 
-            // Export of the project as StruXML (J4).
+            // Export of the project as StruXML.
             IoC.Kernel.Bind<global::Domain.Services.Paths.IPathService>().To<Implementations.Domain.Services.Paths.PathService>();
             // StruXMLExport rebinds the export strategy at run time; the plane export is the default.
             IoC.Kernel.Bind<global::Domain.Services.StruXML.IStruXMLExport>().To<StruXML.StruXMLExport>();
@@ -134,7 +134,7 @@ namespace PREFAB
             // The builder and its sub-builders write into one document, which SetPath starts anew.
             IoC.Kernel.Bind<IFluentStruXML>().To<FluentStruXML>().InSingletonScope();
 
-            // Export to Excel (J5).
+            // Export to Excel.
             IoC.Kernel.Bind<global::Domain.Services.Excel.IExcelBuilder>().To<WelveTia.Excel.ExcelBuilder>();
             IoC.Kernel.Bind<global::Domain.Services.Bar.Truss.ITrussForce>().To<WelveTia.Services.Bars.TrussForce>();
             IoC.Kernel.Bind<global::Common.Geometry.Common.IPlaneManager>().To<global::Common.Geometry.PlaneManager>();
@@ -147,7 +147,7 @@ namespace PREFAB
             IoC.Kernel.Bind<global::Domain.Services.LoadCombinations.ILoadCombinationService>().To<WelveTia.Implementations.Domain.Services.LoadCombinations.LoadCombinationService>();
             IoC.Kernel.Bind<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>().To<WelveTia.Services.EdgeConnectionReactions.DesignEdgeConnectionManager>();
 
-            // The PDF report (J6).
+            // The PDF report.
             IoC.Kernel.Bind<global::Domain.Print.IPrinter>().To<WelveTia.Print.Printer>();
             IoC.Kernel.Bind<WelveTia.Print.Dialog.IPrintTimeEstimation>().To<WelveTia.Print.Dialog.PrintTimeEstimation>();
             IoC.Kernel.Bind<global::Domain.Services.Print.Shells.IPrintShells>().To<WelveTia.Print.Drawing.Shell.PrintShells>();

@@ -8,7 +8,7 @@ using Xunit;
 namespace Program.Tests.Common
 {
     /// <summary>
-    /// J10: the settings page writes through DataServiceSettings, which keeps the settings and the
+    /// The settings page writes through DataServiceSettings, which keeps the settings and the
     /// recent files as JSON through IFileManager; the next start reads them back.
     /// </summary>
     public class SettingsServiceTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Program.Tests.Eyeshot
 {
     /// <summary>
-    /// J7: the 3D view's model builder turns the loaded model data into viewport blocks and
+    /// The 3D view's model builder turns the loaded model data into viewport blocks and
     /// references (the view itself is Windows Forms and does not load here).
     /// </summary>
     public class ModelBuilderTests

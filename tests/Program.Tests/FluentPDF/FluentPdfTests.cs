@@ -21,7 +21,7 @@ using Xunit;
 namespace Program.Tests.FluentPDF
 {
     /// <summary>
-    /// J6/J17: PDFs written through FluentPDF's iTextBuilder and read back with PdfPig. The iText
+    /// PDFs written through FluentPDF's iTextBuilder and read back with PdfPig. The iText
     /// licence check stays in force: the tests pass it by setting its own loaded flag.
     /// </summary>
     [Collection("FluentPDF")]
@@ -92,7 +92,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a report page as the printer makes it: a table, an icon paragraph, a canvas with a
+        /// A report page as the printer makes it: a table, an icon paragraph, a canvas with a
         /// point force drawn in its own layer, and the header's page numbers written at Close.
         /// </summary>
         [Fact]
@@ -131,7 +131,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: the report's numbers take the separator the report is set to, here the default dot,
+        /// The report's numbers take the separator the report is set to, here the default dot,
         /// also on a machine whose culture writes a decimal comma.
         /// </summary>
         [Fact]
@@ -159,7 +159,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a chart's spreadsheet export, as the bar result charts add it, carries every X
+        /// A chart's spreadsheet export, as the bar result charts add it, carries every X
         /// value and every series value, the last point's column included.
         /// </summary>
         [Fact]
@@ -187,7 +187,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a combo box that opens upward takes as much room on its canvas as one that opens
+        /// A combo box that opens upward takes as much room on its canvas as one that opens
         /// downward: its header row and its visible options, only the other way.
         /// </summary>
         [Fact]
@@ -221,7 +221,7 @@ namespace Program.Tests.FluentPDF
             color != null && color.ToRGBValues() == (1, 0, 0);
 
         /// <summary>
-        /// J6: a moment line load on a member centred on the canvas origin, its values changing
+        /// A moment line load on a member centred on the canvas origin, its values changing
         /// sign, draws its arrows meeting at the zero crossing, 40 % along for 2 and -3.
         /// </summary>
         [Fact]
@@ -244,7 +244,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a chart whose values all equal the same negative tick, as a bar under constant
+        /// A chart whose values all equal the same negative tick, as a bar under constant
         /// compression gives, keeps its Y axis rising through them and draws its points on it.
         /// </summary>
         [Fact]
@@ -266,7 +266,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a line plot segment from below to above a locked Y range is drawn across the
+        /// A line plot segment from below to above a locked Y range is drawn across the
         /// whole plot area, from its bottom edge to its top edge.
         /// </summary>
         [Fact]
@@ -286,7 +286,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a max/min graph builds when every series of a group is a single zero point.
+        /// A max/min graph builds when every series of a group is a single zero point.
         /// </summary>
         [Fact]
         public void MaxMinGraphOfSingleZeroPointsBuilds()
@@ -303,7 +303,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a max/min graph of two groups draws each group's max, min and absolute max
+        /// A max/min graph of two groups draws each group's max, min and absolute max
         /// envelope in the layer of that envelope's switch, so both groups follow the switches.
         /// </summary>
         [Fact]
@@ -329,7 +329,7 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
-        /// J6: a scheme with one colour stop, used for another value as well, gets a gradient
+        /// A scheme with one colour stop, used for another value as well, gets a gradient
         /// legend; its only label stands inside the legend's frame, beside the gradient's foot.
         /// </summary>
         [Fact]

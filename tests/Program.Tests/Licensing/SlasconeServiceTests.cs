@@ -10,7 +10,7 @@ using Xunit;
 namespace Program.Tests.Licensing
 {
     /// <summary>
-    /// The Slascone licence manager (J19) wired the way the licence service wires it
+    /// The Slascone licence manager wired the way the licence service wires it
     /// (RegisterLicenseSystemLibrary), against the Slascone stand-in, which refuses everything.
     /// </summary>
     public class SlasconeServiceTests

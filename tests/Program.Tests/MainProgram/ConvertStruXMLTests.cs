@@ -17,7 +17,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J2 end to end: a .struxml model goes through the bound ConvertStruXML into the unit of work.
+    /// End to end: a .struxml model goes through the bound ConvertStruXML into the unit of work.
     /// </summary>
     [Collection("IoC")]
     public class ConvertStruXMLTests

@@ -20,7 +20,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J5: the geometry of a project's shell is written to an Excel workbook (ClosedXML) that
+    /// The geometry of a project's shell is written to an Excel workbook (ClosedXML) that
     /// reads back with the shell's size.
     /// </summary>
     [Collection("IoC")]

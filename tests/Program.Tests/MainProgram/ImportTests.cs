@@ -44,7 +44,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J1, J2, J8, J9 through the program's own Import: the analysis program's calculation (its
+    /// Import, reopen, Calculate and the plastic optimisation, through the program's own Import: the analysis program's calculation (its
     /// .struxml and result files, written here) is imported with its results, the project saved by
     /// the program opens again, Calculate converts the results and the plastic optimisation solves.
     /// The dialogs (WPF views), the page refresh, the licence and the analysis program's folders are

@@ -24,7 +24,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J3, J4 and J5 from the file menu and the Export page: the project is saved to a file that
+    /// Save, StruXML export and Excel export from the file menu and the Export page: the project is saved to a file that
     /// opens again, and the page's StruXML and Excel exports write the project's shells, loads and
     /// results.
     /// </summary>

@@ -22,7 +22,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J4: the project's load cases and combinations are written as StruXML by the program's
+    /// The project's load cases and combinations are written as StruXML by the program's
     /// builder; each combination gets its reaction load case with gamma 1.
     /// </summary>
     [Collection("IoC")]

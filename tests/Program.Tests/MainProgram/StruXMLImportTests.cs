@@ -13,7 +13,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J2: a model saved as .struxml is read by DatabaseStruXML and its load cases and load
+    /// A model saved as .struxml is read by DatabaseStruXML and its load cases and load
     /// combinations are turned into the project's by the import converters.
     /// </summary>
     [Collection("IoC")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace Program.Tests.MainProgram
 {
     /// <summary>
-    /// J1/J3: an opened project goes into the unit of work (ImportData) and a save reads it back
+    /// An opened project goes into the unit of work (ImportData) and a save reads it back
     /// out (ExportData) with what was imported.
     /// </summary>
     [Collection("IoC")]

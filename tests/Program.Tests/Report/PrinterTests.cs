@@ -38,7 +38,7 @@ using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 namespace Program.Tests.Report
 {
     /// <summary>
-    /// J6: the report's sections, as the program wires them, write an imported model into the one
+    /// The report's sections, as the program wires them, write an imported model into the one
     /// PDF builder in Printer's order; the PDF is read back. The front page and the elevations' 3D
     /// views are left out: they render the 3D view (Windows Forms), which does not load here. The
     /// iText licence check stays in force: the test passes it by setting its own loaded flag.

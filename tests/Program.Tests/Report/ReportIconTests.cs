@@ -14,7 +14,7 @@ using Xunit;
 namespace Program.Tests.Report
 {
     /// <summary>
-    /// J6: a report pictogram, made through the program's wiring, is drawn into the report's image
+    /// A report pictogram, made through the program's wiring, is drawn into the report's image
     /// library and shown in a table cell of the report's document. The iText licence check stays in
     /// force: the test passes it by setting its own loaded flag.
     /// </summary>

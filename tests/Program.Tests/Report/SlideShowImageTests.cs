@@ -18,7 +18,7 @@ using Xunit;
 namespace Program.Tests.Report
 {
     /// <summary>
-    /// J12/J13: the slide shows' pictures are found beside the program, and the newest new-features
+    /// The slide shows' pictures are found beside the program, and the newest new-features
     /// slide show downloads as a PDF. The iText licence check stays in force: the test passes it by
     /// setting its own loaded flag.
     /// </summary>

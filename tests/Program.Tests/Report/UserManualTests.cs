@@ -9,7 +9,7 @@ using Xunit;
 namespace Program.Tests.Report
 {
     /// <summary>
-    /// J12: the user manual page's view model builds its tree through UserManualBuilder: five
+    /// The user manual page's view model builds its tree through UserManualBuilder: five
     /// top-level sections in call order, the guides as slide shows, and one release-notes
     /// subsection per bound new-features slide show.
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace Program.Tests.StruXML
 {
     /// <summary>
-    /// J4 writes results through IFluentStruXML and Database.Save; J2 reads them back with
+    /// The export writes results through IFluentStruXML and Database.Save; the import reads them back with
     /// Database.Load. A model built here must come back with the same elements and values.
     /// </summary>
     public class FluentStruXMLRoundTripTests : IDisposable

@@ -11,7 +11,7 @@ using Xunit;
 namespace Program.Tests.WebLicense
 {
     /// <summary>
-    /// The Flex licence at the start (J16), against the checkout stand-in, which never grants.
+    /// The Flex licence at the start, against the checkout stand-in, which never grants.
     /// </summary>
     [Collection("IoC")]
     public class FlexLicenseSystemTests

@@ -22,9 +22,9 @@ using Xunit;
 namespace Program.Tests.WebLicense
 {
     /// <summary>
-    /// The licence service's pipe server (J18), wired as its App.SetupIoC wires it, with the
+    /// The licence service's pipe server, wired as its App.SetupIoC wires it, with the
     /// refusing sign-in and Slascone stand-ins behind it, and the main program's pipe client and
-    /// web licence system (J15, J16) meeting it over a real named pipe.
+    /// web licence system meeting it over a real named pipe.
     /// </summary>
     [Collection("IoC")]
     public class WebLicensePipeTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Program.Tests.iTextLicensing
 {
     /// <summary>
-    /// J20: loading an iText licence file through LicenseKey, the way FluentPDF's PdfITextLicense
+    /// Loading an iText licence file through LicenseKey, the way FluentPDF's PdfITextLicense
     /// does. No key exists here, so every load must be refused and nothing gets loaded.
     /// </summary>
     public class LicenseKeyTests
