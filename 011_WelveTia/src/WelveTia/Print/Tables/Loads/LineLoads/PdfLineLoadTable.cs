@@ -260,7 +260,7 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
 
         private string GetElementNames(IEnumerable<Guid> elementGuids, bool isReaction)
         {
-            var littal = new List<IElementDefinition<IElementMark>>();
+            var elementDefinitions = new List<IElementDefinition<IElementMark>>();
             foreach (var guid in elementGuids)
             {
                 // Shells are looked up before bars, so a guid present in both is listed as a
@@ -268,20 +268,20 @@ namespace WelveTia.Print.Tables.Loads.LineLoads
                 var shell = buildingSelector.Shells().GetFEMMarks().FirstOrDefault(x => x.Element.Guid == guid);
                 if (shell != null)
                 {
-                    littal.Add(shell);
+                    elementDefinitions.Add(shell);
                     continue;
                 }
                 var bar = buildingSelector.Bars().GetAllBarsOnPlane().FirstOrDefault(x => x.Element.Guid == guid);
                 if (bar != null)
                 {
-                    littal.Add(bar);
+                    elementDefinitions.Add(bar);
                 }
             }
 
             // Elements are ordered by their minimum 2D point, X first, then Y; only the first and
             // last names are shown, for example "W1 - W4", and any elements in between are left
             // out.
-            var sortedList = littal.OrderBy(x => x.GetMinimumPoint2D().X).ThenBy(x => x.GetMinimumPoint2D().Y).Select(element => element.Element.Name).ToList();
+            var sortedList = elementDefinitions.OrderBy(x => x.GetMinimumPoint2D().X).ThenBy(x => x.GetMinimumPoint2D().Y).Select(element => element.Element.Name).ToList();
 
             // An empty cell is returned when no guid matched a shell or a bar.
             if (sortedList.Count < 1)
