@@ -84,9 +84,9 @@ namespace WelveTia.Print.Drawing.Object
                 .Where(x =>  x.PointConnectionGuid != Guid.Empty && x.LoadCombinationGuid == buildingSelector.Loads.Get.LoadCombination().Guid);
             foreach (var barShellResult in barShellResults)
             {
-                var test = unitOfWork.PointConnectionRepository.Get(barShellResult.PointConnectionGuid);
+                var pointConnection = unitOfWork.PointConnectionRepository.Get(barShellResult.PointConnectionGuid);
                 // The first point of the connection is the drawing position.
-                var pointConnectionLocation = test.Points.First();
+                var pointConnectionLocation = pointConnection.Points.First();
                 CreateReactionOnCanvas(pointConnectionLocation, barShellResult.Force, LoadType.Force);
                 CreateReactionOnCanvas(pointConnectionLocation, barShellResult.Moment, LoadType.Moment);
             }
