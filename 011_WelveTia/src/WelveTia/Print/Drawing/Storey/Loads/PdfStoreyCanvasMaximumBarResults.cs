@@ -107,9 +107,9 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 
                 // A bar counts as vertical when its left vector is within 1e-3 of pointing
                 // straight along Z (|Z| ≈ 1); every other bar is drawn as horizontal.
-                var isTrue = Math.Abs(Math.Abs(bar.Element.Quaternion.GetLeftVector().Z) - 1) < Math.Pow(10, -3);
+                var isVertical = Math.Abs(Math.Abs(bar.Element.Quaternion.GetLeftVector().Z) - 1) < Math.Pow(10, -3);
                 
-                floorLoadPlanMembershipLayerBuilder.ElementType = isTrue
+                floorLoadPlanMembershipLayerBuilder.ElementType = isVertical
                     ? ElementType.RebarAnchorage
                     : ElementType.RebarAnchorage;
 
@@ -149,7 +149,7 @@ namespace WelveTia.Print.Drawing.Storey.Loads
 
                     // Horizontal bars draw every node on its own, using the IsTop value left by
                     // the previous bar, and never reach the grouped drawing below.
-                    if (!isTrue)
+                    if (!isVertical)
                     {
                         AddForceConnectionPoint(result);
                         continue;
