@@ -254,15 +254,15 @@ namespace WelveTia.Print.Drawing.Storey.Loads
                 var corner =
                     slab.Element.GetShellCorner(((ICoverMark)slab.Mark).GetOffsetToShellCorner());
 
-                var vector2 = new Point2D((Point2D)slab.Element.Placement, (Point2D)corner);
+                var placementToCorner = new Point2D((Point2D)slab.Element.Placement, (Point2D)corner);
 
                 // The sign of the offset depends on which side of the bounding-box diagonal the
                 // shell corner lies: when the placement-to-corner vector equals the
                 // counter-clockwise perpendicular of the segment, the load is drawn on the
                 // negative side.
-                var distance = vector2.Equals(lineSegment2D.GetDirectionPerpendicularCounterClockwise())
-                                   ? -vector2.GetLength()
-                                   : vector2.GetLength();
+                var distance = placementToCorner.Equals(lineSegment2D.GetDirectionPerpendicularCounterClockwise())
+                                   ? -placementToCorner.GetLength()
+                                   : placementToCorner.GetLength();
 
                 var pdfStoreyNormalReactions = new PdfStoreyNormalReaction(
                     this.pdfLineLoadToolTip,
