@@ -205,18 +205,18 @@ namespace WelveTia.Print.Drawing.Storey.Loads
             var location = lineLoad.GetLocationWhereValue0();
 
             var leftLineLoad = lineLoad.DeepCopy().SelectPart(lineLoad.GetStartPoint(), location);
-            var pdfStoreyNormalReaction =
+            var leftPdfStoreyNormalReaction =
                 new PdfStoreyNormalReaction(pdfLineLoadToolTip, floorLoadPlanMembershipLayerBuilder, group,
                     canvas, leftLineLoad, elementThickness, lineSegment2D, offsetValue, maximumCompression,
                     maximumTension);
-            pdfStoreyNormalReaction.Create(floorPlanLineLoadStyle);
+            leftPdfStoreyNormalReaction.Create(floorPlanLineLoadStyle);
             
             var rightLineLoad = lineLoad.DeepCopy().SelectPart(location, lineLoad.GetEndPoint());
-            var pdfStoreyNormalReaction2 =
+            var rightPdfStoreyNormalReaction =
                 new PdfStoreyNormalReaction(pdfLineLoadToolTip, floorLoadPlanMembershipLayerBuilder, group,
                     canvas, rightLineLoad, elementThickness, lineSegment2D, offsetValue, maximumCompression,
                     maximumTension);
-            pdfStoreyNormalReaction2.Create(floorPlanLineLoadStyle);
+            rightPdfStoreyNormalReaction.Create(floorPlanLineLoadStyle);
         }
     }
 }
