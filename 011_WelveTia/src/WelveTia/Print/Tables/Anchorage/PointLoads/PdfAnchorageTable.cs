@@ -333,15 +333,15 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          PointCells (localIntersectionOnShell.X);
          PointCells (localIntersectionOnShell.Y);
 
-         Guid loadCombinationGuid1           = buildingSelector.Loads.Get.LoadCombination ().Guid;
+         Guid loadCombinationGuid           = buildingSelector.Loads.Get.LoadCombination ().Guid;
          double anchorageTolerance = pdfBuilder.Settings.Decimal.GetTolerance ();
 
          // Shear is taken from the start side. When the start has no load above 3 decimals, the
          // end side is used with its direction reversed to keep the sign convention.
-         ILineLoad3D shearForce = anchorage2D.Anchorage.GetShearStart (loadCombinationGuid1);
+         ILineLoad3D shearForce = anchorage2D.Anchorage.GetShearStart (loadCombinationGuid);
          if (!shearForce.AnyLoad (3))
          {
-            shearForce = anchorage2D.Anchorage.GetShearEnd (loadCombinationGuid1);
+            shearForce = anchorage2D.Anchorage.GetShearEnd (loadCombinationGuid);
             shearForce.Direction.Scale (-1);
          }
 
@@ -371,8 +371,8 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
          // The normal force is taken at the start when a start element is connected. Otherwise the
          // end value is negated so both cases point the same way.
          Point3D normalForceGlobal = anchorage.StartConnectedElementGuid != Guid.Empty
-            ? anchorage.GetNormalForceStart (loadCombinationGuid1)
-            : anchorage.GetNormalForceEnd (loadCombinationGuid1).Scale (-1);
+            ? anchorage.GetNormalForceStart (loadCombinationGuid)
+            : anchorage.GetNormalForceEnd (loadCombinationGuid).Scale (-1);
          double normalForceHorizontalPoint2D = normalForceGlobal.DotProduct (buildingSelector.Location.Get.Quaternion ().GetLeftVector ());
          double normalForceVerticalPoint2D = normalForceGlobal.DotProduct (buildingSelector.Location.Get.Quaternion ().GetUpVector ());
 
