@@ -173,7 +173,7 @@ namespace WelveTia.Print.Tables.Bars
                             .Build().AddCell(pdfBuilder.Add.Images().ImageFromStream()
                                 .ReadCanvas(startSectionGuid.ToString())
                                 .Height(6).Width(18).Build()).Margin.SetAll(0)
-                            .Padding.SetAllAnd(0).SetLeft((float)4)
+                            .Padding.SetAllAnd(0).SetLeft(4)
                             .Build().Margin.SetAll(0)
                             .Padding.SetAll(0).Build()).Build();
                 return;
@@ -187,7 +187,7 @@ namespace WelveTia.Print.Tables.Bars
                         .Build().AddCell(pdfBuilder.Add.Images().ImageFromStream()
                             .ReadCanvas(startSectionGuid.ToString())
                             .Height(6).Width(18).Build()).Margin.SetAll(0)
-                        .Padding.SetAllAnd(0).SetLeft((float)4)
+                        .Padding.SetAllAnd(0).SetLeft(4)
                         .Build().Margin.SetAll(0)
                         .Padding.SetAll(0).Build()).Build().AddCell(this.mechanicsLanguage.EndCrossSection.UppercaseFirst() ?? "")
                         .Build().AddCell(pdfBuilder.Add.Table().AddColumn().Width(0).DuplicateBuild(2)
@@ -195,7 +195,7 @@ namespace WelveTia.Print.Tables.Bars
                         .Build().AddCell(pdfBuilder.Add.Images().ImageFromStream()
                             .ReadCanvas(endSectionGuid.ToString())
                             .Height(6).Width(18).Build()).Margin.SetAll(0)
-                        .Padding.SetAllAnd(0).SetLeft((float)4)
+                        .Padding.SetAllAnd(0).SetLeft(4)
                         .Build().Margin.SetAll(0)
                         .Padding.SetAll(0).Build()).Build();
         }
