@@ -164,7 +164,7 @@ namespace WelveTia.Print.Tables
             var headerText = geometryLanguage.Coordinates.UppercaseFirst() + ", m";
             // Gives four export cells, one per coordinate column, with the text in the first of
             // them.
-            string[,] excellHeaderText = new string[1,4];
+            string[,] excellHeaderText = new string[1,CoordinateCellSpan];
             excellHeaderText[0,0] = headerText;
             table.AddCell(pdfBuilder.Add.Text(headerText).TextStyle.Bold().Size(FontSize.Normalsize).Return().Build())
                 .OverwriteValueInExcelExport(excellHeaderText).VerticalAlignment(VerticalAlignment.Middle).ColumnSpan(CoordinateCellSpan).Build();
