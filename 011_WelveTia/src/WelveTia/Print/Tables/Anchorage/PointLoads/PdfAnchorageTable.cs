@@ -86,9 +86,9 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
             
             IFEMResult loadCombinationResult = unitOfWork.BarResultRepository.GetAllResultOnElement (anchorage2D.Anchorage.Truss.Element.Guid)
                                                          .First (x => x.LoadCombinationGuid == buildingSelector.Loads.Get.LoadCombination ().Guid);
-            Quaternion truss = anchorage2D.Anchorage.Truss.Element.Quaternion;
-            Point3D up = truss.GetUpVector ();
-            Point3D left = truss.GetForwardVector ();
+            Quaternion trussQuaternion = anchorage2D.Anchorage.Truss.Element.Quaternion;
+            Point3D up = trussQuaternion.GetUpVector ();
+            Point3D forward = trussQuaternion.GetForwardVector ();
 
             Point3D resultantNormalForceLocal = new Point3D ();
             foreach (double upValue in loadCombinationResult.GetForceValues (ForceType.ForceX))
@@ -98,7 +98,7 @@ namespace WelveTia.Print.Tables.Anchorage.PointLoads
 
             foreach (double forwardValue in loadCombinationResult.GetForceValues (ForceType.ForceY))
             {
-               resultantNormalForceLocal.Add (left.DeepCopy ().Scale (forwardValue));
+               resultantNormalForceLocal.Add (forward.DeepCopy ().Scale (forwardValue));
             }
 
             double shear = anchorage2D.Anchorage.Truss.GetBarLineSegment3D ().GetDirection ().CrossProduct (buildingSelector.Location.Get.Plane ().NormalVector3D).DotProduct (resultantNormalForceLocal);
