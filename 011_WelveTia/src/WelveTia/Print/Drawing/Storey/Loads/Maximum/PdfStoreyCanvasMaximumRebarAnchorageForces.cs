@@ -191,12 +191,12 @@ namespace WelveTia.Print.Drawing.Storey.Loads.Maximum
             // The angle between the element's up vector and the global X axis, from the cross
             // product length and dot product; parallel vectors give 0 and perpendicular ones give
             // pi/2.
-            var up = barMarkDefinition.Element.Quaternion.GetUpVector()
+            var cross = barMarkDefinition.Element.Quaternion.GetUpVector()
                 .CrossProduct(new Point3D(1.0, 0.0, 0.0)).GetLength();
 
             var dot = barMarkDefinition.Element.Quaternion.GetUpVector().DotProduct(new Point3D(1.0, 0.0, 0.0));
 
-            var atan = Math.Atan2(up, dot);
+            var atan = Math.Atan2(cross, dot);
 
             // Copied before adding so the element's own placement is not changed.
             var point2D = (Point2D) barMarkDefinition.Element.Placement.DeepCopy();
