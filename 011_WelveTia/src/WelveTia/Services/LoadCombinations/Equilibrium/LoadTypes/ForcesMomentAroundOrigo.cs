@@ -160,12 +160,12 @@ namespace WelveTia.Services.LoadCombinations.Equilibrium.LoadTypes
             foreach (var shell in elementJoinedMarkService.GetFEMShellElements())
             {
                 // Gravity acts along negative z, so the weight is stored as a downward force.
-                Point3D rarr    = new Point3D(0, 0, -shell.GetWeight());
+                Point3D weightForce = new Point3D(0, 0, -shell.GetWeight());
                 // The moment about the origin is r × F, where r is the shell's centre of gravity
                 // placed in global coordinates.
-                Point3D moment   = shell.Element.Get3DLocation(shell.Mark.Geometry.CenterOfGravity()).CrossProduct(rarr);
+                Point3D moment   = shell.Element.Get3DLocation(shell.Mark.Geometry.CenterOfGravity()).CrossProduct(weightForce);
         
-                deadLoadForce.Add(new Forces3D(rarr, moment));
+                deadLoadForce.Add(new Forces3D(weightForce, moment));
             }
 
             return deadLoadForce;
@@ -177,12 +177,12 @@ namespace WelveTia.Services.LoadCombinations.Equilibrium.LoadTypes
 
             foreach (var rebarTruss in elementJoinedMarkService.GetRebarTrussElements())
             {
-                Point3D rarr    = new Point3D(0, 0, -rebarTruss.Truss.GetWeight());
+                Point3D weightForce = new Point3D(0, 0, -rebarTruss.Truss.GetWeight());
                 // Unlike the shell case, the truss centre of gravity is used with no Get3DLocation
                 // transform.
-                Point3D moment  = rebarTruss.Truss.GetCenterOfGravity().CrossProduct(rarr);
+                Point3D moment  = rebarTruss.Truss.GetCenterOfGravity().CrossProduct(weightForce);
 
-                deadLoadForce.Add(new Forces3D(rarr, moment));
+                deadLoadForce.Add(new Forces3D(weightForce, moment));
             }
 
             return deadLoadForce;
