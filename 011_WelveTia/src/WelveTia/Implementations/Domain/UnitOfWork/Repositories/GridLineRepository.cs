@@ -61,13 +61,13 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
 
             var point2D = new Point2D(point);
             // Distance is measured in plan, so the point's height plays no part.
-            var sortedGridLineGuids = GetAll().OrderBy(x => x.DistanceToPoint(point2D)).ToList();
-            var first = sortedGridLineGuids.First();
+            var sortedGridLines = GetAll().OrderBy(x => x.DistanceToPoint(point2D)).ToList();
+            var first = sortedGridLines.First();
             // The second line is the nearest one not parallel to the closest, with parallelism
             // checked at tolerance 2, so the pair crosses.
-            var xx = sortedGridLineGuids.Skip(1).Where(x => !x.GetDirection().IsParallel(first.GetDirection(), 2)).ToList();
+            var crossingGridLines = sortedGridLines.Skip(1).Where(x => !x.GetDirection().IsParallel(first.GetDirection(), 2)).ToList();
             // If every other line is parallel to the closest, only that one line is returned.
-            if (!xx.Any())
+            if (!crossingGridLines.Any())
             {
                 return new List<IGridLine>
                     {
@@ -76,7 +76,7 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
             }
             return new List<IGridLine>{
                 first,
-                xx.First(),
+                crossingGridLines.First(),
             };
         }
     }
