@@ -398,9 +398,9 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             // The edge counts as reversed when the sum of its global coordinate differences is
             // negative. Start (0,0,0) to end (−2,1,0) gives −1 and returns true. A direction whose
             // components sum to zero, such as (1,−1,0), returns false.
-            var double3 = (end.X - start.X) + (end.Y - start.Y) + (end.Z - start.Z);
+            var coordinateDifferenceSum = (end.X - start.X) + (end.Y - start.Y) + (end.Z - start.Z);
 
-            if (double3 < 0) { return true; }
+            if (coordinateDifferenceSum < 0) { return true; }
 
             return false;
         }
@@ -411,9 +411,9 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
             var end = support.End;
             // This applies the same rule as for edges, using the support's stored start and end
             // points.
-            var double3 = (end.X - start.X) + (end.Y - start.Y) + (end.Z - start.Z);
+            var coordinateDifferenceSum = (end.X - start.X) + (end.Y - start.Y) + (end.Z - start.Z);
 
-            if (double3 < 0) { return true; }
+            if (coordinateDifferenceSum < 0) { return true; }
 
             return false;
         }
