@@ -25,7 +25,7 @@ public class LineLoadCaseService
         lineLoads.AddRange(unitOfWork.CoverLineLoadRepository.GetAll());
         // A load is kept only when no cover is found for its assigned guid, so cover line loads
         // added above drop out unless their element is not a cover.
-        var lsLineLoads = new Implementations.Domain.UnitOfWork.Repositories.Loads.LineLoadRepository(lineLoads.Where(lineLoad => unitOfWork.CoverRepository.Get(lineLoad.AssignedToElementGuid) == null).ToList());
-        return new Forces3D(lsLineLoads.GetLoadCaseForce(loadCaseGuid), lsLineLoads.GetLoadCaseMomentAroundOrigo(loadCaseGuid));
+        var lineLoadRepository = new Implementations.Domain.UnitOfWork.Repositories.Loads.LineLoadRepository(lineLoads.Where(lineLoad => unitOfWork.CoverRepository.Get(lineLoad.AssignedToElementGuid) == null).ToList());
+        return new Forces3D(lineLoadRepository.GetLoadCaseForce(loadCaseGuid), lineLoadRepository.GetLoadCaseMomentAroundOrigo(loadCaseGuid));
     }
 }

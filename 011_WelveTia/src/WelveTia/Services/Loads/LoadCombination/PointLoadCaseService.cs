@@ -27,7 +27,7 @@ namespace WelveTia.Services.Loads.LoadCombination
             // Cover point loads are merged in and then filtered out again wherever the assigned
             // element resolves to a cover. The filtered list is wrapped in a temporary repository
             // so its per-load-case totals can be used.
-            var pointLoadRepository = new PointLoadRepository(pointLoads.Where(lineLoad => unitOfWork.CoverRepository.Get(lineLoad.AssignedToElementGuid) == null).ToList());
+            var pointLoadRepository = new PointLoadRepository(pointLoads.Where(pointLoad => unitOfWork.CoverRepository.Get(pointLoad.AssignedToElementGuid) == null).ToList());
 
             // The moment is taken about the origin, not about an element point.
             return new Forces3D(pointLoadRepository.GetLoadCaseForce(loadCaseGuid), pointLoadRepository.GetLoadCaseMomentAroundOrigo(loadCaseGuid));

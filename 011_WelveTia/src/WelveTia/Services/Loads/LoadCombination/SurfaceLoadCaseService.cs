@@ -25,7 +25,7 @@ namespace WelveTia.Services.Loads.LoadCombination
         {
             // Loads with an empty element guid are removed first, so only loads on an element are
             // looked up as a cover.
-            var surfaceRepository = new SurfaceLoadRepository(unitOfWork.SurfaceLoadRepository.GetAll().ToList().Where(lineLoad => lineLoad.AssignedToElementGuid != Guid.Empty).ToList().
+            var surfaceRepository = new SurfaceLoadRepository(unitOfWork.SurfaceLoadRepository.GetAll().ToList().Where(surfaceLoad => surfaceLoad.AssignedToElementGuid != Guid.Empty).ToList().
                                   Where(surfaceLoad => unitOfWork.CoverRepository.Get(surfaceLoad.AssignedToElementGuid) == null).ToList());
 
             // The moment is taken about the origin.
