@@ -105,14 +105,14 @@ namespace WelveTia.Implementations.Converter.StruXML.EdgeConnection
                 {
                     if(edge.Type != Edgetype.ARC)
                     {
-                        normalVector = new Point3D(struXMLGeometryConverter.Point3D((Point_type_3d)edge.Point.First()), struXMLGeometryConverter.Point3D((Point_type_3d)edge.Point.Last()));
+                        normalVector = new Point3D(struXMLGeometryConverter.Point3D(edge.Point.First()), struXMLGeometryConverter.Point3D(edge.Point.Last()));
                         normalVector.ConvertToUnitVector();
-                        endPointOfTheFirstEdge = struXMLGeometryConverter.Point3D((Point_type_3d)edge.Point.Last());
+                        endPointOfTheFirstEdge = struXMLGeometryConverter.Point3D(edge.Point.Last());
                     }
                 }
                 else
                 {
-                    Point3D vector2 = new Point3D(endPointOfTheFirstEdge, struXMLGeometryConverter.Point3D((Point_type_3d)edge.Point.First()));
+                    Point3D vector2 = new Point3D(endPointOfTheFirstEdge, struXMLGeometryConverter.Point3D(edge.Point.First()));
                     vector2.ConvertToUnitVector();
                     if(!vector2.IsParallel(normalVector, 6))
                     {

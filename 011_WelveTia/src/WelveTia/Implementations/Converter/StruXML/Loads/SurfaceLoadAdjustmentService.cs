@@ -88,7 +88,7 @@ namespace WelveTia.Implementations.Converter.StruXML.Loads
             // The element outline is copied before transforming so the mark's geometry is not
             // changed; the transform puts it in the load's local system so both outlines can be
             // compared.
-            IGeometry localElementGeometry = (IGeometry) assignedElement.Mark.Geometry.DeepCopy();
+            IGeometry localElementGeometry = assignedElement.Mark.Geometry.DeepCopy();
             var transformedElementGeometry = localElementGeometry.TransformToOtherLocalSystem(assignedElement.Element.Quaternion,
                 assignedElement.Element.Placement, surfaceLoad.Quaternion, surfaceLoad.Placement);
             
