@@ -271,19 +271,16 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
         var placement = Element.GetPlacement2D();
         if (Mark.IsPlane())
         {
-            var size = CastMark<ICoverMark>().Geometry.DeepCopy().Add(placement).GetMinimumSizesXY();
-            return size;
+            return CastMark<ICoverMark>().Geometry.DeepCopy().Add(placement).GetMinimumSizesXY();
         }
 
         if (Mark.Type == ElementType.FictitiousBar)
         {
-            var size = CastMark<IFictitiousBarMark>().Edge.DeepCopy().Add(placement).GetMinimumSizesXY();
-            return size;
+            return CastMark<IFictitiousBarMark>().Edge.DeepCopy().Add(placement).GetMinimumSizesXY();
         }
         else
         {
-            var size = CastMark<IBarMark>().Edge.DeepCopy().Add(placement).GetMinimumSizesXY();
-            return size;
+            return CastMark<IBarMark>().Edge.DeepCopy().Add(placement).GetMinimumSizesXY();
         }
     }
 
@@ -618,8 +615,7 @@ public class ElementDefinition<TMark> : IElementDefinition<TMark> where TMark : 
         // Spreads the section over the panel in repeats of section width plus gap: e.g. 2 m² of
         // panels, a 0.0004 m² section, 0.2 m width and 0.05 m gap give 2 * 0.0004 / 0.25 = 0.0032
         // m³.
-        var volume = materialArea * sectionArea / sectionOffsetXtoX;
-        return volume;
+        return materialArea * sectionArea / sectionOffsetXtoX;
     }
 
     private double GetProjectedExtent(IGeometry geometry, Point2D direction)
