@@ -36,20 +36,17 @@ namespace WelveTia.Services.Reactions
 
         public IEnumerable<ILineResult> GetBarsOnPlaneReactions()
         {
-            List<ILineResult> resultList = new();
-            return resultList;
+            return new List<ILineResult>();
         }
 
         public IEnumerable<ILineResult> GetBarOnPlaneReactions(IElementDefinition<IBarLocationMark> bar)
         {
-            List<ILineResult> resultList = new();
-            return resultList;
+            return new List<ILineResult>();
         }
 
         public IEnumerable<ILineResult> GetBarsIntersectingOnPlaneReactions()
         {
-            List<ILineResult> resultList = new();
-            return resultList;
+            return new List<ILineResult>();
         }
 
         public ILineResult GetBarIntersectingOnPlaneReaction(IElementDefinition<IBarLocationMark> bar)

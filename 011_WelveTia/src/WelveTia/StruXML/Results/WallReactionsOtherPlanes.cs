@@ -71,8 +71,7 @@ namespace WelveTia.StruXML.Results {
 		private IEnumerable<ILineLoad3D> DimensionResult(DimensionResult3D dimensionResult3D) {
 			IEnumerable<LineSegment2D> lineSegments = Get2DLineSegments(dimensionResult3D);
 			IEnumerable<ILineLoad3D> reactionsOnLine = GetLineLoadReactions(dimensionResult3D);
-			IEnumerable<ILineLoad3D> lineLoadsForElement = GetLoadsOnLineSegments(lineSegments, reactionsOnLine.ToList());
-			return lineLoadsForElement;
+			return GetLoadsOnLineSegments(lineSegments, reactionsOnLine.ToList());
 		}
 
 		private IEnumerable<ILineLoad3D> GetLineLoadReactions(DimensionResult3D dimensionResult3D) {
