@@ -1044,7 +1044,7 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
 
         private List<IPointLoad> GetPointLoadsAssignedToBars(List<IPointLoad> pointLoads)
         {
-            var specificPls = new List<IPointLoad>();
+            var barPointLoads = new List<IPointLoad>();
             // Loads come out grouped in bar order, not in their original order.
             foreach (var barGuid in elementJoinedMarkService.GetAllBarElements().ToList().Select(x => x.Element.Guid).ToList())
             {
@@ -1052,11 +1052,11 @@ namespace WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults
                 {
                     if (pointLoad.AssignedToElementGuid == barGuid)
                     {
-                        specificPls.Add(pointLoad);
+                        barPointLoads.Add(pointLoad);
                     }
                 }
             }
-            return specificPls;
+            return barPointLoads;
         }
 
         public List<IPointLoad> GetAllPointLoadsAssignedToBars(Plane plane, List<IPointLoad> pointLoadsAssignedToBars, IElementDefinition<ICoverMark> element)
