@@ -124,8 +124,8 @@ namespace WelveTia.Implementations.Converter.StruXML.EdgeConnection
                         // Builds a trial contour in that frame to test winding, so the Y axis can
                         // be flipped to the side the outline lies on for either winding.
                         List<IEdge> edgesOriginalOrigin = CreateListOfEdges(contours[0].Edge, matrix.DeepCopy().Inverse()).ToList();
-                        Contour corvenTest = new Contour(edgesOriginalOrigin);
-                        bool clockwise = corvenTest.Clockwise();
+                        Contour trialContour = new Contour(edgesOriginalOrigin);
+                        bool clockwise = trialContour.Clockwise();
 
                         Point2D normalVector2 = edgesOriginalOrigin.First().GetDirection();
                         Point3D upVector3 = (clockwise ? normalVector2.GetPerpendicularClockwise() : normalVector2.GetPerpendicularCounterClockwise()).Rotate(matrix);
