@@ -61,7 +61,7 @@ namespace PREFAB.StruXML
             if (allPidPaths.Count > 1)
             {
                 Thread.Sleep(1000);
-                var cbvm = new ComboBoxDialogViewModel();
+                var comboBoxDialogViewModel = new ComboBoxDialogViewModel();
 
                 // Newest .101 first, so the most recent calculation tops the list and is
                 // preselected.
@@ -72,26 +72,26 @@ namespace PREFAB.StruXML
                         .First(x => x.Value.Key == orderedPid)
                         .Key;
 
-                    var pidM = pid.First(x => x.Value.Key == orderedPid).Value;
+                    var pidPath = pid.First(x => x.Value.Key == orderedPid).Value;
 
-                    string path = pidM.Value;
-                    var cbvi = new ComboBoxViewModel(guid,
+                    string path = pidPath.Value;
+                    var comboBoxItem = new ComboBoxViewModel(guid,
                         path != null ? Path.GetFileName(path) : $"{orderedPid} {language.NotSaved}",
                         path);
-                    cbvm.Items.Add(cbvi);
+                    comboBoxDialogViewModel.Items.Add(comboBoxItem);
                 }
 
-                cbvm.Title = language.ChooseFile;
-                cbvm.MessageStringBuilder.Append(language.MoreFiles);
-                cbvm.SelectedValue = pid
+                comboBoxDialogViewModel.Title = language.ChooseFile;
+                comboBoxDialogViewModel.MessageStringBuilder.Append(language.MoreFiles);
+                comboBoxDialogViewModel.SelectedValue = pid
                     .First(x => x.Value.Key == System.Linq.Enumerable
                         .First(orderedPids))
                     .Key;
 
-                IoC.UI.ShowComboBoxMessageThreadSafe(cbvm);
+                IoC.UI.ShowComboBoxMessageThreadSafe(comboBoxDialogViewModel);
 
-                selectedGuid = cbvm.SelectedValue;
-                verified = cbvm.Verified;
+                selectedGuid = comboBoxDialogViewModel.SelectedValue;
+                verified = comboBoxDialogViewModel.Verified;
             }
 
             if (!verified)
