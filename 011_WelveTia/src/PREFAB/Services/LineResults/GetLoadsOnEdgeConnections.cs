@@ -143,8 +143,7 @@ namespace PREFAB.Services.LineResults
 
         private DimensionResult3D LineSupport(ILineSupport lineSupport)
         {
-            var supportResults = new DimensionResult3D(unitOfWork, lineSupport);
-            return supportResults;
+            return new DimensionResult3D(unitOfWork, lineSupport);
         }
 
         private void GetLoadsFromIntersectingResults(Guid elementGuid, LineSegment3D lineSegment,
@@ -159,9 +158,9 @@ namespace PREFAB.Services.LineResults
             foreach (var loadCombination in loadCombinations)
             {
                 var loads = new List<ILineLoad3D>();
-                foreach (var interse in intersectingResults)
+                foreach (var intersectingResult in intersectingResults)
                 {
-                    var lineLoad3Ds = interse.GetAllForce(loadCombination.Guid);
+                    var lineLoad3Ds = intersectingResult.GetAllForce(loadCombination.Guid);
                     loads.AddRange(lineLoad3Ds.Select(lineLoad3D => lineLoad3D.SelectPart(lineSegment, 3)).Where(x => x.AnyLoad()).ToList());
                 }
 
