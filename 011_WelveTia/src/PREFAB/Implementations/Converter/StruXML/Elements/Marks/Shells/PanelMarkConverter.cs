@@ -109,13 +109,13 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
             // so internal geometry is measured from the panel's own lower-left corner. For
             // example, an outer minimum of (100, 50) moves an internal vertex at (300, 80) to
             // (200, 30).
-            var anchorPointTest = this.contourConverter.GetGeometry(panelMarkInformation.GetGeometry(), quaternion).GetMinimumSizesXY();
+            var anchorPoint = this.contourConverter.GetGeometry(panelMarkInformation.GetGeometry(), quaternion).GetMinimumSizesXY();
             // ToList evaluates the result immediately, so the contour conversion and Guid parsing
             // run here, and a bad Guid throws during this call.
             return panelMarkInformation.GetInternalPanels()
                 .Select(x => new InternalPanel
                 {
-                    Geometry = this.contourConverter.GetGeometry(x.Region.Contour, quaternion).Subtract(anchorPointTest),
+                    Geometry = this.contourConverter.GetGeometry(x.Region.Contour, quaternion).Subtract(anchorPoint),
                     Guid = new Guid(x.Guid),
                 }).ToList();
         }
