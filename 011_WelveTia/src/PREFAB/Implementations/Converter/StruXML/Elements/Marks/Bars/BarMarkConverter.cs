@@ -190,8 +190,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Bars
         {
             // Takes the first complex section with an exactly matching guid string; the comparison
             // is case-sensitive.
-            var fallbackComplexSectionType = complexSections.FirstOrDefault(x => x.Guid == sectionGuid);
-            return fallbackComplexSectionType;
+            return complexSections.FirstOrDefault(x => x.Guid == sectionGuid);
         }
     }
 }

@@ -54,8 +54,7 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks.Shells
         private static IEnumerable<Point2D> GetPhysicalAlignmentAndThickness(ICoverMark mark, ISlabMarkInformation coverMarkInformation)
         {
             Ver_align a = SlabMarkConverter.GetAlignment(mark, coverMarkInformation);
-            var list = new List<Point2D> { SlabMarkConverter.PhysicalAlignEdges(a, coverMarkInformation.GetThickness()) };
-            return list;
+            return new List<Point2D> { SlabMarkConverter.PhysicalAlignEdges(a, coverMarkInformation.GetThickness()) };
         }
 
         private static Ver_align GetAlignment(ICoverMark mark, ISlabMarkInformation coverMarkInformation)
