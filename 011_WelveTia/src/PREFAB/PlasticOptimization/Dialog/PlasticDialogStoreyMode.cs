@@ -96,9 +96,7 @@ namespace PREFAB.PlasticOptimization.Dialog
         [NotNull]
         private static DialogProgressBoxViewModel GetViewModel()
         {
-            var viewModel = IoC.UI.GetProgressDialogViewModel("ImportFile");
-
-            return viewModel;
+            return IoC.UI.GetProgressDialogViewModel("ImportFile");
         }
     }
 }
