@@ -28,8 +28,7 @@ namespace PREFAB.StruXML.ExportFormat.PlaneExport
             var plane = mainWall.GetPlane();
             // The element itself is left out. Other shells count when IsOnSamePlane holds with a
             // tolerance argument of 5.
-            var result = shellList.Where(x => x.Element.Guid != elementGuid && x.Element.GetPlane().IsOnSamePlane(plane, 5)).Select(x => x.Element.Guid).ToList();
-            return result;
+            return shellList.Where(x => x.Element.Guid != elementGuid && x.Element.GetPlane().IsOnSamePlane(plane, 5)).Select(x => x.Element.Guid).ToList();
         }
     }
 }
