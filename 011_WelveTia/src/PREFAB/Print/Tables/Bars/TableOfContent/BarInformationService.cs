@@ -136,8 +136,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
             IElementDefinition<IBarMark> barElement)
         {
             var materialGuids = unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(barElement.Mark.StartSection);
-            var material = unitOfWork.MaterialRepository.Get(materialGuids.First());
-            return material;
+            return unitOfWork.MaterialRepository.Get(materialGuids.First());
         }
 
         
