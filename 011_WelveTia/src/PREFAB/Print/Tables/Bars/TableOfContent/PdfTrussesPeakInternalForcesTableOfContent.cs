@@ -311,7 +311,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
             var maxShearGuid = Guid.Empty;
             var maxResultantForce = 0.0;
             var maxTension = 0.0;
-            var muTemp = 0.0;
+            var frictionCoefficient = 0.0;
             foreach (var result in resultsOnElement)
             {
                 var force = result.LineResults.First().Force;
@@ -330,7 +330,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                     maxShearGuid = result.LoadCombinationGuid;
                     maxShear = shear;
                     maxResultantForce = resultantForce;
-                    muTemp = anchorage.GetFrictionCoefficient();
+                    frictionCoefficient = anchorage.GetFrictionCoefficient();
                     maxTension = Math.Max(force.X, 0);
                 }
             }
@@ -359,7 +359,7 @@ namespace PREFAB.Print.Tables.Bars.TableOfContent
                                       .Append(" / ").AppendMath("μ").AppendEqual()
                                       .Append(maxTension).AppendMath(" + ")
                                       .Append(maxResultantForce).Append(" / ")
-                                      .Append(muTemp).AppendEqual().Append(maxTension + maxResultantForce / muTemp);
+                                      .Append(frictionCoefficient).AppendEqual().Append(maxTension + maxResultantForce / frictionCoefficient);
                 cell.Action.ToolTip(tooltipText.GetText());
             }
 
