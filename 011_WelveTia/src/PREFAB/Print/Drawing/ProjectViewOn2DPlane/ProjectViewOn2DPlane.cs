@@ -525,7 +525,7 @@ namespace PREFAB.Print.Drawing.ProjectViewOn2DPlane
 
             canvas.AddMultiLeader().ArrowHeadLocation(load.Placement.X, load.Placement.Y).TextLandingPosition(load.Placement.X, load.Placement.Y)
                 .Append(text).NoOverLapGroupBuilder.AddToNoOverlapGroup(layer).Build()
-                .TextStyle.Size(0.5).Return().AddToLayer(layer).Action.ToolTip(tooltip).Build();
+                .TextStyle.Size(FontSize).Return().AddToLayer(layer).Action.ToolTip(tooltip).Build();
         }
 
         private void ColumnLoad(string loadCombinationGuidString, Point2D location, double normalForce)
@@ -542,7 +542,7 @@ namespace PREFAB.Print.Drawing.ProjectViewOn2DPlane
             canvas.AddStructure.Forces.PointForce().InsertionPoint(location.X, location.Y)
                 .Value(normalForce).Rotate(rotation).AddToLayer(loadCombinationGuidString).Color(Color.Red)
                 .Build().AddMultiLeader().ArrowHeadLocation(location.X, location.Y).TextLandingPosition(location.X + 0.2, location.Y + 0.2)
-                .Append($"{Math.Abs(normalForce.RoundToDecisive(3))} kN").NoOverLapGroupBuilder.AddToNoOverlapGroup(loadCombinationGuidString).Build().AddToLayer(loadCombinationGuidString).TextStyle.Size(0.5).Color(Color.Red).Return().Build();
+                .Append($"{Math.Abs(normalForce.RoundToDecisive(3))} kN").NoOverLapGroupBuilder.AddToNoOverlapGroup(loadCombinationGuidString).Build().AddToLayer(loadCombinationGuidString).TextStyle.Size(FontSize).Color(Color.Red).Return().Build();
         }
 
         /// <summary>
