@@ -4,7 +4,7 @@ using Common.Geometry;
 using Google.OrTools.LinearSolver;
 using JetBrains.Annotations;
 using PREFAB.PlasticOptimization.Utilization.Variables;
-using ForceUtilization = Domain.Models.Dimension.Loads.Forces3D;
+using Domain.Models.Dimension.Loads;
 
 namespace PREFAB.PlasticOptimization.Utilization.Constraints
 {
@@ -17,7 +17,7 @@ namespace PREFAB.PlasticOptimization.Utilization.Constraints
     {
         private readonly Solver                                    solver;
         private const    double                                    Tolerance = 0.00001;
-        private          ForceUtilization                          bound;
+        private          Forces3D                                  bound;
         private readonly List<PlasticVariable>          plasticVariables;
 
         public MomentEquilibriumConstraints(Solver solver)
@@ -26,7 +26,7 @@ namespace PREFAB.PlasticOptimization.Utilization.Constraints
             plasticVariables = new List<PlasticVariable>();
         }
 
-        public void SetBounds(ForceUtilization origoBound)
+        public void SetBounds(Forces3D origoBound)
         {
             bound = origoBound;
         }

@@ -3,7 +3,7 @@ using Common.Geometry;
 using Google.OrTools.LinearSolver;
 using JetBrains.Annotations;
 using PREFAB.PlasticOptimization.Elements;
-using ForceUtilization = Domain.Models.Dimension.Loads.Forces3D;
+using Domain.Models.Dimension.Loads;
 
 namespace PREFAB.PlasticOptimization.Utilization.Constraints
 {
@@ -25,7 +25,7 @@ namespace PREFAB.PlasticOptimization.Utilization.Constraints
             momentEquilibriumConstraints = new MomentEquilibriumConstraints(solver);
         }
         
-        public void SetConstraints(ForceUtilization forceBounds)
+        public void SetConstraints(Forces3D forceBounds)
         {
             var plasticVariables = plasticShellElement.GetPointConnections()
                 .SelectMany(x => x.GetVariables())
