@@ -308,8 +308,8 @@ public class SlideShowToPdf
                         .Build();
                     break;
                 case Common.Builders.SlideShow.Text.SlideShowBulletString slideText:
-                    var text2 = pdfBuilder.Add.Text(slideText.Text);
-                    slideText.TextStyleObject.SetStyleToPdf(text2);
+                    var bulletText = pdfBuilder.Add.Text(slideText.Text);
+                    slideText.TextStyleObject.SetStyleToPdf(bulletText);
                     // Each bullet is a two-column table, with the icon in one cell and the text in
                     // the other. The icon's top margin is a quarter of 1.2 times the text size,
                     // which lines it up with the first line.
@@ -327,7 +327,7 @@ public class SlideShowToPdf
                                 .TextAlignment(HorizontalAlignment.Left)
                                 .VerticalAlignment(VerticalAlignment.Top)
                                 .Build()
-                                .AddCell(text2.Build())
+                                .AddCell(bulletText.Build())
                                 .TextAlignment(HorizontalAlignment.Left)
                                 .Build()
                                 .HorizontalAlignment(HorizontalAlignment.Left)
