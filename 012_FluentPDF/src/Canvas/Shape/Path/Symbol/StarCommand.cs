@@ -19,18 +19,18 @@ namespace FluentPDF.Canvas.Shape.Path.Symbol {
         #region Methods
 
         public override void Create() {
-            double northX = this.Center.X;
-            double northY = this.Center.Y;
+            double centerX = this.Center.X;
+            double centerY = this.Center.Y;
 
-            var center = new PdfPoint(northX, northY);
-            var nppoint = new PdfPoint(northX, northY + (this.Size / 2.0));
+            var center = new PdfPoint(centerX, centerY);
+            var northPoint = new PdfPoint(centerX, centerY + (this.Size / 2.0));
             // Each step of π/2.5 radians is 72 degrees, which spaces the five points evenly.
-            var np1LowerCorner = nppoint.DeepCopy().Rotate(center, (1.0 * Math.PI) / 2.5);
-            var np2LowerCorner = nppoint.DeepCopy().Rotate(center, (2.0 * Math.PI) / 2.5);
-            var np3LowerCorner = nppoint.DeepCopy().Rotate(center, (3.0 * Math.PI) / 2.5);
-            var np4LowerCorner = nppoint.DeepCopy().Rotate(center, (4.0 * Math.PI) / 2.5);
+            var np1LowerCorner = northPoint.DeepCopy().Rotate(center, (1.0 * Math.PI) / 2.5);
+            var np2LowerCorner = northPoint.DeepCopy().Rotate(center, (2.0 * Math.PI) / 2.5);
+            var np3LowerCorner = northPoint.DeepCopy().Rotate(center, (3.0 * Math.PI) / 2.5);
+            var np4LowerCorner = northPoint.DeepCopy().Rotate(center, (4.0 * Math.PI) / 2.5);
 
-            var innerPentagon = new PdfPoint(northX, northY - ((this.Size / 2.6)) / 2.0);
+            var innerPentagon = new PdfPoint(centerX, centerY - ((this.Size / 2.6)) / 2.0);
             var ip1LowerCorner = innerPentagon.DeepCopy().Rotate(center, (1.0 * Math.PI) / 2.5);
             var ip2LowerCorner = innerPentagon.DeepCopy().Rotate(center, (2.0 * Math.PI) / 2.5);
             var ip3LowerCorner = innerPentagon.DeepCopy().Rotate(center, (3.0 * Math.PI) / 2.5);
@@ -38,7 +38,7 @@ namespace FluentPDF.Canvas.Shape.Path.Symbol {
 
             // Alternates between outer points and inner points, ten vertices in total, so the
             // outline is a single non-self-crossing star.
-            this.PathBuilder.MoveTo(nppoint.GetX(), nppoint.GetY())
+            this.PathBuilder.MoveTo(northPoint.GetX(), northPoint.GetY())
                 .LineTo(ip3LowerCorner.GetX(), ip3LowerCorner.GetY())
                 .LineTo(np1LowerCorner.GetX(), np1LowerCorner.GetY())
                 .LineTo(ip4LowerCorner.GetX(), ip4LowerCorner.GetY())
