@@ -133,22 +133,22 @@ namespace FluentPDF.Canvas.Content.Text
 
         /// <summary>
         /// The returned point is (widest line + one line gap, line count × 1.5 × size), i.e. X is
-        /// the horizontal extent and Y the vertical one, despite the local names.
+        /// the horizontal extent and Y the vertical one.
         /// </summary>
         public PdfPoint GetSize()
         {
-            double textHeight = 0;
+            double textWidth = 0;
             var textAll = text.Split(new[] { Environment.NewLine, "\n" }, StringSplitOptions.None);
             foreach (var textString in textAll)
             {
-                textHeight = Math.Max(textHeight, font.GetWidth(textString, textStyle.Size));
+                textWidth = Math.Max(textWidth, font.GetWidth(textString, textStyle.Size));
             }
 
-            textHeight += textStyle.Size * 1.5;
+            textWidth += textStyle.Size * 1.5;
 
-            var textWidth = textAll.Length * textStyle.Size * 1.5;
+            var textHeight = textAll.Length * textStyle.Size * 1.5;
 
-            return new PdfPoint(textHeight, textWidth);
+            return new PdfPoint(textWidth, textHeight);
         }
 
         private void SetStyle()
