@@ -42,10 +42,8 @@ namespace FluentPDF.Canvas.Content.InCircle
 
             // Box extends by the radius plus a 0.05 mm margin on each side of the circle center.
             var supplement = GetRadius() + 0.05f / Conversion.PointToMillimeter;
-            // Despite its name this point is the circle center, used as such for the circle and
-            // the text.
-            var circleBottomLeft = GetCircleLeftBottomCornerBox();
-            return circleBottomLeft.Subtract( supplement,supplement );
+            var circleCenter = GetCircleCenter();
+            return circleCenter.Subtract( supplement,supplement );
         }
 
         public override PdfPoint RightTopCorner()
@@ -57,8 +55,8 @@ namespace FluentPDF.Canvas.Content.InCircle
             }
 
             var supplement = GetRadius() + 0.05f / Conversion.PointToMillimeter;
-            var circleBottomLeft = GetCircleLeftBottomCornerBox();
-            return circleBottomLeft.Add(supplement,supplement);
+            var circleCenter = GetCircleCenter();
+            return circleCenter.Add(supplement,supplement);
         }
 
         public override void ScaleEverything( double scalingFactor )
@@ -84,14 +82,14 @@ namespace FluentPDF.Canvas.Content.InCircle
 
         public override void Create()
         {
-            var circleLocationMatrix = GetCircleLeftBottomCornerBox();
+            var circleCenter = GetCircleCenter();
 
             // The text is anchored on the circle center and centered both ways, so the label sits
             // in the middle of the circle.
-            TextLocation.InsertionPoint(circleLocationMatrix.X, circleLocationMatrix.Y);
+            TextLocation.InsertionPoint(circleCenter.X, circleCenter.Y);
 
             CanvasObject.CanvasBuilder.AddShape().Circle().
-              Center(circleLocationMatrix.X, circleLocationMatrix.Y).
+              Center(circleCenter.X, circleCenter.Y).
               Radius(GetRadius()).
               Set().
               Fill(Color.White).
@@ -100,7 +98,7 @@ namespace FluentPDF.Canvas.Content.InCircle
               Build();
 
             var text = CanvasObject.CanvasBuilder.AddText().
-              InsertionPoint(circleLocationMatrix.X, circleLocationMatrix.Y).
+              InsertionPoint(circleCenter.X, circleCenter.Y).
               Append(GetText()).
               TextStyle.Size(TextStyleObject.Size);
 
@@ -146,7 +144,7 @@ namespace FluentPDF.Canvas.Content.InCircle
             return radius;
         }
 
-        private PdfPoint GetCircleLeftBottomCornerBox()
+        private PdfPoint GetCircleCenter()
         {
             var radius = GetRadius();
             var box = new BoundingBox2D(new PdfPoint( -radius, -radius), new PdfPoint(radius, radius));
