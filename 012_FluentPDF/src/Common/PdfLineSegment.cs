@@ -167,12 +167,12 @@ namespace FluentPDF.Common
 
         public PointLocationToLine PointLocationToLine(PdfPoint point)
         {
-            var pP1 = new PdfPoint(Point1, Point2);
-            var pPt1 = new PdfPoint(Point1, point);
+            var p1P2 = new PdfPoint(Point1, Point2);
+            var p1p = new PdfPoint(Point1, point);
 
             // Rounding to two decimals treats cross products below 0.005 as on the line. Positive
             // means the counterclockwise side of Point1→Point2.
-            var cpRounded = Math.Round(pP1.CrossProduct(pPt1), 2);
+            var cpRounded = Math.Round(p1P2.CrossProduct(p1p), 2);
 
             if (cpRounded > 0)
             {
