@@ -196,11 +196,11 @@ namespace FluentPDF.ColorScheme.ColorSchemeLegendBuilder
                                      x.GetX()).First().GetY() / 2 +
                              borderMargin;
             var titleHeight = Conversion.GetTextSizeInMM(LegendStyle.Title, LegendStyle.TextStyle.Size).GetY();
-            var titleHeight2 = LegendStyle.TitleBlockElement != null
+            var titleBlockElementHeight = LegendStyle.TitleBlockElement != null
                 ? new CanvasToImageBuilder(pdfBuilder, LegendStyle.TitleBlockElement).GetSize().GetY() /
                   Conversion.PointToMillimeter
                 : 0;
-            var titleHeightValue = Math.Max(titleHeight, titleHeight2);
+            var titleHeightValue = Math.Max(titleHeight, titleBlockElementHeight);
             var height = LegendStyle.Title != "" || LegendStyle.TitleBlockElement != null
                 ? titleHeightValue + spacing
                 : 0;
@@ -362,11 +362,11 @@ namespace FluentPDF.ColorScheme.ColorSchemeLegendBuilder
         private double GetTitleHeight()
         {
             var titleHeight = Conversion.GetTextSizeInMM(LegendStyle.Title, LegendStyle.TextStyle.Size).GetY();
-            var titleHeight2 = LegendStyle.TitleBlockElement != null
+            var titleBlockElementHeight = LegendStyle.TitleBlockElement != null
                 ? new CanvasToImageBuilder(pdfBuilder, LegendStyle.TitleBlockElement).GetSize().GetY() /
                   Conversion.PointToMillimeter
                 : 0;
-            var titleHeightValue = Math.Max(titleHeight, titleHeight2);
+            var titleHeightValue = Math.Max(titleHeight, titleBlockElementHeight);
             return titleHeightValue;
         }
 
