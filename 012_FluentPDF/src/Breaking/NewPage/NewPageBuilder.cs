@@ -84,10 +84,10 @@ namespace FluentPDF.Breaking.NewPage
                                   margins.GetBottomMargin();
             if (pgHeight < pgWidth)
             {
-                return ((IOrientationBuilder<IPdfBuilder>)this).IsLandScape();
+                return IsLandScape();
             }
 
-            return ((IOrientationBuilder<IPdfBuilder>)this).IsPortrait();
+            return IsPortrait();
         }
 
         public INewPageHeightBuilder<IPdfBuilder> Width(double width)
@@ -101,8 +101,7 @@ namespace FluentPDF.Breaking.NewPage
 
         public INewPageHeightBuilder<IPdfBuilder> WidthExcludingMargin(double width)
         {
-            ((IWidthBuilder<INewPageHeightBuilder<IPdfBuilder>>)this).Width(width + margins.GetLeftMargin() +
-                                                                            margins.GetRightMargin());
+            Width(width + margins.GetLeftMargin() + margins.GetRightMargin());
             return this;
         }
 
@@ -120,7 +119,7 @@ namespace FluentPDF.Breaking.NewPage
 
         public IPdfBuilder HeightExcludingMargin(double height)
         {
-            ((IHeightBuilder<IPdfBuilder>)this).Height(height + margins.GetTopMargin() + margins.GetBottomMargin());
+            Height(height + margins.GetTopMargin() + margins.GetBottomMargin());
             return pdfBuilder;
         }
 

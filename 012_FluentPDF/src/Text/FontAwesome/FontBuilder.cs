@@ -130,7 +130,7 @@ namespace FluentPDF.Text.FontAwesome
             // Without a colour the paragraph keeps the colour it inherits.
             if (textStyleObject.Color != null)
             {
-                paragraph.SetFontColor((Color) textStyleObject.Color);
+                paragraph.SetFontColor(textStyleObject.Color);
             }
         }
 

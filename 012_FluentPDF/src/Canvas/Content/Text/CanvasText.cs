@@ -155,11 +155,11 @@ namespace FluentPDF.Canvas.Content.Text
         {
             pdfCanvas.SetFontAndSize(font,
                 textStyle.Size).
-              SetColor((iText.Kernel.Colors.Color) textStyle.Color, true);
+              SetColor(textStyle.Color, true);
 
             if (textStyle.IsBold)
             {
-                pdfCanvas.SetStrokeColor((iText.Kernel.Colors.Color) textStyle.Color).
+                pdfCanvas.SetStrokeColor(textStyle.Color).
                   SetLineWidth(textStyle.Size * 0.04f).
                   SetTextRenderingMode(2);
             }
@@ -168,8 +168,8 @@ namespace FluentPDF.Canvas.Content.Text
             // text color.
             if (textStyle.OutlineColor != null)
             {
-                pdfCanvas.SetStrokeColor((iText.Kernel.Colors.Color) textStyle.OutlineColor).
-                  SetFillColor((iText.Kernel.Colors.Color) textStyle.Color).
+                pdfCanvas.SetStrokeColor(textStyle.OutlineColor).
+                  SetFillColor(textStyle.Color).
                   SetTextRenderingMode(2);
             }
 

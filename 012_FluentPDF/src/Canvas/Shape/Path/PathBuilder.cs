@@ -167,7 +167,7 @@ namespace FluentPDF.Canvas.Shape.Path
         public IPathBuilder Translate(double x, double y)
         {
             foreach (IPathCommand command in Path)
-                ((ITranslationBuilder<IPathCommand>) command).Translate(x, y);
+                command.Translate(x, y);
             return this;
         }
 

@@ -38,7 +38,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
         {
             this.canvasObject = canvasObject;
             this.pdfBuilder = canvasObject.PdfBuilder;
-            this.StartPoint = new FluentPDF.Common.PointBuilder.PointBuilder<IEndPointBuilder<ILineLoadBuilder>>((IEndPointBuilder<ILineLoadBuilder>)lineLoadBuilder, canvasObject);
+            this.StartPoint = new FluentPDF.Common.PointBuilder.PointBuilder<IEndPointBuilder<ILineLoadBuilder>>(lineLoadBuilder, canvasObject);
             this.EndPoint = new FluentPDF.Common.PointBuilder.PointBuilder<ILineLoadBuilder>(lineLoadBuilder, canvasObject);
         }
 

@@ -202,7 +202,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineMoment
         public override void CreateAction()
         {
             // Both-sided loads pass 9 instead of 6 to the base CreateAction.
-            CreateAction((double)(loadBothSides ? 9 : 6));
+            CreateAction(loadBothSides ? 9 : 6);
         }
 
         public override CanvasType GetCanvasType()
