@@ -98,7 +98,7 @@ namespace FluentPDF.Chart.Graph
 
         public IGraphBuilder LineWidthMillimeter(double lineWidth)
         {
-            this.lineWidth = lineWidth * 72.0 / 25.4;
+            this.lineWidth = lineWidth * Conversion.PointToMillimeter;
             return this;
         }
 
