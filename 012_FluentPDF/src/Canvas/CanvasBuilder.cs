@@ -270,9 +270,8 @@ namespace FluentPDF.Canvas
 
     public PdfPoint GetCurrentCanvasSizeNoButtons(bool includeStructureObjects = true)
     {
-      var currentCanvasSize = RightTopCornerNoButtons(includeStructureObjects)
+      return RightTopCornerNoButtons(includeStructureObjects)
         .Translate(LeftLowerCornerNoButtons(includeStructureObjects), false);
-      return currentCanvasSize;
     }
 
 
@@ -565,8 +564,7 @@ namespace FluentPDF.Canvas
         addedNewItems.Add(CanvasObjects[i]);
       }
 
-      var addedNewItemsOrdered = addedNewItems.OrderBy(x => x.GetZIndex()).ToList();
-      return addedNewItemsOrdered;
+      return addedNewItems.OrderBy(x => x.GetZIndex()).ToList();
     }
 
     /// <summary>

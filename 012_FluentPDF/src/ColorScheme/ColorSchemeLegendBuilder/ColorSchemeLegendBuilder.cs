@@ -366,8 +366,7 @@ namespace FluentPDF.ColorScheme.ColorSchemeLegendBuilder
                 ? new CanvasToImageBuilder(pdfBuilder, LegendStyle.TitleBlockElement).GetSize().GetY() /
                   Conversion.PointToMillimeter
                 : 0;
-            var titleHeightValue = Math.Max(titleHeight, titleBlockElementHeight);
-            return titleHeightValue;
+            return Math.Max(titleHeight, titleBlockElementHeight);
         }
 
         /// <summary>

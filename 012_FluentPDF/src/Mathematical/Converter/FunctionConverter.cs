@@ -171,15 +171,13 @@ namespace FluentPDF.Mathematical.Converter
             var oneThird = ((1 / 3.0) * ((2 * xMin) + xMax));
             var twoThird = ((1 / 3.0) * (xMin + (2 * xMax)));
 
-            var pointsForFirstSpline = new List<PdfPoint>
+            return new List<PdfPoint>
             {
                 new(xMin, functionToConvert.Invoke(xMin)),
                 new(oneThird, functionToConvert.Invoke(oneThird)),
                 new(twoThird, functionToConvert.Invoke(twoThird)),
                 new(xMax, functionToConvert.Invoke(xMax))
             };
-
-            return pointsForFirstSpline;
         }
     }
 }

@@ -140,8 +140,7 @@ namespace FluentPDF.Canvas.Content.InCircle
             var extraSpaceAroundText = TextStyleObject.Size / 10f;
             // Radius is half the larger text dimension plus a tenth of the font size, e.g. 20×8
             // text at size 10 gives 10+1 = 11.
-            var radius = Math.Max(textSize.X, textSize.Y) / 2 + extraSpaceAroundText;
-            return radius;
+            return Math.Max(textSize.X, textSize.Y) / 2 + extraSpaceAroundText;
         }
 
         private PdfPoint GetCircleCenter()
@@ -151,8 +150,7 @@ namespace FluentPDF.Canvas.Content.InCircle
             // Picks the circle center so that the chosen point of the circle's square box lands on
             // the insertion point; with the default Center the center is the insertion point
             // itself.
-            var lowerCorner = insertionPoint.GetLocation().DeepCopy().Subtract(box.GetLocationAt(circleAlignmentLocation));
-            return lowerCorner;
+            return insertionPoint.GetLocation().DeepCopy().Subtract(box.GetLocationAt(circleAlignmentLocation));
         }
     }
 }

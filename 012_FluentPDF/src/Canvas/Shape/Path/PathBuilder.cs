@@ -133,14 +133,12 @@ namespace FluentPDF.Canvas.Shape.Path
 
         public ICenterBuilder<IRadiusBuilder<IPathBuilder>> Circle()
         {
-            var circleBuilder = new CircleBuilder(this);
-            return circleBuilder;
+            return new CircleBuilder(this);
         }
 
         public ICenterBuilder<IRadiusBuilder<IStartAngle>> Arc()
         {
-            var arcBuilder = new ArcBuilder(this);
-            return arcBuilder;
+            return new ArcBuilder(this);
         }
 
         public ISymbolBuilder<ICenterBuilder<ISizeBuilder<IPathBuilder>>> Symbol()
