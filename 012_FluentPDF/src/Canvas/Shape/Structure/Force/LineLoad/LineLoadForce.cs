@@ -47,33 +47,33 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
             // This sets startLength and endLength as a side effect. Create and SetGroup reuse
             // those lengths, so a bounding-box call must come before drawing.
             this.ScaleForces(maxValue);
-            PdfPoint pdfPoint = this.GetVector(this.IsStartValueTension);
-            PdfPoint pdfPoint2 = this.GetVector(this.IsEndValueTension);
+            PdfPoint vec = this.GetVector(this.IsStartValueTension);
+            PdfPoint vec2 = this.GetVector(this.IsEndValueTension);
             // A zero vector means StartPoint equals EndPoint. The huge sentinel then cannot win a
             // minimum taken across several forces.
-            if (pdfPoint.Equals(new PdfPoint(0.0d, 0.0d)))
+            if (vec.Equals(new PdfPoint(0.0d, 0.0d)))
             {
                 return new PdfPoint(Math.Pow(10d, 6d), Math.Pow(10, 6));
             }
-            var pdfPoint3 = this.StartPoint.GetLocation().DeepCopy().Add(pdfPoint.ScaleToSize(startLength));
-            PdfPoint pdfPoint4 = this.EndPoint.GetLocation().DeepCopy().Add(pdfPoint2.ScaleToSize(endLength));
-            return this.StartPoint.GetLocation().DeepCopy().MinimumSize(this.EndPoint).MinimumSize(pdfPoint3).MinimumSize(pdfPoint4);
+            var startForcePoint = this.StartPoint.GetLocation().DeepCopy().Add(vec.ScaleToSize(startLength));
+            PdfPoint endForcePoint = this.EndPoint.GetLocation().DeepCopy().Add(vec2.ScaleToSize(endLength));
+            return this.StartPoint.GetLocation().DeepCopy().MinimumSize(this.EndPoint).MinimumSize(startForcePoint).MinimumSize(endForcePoint);
         }
 
         public FluentPDF.Common.PdfPoint RightTopCorner(double maxValue)
         {
             this.ScaleForces(maxValue);
-            PdfPoint pdfPoint = this.GetVector(this.IsStartValueTension);
-            PdfPoint pdfPoint2 = this.GetVector(this.IsEndValueTension);
-            if (pdfPoint.Equals(new PdfPoint(0.0d, 0.0d)))
+            PdfPoint vec = this.GetVector(this.IsStartValueTension);
+            PdfPoint vec2 = this.GetVector(this.IsEndValueTension);
+            if (vec.Equals(new PdfPoint(0.0d, 0.0d)))
             {
                 // A tiny sentinel, for the same reason: it cannot win a maximum taken across
                 // several forces.
                 return new PdfPoint(Math.Pow(10d, -6d), Math.Pow(10, -6));
             }
-            var pdfPoint3 = this.StartPoint.GetLocation().DeepCopy().Add(pdfPoint.ScaleToSize(startLength));
-            PdfPoint pdfPoint4 = this.EndPoint.GetLocation().DeepCopy().Add(pdfPoint2.DeepCopy().ScaleToSize(endLength));
-            return this.StartPoint.GetLocation().DeepCopy().MaximumSize(this.EndPoint).MaximumSize(pdfPoint3).MaximumSize(pdfPoint4);
+            var startForcePoint = this.StartPoint.GetLocation().DeepCopy().Add(vec.ScaleToSize(startLength));
+            PdfPoint endForcePoint = this.EndPoint.GetLocation().DeepCopy().Add(vec2.DeepCopy().ScaleToSize(endLength));
+            return this.StartPoint.GetLocation().DeepCopy().MaximumSize(this.EndPoint).MaximumSize(startForcePoint).MaximumSize(endForcePoint);
         }
 
         public void Scale(double scalingFactor)
@@ -107,13 +107,13 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
             }
             // The tops of the arrows sit off the member by lengths that ScaleForces has already
             // computed.
-            PdfPoint pdfPoint = this.StartPoint.GetLocation().DeepCopy().Translate(vec.ScaleToSize(this.startLength));
-            PdfPoint pdfPoint2 = this.EndPoint.GetLocation().DeepCopy().Translate(vec2.ScaleToSize(this.endLength));
+            PdfPoint startForcePoint = this.StartPoint.GetLocation().DeepCopy().Translate(vec.ScaleToSize(this.startLength));
+            PdfPoint endForcePoint = this.EndPoint.GetLocation().DeepCopy().Translate(vec2.ScaleToSize(this.endLength));
             // When the two ends have different signs, the load crosses the member and is drawn as
             // two triangles instead of one polygon.
             if (this.IsStartValueTension != this.IsEndValueTension)
             {
-                CreateTensionCompressionLineLoad(pdfPoint, pdfPoint2);
+                CreateTensionCompressionLineLoad(startForcePoint, endForcePoint);
                 return;
             }
 
@@ -136,7 +136,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
             {
                 // The icon angle follows the start side unless the start value is zero. Then the
                 // start arrow has no length to give a direction.
-                var angle = 0d < Math.Abs(StartValue) ? -new PdfPoint(StartPoint, pdfPoint).GetAngle() : -new PdfPoint(EndPoint, pdfPoint2).GetAngle();
+                var angle = 0d < Math.Abs(StartValue) ? -new PdfPoint(StartPoint, startForcePoint).GetAngle() : -new PdfPoint(EndPoint, endForcePoint).GetAngle();
                 ActionReactionIcon(pdfCanvas, Color, StartPoint.GetLocation().DeepCopy(), EndPoint.GetLocation().DeepCopy(), angle);
             }
 
@@ -151,26 +151,26 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
                 if (Math.Pow(10d, (-pdfBuilder.Settings.Decimal.GetDecimalRounding())) < Math.Abs(StartValue))
                 {
                     arrowBuilder
-                        .ArrowTo(pdfPoint.GetX(), pdfPoint.GetY())
+                        .ArrowTo(startForcePoint.GetX(), startForcePoint.GetY())
                         .ArrowLineWidth(0)
                         .SetArrowSize(this.ArrowSize());
                 }
                 else
                 {
-                    arrowBuilder.LineTo(pdfPoint.GetX(), pdfPoint.GetY());
+                    arrowBuilder.LineTo(startForcePoint.GetX(), startForcePoint.GetY());
                 }
 
                 if (Math.Pow(10d, (-pdfBuilder.Settings.Decimal.GetDecimalRounding())) < Math.Abs(EndValue))
                 {
                     arrowBuilder
-                        .ArrowTo(pdfPoint2.GetX(), pdfPoint2.GetY())
+                        .ArrowTo(endForcePoint.GetX(), endForcePoint.GetY())
                         .ArrowLineWidth(0)
                         .ArrowComesFromNextPoint()
                         .SetArrowSize(this.ArrowSize());
                 }
                 else
                 {
-                    arrowBuilder.LineTo(pdfPoint2.GetX(), pdfPoint2.GetY());
+                    arrowBuilder.LineTo(endForcePoint.GetX(), endForcePoint.GetY());
                 }
 
                 // The outline is closed back along the member so that it forms one polygon.
@@ -189,7 +189,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
 
             // For compression, the path starts at the outer point, so the arrowheads land on the
             // member.
-            arrowBuilder.MoveTo(pdfPoint.GetX(), pdfPoint.GetY());
+            arrowBuilder.MoveTo(startForcePoint.GetX(), startForcePoint.GetY());
 
             if (Math.Pow(10d, (-pdfBuilder.Settings.Decimal.GetDecimalRounding())) < Math.Abs(StartValue))
             {
@@ -217,8 +217,8 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
             }
 
             arrowBuilder
-                .LineTo(pdfPoint2.GetX(), pdfPoint2.GetY())
-                .LineTo(pdfPoint.GetX(), pdfPoint.GetY())
+                .LineTo(endForcePoint.GetX(), endForcePoint.GetY())
+                .LineTo(startForcePoint.GetX(), startForcePoint.GetY())
                 .Close()
                 .Set()
                 .LineWidth(this.LineWidth())
@@ -248,9 +248,9 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
                 return;
             }
 
-            PdfPoint pdfPoint = this.StartPoint.GetLocation().DeepCopy().Translate(vec.ScaleToSize(this.startLength));
-            PdfPoint pdfPoint2 = this.EndPoint.GetLocation().DeepCopy().Translate(vec2.ScaleToSize(this.endLength));
-            ForceMultiLeader(forceMultiLeader, pdfPoint, pdfPoint2);
+            PdfPoint startForcePoint = this.StartPoint.GetLocation().DeepCopy().Translate(vec.ScaleToSize(this.startLength));
+            PdfPoint endForcePoint = this.EndPoint.GetLocation().DeepCopy().Translate(vec2.ScaleToSize(this.endLength));
+            ForceMultiLeader(forceMultiLeader, startForcePoint, endForcePoint);
         }
 
         private void ForceMultiLeader(ForceMultiLeaderBuilder<ILineLoadBuilder> forceMultiLeader, PdfPoint startForcePoint, PdfPoint endForcePoint)
@@ -316,7 +316,7 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
 
             // start
             IPathBuilder startArrowBuilder = pdfBuilder.ContinueCanvas().AddShape();
-            var fluentColor = this.IsStartValueTension ? this.TensionColor : this.CompressionColor;
+            var startColor = this.IsStartValueTension ? this.TensionColor : this.CompressionColor;
             startArrowBuilder.MoveTo(intersection.GetX(), intersection.GetY());
             if (this.IsStartValueTension)
             {
@@ -342,12 +342,12 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
                 .AddToLayer(this.canvasObject.LayerName)
                 .Set()
                 .LineWidth(this.LineWidth())
-                .Stroke(FluentPDF.Common.Conversion.RGBToHEX(fluentColor))
+                .Stroke(FluentPDF.Common.Conversion.RGBToHEX(startColor))
                 .Build();
 
             // end
             IPathBuilder endArrowBuilder = pdfBuilder.ContinueCanvas().AddShape();
-            var fluentColor2 = this.IsEndValueTension ? this.TensionColor : this.CompressionColor;
+            var endColor = this.IsEndValueTension ? this.TensionColor : this.CompressionColor;
             endArrowBuilder.MoveTo(intersection.GetX(), intersection.GetY());
             if (this.IsEndValueTension)
             {
@@ -370,16 +370,16 @@ namespace FluentPDF.Canvas.Shape.Structure.Force.LineLoad
                 .AddToLayer(this.canvasObject.LayerName)
                 .Set()
                 .LineWidth(this.LineWidth())
-                .Stroke(FluentPDF.Common.Conversion.RGBToHEX(fluentColor2))
+                .Stroke(FluentPDF.Common.Conversion.RGBToHEX(endColor))
                 .Build();
 
             if (AddReactionEqualActionICon)
             {
                 var pdfCanvas = canvasObject.CanvasBuilder.PdfCanvas;
-                ActionReactionIcon(pdfCanvas, fluentColor2, intersection.DeepCopy(), EndPoint.GetLocation().DeepCopy(), -new PdfPoint(EndPoint, endForcePoint).GetAngle());
+                ActionReactionIcon(pdfCanvas, endColor, intersection.DeepCopy(), EndPoint.GetLocation().DeepCopy(), -new PdfPoint(EndPoint, endForcePoint).GetAngle());
                 // Each half gets its own icon, in its own colour, centred on its part of the
                 // member.
-                ActionReactionIcon(pdfCanvas, fluentColor, StartPoint.GetLocation().DeepCopy(), intersection.DeepCopy(), -new PdfPoint(StartPoint, startForcePoint).GetAngle());
+                ActionReactionIcon(pdfCanvas, startColor, StartPoint.GetLocation().DeepCopy(), intersection.DeepCopy(), -new PdfPoint(StartPoint, startForcePoint).GetAngle());
             }
         }
 
