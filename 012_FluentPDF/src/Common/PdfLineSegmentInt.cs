@@ -93,9 +93,9 @@ namespace FluentPDF.Common
                 return false;
             }
 
-            var pdfPoint = new PdfPointInt(Point1, Point2);
-            var pdfPoint2 = new PdfPointInt(otherLine.Point1, otherLine.Point2);
-            return pdfPoint.IsParallel(pdfPoint2, decimalTolerance);
+            var vector = new PdfPointInt(Point1, Point2);
+            var otherVector = new PdfPointInt(otherLine.Point1, otherLine.Point2);
+            return vector.IsParallel(otherVector, decimalTolerance);
         }
 
         public PdfLineSegmentInt Offset(double offset)

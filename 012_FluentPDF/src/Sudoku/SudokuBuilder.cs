@@ -863,7 +863,7 @@ namespace FluentPDF.Sudoku
             pdfBuilder.ContinueCanvas().Layer.AddLayerMembership().Name(GetSolutionLayerMembershipName())
                 .AllOn().AddLayers(yesValueLayerList).Build();
             
-            var size2 = 22;
+            var iconSize = 22;
             // The icon sits one cell-width right of the grid, near its bottom edge: for size 9 at
             // (100, 5).
             pdfBuilder.ContinueCanvas()
@@ -873,7 +873,7 @@ namespace FluentPDF.Sudoku
                 .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                 .AddToLayer(GetSolutionLayerMembershipName())
                 .Add(pdfBuilder.Add.Images().FontAwesomeRegular()
-                    .CheckCircleRegular().Size(size2).Color(Color.Green).Build())
+                    .CheckCircleRegular().Size(iconSize).Color(Color.Green).Build())
                 .Build();
         }
 
