@@ -93,7 +93,7 @@ public class SudokuGenerator
         }
 
         // A fresh shuffle per cell keeps the backtracking from always retrying the same sequence.
-        var numbers = Enumerable.Range(1, 9).OrderBy(_ => rand.Next()).ToList();
+        var numbers = Enumerable.Range(1, ColumnNumber).OrderBy(_ => rand.Next()).ToList();
 
         foreach (var num in numbers)
         {
