@@ -286,11 +286,11 @@ namespace FluentPDF.Canvas.Content.ButtonToggle
         /// </summary>
         private void FadeOut()
         {
-            var rightBottomCorner = LeftLowerCorner();
-            var leftTopCorner = RightTopCorner();
-            CanvasObject.CanvasBuilder.AddShape().MoveTo(rightBottomCorner.X, rightBottomCorner.Y)
-                .LineTo(leftTopCorner.X, rightBottomCorner.Y)
-                .LineTo(leftTopCorner.X, leftTopCorner.Y).LineTo(rightBottomCorner.X, RightTopCorner().Y).Close()
+            var leftLowerCorner = LeftLowerCorner();
+            var rightTopCorner = RightTopCorner();
+            CanvasObject.CanvasBuilder.AddShape().MoveTo(leftLowerCorner.X, leftLowerCorner.Y)
+                .LineTo(rightTopCorner.X, leftLowerCorner.Y)
+                .LineTo(rightTopCorner.X, rightTopCorner.Y).LineTo(leftLowerCorner.X, RightTopCorner().Y).Close()
                 .Set().Opacity(0.5).Fill(FluentPDF.Enum.Color.White).AddToLayer(HiddenLayer.GetName()).Build();
         }
     }
