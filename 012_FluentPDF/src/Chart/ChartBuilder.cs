@@ -776,10 +776,10 @@ namespace FluentPDF.Chart {
             .Set().AddToLayer(LayerName)
             .Stroke(Conversion.RGBToHEX(PeakGraphColor)).LineWidth(0.5);
 
-            var d = peakPoint.GetY().RoundToDecisive(3);
+            var peakValue = peakPoint.GetY().RoundToDecisive(3);
 
             var stringBuilder = new TextStringBuilder<IUserChartBuilder>(this, PdfBuilder);
-            stringBuilder.Append(d);
+            stringBuilder.Append(peakValue);
 
             var stringSize = Conversion.GetTextSize(stringBuilder.GetText(), AxisSelectorBuilder.YAxis.FontSize).Scale(1/Conversion.PointToMillimeter);
 
@@ -801,7 +801,7 @@ namespace FluentPDF.Chart {
             ChartCanvas.AddText()
                 .InsertionPoint()
                     .RelativeToBuildReference(GetGraphAreaReference()).Offset(point.GetX(), point.GetY()).RectanglePosition(LocationRectangle.LeftBottom)
-                    .Append(d)
+                    .Append(peakValue)
                 .TextStyle.Size(AxisSelectorBuilder.YAxis.FontSize).Color(Conversion.RGBToHEX(PeakGraphColor))
                 .Return().AddToLayer(LayerName).TextAlignment(alignment).VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
             .Build();
@@ -863,11 +863,11 @@ namespace FluentPDF.Chart {
         public PdfPoint ScalePointToGraph(PdfPoint pdfPoint)
         {
             var zeroPoint = AxisSelectorBuilder.GetAxisIntersectionPoint();
-            var m = AxisSelectorBuilder.AxisScaling();
+            var axisScaling = AxisSelectorBuilder.AxisScaling();
 
             // Mirroring is applied first, then per-axis scaling, then shifting to the axis
             // intersection. The input point is copied, so the caller's point is left unchanged.
-            return AxisSelectorBuilder.AdjustPointToAxisMirroring(pdfPoint.DeepCopy()).DeepCopy().ScaleByPoint(m).Add(zeroPoint);
+            return AxisSelectorBuilder.AdjustPointToAxisMirroring(pdfPoint.DeepCopy()).DeepCopy().ScaleByPoint(axisScaling).Add(zeroPoint);
         }
 
         public string GetGraphAreaReference() {

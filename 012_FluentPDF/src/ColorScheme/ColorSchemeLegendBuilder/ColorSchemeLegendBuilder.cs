@@ -328,30 +328,30 @@ namespace FluentPDF.ColorScheme.ColorSchemeLegendBuilder
             }
 
             // Blocks stack upward from the bottom margin, so the first stop is drawn lowest.
-            double k = 0;
+            double blockOffset = 0;
             foreach (var colorValue in colorValues)
             {
                 filledRectangle.AddShape().MoveTo(leftCorner.GetX() + borderMargin,
-                                   leftCorner.GetY() + borderMargin + k).LineTo(
+                                   leftCorner.GetY() + borderMargin + blockOffset).LineTo(
                                    leftCorner.GetX() + borderMargin + colorBlockWidth,
-                                   leftCorner.GetY() + borderMargin + k).LineTo(
+                                   leftCorner.GetY() + borderMargin + blockOffset).LineTo(
                                    leftCorner.GetX() + borderMargin + colorBlockWidth,
-                                   leftCorner.GetY() + borderMargin + k + spacingOffset).LineTo(
+                                   leftCorner.GetY() + borderMargin + blockOffset + spacingOffset).LineTo(
                                    leftCorner.GetX() + borderMargin,
-                                   leftCorner.GetY() + borderMargin + k + spacingOffset).Close().Set()
+                                   leftCorner.GetY() + borderMargin + blockOffset + spacingOffset).Close().Set()
                                .Fill(Conversion.RGBToHEX(colorValue.GetColor(colorValue, colorValue.Value)))
                                .Opacity(LegendStyle.ColorBlockOpacity)
                                .Build();
 
                 var textObject = filledRectangle.AddText().InsertionPoint(leftCorner.GetX() + borderMargin +
                                                    colorBlockWidth + spacing,
-                                                   leftCorner.GetY() + borderMargin + spacingOffset / 2 + k)
+                                                   leftCorner.GetY() + borderMargin + spacingOffset / 2 + blockOffset)
                                                .Append($"{colorValue.Value}{LegendStyle.Units}")
                                                .VerticalAlignment(FluentPDF.Enum.VerticalAlignment.Middle)
                                                .TextAlignment(FluentPDF.Enum.HorizontalAlignment.Left);
                 LegendStyle.TextStyle.OverrideCanvasTextStyle(textObject);
                 textObject.Build();
-                k += spacing + spacingOffset;
+                blockOffset += spacing + spacingOffset;
             }
         }
 
