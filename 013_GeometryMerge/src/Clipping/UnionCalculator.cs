@@ -72,7 +72,7 @@ namespace GeometryMerge.Clipping
             do
             {
                 changesMade = false;
-                var temp = new Paths64();
+                var overlap = new Paths64();
                 var clipper = new Clipper64();
                 clipper.AddSubject(combinedRegion);
                 var toRemove = new List<Paths64>();
@@ -81,13 +81,13 @@ namespace GeometryMerge.Clipping
                 {
                     // Both sides are grown by the gap, so near misses count as touching. The union
                     // itself uses the ungrown shapes.
-                    var innerPaths = Clipper2Lib.Clipper.InflatePaths(region, tolerance, JoinType.Miter, EndType.Polygon);
-                    var innerPaths2 = Clipper2Lib.Clipper.InflatePaths(combinedRegion, tolerance, JoinType.Miter, EndType.Polygon);
+                    var inflatedRegion = Clipper2Lib.Clipper.InflatePaths(region, tolerance, JoinType.Miter, EndType.Polygon);
+                    var inflatedCombinedRegion = Clipper2Lib.Clipper.InflatePaths(combinedRegion, tolerance, JoinType.Miter, EndType.Polygon);
                     clipper.Clear();
-                    clipper.AddSubject(innerPaths2);
-                    clipper.AddClip(innerPaths);
-                    clipper.Execute(ClipType.Intersection, FillRule.NonZero, temp);
-                    if (temp.Count > 0)
+                    clipper.AddSubject(inflatedCombinedRegion);
+                    clipper.AddClip(inflatedRegion);
+                    clipper.Execute(ClipType.Intersection, FillRule.NonZero, overlap);
+                    if (overlap.Count > 0)
                     {
                         var solution = new Paths64();
                         clipper.Clear();
