@@ -161,12 +161,12 @@ namespace Domain.Models.Dimension.GeometryParts
             // inside or wholly outside, so checking one midpoint per piece decides the whole
             // piece.
             parameters.AddRange(GetLineSegmentIntersections(lineSegment, tolerance).Select(intersection => line.GetPoint1D(intersection)));
-            var de = SortedDistinctParameters(parameters, tolerance);
-            for (var i = 0; i < de.Count - 1; i++)
+            var sortedParameters = SortedDistinctParameters(parameters, tolerance);
+            for (var i = 0; i < sortedParameters.Count - 1; i++)
             {
                 // Example: endpoints at parameters 0 and 10 with crossings at 4 and 6 give pieces
                 // 0–4, 4–6 and 6–10. If the midpoint 5 is inside a hole, the result is false.
-                var lineSegment2D = line.GetLineSegment(LineSegment1D.NewLineSegment().Point1(de[i]).Point2(de[i + 1]));
+                var lineSegment2D = line.GetLineSegment(LineSegment1D.NewLineSegment().Point1(sortedParameters[i]).Point2(sortedParameters[i + 1]));
                 if (!IsPointInside(lineSegment2D.GetCenter(), tolerance))
                 {
                     return false;
@@ -506,18 +506,18 @@ namespace Domain.Models.Dimension.GeometryParts
                 {
                     // A removal that returns nothing, or returns the unchanged segment, leaves the
                     // entry in place.
-                    var olineSegments = outerLineSegments[i].RemoveFromThis(holeLineSegment)
+                    var remainingPieces = outerLineSegments[i].RemoveFromThis(holeLineSegment)
                         .ToleranceDefault().ToList();
-                    if (!olineSegments.Any()) continue;
-                    if (olineSegments.Count == 1 &&
-                        outerLineSegments[i].EqualsIgnoreDirection(olineSegments[0]).ToleranceDefault())
+                    if (!remainingPieces.Any()) continue;
+                    if (remainingPieces.Count == 1 &&
+                        outerLineSegments[i].EqualsIgnoreDirection(remainingPieces[0]).ToleranceDefault())
                         continue;
 
                     // The split segment is replaced by its pieces, which are appended at the end
                     // of the list. Stepping i back means the same index is checked again against
                     // the holes, because it now holds a different segment.
                     outerLineSegments.RemoveAt(i);
-                    outerLineSegments.AddRange(olineSegments);
+                    outerLineSegments.AddRange(remainingPieces);
                     i--;
                     // At index zero the hole loop is left. The outer loop then increments i back
                     // to zero and restarts with the new entry.
