@@ -21,7 +21,7 @@ namespace Domain.Converter
         {
             // Copies the other geometry first so the transform into the cover's local system
             // leaves the stored mark unchanged.
-            var transformedOtherGeometry = ((IGeometryObject<IGeometry>)other.Mark.Geometry.DeepCopy()).TransformToOtherLocalSystem(other.Element.Quaternion, other.Element.Placement, cover.Element.Quaternion,
+            var transformedOtherGeometry = other.Mark.Geometry.DeepCopy().TransformToOtherLocalSystem(other.Element.Quaternion, other.Element.Placement, cover.Element.Quaternion,
                     cover.Element.Placement);
 
             return cover.Mark.Geometry.Intersection(transformedOtherGeometry);
@@ -29,7 +29,7 @@ namespace Domain.Converter
 
         public bool IsIntersecting(IElementDefinition<ICoverMark> cover, IElementDefinition<ICoverMark> other)
         {
-            var transformedOtherGeometry = ((IGeometryObject<IGeometry>)other.Mark.Geometry.DeepCopy()).TransformToOtherLocalSystem(other.Element.Quaternion, other.Element.Placement, cover.Element.Quaternion,
+            var transformedOtherGeometry = other.Mark.Geometry.DeepCopy().TransformToOtherLocalSystem(other.Element.Quaternion, other.Element.Placement, cover.Element.Quaternion,
                 cover.Element.Placement);
 
             return cover.Mark.Geometry.IsIntersecting(transformedOtherGeometry);

@@ -49,7 +49,7 @@ namespace Domain.Converter
 
             // Gives the cover's forward direction in the slab's local plane, without z, and scales
             // it to the cover thickness so it can extrude the cut line into a strip.
-            var forwardOfCoverIgnoringZ = new Point2D(((Point2D)intersectingCover.Element.Quaternion.GetForwardVector()).Rotate(element.Element.Quaternion.DeepCopy().Inverse())).ConvertToUnitVector()
+            var forwardOfCoverIgnoringZ = new Point2D(intersectingCover.Element.Quaternion.GetForwardVector().Rotate(element.Element.Quaternion.DeepCopy().Inverse())).ConvertToUnitVector()
                 .Scale(thickness);
 
             foreach (var crossingLineOfCover in intersectingLinesOfCover)

@@ -108,10 +108,10 @@ namespace Domain.Models.Dimension.ElementDefinition
         /// </summary>
         public IElement Rotate(Quaternion quaternion)
         {
-            ((Point2D)Placement).Rotate(quaternion);
-            var leftVector = ((Point2D)Quaternion.GetLeftVector()).Rotate(quaternion);
-            var upVector = ((Point2D)Quaternion.GetUpVector()).Rotate(quaternion);
-            // The orientation is rebuilt from the rotated left and up vectors, projected to 2D.
+            Placement.Rotate(quaternion);
+            var leftVector = Quaternion.GetLeftVector().Rotate(quaternion);
+            var upVector = Quaternion.GetUpVector().Rotate(quaternion);
+            // The orientation is rebuilt from the rotated left and up vectors.
             Quaternion = Quaternion.NewQuaternion().LeftVector(leftVector).UpVector(upVector);
             return this;
         }

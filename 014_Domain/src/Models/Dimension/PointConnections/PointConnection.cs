@@ -36,7 +36,7 @@ namespace Domain.Models.Dimension.PointConnections
         public PointConnectionDto ConvertToDto()
         {
             // Returns this instance typed as the DTO; nothing is copied.
-            return (PointConnectionDto)this;
+            return this;
         }
 
         #region IBox3DExtension 

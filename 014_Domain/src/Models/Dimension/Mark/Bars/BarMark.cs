@@ -88,7 +88,7 @@ namespace Domain.Models.Dimension.Mark.Bars
                 CompressionLimit = CompressionLimit.ToList().DeepCopy(),
                 TensionLimit = TensionLimit.ToList().DeepCopy(),
                 EndSection = EndSection,
-                Edge = (IEdge)Edge.DeepCopy(),
+                Edge = Edge.DeepCopy(),
                 StartEndCondition = StartEndCondition?.DeepCopy(),
                 EndEndCondition = EndEndCondition?.DeepCopy(),
             };
@@ -119,8 +119,8 @@ namespace Domain.Models.Dimension.Mark.Bars
             table.AddColumn("Name", bar => bar.Mark.Name);
             // Start and end columns show the minimum and maximum corners of the 3D box, not the
             // actual bar ends, so a bar running toward decreasing X or Y prints its ends swapped.
-            table.AddColumn("Start point", bar => ((Point2D)bar.GetBoundingBox3D().MinimumPoint).GetStringMessage());
-            table.AddColumn("End point", bar => ((Point2D)bar.GetBoundingBox3D().MaximumPoint).GetStringMessage());
+            table.AddColumn("Start point", bar => bar.GetBoundingBox3D().MinimumPoint.GetStringMessage());
+            table.AddColumn("End point", bar => bar.GetBoundingBox3D().MaximumPoint.GetStringMessage());
             return table.CreateString(elements.ToList());
         }
     }

@@ -259,8 +259,8 @@ namespace Domain.Models.Dimension.Mark.Fictitious
             tableStringBuilder.AddColumn("Name", bar => bar.Mark.Name);
             // The 3D bounding-box corners are cast to 2D, so the start and end columns show the
             // minimum and maximum corners, not the bar's actual end points.
-            tableStringBuilder.AddColumn("Start point", bar => ((Point2D)bar.GetBoundingBox3D().MinimumPoint).GetStringMessage());
-            tableStringBuilder.AddColumn("End point", bar => ((Point2D)bar.GetBoundingBox3D().MaximumPoint).GetStringMessage());
+            tableStringBuilder.AddColumn("Start point", bar => bar.GetBoundingBox3D().MinimumPoint.GetStringMessage());
+            tableStringBuilder.AddColumn("End point", bar => bar.GetBoundingBox3D().MaximumPoint.GetStringMessage());
 
             return tableStringBuilder.CreateString(elements.ToList());
         }
