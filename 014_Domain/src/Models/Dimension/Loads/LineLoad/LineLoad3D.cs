@@ -364,24 +364,21 @@ namespace Domain.Models.Dimension.Loads.LineLoad
 
         public List<Point2D> TransformPointsTo2D(Quaternion quaternion)
         {
-            var result = new List<Point2D>()
+            return new List<Point2D>()
             {
                 this.Start.TransformToPoint2D(quaternion),
                 this.End.TransformToPoint2D(quaternion),
             };
-
-            return result;
         }
 
         public List<double> Force2DOnPlaneNormalToLine(Point3D forwardVector3D)
         {
             var localDirection = LocalDirection(forwardVector3D);
-            var result = new List<double>()
+            return new List<double>()
             {
                 localDirection.DeepCopy().Scale(StartValue).Y,
                 localDirection.DeepCopy().Scale(EndValue).Y,
             };
-            return result;
         }
 
         public double Resultant2DOnPlaneNormalToLine(Point3D forwardVector3D)
@@ -392,12 +389,11 @@ namespace Domain.Models.Dimension.Loads.LineLoad
         public List<double> Force2DOnPlaneShear(Point3D forwardVector3D)
         {
             var localDirection = LocalDirection(forwardVector3D);
-            var result = new List<double>()
+            return new List<double>()
             {
                  localDirection.DeepCopy().Scale(StartValue).X,
                  localDirection.DeepCopy().Scale(EndValue).X,
              };
-            return result;
         }
 
         public double Resultant2DOnPlaneShear(Point3D forwardVector3D)
