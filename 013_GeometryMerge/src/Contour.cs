@@ -13,10 +13,9 @@ namespace GeometryMerge
         /// </summary>
         public Contour(Path64 path64, double tolerance)
         {
-            var scale = tolerance;
             foreach (var p in path64.ToArray())
             {
-                path.Add(new Point(p, scale));
+                path.Add(new Point(p, tolerance));
             }
         }
 
