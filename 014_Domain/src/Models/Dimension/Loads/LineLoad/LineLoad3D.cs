@@ -241,11 +241,11 @@ namespace Domain.Models.Dimension.Loads.LineLoad
             Start = previousEnd;
             End = previousStart;
 
-            var previousStartValue = EndValue;
-            var previousEndValue = StartValue;
+            var previousEndValue = EndValue;
+            var previousStartValue = StartValue;
 
-            StartValue = previousStartValue;
-            EndValue = previousEndValue;
+            StartValue = previousEndValue;
+            EndValue = previousStartValue;
             return this;
         }
 
