@@ -469,23 +469,23 @@ namespace Domain.Models.Dimension.GeometryParts
       // The corners are relative to the centre. The centre is added only after the per-axis
       // maximum is taken.
       var arcCorners = GetArcCorners();
-      var newMin = new Point2D(arcCorners.Max(x => x.X), arcCorners.Max(x => x.Y));
+      var newMax = new Point2D(arcCorners.Max(x => x.X), arcCorners.Max(x => x.Y));
       var returnPoint = new Point2D(Points.First());
-      returnPoint.Add(newMin);
+      returnPoint.Add(newMax);
       return returnPoint;
     }
 
     private Point2D GetLineMinimumSizesXY()
     {
       // With no points, the result stays (MaxValue, MaxValue).
-      double maxX = double.MaxValue, maxY = double.MaxValue;
+      double minX = double.MaxValue, minY = double.MaxValue;
       foreach (var point in Points)
       {
-        maxX = Math.Min(maxX, point.X);
-        maxY = Math.Min(maxY, point.Y);
+        minX = Math.Min(minX, point.X);
+        minY = Math.Min(minY, point.Y);
       }
 
-      return new Point2D(maxX, maxY);
+      return new Point2D(minX, minY);
     }
 
     private Point2D GetCircleMinimumSizesXY()
