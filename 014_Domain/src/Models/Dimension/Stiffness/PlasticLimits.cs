@@ -315,15 +315,15 @@ namespace Domain.Models.Dimension.Stiffness
         {
             // Axis vectors are rounded to 6 places so that near-zero components do not leave tiny
             // stray limits.
-            var forward = quaternion.GetLeftVector().Round(6);
+            var left = quaternion.GetLeftVector().Round(6);
             var up = quaternion.GetUpVector().Round(6);
-            var backward = quaternion.GetForwardVector().Round(6);
+            var forward = quaternion.GetForwardVector().Round(6);
 
             // Negative limits are negated so each axis spans from -Negative to +Positive.
-            var posX = new Point3D((double) MovingLocalX.Positive,
+            var positiveLimits = new Point3D((double) MovingLocalX.Positive,
                                         (double) MovingLocalY.Positive,
                                         (double) MovingLocalZ.Positive);
-            var negX = new Point3D(-(double) MovingLocalX.Negative,
+            var negativeLimits = new Point3D(-(double) MovingLocalX.Negative,
                                         -(double) MovingLocalY.Negative,
                                         -(double) MovingLocalZ.Negative);
 
@@ -331,23 +331,23 @@ namespace Domain.Models.Dimension.Stiffness
             // positive limit and negative components to the negative one. For example, limits -3
             // and +5 along an axis flipped to -1 give a positive part of 3 and a negative part of
             // -5.
-            var posProjX = forward.DeepCopy().Scale(negX.X).MaximumSize(new Point3D()).Add(
-                forward.DeepCopy().Scale(posX.X).MaximumSize(new Point3D()));
+            var posProjX = left.DeepCopy().Scale(negativeLimits.X).MaximumSize(new Point3D()).Add(
+                left.DeepCopy().Scale(positiveLimits.X).MaximumSize(new Point3D()));
 
-            var negProjX = forward.DeepCopy().Scale(negX.X).MinimumSize(new Point3D()).Add(
-                forward.DeepCopy().Scale(posX.X).MinimumSize(new Point3D()));
+            var negProjX = left.DeepCopy().Scale(negativeLimits.X).MinimumSize(new Point3D()).Add(
+                left.DeepCopy().Scale(positiveLimits.X).MinimumSize(new Point3D()));
 
-            var posProjY = up.DeepCopy().Scale(negX.Y).MaximumSize(new Point3D()).Add(
-                up.DeepCopy().Scale(posX.Y).MaximumSize(new Point3D()));
+            var posProjY = up.DeepCopy().Scale(negativeLimits.Y).MaximumSize(new Point3D()).Add(
+                up.DeepCopy().Scale(positiveLimits.Y).MaximumSize(new Point3D()));
 
-            var negProjY = up.DeepCopy().Scale(negX.Y).MinimumSize(new Point3D()).Add(
-                up.DeepCopy().Scale(posX.Y).MinimumSize(new Point3D()));
+            var negProjY = up.DeepCopy().Scale(negativeLimits.Y).MinimumSize(new Point3D()).Add(
+                up.DeepCopy().Scale(positiveLimits.Y).MinimumSize(new Point3D()));
 
-            var posProjZ = backward.DeepCopy().Scale(negX.Z).MaximumSize(new Point3D()).Add(
-                backward.DeepCopy().Scale(posX.Z).MaximumSize(new Point3D()));
+            var posProjZ = forward.DeepCopy().Scale(negativeLimits.Z).MaximumSize(new Point3D()).Add(
+                forward.DeepCopy().Scale(positiveLimits.Z).MaximumSize(new Point3D()));
 
-            var negProjZ = backward.DeepCopy().Scale(negX.Z).MinimumSize(new Point3D()).Add(
-                backward.DeepCopy().Scale(posX.Z).MinimumSize(new Point3D()));
+            var negProjZ = forward.DeepCopy().Scale(negativeLimits.Z).MinimumSize(new Point3D()).Add(
+                forward.DeepCopy().Scale(positiveLimits.Z).MinimumSize(new Point3D()));
 
 
             var projPlus = posProjX.Add(posProjY).Add(posProjZ);
