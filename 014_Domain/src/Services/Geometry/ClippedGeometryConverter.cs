@@ -50,13 +50,12 @@ namespace Domain.Services.Geometry
                 edges.Add(edge);
             }
 
-            // The names are swapped: the closing edge runs from points[Count-1] to points[0].
-            var lastPoint = points[0];
-            var firstPoint = points[points.Count - 1];
+            var firstPoint = points[0];
+            var lastPoint = points[points.Count - 1];
 
             var edge1 = new Edge()
             {
-                Points = new List<Point2D>() { new Point2D(firstPoint.X, firstPoint.Y), new Point2D(lastPoint.X, lastPoint.Y) },
+                Points = new List<Point2D>() { new Point2D(lastPoint.X, lastPoint.Y), new Point2D(firstPoint.X, firstPoint.Y) },
                 EdgeType = EdgeType.Line
             };
             edges.Add(edge1);
