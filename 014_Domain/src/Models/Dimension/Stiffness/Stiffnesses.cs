@@ -199,17 +199,17 @@ namespace Domain.Models.Dimension.Stiffness
             Point3D pZ = forwardVector.DeepCopy().Scale(negative.Z).MaximumSize(new Point3D()).Add(forwardVector.DeepCopy().Scale(positive.Z).MaximumSize(new Point3D()));
             Point3D nZ = forwardVector.DeepCopy().Scale(negative.Z).MinimumSize(new Point3D()).Add(forwardVector.DeepCopy().Scale(positive.Z).MinimumSize(new Point3D()));
 
-            var v1 = pX.Add(pY).Add(pZ);
-            var v2 = nX.Add(nY).Add(nZ);
+            var projPlus = pX.Add(pY).Add(pZ);
+            var projNeg = nX.Add(nY).Add(nZ);
 
-            // v2 holds non-positive sums, so Abs turns them back into a magnitude as Negative
+            // projNeg holds non-positive sums, so Abs turns them back into a magnitude as Negative
             // expects.
-            MovingLocalX.Negative = Math.Abs(v2.X);
-            MovingLocalY.Negative = Math.Abs(v2.Y);
-            MovingLocalZ.Negative = Math.Abs(v2.Z);
-            MovingLocalX.Positive = v1.X;
-            MovingLocalY.Positive = v1.Y;
-            MovingLocalZ.Positive = v1.Z;
+            MovingLocalX.Negative = Math.Abs(projNeg.X);
+            MovingLocalY.Negative = Math.Abs(projNeg.Y);
+            MovingLocalZ.Negative = Math.Abs(projNeg.Z);
+            MovingLocalX.Positive = projPlus.X;
+            MovingLocalY.Positive = projPlus.Y;
+            MovingLocalZ.Positive = projPlus.Z;
 
             return this;
         }
