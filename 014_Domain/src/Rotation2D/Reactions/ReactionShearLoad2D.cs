@@ -573,9 +573,9 @@ namespace Domain.Rotation2D.Reactions
             {
                 var mark = element.CastMark<ISlabMark>();
 
-                var isConcrete = unitOfWork.MaterialRepository.Get(mark.Material);
+                var material = unitOfWork.MaterialRepository.Get(mark.Material);
 
-                if (isConcrete.MaterialType == MaterialType.Concrete)
+                if (material.MaterialType == MaterialType.Concrete)
                 {
                     var loadCombinationType = unitOfWork.LoadCombinationRepository.Get(LoadCombinationGuid).LoadCombinationType;
 
@@ -583,7 +583,7 @@ namespace Domain.Rotation2D.Reactions
 
                     // The stress limit is multiplied by slab thickness and by 1000, giving a limit
                     // per unit length.
-                    return unitOfWork.ConcreteMaterialRepository.UpperShearLimit(isConcrete.MaterialPropertyGuid, nationalAnnex, loadCombinationType) * mark.Thickness * 1000;
+                    return unitOfWork.ConcreteMaterialRepository.UpperShearLimit(material.MaterialPropertyGuid, nationalAnnex, loadCombinationType) * mark.Thickness * 1000;
                 }
             }
 
