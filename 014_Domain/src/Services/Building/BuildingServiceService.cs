@@ -26,8 +26,8 @@ namespace Domain.Services.Building
             var boundingBoxes = elementJoinedMarkService.GetAllElements().Select(x => x.GetBoundingBox3D()).ToList();
             // Each grid line becomes a flat box through its two end points, so a line drawn right
             // to left still adds its full extent only if BoundingBox3D sorts its corners.
-            var lineSegments = unitOfWork.GridLineRepository.GetAllGridLinesOrderedByName().Select(x => new BoundingBox3D(new Point3D(x.StartPoint.X, x.StartPoint.Y, 0), new Point3D(x.EndPoint.X, x.EndPoint.Y, 0)));
-            boundingBoxes.AddRange(lineSegments);
+            var gridLineBoxes = unitOfWork.GridLineRepository.GetAllGridLinesOrderedByName().Select(x => new BoundingBox3D(new Point3D(x.StartPoint.X, x.StartPoint.Y, 0), new Point3D(x.EndPoint.X, x.EndPoint.Y, 0)));
+            boundingBoxes.AddRange(gridLineBoxes);
             var minX = boundingBoxes.Select(x => x.MinimumPoint.X).Min();
             var minY = boundingBoxes.Select(x => x.MinimumPoint.Y).Min();
             var minZ = boundingBoxes.Select(x => x.MinimumPoint.Z).Min();
