@@ -104,10 +104,10 @@ namespace Domain.Services.Print.ProjectViewOn2DPlane
 
             var axisPointZ = new Point3D(0, 0, 1);
             // DeepCopy keeps CrossProduct from changing axisPointZ, which is still used for y.
-            var axisPoint2 = axisPointZ.DeepCopy().CrossProduct(plane.NormalVector3D);
+            var axisPointX = axisPointZ.DeepCopy().CrossProduct(plane.NormalVector3D);
             
             //the new x
-            var x = intersect.DotProduct(axisPoint2);
+            var x = intersect.DotProduct(axisPointX);
             //the new y
             var y = intersect.DotProduct(axisPointZ);
             return new Point2D(x,y);
