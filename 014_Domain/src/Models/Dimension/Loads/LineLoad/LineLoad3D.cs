@@ -80,10 +80,10 @@ namespace Domain.Models.Dimension.Loads.LineLoad
             }
 
             // A zero-length segment makes the slope divide by zero.
-            var lengthE = new Point3D(Start, End).GetLength();
+            var length = new Point3D(Start, End).GetLength();
 
             //Note (Total change / Delta X)
-            var slope = (EndValue - StartValue) / lengthE;
+            var slope = (EndValue - StartValue) / length;
 
             //Note y + (m * x)
             return StartValue + slope * (new Point3D(Start, point).GetLength());
@@ -181,8 +181,8 @@ namespace Domain.Models.Dimension.Loads.LineLoad
 
             // Trapezoid between the two points; the result is negative when the values there are
             // negative.
-            var avgX = (GetLoadAtPoint(point1, decimalTolerance) + GetLoadAtPoint(point2, decimalTolerance)) / 2.0;
-            return avgX * new Point3D(point1, point2).GetLength();
+            var averageLoad = (GetLoadAtPoint(point1, decimalTolerance) + GetLoadAtPoint(point2, decimalTolerance)) / 2.0;
+            return averageLoad * new Point3D(point1, point2).GetLength();
         }
 
         public Point3D GetResultantLocation()
