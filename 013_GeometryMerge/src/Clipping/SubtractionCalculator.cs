@@ -108,11 +108,11 @@ namespace GeometryMerge.Clipping
                 var innerPaths = new Paths64(inner);
                 // The shrink must come before the grow. The reverse order would fill gaps instead
                 // of removing slivers.
-                var innerInflated = Clipper2Lib.Clipper.InflatePaths(innerPaths, -minDif, JoinType.Miter, EndType.Polygon);
-                var innerInflated2 = Clipper2Lib.Clipper.InflatePaths(new Paths64(innerInflated), minDif, JoinType.Miter,
+                var shrunkPaths = Clipper2Lib.Clipper.InflatePaths(innerPaths, -minDif, JoinType.Miter, EndType.Polygon);
+                var regrownPaths = Clipper2Lib.Clipper.InflatePaths(new Paths64(shrunkPaths), minDif, JoinType.Miter,
                     EndType.Polygon);
 
-                geometries.Add(new ClippedGeometry(new Paths64(innerInflated2), geometryBuilder.GetTolerance()));
+                geometries.Add(new ClippedGeometry(new Paths64(regrownPaths), geometryBuilder.GetTolerance()));
             }
 
 
