@@ -51,14 +51,14 @@ namespace Domain.Services.Geometry
             // The main geometry is built first; each other geometry is then added as a region on
             // the previous result, one at a time, because the builder takes them one by one.
             GeometryMerge.Clipping.IClipping result = clipping.Build().SecondRegion().Build();
-            foreach (var geometry1 in other)
+            foreach (var otherGeometry in other)
             {
                 IShapeBuilder<GeometryMerge.Clipping.IClipping> clip = result.AddAnotherRegion();
-                foreach (var lineSegment in geometry1.OuterGeometry.ToLineSegments())
+                foreach (var lineSegment in otherGeometry.OuterGeometry.ToLineSegments())
                 {
                     clip.AddPoint(lineSegment.Point1.X, lineSegment.Point1.Y);
                 }
-                foreach (var hole in geometry1.Holes)
+                foreach (var hole in otherGeometry.Holes)
                 {
                     var holeClipping = clip.NewHole();
                     foreach (var lineSegment in hole.ToLineSegments())
