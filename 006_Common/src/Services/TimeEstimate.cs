@@ -64,7 +64,7 @@ namespace Common.Services
             {
                 return FirstTimeGuess();
             }
-            int timeEstimationOther = (int)NextIterationTimeTotalTimeEstimate();
+            int timeEstimationOther = NextIterationTimeTotalTimeEstimate();
             return new TimeSpan(0, 0, 0, 0, Math.Max(timeEstimate, timeEstimationOther));
         }
 

@@ -87,7 +87,7 @@ namespace Common.Services.TimeEstimation
                 };
             }
 
-            var list = timeIterationPointsList.Select(x => (double)x.FileEstimatedTime.TotalMilliseconds).ToList();
+            var list = timeIterationPointsList.Select(x => x.FileEstimatedTime.TotalMilliseconds).ToList();
 
             return new LinearGuesses
             {
