@@ -287,9 +287,9 @@ namespace Common.Services.TimeEstimation
             var orderedDictionary = dictionary.OrderBy(x => x.Value);
             var timeSizePoints = new List<Point2D>();
             index = 0;
-            foreach (var data in orderedDictionary.Select(x => x.Key))
+            foreach (var pointIndex in orderedDictionary.Select(x => x.Key))
             {
-                timeSizePoints.Add(points[data]);
+                timeSizePoints.Add(points[pointIndex]);
                 index++;
 
                 // The break comes only after index exceeds numberOfValues, so numberOfValues + 1
