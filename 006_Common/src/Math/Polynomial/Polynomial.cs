@@ -189,17 +189,17 @@ namespace Common.Math.Polynomial {
 			var func = new Func<double, double>(Evaluate);
 			var density = new Func<double, double>(ro);
 
-			var area = rn(density);
+			var area = trapezoidIntegral(density);
 
 			// If |f| also has no area, the domain midpoint is returned.
 			if(ZeroArea(area)) {
 				return (To - From) / 2 + From;
 			} 
 
-			return rn(rp) / area;
+			return trapezoidIntegral(rp) / area;
 
 			// Trapezoid rule with 1000 equal steps over [From, To].
-			double rn(Func<double, double> f, int steps = 1000) {
+			double trapezoidIntegral(Func<double, double> f, int steps = 1000) {
 				var h = (To - From) / steps;
 				var sum = 0.0;
 				var x0 = From;
@@ -244,10 +244,10 @@ namespace Common.Math.Polynomial {
 		public double DomainArea() {
 			var polynomial = Integrate();
 
-			var fromEvaluated = polynomial.Evaluate(To);
-			var toEvaluated = polynomial.Evaluate(From);
+			var toEvaluated = polynomial.Evaluate(To);
+			var fromEvaluated = polynomial.Evaluate(From);
 
-			return fromEvaluated - toEvaluated;
+			return toEvaluated - fromEvaluated;
 		}
 
 		public double Average() {
@@ -538,10 +538,10 @@ namespace Common.Math.Polynomial {
 			var poly = Multiply(b)
 				.Integrate(0);
 
-			var fromEval = poly.Evaluate(To);
-			var toEval = poly.Evaluate(From);
+			var toEval = poly.Evaluate(To);
+			var fromEval = poly.Evaluate(From);
 
-			return fromEval - toEval;
+			return toEval - fromEval;
 		}
 
 		private double Energy(Polynomial a) {
