@@ -34,14 +34,14 @@ namespace Common.ViewModels.Dialogs.ProgressBox
             // Frame 1 is the caller of this method, so the identifier is tied to the calling
             // class.
             var stackTrace = new System.Diagnostics.StackTrace();
-            var mentodeclaringType = stackTrace.GetFrame(1).GetMethod().DeclaringType;
+            var callingType = stackTrace.GetFrame(1).GetMethod().DeclaringType;
 
-            if (mentodeclaringType != null)
+            if (callingType != null)
             {
-                var calliOngClass = mentodeclaringType.FullName;
+                var callingClass = callingType.FullName;
                 // The class name is hashed into a GUID and appended to the identifier;
                 // GetTimeEstimation strips it again by length.
-                var identifierMethodName = $"{identifier}{StringToGuid(calliOngClass)}";
+                var identifierMethodName = $"{identifier}{StringToGuid(callingClass)}";
                 return new ProgressEstimationBuilder(this, identifierMethodName);
             }
 
@@ -79,9 +79,9 @@ namespace Common.ViewModels.Dialogs.ProgressBox
         /// </summary>
         public void StartIteration(string identifier)
         {
-            foreach (var estimationk in AllEstimations)
+            foreach (var timeEstimate in AllEstimations)
             {
-                estimationk.StopWatch();
+                timeEstimate.StopWatch();
             }
 
             var estimation = GetTimeEstimation(identifier);
@@ -162,8 +162,8 @@ namespace Common.ViewModels.Dialogs.ProgressBox
 
             // Only the length of a formatted GUID is used, 36 characters, to match identifiers
             // that carry the hashed suffix.
-            var randomGuid = Guid.Empty;
-            var guidLength = randomGuid.ToString().Length;
+            var emptyGuid = Guid.Empty;
+            var guidLength = emptyGuid.ToString().Length;
 
             // Matches by prefix and exact length, so any calling class matches the same name; the
             // first match wins.
