@@ -74,9 +74,9 @@ namespace Common.ViewModels.Dialogs.ProgressBox
         }
         
         private readonly List<Func<bool>> methods = new List<Func<bool>>();
-        public void AddMethodToCallOnCancel(Func<bool> myMethodName)
+        public void AddMethodToCallOnCancel(Func<bool> method)
         {
-            methods.Add(myMethodName);
+            methods.Add(method);
         }
         
         private BackgroundWorker backgroundWorker;
@@ -146,9 +146,9 @@ namespace Common.ViewModels.Dialogs.ProgressBox
                 // finished before the close.
                 if (ProgressValue > 99)
                     return;
-                foreach (var myMethod in methods)
+                foreach (var method in methods)
                 {
-                    myMethod();
+                    method();
                 }
                 foreach (var thread in threads)
                 {
