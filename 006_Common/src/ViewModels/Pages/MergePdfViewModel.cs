@@ -268,9 +268,9 @@ namespace Common.ViewModels.Pages
 				Title = saveFileControlLanguage.SaveAs
 			};
 
-			string saveFileDialog = IoC.UI.SaveFileDialog(saveFileDialogViewModel);
+			string filePath = IoC.UI.SaveFileDialog(saveFileDialogViewModel);
 
-			if (string.IsNullOrEmpty(saveFileDialog))
+			if (string.IsNullOrEmpty(filePath))
 			{
 				return;
 			}
@@ -287,7 +287,7 @@ namespace Common.ViewModels.Pages
 				arguments = arguments + "-i=\"" + item.FilePath + "\" ";
 			}
 
-			arguments = arguments + "-o=\"" + saveFileDialog + "\"";
+			arguments = arguments + "-o=\"" + filePath + "\"";
 
 			Process process = Process.Start(
 				new ProcessStartInfo
