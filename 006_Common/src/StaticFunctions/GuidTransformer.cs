@@ -48,7 +48,7 @@ namespace Common.StaticFunctions
             // Sorting first makes the result independent of input order; duplicates are kept, so
             // {a, a} hashes differently from {a}.
             guids = guids.OrderBy(g => g.ToString("N")).ToList();
-            using var md5 = SHA256.Create();
+            using var sha256 = SHA256.Create();
             var guidStringBuilder = new StringBuilder();
 
             foreach (Guid guid in guids)
@@ -59,7 +59,7 @@ namespace Common.StaticFunctions
 
             // Convert the concatenated GUIDs to bytes and compute the hash
             byte[] inputBytes = Encoding.UTF8.GetBytes(guidStringBuilder.ToString());
-            byte[] hashBytes = md5.ComputeHash(inputBytes);
+            byte[] hashBytes = sha256.ComputeHash(inputBytes);
 
             // Create a new GUID from the first 16 bytes of the hash (truncate if needed)
             byte[] truncatedHashBytes = new byte[16];
