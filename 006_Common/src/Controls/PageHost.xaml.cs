@@ -32,9 +32,9 @@ public partial class PageHost
     /// </summary>
     private static object? CurrentPagePropertyChanged(DependencyObject d, object? value)
     {
-        var converter = (ApplicationPage?)d.GetValue(CurrentPageProperty);
-        if (!ReferenceEquals(converter, value) && value is not null) return value;
-        if (converter is null) return value;
+        var currentPage = (ApplicationPage?)d.GetValue(CurrentPageProperty);
+        if (!ReferenceEquals(currentPage, value) && value is not null) return value;
+        if (currentPage is null) return value;
         var pageControl = ((PageHost)d).NewPage;
         // The content comes from ApplicationViewModel.CurrentPage, not from the incoming value.
         pageControl.Content = IoC.Get<IApplicationPageHelpers>().ToBasePage(IoC.Get<ApplicationViewModel>().CurrentPage);
