@@ -134,8 +134,7 @@ public sealed class Quaternion : ICloneable<Quaternion>,
         var vxxv = val.DeepCopy().CrossProduct(xv);
         // Computes v + 2w(q×v) + 2q×(q×v), the vector form of q·v·q* for a unit quaternion.
         var v1 = xv.Scale(W).Add(vxxv).Scale(2);
-        var res = vector1.Add(v1);
-        return res;
+        return vector1.Add(v1);
     }
 
     public double DotProduct(Quaternion other)
