@@ -892,27 +892,27 @@ namespace PribeDex.Eyeshot
 					renderContext.EnableLineStipple(true);
 				}
 
-				var rightEdge = p1.X;
-				var leftEdge = p2.X;
+				var leftEdge = p1.X;
+				var rightEdge = p2.X;
 
 				// add buffer for ortho cameraview, otherwise wont render
 				if (renderContext.IsDirect3D)
 				{
-					rightEdge++;
 					leftEdge++;
+					rightEdge++;
 				}
 
 				// The points are taken in pairs, giving four segments that trace the rectangle.
 				var points = new List<Point3D>
 				{
-					new Point3D(rightEdge, p1.Y),
-					new Point3D(p2.X, p1.Y),
 					new Point3D(leftEdge, p1.Y),
-					new Point3D(leftEdge, p2.Y),
-					new Point3D(leftEdge, p2.Y),
+					new Point3D(p2.X, p1.Y),
+					new Point3D(rightEdge, p1.Y),
 					new Point3D(rightEdge, p2.Y),
 					new Point3D(rightEdge, p2.Y),
-					new Point3D(rightEdge, p1.Y)
+					new Point3D(leftEdge, p2.Y),
+					new Point3D(leftEdge, p2.Y),
+					new Point3D(leftEdge, p1.Y)
 				};
 
 
@@ -1019,9 +1019,9 @@ namespace PribeDex.Eyeshot
 
 			// Floor outlines whose BlockName is in the event's storeys are marked selected and
 			// drawn with alpha 150.
-			var efhb = FloorEntities.Where(x => e.Storeys.Contains(x.BlockName)).ToList();
-			efhb.ForEach(x => x.Selected = true);
-			efhb.ForEach(x => x.Color = Color.FromArgb(150, x.Color.R, x.Color.G, x.Color.B));
+			var selectedFloorEntities = FloorEntities.Where(x => e.Storeys.Contains(x.BlockName)).ToList();
+			selectedFloorEntities.ForEach(x => x.Selected = true);
+			selectedFloorEntities.ForEach(x => x.Color = Color.FromArgb(150, x.Color.R, x.Color.G, x.Color.B));
 			Invalidate();
 		}
 
