@@ -1474,16 +1474,16 @@ namespace PribeDex.Eyeshot.ViewModels
 			coverElements.AddRange(ElementJoinedMarkService.GetPanelElements().Where(x => slabGuids.Contains(x.Element.Guid)));
 
 			// Vertical planes form the "wall" group.
-			var descrattedCoverElements = coverElements.Where(x => x.Element.GetPlane().IsVerticalPlane()).ToList();
+			var wallCoverElements = coverElements.Where(x => x.Element.GetPlane().IsVerticalPlane()).ToList();
 			var planedCoverElements = coverElements.Where(x => !x.Element.GetPlane().IsVerticalPlane()).ToList();
 
 			List<IElementDefinition<Domain.Models.Dimension.Mark.Covers.ICoverMark>> selectedCoverElements;
 			// When the selection mixes vertical and non-vertical elements, the user picks one
 			// group. "plate" means the non-vertical elements and "wall" means the vertical ones.
 			// Cancelling aborts the export.
-			if (descrattedCoverElements.Any() && planedCoverElements.Any())
+			if (wallCoverElements.Any() && planedCoverElements.Any())
 			{
-				var json = new List<ComboBoxViewModel>()
+				var groupItems = new List<ComboBoxViewModel>()
 				{
 					new ComboBoxViewModel(Guid.NewGuid(), "wall"),
 					new ComboBoxViewModel(Guid.NewGuid(), "plate")
@@ -1492,8 +1492,8 @@ namespace PribeDex.Eyeshot.ViewModels
 				var selected = IoC.UI.ShowComboBoxMessage(new ComboBoxDialogViewModel()
 				{
 					Title = eyeshotPageLanguage.ExportStruXML,
-					SelectedValue = json.First().Guid,
-					Items = json
+					SelectedValue = groupItems.First().Guid,
+					Items = groupItems
 				});
 
 				if (!selected.Verified)
@@ -1501,7 +1501,7 @@ namespace PribeDex.Eyeshot.ViewModels
 					return;
 				}
 
-				selectedCoverElements = json.First(x => x.Guid == selected.SelectedValue).Text == "plate" ? planedCoverElements : descrattedCoverElements;
+				selectedCoverElements = groupItems.First(x => x.Guid == selected.SelectedValue).Text == "plate" ? planedCoverElements : wallCoverElements;
 			}
 			else
 			{
