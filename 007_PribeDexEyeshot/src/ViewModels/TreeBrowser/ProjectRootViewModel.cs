@@ -65,8 +65,8 @@ namespace PribeDex.Eyeshot.ViewModels.TreeBrowser
             foreach (var kvGridLine in Project.GridLines)
             {
                 // Grid lines are never auto-expanded by level.
-                var sv = new GridLineViewModel(kvGridLine.Value, gl, false) { IsExpanded = true };
-                gl.Children.Add(sv);
+                var gridLineViewModel = new GridLineViewModel(kvGridLine.Value, gl, false) { IsExpanded = true };
+                gl.Children.Add(gridLineViewModel);
             }
 
             p.Children.Add(s);

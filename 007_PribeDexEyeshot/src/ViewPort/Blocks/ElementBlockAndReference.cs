@@ -175,9 +175,9 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks
 
             // Rounding to 12 decimals removes tiny floating-point residue, so the angle and
             // cross-product results stay stable for axis-aligned normals.
-            var transformationDirection = transformation.Normal.DeepCopy().Round(12);
+            var roundedNormal = transformation.Normal.DeepCopy().Round(12);
             var direction = new Vector3D(transformation.Direction.X, transformation.Direction.Y, transformation.Direction.Z);
-            var normal = new Vector3D(transformationDirection.X, transformationDirection.Y, transformationDirection.Z);
+            var normal = new Vector3D(roundedNormal.X, roundedNormal.Y, roundedNormal.Z);
             var cross = Vector3D.Cross(normal, direction);
 
             var rotateAngle = direction.AngleInXY;
