@@ -62,14 +62,13 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
 
             // Fictitious bars have no material, so their single solid goes under a fixed
             // placeholder key.
-            var result = new Dictionary<Guid, List<devDept.Eyeshot.Entities.Solid>>
+            return new Dictionary<Guid, List<devDept.Eyeshot.Entities.Solid>>
             {
                 {
                     new Guid("bbbbbbbb-bbbb-bbbb-bbbb-bbbbbbbbbbbb"),
                     new List<devDept.Eyeshot.Entities.Solid> {GeometrySolid.Create(plane, geometric, element.Length)}
                 }
             };
-            return result;
         }
 
         private Dictionary<Guid, List<devDept.Eyeshot.Entities.Solid>> CreateOtherBarSolids(BeamGeometry element)
@@ -104,10 +103,9 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
 
         private Dictionary<Guid, List<devDept.Eyeshot.Entities.Solid>> InitializeSolidDictionary(BeamGeometry element)
         {
-            var solids = unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(element.Section)
+            return unitOfWork.SectionMaterialRepository.GetAllMaterialsInSection(element.Section)
                                    .Distinct()
                                    .ToDictionary(material => material, _ => new List<devDept.Eyeshot.Entities.Solid>());
-            return solids;
         }
 
         private IEnumerable<ISectionMaterial> GetSectionMaterials(Guid sectionGuid)

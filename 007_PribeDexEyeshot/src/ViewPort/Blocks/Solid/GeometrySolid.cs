@@ -88,8 +88,7 @@ namespace PribeDex.Eyeshot.ViewPort.Blocks.Solid
             // runs along the original plane normal.
             var reversePlane = new Plane(Point3D.Origin, plane.AxisY, plane.AxisX);
             reversePlane.AxisZ.Negate();
-            var solidExtrusion = profile.ExtrudeAsSolid(reversePlane.AxisZ * thickness, 1);
-            return solidExtrusion;
+            return profile.ExtrudeAsSolid(reversePlane.AxisZ * thickness, 1);
         }
 
         private static IEnumerable<ICurve> CreateCurveFromEdge(IEdge edge, Plane plane)
