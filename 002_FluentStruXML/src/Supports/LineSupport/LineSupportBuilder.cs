@@ -92,11 +92,11 @@ namespace Fluent.StruXML.Supports.LineSupport
                 Plastic_limit_forces = new Plasticity_type_3d(),
                 Plastic_limit_moments = new Plasticity_type_3d()
             };
-            var pointSupportDataRigidityBuilder = new LineSupportRigidityBuilder(this.fluentStruXML, dataType3);
+            var lineSupportRigidityBuilder = new LineSupportRigidityBuilder(this.fluentStruXML, dataType3);
             // Shares the part instances, so stiffness values set later through the returned
             // builder are stored in this line support.
-            this.supportRigidityDataTypeGroup.Rigidity = pointSupportDataRigidityBuilder.ConvertToType2(dataType3);
-            return pointSupportDataRigidityBuilder;
+            this.supportRigidityDataTypeGroup.Rigidity = lineSupportRigidityBuilder.ConvertToType2(dataType3);
+            return lineSupportRigidityBuilder;
         }
 
         System.Type IFluentInterface.GetType()
