@@ -1,4 +1,4 @@
-// Written for the gap: the builders place edge points and centroids as 2D points in a shell's
+// The builders place edge points and centroids as 2D points in a shell's
 // local plane. Only the members the builders call.
 using System;
 

@@ -1,4 +1,4 @@
-// Written for the gap: placements, local axes and directions of the builders. Only the members the
+// Placements, local axes and directions of the builders. Only the members the
 // builders call; the operations change this point and return it, as the callers chain them.
 using System;
 

@@ -1,4 +1,4 @@
-// Written for the gap: the rotation of a shell's or load's local plane. Only the members the
+// The rotation of a shell's or load's local plane. Only the members the
 // builders and Matrix3X3 call.
 using System;
 

@@ -1,4 +1,4 @@
-// Written for the gap: one closed outline (outer geometry or a hole) of a shell, section or load,
+// One closed outline (outer geometry or a hole) of a shell, section or load,
 // as the contour builders fill it, in the plane's local coordinates.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Written for the gap: one edge of a contour as the line, arc and circle builders fill it. A line
+// One edge of a contour as the line, arc and circle builders fill it. A line
 // holds its start and end point, an arc and a circle their centre; angles are in radians.
 using System;
 using System.Collections.Generic;

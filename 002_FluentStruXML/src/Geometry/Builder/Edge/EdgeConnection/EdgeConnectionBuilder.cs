@@ -1,4 +1,4 @@
-// Written for the gap: the optional edge-connection step after each line, arc or circle.
+// The optional edge-connection step after each line, arc or circle.
 using System;
 using Fluent.StruXML.Geometry.Builder.Contour;
 

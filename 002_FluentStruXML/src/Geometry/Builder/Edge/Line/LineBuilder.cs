@@ -1,4 +1,4 @@
-// Written for the gap: the line step of a contour, called from ContourBuilder.AddLine.
+// The line step of a contour, called from ContourBuilder.AddLine.
 using Fluent.StruXML.Geometry.Builder.Contour;
 using Fluent.StruXML.Geometry.Builder.Edge.EdgeConnection;
 
