@@ -12,9 +12,9 @@ namespace Domain.UnitOfWork.Repository
     public interface IElementRepository : IRepository<IElement>, IListOnPlane<IElement>, IListOnStorey<IElement>
     {
         /// <summary>
-        /// Despite the plural name, returns one element for the mark Guid.
+        /// Returns the one element for the mark Guid.
         /// </summary>
-        IElement GetElementsWithMark(System.Guid markGuid);
+        IElement GetElementWithMark(System.Guid markGuid);
 
         IEnumerable<IElement> GetElementsFromMarkGuids(IEnumerable<System.Guid> markGuids);
 

@@ -688,7 +688,7 @@ namespace WelveTia.Services.Element
                 return null;
             }
 
-            var element = this.unitOfWork.ElementRepository.GetElementsWithMark(mark.Guid);
+            var element = this.unitOfWork.ElementRepository.GetElementWithMark(mark.Guid);
             return element == null ? null : new ElementDefinition<T>(this.unitOfWork) { Element = element, Mark = mark };
         }
 

@@ -78,7 +78,7 @@ namespace WelveTia.Services.Loads.Assign
             IEnumerable<IPanelMark> panelMarks = unitOfWork.PanelRepository.GetAll();
             foreach (IPanelMark panelMark in panelMarks)
             {
-                IElement element = unitOfWork.ElementRepository.GetElementsWithMark(panelMark.Guid);
+                IElement element = unitOfWork.ElementRepository.GetElementWithMark(panelMark.Guid);
                 if (element == null)
                 {
                     continue;

@@ -22,7 +22,7 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
 			new ElementRepositoryDictionaryPerformance();
 		public ElementRepository(IEnumerable<IElement> context) : base(context) { AddPerformanceDictionary(performanceDictionary);
 		}
-		public IElement GetElementsWithMark(Guid markGuid)
+		public IElement GetElementWithMark(Guid markGuid)
 		{
 			// An unknown mark guid leaves the element at its default, so this returns null instead
 			// of throwing.
@@ -34,7 +34,7 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
 			var elements = new List<IElement>();
 			// Unknown mark guids add null entries, so the result has one entry per input guid in
 			// the same order.
-			foreach (var markGuid in markGuids) elements.Add(GetElementsWithMark(markGuid));
+			foreach (var markGuid in markGuids) elements.Add(GetElementWithMark(markGuid));
 			return elements;
 		}
 		public Guid GetMarkGuid(Guid elementGuid) => Get(elementGuid).MarkGuid;
