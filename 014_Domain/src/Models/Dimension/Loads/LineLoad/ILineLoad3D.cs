@@ -31,7 +31,7 @@ namespace Domain.Models.Dimension.Loads.LineLoad
         /// stay the same.
         /// </summary>
         ILineLoad3D SwapLineSegmentDirection();
-        double AreaMomentAroundCenter();
+        double AreaMomentAroundStart();
         /// <summary>
         /// Returns the load restricted to the stretch between the two points; overloads taking
         /// decimalTolerance control how closely the points must lie on the line.

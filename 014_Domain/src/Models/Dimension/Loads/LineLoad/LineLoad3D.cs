@@ -196,7 +196,7 @@ namespace Domain.Models.Dimension.Loads.LineLoad
 
             // The integral of x times the load from Start, divided by the resultant, gives the
             // distance to the centroid; a constant load gives half the length.
-            var momentAroundStart = this.AreaMomentAroundCenter();
+            var momentAroundStart = this.AreaMomentAroundStart();
             var distanceFromStart = momentAroundStart / GetResultant();
 
             return Start.DeepCopy().Add(GetDirection().Scale(distanceFromStart));
@@ -249,7 +249,7 @@ namespace Domain.Models.Dimension.Loads.LineLoad
             return this;
         }
 
-        public double AreaMomentAroundCenter()
+        public double AreaMomentAroundStart()
         {
             var length = this.GetLength();
 
@@ -590,7 +590,7 @@ namespace Domain.Models.Dimension.Loads.LineLoad
             var moment = new Point3D(momentAround, GetResultantLocation()).CrossProduct(GetResultantVector());
             if (Math.Abs(GetResultant()) < Math.Pow(10, -6) && this.GetLength() >= Math.Pow(10, -5))
             {
-                moment.Add(GetDirection().CrossProduct(Direction).Scale(AreaMomentAroundCenter()));
+                moment.Add(GetDirection().CrossProduct(Direction).Scale(AreaMomentAroundStart()));
             }
 
             return moment;
