@@ -118,9 +118,9 @@ namespace Common.ExtensionMethods.Geometry.Dimensions3D
         }
 
         /// <summary>
-        /// Despite the name, this tests whether the line lies on the plane, at 12 decimal places.
+        /// Tests whether the line lies on the plane, at 12 decimal places.
         /// </summary>
-        public static bool IsPlaneOnLine(this ILine3DExtensions line, Plane plane)
+        public static bool IsLineOnPlane(this ILine3DExtensions line, Plane plane)
         {
             return plane.IsOnPlane(line.Get3DLine(), 12);
         }
