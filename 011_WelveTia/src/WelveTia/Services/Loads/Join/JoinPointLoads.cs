@@ -178,11 +178,10 @@ namespace WelveTia.Services.Loads.Join
                 joinedLoad.Value += load.Value * signChange;
             }
 
-            // Despite the name, true means the sum is non-zero; with 3 decimals, sums of 0.001 or
-            // less in magnitude are dropped.
-            var failure = Math.Abs(joinedLoad.Value) > Math.Pow(10, -decimalSettings.Values());
+            // With 3 decimals, sums of 0.001 or less in magnitude are dropped.
+            var isNonZero = Math.Abs(joinedLoad.Value) > Math.Pow(10, -decimalSettings.Values());
 
-            return failure ? joinedLoad : null;
+            return isNonZero ? joinedLoad : null;
         }
     }
 }

@@ -61,9 +61,9 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads {
             // enumeration order is not guaranteed, so pages may not follow load case order.
             var uniqueLoadCases = new HashSet<Guid>(totalLoadCases);
 
-            // Despite its name, this is false until the chapter heading has been written, so the
-            // Section1 heading appears only once, on the first page that has loads.
-            bool first = false;
+            // False until the chapter heading has been written, so the Section1 heading appears only
+            // once, on the first page that has loads.
+            bool headingWritten = false;
             foreach (var loadCaseGuid in uniqueLoadCases) {
                 var specificPointLoads = pointLoads.Where(x => x.LoadCaseGuid == loadCaseGuid).ToList();
                 var specificLineLoads = lineLoads.Where(x => x.LoadCaseGuid == loadCaseGuid).ToList();
@@ -80,12 +80,12 @@ namespace WelveTia.Print.Equilibrium.FullStructure.Tables.Loads {
                 // get no page or heading.
                 if (specificPointLoads.Any() || specificLineLoads.Any() || specificSurfaceLoads.Any()) {
                     pdfBuilder.Add.Page().NewPage(PaperSize.A3).IsLandScape();
-                    if (!first) {
+                    if (!headingWritten) {
                         pdfBuilder.Add.Section(SectionType.Section)
                                   .Append(mechanicsLanguage.Characteristic.UppercaseFirst() + " " + mechanicsLanguage.LoadCase)
                                   .ReferenceForThis("CharacteristicLoadCases")
                                   .AddToDocumentHere();
-                        first = true;
+                        headingWritten = true;
                     }
 
                     pdfBuilder.Add.Section(SectionType.SubSection)
