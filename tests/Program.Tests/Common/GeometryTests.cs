@@ -179,5 +179,19 @@ namespace Program.Tests.Common
 
             Assert.Equal(6 - Math.PI / 2, opening.Area(), 3);
         }
+
+        /// <summary>
+        /// A quarter turn about Y (left along Z, forward along -X), started from a first axis that
+        /// is not of unit length: left, up or forward first, it is the same unit rotation.
+        /// </summary>
+        [Fact]
+        public void AFirstAxisOfAnyLengthGivesTheSameRotation()
+        {
+            var quarterTurn = new Quaternion(Math.Cos(Math.PI / 4), 0, -Math.Sin(Math.PI / 4), 0);
+
+            Assert.True(Quaternion.NewQuaternion().LeftVector(0, 0, 3).UpVector(0, 1, 0).Equals(quarterTurn));
+            Assert.True(Quaternion.NewQuaternion().UpVector(0, 3, 0).ForwardVector(-1, 0, 0).Equals(quarterTurn));
+            Assert.True(Quaternion.NewQuaternion().ForwardVector(-3, 0, 0).UpVector(0, 1, 0).Equals(quarterTurn));
+        }
     }
 }

@@ -34,8 +34,8 @@ namespace Common.Geometry.Builder.Quaternion
 
         public IQuaternionLeftVector3DBuilder DictionX(Point3D vector)
         {
-            // The first axis is stored as given, without normalising or validating it.
-            return new QuaternionLeftVector3DBuilder(vector);
+            // The first axis is scaled to unit length in place, but not validated.
+            return new QuaternionLeftVector3DBuilder(vector.ConvertToUnitVector());
         }
 
         public IQuaternionUpVector3DBuilder UpVector(double x, double y, double z)
@@ -55,7 +55,7 @@ namespace Common.Geometry.Builder.Quaternion
 
         public IQuaternionUpVector3DBuilder DictionY(Point3D vector)
         {
-            return new QuaternionUpVector3DBuilder(vector);
+            return new QuaternionUpVector3DBuilder(vector.ConvertToUnitVector());
         }
 
         public IQuaternionForwardVector3DBuilder ForwardVector(double x, double y, double z)
@@ -75,7 +75,7 @@ namespace Common.Geometry.Builder.Quaternion
 
         public IQuaternionForwardVector3DBuilder DictionZ(Point3D vector)
         {
-            return new QuaternionForwardVector3DBuilder(vector);
+            return new QuaternionForwardVector3DBuilder(vector.ConvertToUnitVector());
         }
     }
 }

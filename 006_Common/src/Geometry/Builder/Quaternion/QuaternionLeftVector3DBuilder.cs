@@ -5,7 +5,7 @@ using Common.InversionOfControl.FluentAPI;
 namespace Common.Geometry.Builder.Quaternion
 {
     /// <summary>
-    /// Holds the left (X) axis and passes it to the matrix as it was given.
+    /// Holds the left (X) axis, already of unit length, and passes it to the matrix.
     /// </summary>
     internal sealed class QuaternionLeftVector3DBuilder : IQuaternionLeftVector3DBuilder, IUpVectorBuilder<global::Common.Geometry.Quaternion>, IFluentInterface, IForwardVectorBuilder<global::Common.Geometry.Quaternion>
     {

@@ -5,7 +5,7 @@ using Common.InversionOfControl.FluentAPI;
 namespace Common.Geometry.Builder.Quaternion
 {
     /// <summary>
-    /// Holds the up (Y) axis; the stored up vector goes into the matrix as it was given.
+    /// Holds the up (Y) axis; the stored unit up vector goes into the matrix as it is.
     /// </summary>
     internal sealed class QuaternionUpVector3DBuilder : IQuaternionUpVector3DBuilder, ILeftVectorBuilder<global::Common.Geometry.Quaternion>, IFluentInterface, IForwardVectorBuilder<global::Common.Geometry.Quaternion>
     {
