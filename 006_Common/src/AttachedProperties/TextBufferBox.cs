@@ -76,7 +76,7 @@ namespace Common.AttachedProperties
                 };
         }
 
-        public static void SetTextBuffer(UIElement element, bool value)
+        public static void SetTextBuffer(UIElement element, ITextStringBuffer value)
         {
             element.SetValue(TextBufferProperty, value);
         }
