@@ -351,5 +351,22 @@ namespace Program.Tests.FluentPDF
             var label = Assert.Single(page.GetWords(), x => x.Text == "5");
             Assert.Contains(page.Paths, x => x.GetBoundingRectangle()?.Contains(label.BoundingBox.Centroid) == true);
         }
+
+        /// <summary>
+        /// A path rotated a quarter turn turns whole, its start point too: a triangle 10 wide
+        /// and 5 high comes out 5 wide and 10 high.
+        /// </summary>
+        [Fact]
+        public void RotatedPathTurnsItsStartPointWithItsLines()
+        {
+            var pdfBuilder = NewA4Pdf("rotated.pdf", out var path);
+            pdfBuilder.Add.Canvas().HereAt(20).AddShape().MoveTo(20, 0).LineTo(30, 0).LineTo(30, 5).Close().Set()
+                .Stroke(Color.Red).Rotate(Math.PI / 2).Build().Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var box = Assert.Single(document.GetPage(1).Paths, x => IsRed(x.StrokeColor)).GetBoundingRectangle()!.Value;
+            Assert.Equal(2 * box.Width, box.Height, 1);
+        }
     }
 }

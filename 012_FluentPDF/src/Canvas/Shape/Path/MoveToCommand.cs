@@ -37,12 +37,9 @@ namespace FluentPDF.Canvas.Shape.Path
             return Translate(offset.GetX(), offset.GetY());
         }
 
-        /// <summary>
-        /// Rotation is ignored here, unlike LineToCommand, so a rotated path keeps its move-to
-        /// points in place.
-        /// </summary>
         public IPathCommand Rotate(double rotationAngle)
         {
+            point.Rotate(rotationAngle);
             return this;
         }
 
