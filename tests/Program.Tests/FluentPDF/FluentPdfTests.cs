@@ -368,5 +368,27 @@ namespace Program.Tests.FluentPDF
             var box = Assert.Single(document.GetPage(1).Paths, x => IsRed(x.StrokeColor)).GetBoundingRectangle()!.Value;
             Assert.Equal(2 * box.Width, box.Height, 1);
         }
+
+        /// <summary>
+        /// A combo box on a canvas scaled by 2 except its font size takes twice the height of an
+        /// unscaled one, not four times.
+        /// </summary>
+        [Fact]
+        public void ComboBoxScaledExceptFontSizeGrowsByTheFactorOnce()
+        {
+            var pdfBuilder = NewA4Pdf("comboscaled.pdf", out _);
+
+            var plain = pdfBuilder.Add.Canvas().HereAt(20).AddComboBox().InsertionPoint(0, 0).DropDown().Header("Loads")
+                .AddOption("Dead load").Build().AddOption("Live load").Build().Build();
+            var plainHeight = plain.GetCurrentCanvasSize().Y;
+            plain.Build();
+            var scaled = pdfBuilder.Add.Canvas().HereAt(20).Scaling().ScaleAtBuildExceptFontSize(2).AddComboBox().InsertionPoint(0, 0)
+                .DropDown().Header("Loads").AddOption("Dead load").Build().AddOption("Live load").Build().Build();
+            var scaledHeight = scaled.GetCurrentCanvasSize().Y;
+            scaled.Build();
+            pdfBuilder.Close();
+
+            Assert.Equal(2 * plainHeight, scaledHeight, 6);
+        }
     }
 }

@@ -296,8 +296,8 @@ namespace FluentPDF.Canvas.Content.ComboBox
         }
 
         /// <summary>
-        /// The factor is applied to the width once here; ScaleEverythingExceptFontSize also scales
-        /// the drop-down creator before calling this, so it gets the factor twice on that path.
+        /// The factor is applied to the width once here. ScaleEverythingExceptFontSize scales the
+        /// same way, the font included, as the drop-down's row height and offsets follow its font.
         /// </summary>
         public override void ScaleEverything(double scalingFactor)
         {
@@ -311,7 +311,6 @@ namespace FluentPDF.Canvas.Content.ComboBox
 
         public override void ScaleEverythingExceptFontSize(double scalingFactor)
         {
-            GetDropDownBuilder().ScaleEverything(scalingFactor);
             ScaleEverything(scalingFactor);
         }
         
