@@ -109,5 +109,26 @@ namespace Program.Tests.MainProgram
             Assert.Equal(6, last.StartValue, 6);
             Assert.Equal(6, last.EndValue, 6);
         }
+
+        /// <summary>
+        /// A line load whose element is not among the elements passed is kept as it is when the
+        /// loads are fitted to their elements, as point loads are.
+        /// </summary>
+        [Fact]
+        public void ALineLoadOfAnElementNotWrittenIsKeptUnchanged()
+        {
+            Start.TheProgram.Start();
+            Start.TestDialogs.Bind(null);
+            var load = new LineLoad3D
+            {
+                Guid = Guid.NewGuid(), AssignedToElementGuid = Guid.NewGuid(), LoadType = LoadType.Force, Direction = new Point3D(0, 0, -1),
+                Start = new Point3D(0, 0, 0), End = new Point3D(4, 0, 0), StartValue = 5, EndValue = 5
+            };
+
+            var adjusted = IoC.Get<global::Domain.Converter.StruXML.Loads.ILineLoadAdjustmentService>().AdjustLineLoadsToAssignedStructure(
+                new[] { load }, new List<global::Domain.Services.Element.IElementDefinition<global::Domain.Models.Dimension.Mark.Covers.ICoverMark>>());
+
+            Assert.Same(load, Assert.Single(adjusted));
+        }
     }
 }

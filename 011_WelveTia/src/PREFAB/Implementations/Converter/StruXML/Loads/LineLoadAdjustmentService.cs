@@ -40,9 +40,9 @@ namespace PREFAB.Implementations.Converter.StruXML.Loads
 
       foreach (ILineLoad3D lineLoad in lineLoads)
       {
-        // Every load's element Guid must be in the element list, or the lookup throws.
-        // ToDictionary above also throws if two elements share a Guid.
-        IElementDefinition<ICoverMark> assignedElement = dictionaryOfElementsByGuid[lineLoad.AssignedToElementGuid];
+        // A load whose element Guid is not in the element list gets a null element and is kept
+        // unchanged. ToDictionary above throws if two elements share a Guid.
+        dictionaryOfElementsByGuid.TryGetValue(lineLoad.AssignedToElementGuid, out IElementDefinition<ICoverMark> assignedElement);
         adjustedLoads.AddRange(AdjustLineLoadToAssignedStructure(lineLoad, assignedElement));
       }
 
