@@ -118,5 +118,50 @@ namespace Program.Tests.MainProgram
             var load = Assert.Single(unitOfWork.LineLoadRepository.GetAll());
             Assert.Equal(beamElement.Guid, load.AssignedToElementGuid);
         }
+
+        /// <summary>
+        /// Curved bars, which the import takes only as lines, bring in no mark rather than one
+        /// with no edge or stiffness; a straight fictitious bar beside them comes in whole.
+        /// </summary>
+        [Fact]
+        public void CurvedBarsBringInNoEmptyMarks()
+        {
+            var folder = Start.TheProgram.Start();
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
+            Start.TestDialogs.Bind(null);
+            Guid straight = Guid.NewGuid(), curved = Guid.NewGuid();
+            IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
+            foreach (var guid in new[] { straight, curved })
+            {
+                fluent.AddBar().SetName("F1").SetGuid(guid).FictitiousBar().Bar().StartLocation(0, 0, 3).EndLocation(4, 0, 3)
+                    .Normal(0, 0, 1).SetLocalY(0, 1, 0).SetNormalStiffness(1e6)
+                    .SetEndConditions().StartRelease().Return().EndRelease().Return().Return().BuildBar();
+            }
+            fluent.AddBar().SetName("B1").SetGuid(Guid.NewGuid()).Truss().StartLocation(0, 0, 3).EndLocation(4, 0, 3).SetLocalY(0, 1, 0)
+                .SetMaterialGuid(Guid.NewGuid()).SetSectionGuid(Guid.NewGuid()).Build();
+            var path = Path.Combine(folder, "fictitious.struxml");
+            fluent.Save(path);
+            // The second fictitious bar and the bar become arcs through three points.
+            var database = Database.Load(path);
+            foreach (var edge in new[] { database.Entities.Advancedfem.Virtual_bar.Single(x => x.Guid == curved.ToString()).Edge,
+                                         database.Entities.Bar.Single().Bar_part.Single().Curve })
+            {
+                edge.Type = Edgetype.ARC;
+                edge.Normal = new Point_type_3d(0, 0, 1);
+                edge.X_axis = new Point_type_3d(1, 0, 0);
+                edge.Point.Insert(1, new Point_type_3d(2, 1, 3));
+            }
+            database.Save(path);
+
+            Assert.True(IoC.Get<IDatabaseStruXML>().Initialize(path));
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.ImportData(IoC.Get<IConvertStruXML>().Convert());
+
+            var mark = Assert.Single(unitOfWork.FictitiousBarRepository.GetAll());
+            Assert.Equal(straight, mark.Guid);
+            Assert.Equal(1e6, mark.NormalStiffness);
+            Assert.Empty(unitOfWork.BarRepository.GetAll());
+        }
     }
 }

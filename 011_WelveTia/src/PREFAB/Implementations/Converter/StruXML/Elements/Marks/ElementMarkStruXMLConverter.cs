@@ -79,10 +79,13 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks {
             List<IFictitiousBarMark> fictitiousBarMarks = new List<IFictitiousBarMark>();
             foreach (var fictitiousBarMarkStruXML in elementInformationExtraction.GetFictitiousBars()) {
                 FictitiousBarMark          fictitiousBarMark = new FictitiousBarMark();
-                fictitiousBarMarks.Add(fictitiousBarMark);
 
                 IElement element                     = elementDictionary[fictitiousBarMarkStruXML.GetMarkGuid()];
                 fictitiousBarMarkConverter.SetFictitiousMark(fictitiousBarMark, fictitiousBarMarkStruXML, element);
+                // A bar whose edge is not a line is left unfilled by the converter and is not kept.
+                if (fictitiousBarMark.Edge != null) {
+                    fictitiousBarMarks.Add(fictitiousBarMark);
+                }
             }
             return fictitiousBarMarks;
         }
@@ -129,12 +132,13 @@ namespace PREFAB.Implementations.Converter.StruXML.Elements.Marks {
             List<IBarMark> barMarks = new List<IBarMark>();
             foreach (IBarInformation barInformation in elementInformationExtraction.GetBarElements()) {
                 BarMark barMark = new BarMark();
-                // The mark is added before it is filled, so if the converter throws, the
-                // half-filled mark is already in the list.
-                barMarks.Add(barMark);
 
                 IElement element = elementDictionary[barInformation.GetMarkGuid()];
                 barMarkConverter.SetBarMark(barMark, barInformation, sections, element);
+                // A bar whose edge is not a line is left unfilled by the converter and is not kept.
+                if (barMark.Edge != null) {
+                    barMarks.Add(barMark);
+                }
             }
             return barMarks;
         }
