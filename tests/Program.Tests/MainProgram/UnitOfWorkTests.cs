@@ -39,5 +39,15 @@ namespace Program.Tests.MainProgram
             Assert.Equal(4, saved.DimensionResults.Single().ForceDistribution.Y.Single().y2);
             Assert.Equal("Tower", saved.ProjectInformation.Name);
         }
+
+        [Fact]
+        public void ALoadCombinationWithNoDimensionResultsGivesNone()
+        {
+            Start.TheProgram.Start();
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.ImportData(IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(Project(), false));
+
+            Assert.Empty(unitOfWork.DimensionResultRepository.GetResultsInLoadCombination(System.Guid.NewGuid()));
+        }
     }
 }

@@ -32,11 +32,10 @@ namespace WelveTia.Implementations.Domain.UnitOfWork.Repositories
         public IEnumerable<IDimensionResult> GetDimensionResults(Guid elementGuid, int lineIndex) =>
             GetDimensionResults(elementGuid).Where(element => element.LineIndex == lineIndex);
         /// <summary>
-        /// Unlike the element lookup, this indexer throws KeyNotFoundException for a load
-        /// combination that has no results.
+        /// Like the element lookup, a load combination with no results gives an empty list.
         /// </summary>
         public IEnumerable<IDimensionResult> GetResultsInLoadCombination(Guid loadCombinationGuid) =>
-            performanceDictionary.LoadCombinationGuidResults[loadCombinationGuid];
+            performanceDictionary.LoadCombinationGuidResults.TryGetValue(loadCombinationGuid, out var results) ? results : new List<IDimensionResult>();
         public IEnumerable<IDimensionResult> GetDimensionResults(Guid loadCombinationGuid, Guid elementGuid) =>
             GetMultipleElementsDimensionResult(new List<Guid> { elementGuid }, new List<Guid> { loadCombinationGuid });
         public IEnumerable<IDimensionResult> GetMultipleElementsDimensionResult(IEnumerable<Guid> elementGuids)
