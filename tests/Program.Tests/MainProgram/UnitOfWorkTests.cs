@@ -49,5 +49,24 @@ namespace Program.Tests.MainProgram
 
             Assert.Empty(unitOfWork.DimensionResultRepository.GetResultsInLoadCombination(System.Guid.NewGuid()));
         }
+
+        [Fact]
+        public void TheFEMShellMarkIsGivenForAFictitiousShellOnly()
+        {
+            Start.TheProgram.Start();
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.Reset();
+            var fictitious = new global::Domain.Models.Dimension.Mark.Fictitious.FictitiousShellMark { Guid = System.Guid.NewGuid(), Type = global::Domain.DataTransferObject.Enums.ElementType.FictitiousShell };
+            var cover = new global::Domain.Models.Dimension.Mark.Covers.CoverMark { Guid = System.Guid.NewGuid(), Type = global::Domain.DataTransferObject.Enums.ElementType.Cover };
+            unitOfWork.FictitiousShellRepository.Add(fictitious);
+            unitOfWork.CoverRepository.Add(cover);
+            var onFictitious = new global::Domain.Models.Dimension.ElementDefinition.Element { Guid = System.Guid.NewGuid(), MarkGuid = fictitious.Guid };
+            var onCover = new global::Domain.Models.Dimension.ElementDefinition.Element { Guid = System.Guid.NewGuid(), MarkGuid = cover.Guid };
+            unitOfWork.ElementRepository.AddRange(new[] { onFictitious, onCover });
+            var elementService = IoC.Get<global::Domain.Services.Element.IElementService>();
+
+            Assert.Same(fictitious, elementService.GetFEMShellMark(onFictitious.Guid));
+            Assert.Null(elementService.GetFEMShellMark(onCover.Guid));
+        }
     }
 }

@@ -413,8 +413,8 @@ namespace PREFAB.Services.Element
     {
       ICoverMark mark = GetCoverMarkFromGuid(elementGuid);
 
-      // Returns the mark only when it is not an FEM shell, despite the method name.
-      return mark.Type != ElementType.FictitiousShell ? mark : null;
+      // Returns the mark only when it is an FEM shell.
+      return mark.Type == ElementType.FictitiousShell ? mark : null;
     }
 
     /// <summary>
