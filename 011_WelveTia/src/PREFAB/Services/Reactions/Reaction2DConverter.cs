@@ -318,9 +318,9 @@ namespace PREFAB.Services.Reactions
                 List<DimensionResult3D> loadPerpendicularOrAlignedSegments = new List<DimensionResult3D>(loadsOnPerpendicularOrAligned.Where(x => 0.0001 < x.GetLength()));
                 loadPerpendicularOrAlignedSegments.AddRange(loadsOnSegment.Where(x=> !x.IsPdfReaction() && 0.0001 < x.GetLength()));
 
-                // Support loads are added only when the list already holds entries; it starts
-                // empty.
-                if (otherPlaneReactions.Count != 0)
+                // Support loads are added only when other loads on the segment are there to sum
+                // with the reporting one.
+                if (loadPerpendicularOrAlignedSegments.Count != 0)
                 {
                     otherPlaneReactions.AddRange(loadPdf.GetSupportLoad(loadPerpendicularOrAlignedSegments, loadCombinationGuid, segment));
                 }
