@@ -284,5 +284,38 @@ namespace Program.Tests.Report
 
             Assert.All(loadCombinations, x => Assert.True(x.Print));
         }
+
+        /// <summary>
+        /// An edge joined to a weaker edge: the tension hover text checks the load against the
+        /// weaker side's plastic limit and gives the verdict of that check.
+        /// </summary>
+        [Fact]
+        public void TheTensionToolTipGivesTheVerdictOfTheWeakerSide()
+        {
+            var folder = TheProgram.Start();
+            SetLicenceLoaded(true);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            var pdfBuilder = IoC.Get<IPdfBuilder>();
+            pdfBuilder.Path(Path.Combine(folder, "tooltip.pdf")).Add.Page().NewPage(global::FluentPDF.Enum.PaperSize.A4).IsPortrait();
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.Reset();
+            global::Domain.Rotation2D.Reactions.Capacity.TensionCapacity Side(double plasticLimit)
+            {
+                var connection = new global::Domain.Models.Dimension.EdgeConnection.EdgeConnection(global::Domain.Models.Dimension.Stiffness.StiffnessPredefined.Rigid);
+                connection.PlasticLimits.MovingLocalY = new global::Domain.Models.Dimension.Stiffness.PlasticLimit(plasticLimit, plasticLimit);
+                unitOfWork.EdgeConnectionRepository.Add(connection);
+                var support = new global::Domain.Models.Dimension.Support.LineSupport { Guid = Guid.NewGuid(), EdgeType = connection.Guid };
+                unitOfWork.LineSupportRepository.Add(support);
+                return new global::Domain.Rotation2D.Reactions.Capacity.TensionCapacity(IoC.Get<global::Domain.Services.EdgeConnectionReactions.IDesignEdgeConnectionManager>(),
+                    new global::Domain.Rotation2D.Reactions.ElementEdgeSelector(unitOfWork, support.Guid, connection.Guid, 0), 30);
+            }
+
+            // 30 kN/m across the joint: this side holds it (limit 50), the other side (limit 20) breaks.
+            var text = IoC.Get<global::WelveTia.Print.Tables.EdgeConnections.ToolTip.PdfTensionZoneToolTip>().DesignTensionStressToolTip(Side(50), Side(20));
+            pdfBuilder.Close();
+            unitOfWork.Reset();
+
+            Assert.Equal(new[] { "Tension - Break", "30 kN/m > 20 kN/m" }, text.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+        }
     }
 }

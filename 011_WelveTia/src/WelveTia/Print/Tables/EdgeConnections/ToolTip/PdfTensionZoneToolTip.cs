@@ -31,7 +31,7 @@ namespace WelveTia.Print.Tables.EdgeConnections.ToolTip
             if (tension.HasPlasticLimit())
             {
                 return new StringBuilder()
-                    .AppendLine($"{mechanicsLanguage.Tension.UppercaseFirst()} - {Capacity(tension.HasCapacity())}")
+                    .AppendLine($"{mechanicsLanguage.Tension.UppercaseFirst()} - {Capacity(tension.HasCapacity() && (otherTension?.HasCapacity() ?? true))}")
                     .AppendLine(TensionToolTip(tension, otherTension))
                     .AppendLine()
                     .ToString();
@@ -42,10 +42,6 @@ namespace WelveTia.Print.Tables.EdgeConnections.ToolTip
 
         private string TensionToolTip(TensionCapacity tension, TensionCapacity otherTension)
         {
-            // The verdict comes only from this side's capacity, while the printed limit may be the
-            // other side's.
-            var signCapacity = tension.HasCapacity() ? " < " : " > ";
-
             // The governing side is the one with the lower plastic limit, and its own load is
             // printed, not this side's.
             var load = otherTension == null
@@ -53,6 +49,9 @@ namespace WelveTia.Print.Tables.EdgeConnections.ToolTip
                 : otherTension.GetPlasticLimit() < tension.GetPlasticLimit()
                 ? otherTension
                 : tension;
+
+            // The sign is the verdict of the printed side, so it matches the load and limit shown.
+            var signCapacity = load.HasCapacity() ? " < " : " > ";
 
             return pdfBuilder.Add.Text()
                 .Append(load.GetLoad())
