@@ -286,6 +286,27 @@ namespace Program.Tests.Report
         }
 
         /// <summary>
+        /// With the design checks printed, the instruction chapter explains the approved, the
+        /// warning and the error icon, each with its own text.
+        /// </summary>
+        [Fact]
+        public void TheInstructionsExplainEachDesignIcon()
+        {
+            var folder = TheProgram.Start();
+            SetLicenceLoaded(true);
+            TestDialogs.Bind(null);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            Import(folder);
+            IoC.Get<IUnitOfWork>().PrintSettingsRepository.SetPrintCalculationChecks(true);
+
+            var (_, text) = Print(Path.Combine(folder, "instructions.pdf"));
+
+            Assert.Contains("Approved icon", text);
+            Assert.Contains("Warning icon", text);
+            Assert.Contains("Error icon", text);
+        }
+
+        /// <summary>
         /// An edge joined to a weaker edge: the tension hover text checks the load against the
         /// weaker side's plastic limit and gives the verdict of that check.
         /// </summary>

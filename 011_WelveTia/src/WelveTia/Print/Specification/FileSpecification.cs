@@ -287,6 +287,14 @@ public class FileSpecification
             .VerticalAlignment(VerticalAlignment.Top)
             .Padding.SetTop(1)
             .Build()
+            .AddCell(warningIcon.ToString())
+            .VerticalAlignment(VerticalAlignment.Top)
+            .Build();
+
+        table.AddCell(pdfBuilder.Add.Images().InformationImageType(InfoType.Error).Build())
+            .VerticalAlignment(VerticalAlignment.Top)
+            .Padding.SetTop(1)
+            .Build()
             .AddCell(errorIcon.ToString())
             .VerticalAlignment(VerticalAlignment.Top)
             .Build();
