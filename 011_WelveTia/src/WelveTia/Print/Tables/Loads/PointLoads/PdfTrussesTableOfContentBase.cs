@@ -73,9 +73,9 @@ namespace WelveTia.Print.Tables.Loads.PointLoads
                 IBarMark iBarMark = unitOfWork.BarRepository.Get(iElement.MarkGuid);
                 if (iBarMark == null)
                 {
-                    // A skipped icon cell keeps later cells in place; unlike AddElementImage, it
-                    // is given no row span.
-                    Table.SkipCells(1);
+                    // A skipped icon cell keeps later cells in place; like AddElementImage, it
+                    // covers the truss's rows.
+                    SkipCell();
                 }
                 else
                 {
