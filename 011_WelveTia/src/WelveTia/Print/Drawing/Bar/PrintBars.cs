@@ -67,6 +67,7 @@ namespace WelveTia.Print.Drawing.Bar
                 pdfBuilder.Path(filePath);
             }
 
+            printBarDesignReport.PrintSelection(selectedElements, elementJoinedMarkService);
             pdfBuilder.Close();
         }
     }
