@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Common.Services.Settings;
 using Domain.Converter;
@@ -25,6 +26,7 @@ using UglyToad.PdfPig;
 using WelveTia.Print;
 using WelveTia.Print.Drawing;
 using WelveTia.Print.Drawing.Object;
+using WelveTia.Print.Drawing.PaperSize.DrawingPaperSize;
 using WelveTia.Print.Drawing.Shell;
 using WelveTia.Print.LoadCombinationInformation;
 using WelveTia.Print.Specification;
@@ -33,6 +35,7 @@ using WelveTia.Print.TableOfContent;
 using WelveTia.ViewModels.Pages;
 using Xunit;
 using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
+using PaperOrientation = Domain.DataTransferObject.Enums.PaperOrientation;
 using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 
 namespace Program.Tests.Report
@@ -337,6 +340,30 @@ namespace Program.Tests.Report
             unitOfWork.Reset();
 
             Assert.Equal(new[] { "Tension - Break", "30 kN/m > 20 kN/m" }, text.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        /// <summary>
+        /// A drawing page takes the fixed orientation set in the print settings.
+        /// </summary>
+        [Theory]
+        [InlineData(PaperOrientation.Portrait, true)]
+        [InlineData(PaperOrientation.Landscape, false)]
+        public void ADrawingPageTakesTheOrientationSet(PaperOrientation orientation, bool portrait)
+        {
+            var folder = TheProgram.Start();
+            SetLicenceLoaded(true);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            IoC.Get<IUnitOfWork>().PrintSettingsRepository.SetPaperOrientationOptimization(orientation);
+            var path = Path.Combine(folder, $"orientation-{orientation}.pdf");
+            var pdfBuilder = IoC.Get<IPdfBuilder>();
+            pdfBuilder.Path(path);
+
+            IoC.Get<OrientationPage>().AddPage(new Point2D(100, 100));
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var page = document.GetPage(1);
+            Assert.Equal(portrait, page.Height > page.Width);
         }
     }
 }

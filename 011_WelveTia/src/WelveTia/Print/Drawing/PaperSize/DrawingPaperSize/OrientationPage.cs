@@ -40,12 +40,10 @@ namespace WelveTia.Print.Drawing.PaperSize.DrawingPaperSize
             switch (paperOrientationOptimization)
             {
                 case Domain.DataTransferObject.Enums.PaperOrientation.Portrait:
-                    // Portrait calls IsLandScape and LandScape calls IsPortrait. Any change here
-                    // must keep the mapping consistent with what the builder expects.
-                    page.IsLandScape();
+                    page.IsPortrait();
                     break;
                 case Domain.DataTransferObject.Enums.PaperOrientation.Landscape:
-                    page.IsPortrait();
+                    page.IsLandScape();
                     break;
             }
         }
