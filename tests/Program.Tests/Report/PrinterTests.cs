@@ -365,5 +365,30 @@ namespace Program.Tests.Report
             var page = document.GetPage(1);
             Assert.Equal(portrait, page.Height > page.Width);
         }
+
+        /// <summary>
+        /// The storey reactions page names its combination beside the heading, on the heading's
+        /// baseline.
+        /// </summary>
+        [Fact]
+        public void TheReactionsHeadingNamesItsCombinationOnItsBaseline()
+        {
+            var folder = TheProgram.Start();
+            using (var import = new ImportTests())
+                import.ImportFile(import.WriteCalculation());
+            SetLicenceLoaded(true);
+            TestDialogs.Bind(null);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            IoC.Get<IUnitOfWork>().PrintSettingsRepository.SetPrintElevations(true);
+            var path = Path.Combine(folder, "reactions.pdf");
+            Print(path);
+
+            using var document = PdfDocument.Open(path);
+            var titles = document.GetPages().Select(page => page.GetWords().ToList())
+                .Select(words => (Heading: words.FirstOrDefault(x => x.Text == "Reactions"), Name: words.FirstOrDefault(x => x.Text == "ULS")))
+                .Where(x => x.Heading != null && x.Name != null).ToList();
+            Assert.NotEmpty(titles);
+            Assert.All(titles, x => Assert.Equal(x.Heading.BoundingBox.Bottom, x.Name.BoundingBox.Bottom, 0.5));
+        }
     }
 }

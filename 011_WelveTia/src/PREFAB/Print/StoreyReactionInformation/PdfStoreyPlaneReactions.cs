@@ -72,7 +72,7 @@ namespace PREFAB.Print.StoreyReactionInformation
                       .AddText()
                       .InsertionPoint().RelativeToBuildReference("reactionsHeader")
                       .Offset(5, 0)
-                      .RectanglePosition(LocationRectangle.RightTop)
+                      .RectanglePosition(LocationRectangle.RightBottom)
                       .Append(buildingSelector.Loads.Get.LoadCombination().NameId())
                       .StyleAsSectionType(SectionType.Section)
                       .Scaling.ExcludeFromGlobalScaling()
