@@ -17,8 +17,10 @@ using Fluent.StruXML.Loads.LoadCase;
 using FluentPDF;
 using FluentPDF.File;
 using PREFAB;
+using PREFAB.Print.Tables;
 using PREFAB.Print.Tables.Bars;
 using PREFAB.Print.Tables.Equilibrium.FullStructure;
+using PREFAB.Print.Tables.ShellInformation;
 using PribeDex.Interop.StruXml.Data;
 using Program.Tests.MainProgram;
 using Program.Tests.Start;
@@ -35,6 +37,7 @@ using WelveTia.Print.TableOfContent;
 using WelveTia.ViewModels.Pages;
 using Xunit;
 using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
+using PrintFormat = Domain.DataTransferObject.Enums.PrintFormat;
 using PaperOrientation = Domain.DataTransferObject.Enums.PaperOrientation;
 using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 
@@ -389,6 +392,38 @@ namespace Program.Tests.Report
                 .Where(x => x.Heading != null && x.Name != null).ToList();
             Assert.NotEmpty(titles);
             Assert.All(titles, x => Assert.Equal(x.Heading.BoundingBox.Bottom, x.Name.BoundingBox.Bottom, 0.5));
+        }
+
+        /// <summary>
+        /// The shell information table of the full-size format, with its arrow column, exports
+        /// each shell's row under the header, starting with its storey. Its canvas is not drawn
+        /// here, so the export is read from the table as built.
+        /// </summary>
+        [Fact]
+        public void TheShellTableExportsItsRowsUnderItsHeader()
+        {
+            var folder = TheProgram.Start();
+            using (var import = new ImportTests())
+                import.ImportFile(import.WriteCalculation());
+            SetLicenceLoaded(true);
+            IoC.Get<IDataServiceSettings>().UpdateOpenPdf(false);
+            var pdfBuilder = IoC.Get<IPdfBuilder>();
+            pdfBuilder.Path(Path.Combine(folder, "shells.pdf")).Add.Page().NewPage(global::FluentPDF.Enum.PaperSize.A4).IsPortrait();
+            var table = IoC.Get<PdfShellInformationTable>();
+            table.Build(new ShellInformationTableContext
+            {
+                PrintFormat = PrintFormat.FullSizeFormat,
+                ShellGuids = IoC.Get<IElementJoinedMarkService>().GetFEMShellElements().Select(x => x.Element.Guid).ToList(),
+                TableBuilder = pdfBuilder.Add.Canvas().HereAt(20).AddTable().InsertionPoint(0, 0)
+            });
+
+            static object Get(object owner, string name) => owner.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(owner);
+            var builder = typeof(PdfTable<ShellInformationTableContext>).GetField("Table", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(table);
+            var grid = Get(Get(builder, "ExcelExport"), "ExportToJavascriptArray");
+            var export = (string)grid.GetType().GetMethod("ToJavascriptArray")!.Invoke(grid, null);
+            pdfBuilder.ContinueCanvas().Build();
+            pdfBuilder.Close();
+            Assert.Matches(@"^\[\['Storey','Name',[^\]]*\],\['[^']+','W1','30',", export);
         }
     }
 }

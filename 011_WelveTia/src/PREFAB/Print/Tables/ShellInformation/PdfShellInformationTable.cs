@@ -98,15 +98,23 @@ namespace PREFAB.Print.Tables.ShellInformation
         {
             Table.AddExcelExport().AddBookmarkLocation().LeftTopCorner();
 
-            return Table
+            Table
                     .AddTopLine()
                         .AddCell(pdfBuilder.Add.Text(architectureLanguage.Storey.UppercaseFirst()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(architectureLanguage.Storey.UppercaseFirst()).Build()
                         .AddCell(pdfBuilder.Add.Text(defaultLanguage.Name.UppercaseFirst()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(defaultLanguage.Name.UppercaseFirst()).Build()
                         .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("f").AppendSubScript("ck").Append(", MPa").GetText()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport("fck, MPa").Build()
                     .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("t").Append(", mm").GetText()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport("t, mm").Build()
                     .AddCell(pdfBuilder.Add.Text(pdfBuilder.Add.Text("").AppendMath("G").AppendMathSubscript("Ek").Append(", kN").GetText()).TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport("GEK, kN").Build()
-                    .AddCell(pdfBuilder.Add.Text(variableNamesLanguage.CenterOfGravity + ", m").TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(variableNamesLanguage.CenterOfGravity + ", m").Build()
-                  .AddBottomLine();
+                    .AddCell(pdfBuilder.Add.Text(variableNamesLanguage.CenterOfGravity + ", m").TextStyle.Bold().Size(FontSize.Footnotesize).Return().Build()).OverwriteValueInExcelExport(variableNamesLanguage.CenterOfGravity + ", m").Build();
+
+            // The arrow column gets an empty header cell, so the rows begin under the header and
+            // not in its last column.
+            if (Context.PrintFormat == PrintFormat.FullSizeFormat)
+            {
+                Table.SkipCells();
+            }
+
+            return Table.AddBottomLine();
         }
 
         public override ITableBuilder Rows()
