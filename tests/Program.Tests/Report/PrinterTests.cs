@@ -371,7 +371,7 @@ namespace Program.Tests.Report
 
         /// <summary>
         /// The storey reactions page names its combination beside the heading, on the heading's
-        /// baseline.
+        /// baseline; the storey loads page names it beside its heading too.
         /// </summary>
         [Fact]
         public void TheReactionsHeadingNamesItsCombinationOnItsBaseline()
@@ -392,6 +392,12 @@ namespace Program.Tests.Report
                 .Where(x => x.Heading != null && x.Name != null).ToList();
             Assert.NotEmpty(titles);
             Assert.All(titles, x => Assert.Equal(x.Heading.BoundingBox.Bottom, x.Name.BoundingBox.Bottom, 0.5));
+
+            // The storey loads page sets its combination's name after its heading, not over it.
+            var loads = document.GetPages().Select(page => page.GetWords().SkipWhile(x => x.Text != "External").Take(3).ToList())
+                .Where(words => words.Count == 3 && words[1].Text == "Loads").ToList();
+            Assert.NotEmpty(loads);
+            Assert.All(loads, x => Assert.True(x[1].BoundingBox.Right < x[2].BoundingBox.Left));
         }
 
         /// <summary>

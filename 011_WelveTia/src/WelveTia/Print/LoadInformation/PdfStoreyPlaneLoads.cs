@@ -78,7 +78,7 @@ namespace WelveTia.Print.LoadInformation
 				.AddText()
 				.InsertionPoint().RelativeToBuildReference("loadsHeader")
 				.Offset(5, 0)
-		        .RectanglePosition(LocationRectangle.LeftMiddle)
+		        .RectanglePosition(LocationRectangle.RightMiddle)
 				.Append(buildingSelector.Loads.Get.LoadCombination().NameId())
 		        .StyleAsSectionType(SectionType.SubSection)
 		        .Scaling.ExcludeFromGlobalScaling()
