@@ -79,8 +79,8 @@ namespace PREFAB.PlasticOptimization.Services.Loads
 
                 foreach (var load in lineLoads.Where(x => x.LoadCaseGuid == loadCase.Guid))
                 {
-                    // Only variable loads add to the resultant force. Loads of every type add to
-                    // the moment, so the two vectors can cover different sets of loads.
+                    // Only force loads add to the resultant force; every load, a moment load too,
+                    // adds to the moment.
                     if (load.LoadType == Domain.DataTransferObject.Enums.LoadType.Force)
                     {
                         resultantForce.Add(load.GetResultantVector());
