@@ -193,5 +193,18 @@ namespace Program.Tests.Common
             Assert.True(Quaternion.NewQuaternion().UpVector(0, 3, 0).ForwardVector(-1, 0, 0).Equals(quarterTurn));
             Assert.True(Quaternion.NewQuaternion().ForwardVector(-3, 0, 0).UpVector(0, 1, 0).Equals(quarterTurn));
         }
+
+        /// <summary>
+        /// A ray across the line of a segment from (0, 0) to (2, 0): through it at x = 1 it meets the
+        /// segment, past its end at x = 5 it does not.
+        /// </summary>
+        [Fact]
+        public void ARayMeetsASegmentOnlyBetweenItsEnds()
+        {
+            var segment = GeometryBuilder.LineSegment2D().Point1(0, 0).Point2(2, 0);
+
+            Assert.True(GeometryBuilder.LineRay().Point(1, 1).Direction(0, -1).IsIntersecting(segment).ToleranceDefault());
+            Assert.False(GeometryBuilder.LineRay().Point(5, 1).Direction(0, -1).IsIntersecting(segment).ToleranceDefault());
+        }
     }
 }

@@ -57,9 +57,8 @@ namespace Common.Geometry.Intersection
         public bool Calculate(double tolerance)
         {
             if (lineSegment == null) return false;
-            // Tests the ray against the segment's whole line, so a hit beyond the segment's ends
-            // still reports true here.
-            return lineRay2D?.GetIntersection(lineSegment.GetLine()).Tolerance(tolerance) != null;
+            // A hit on the segment's line beyond the segment's ends is no intersection.
+            return lineRay2D?.GetIntersection(lineSegment).Tolerance(tolerance) != null;
         }
     }
 }
