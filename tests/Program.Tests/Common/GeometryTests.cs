@@ -206,5 +206,19 @@ namespace Program.Tests.Common
             Assert.True(GeometryBuilder.LineRay().Point(1, 1).Direction(0, -1).IsIntersecting(segment).ToleranceDefault());
             Assert.False(GeometryBuilder.LineRay().Point(5, 1).Direction(0, -1).IsIntersecting(segment).ToleranceDefault());
         }
+
+        /// <summary>
+        /// Two segments along X, 1 m long, whose ends lie 0.0004 apart, are equal at a tolerance of
+        /// 0.001 whichever way the second runs.
+        /// </summary>
+        [Fact]
+        public void SegmentsWithinToleranceAreEqualInEitherDirection()
+        {
+            var comparer = new global::Common.Geometry.EqualityComparer.LineSegment3DIgnoreDirectionComparer(3);
+            var segment = GeometryBuilder.LineSegment3D().Point1(0, 0, 0).Point2(1, 0, 0);
+
+            Assert.True(comparer.Equals(segment, GeometryBuilder.LineSegment3D().Point1(0, 0, 0).Point2(1, 0.0004, 0)));
+            Assert.True(comparer.Equals(segment, GeometryBuilder.LineSegment3D().Point1(1, 0.0004, 0).Point2(0, 0, 0)));
+        }
     }
 }

@@ -34,9 +34,9 @@ namespace Common.Geometry.EqualityComparer
             if (x == null) return false;
             if (y == null) return false;
             var yCopy = y;
-            // Exact direction comparison without tolerance; any mismatch flips a copy of y before
-            // the directed comparison, and y itself is left unchanged.
-            if (!x.GetDirection().Equals(y.GetDirection())) yCopy = y.DeepCopy().SwitchDirection();
+            // A y pointing against x is flipped on a copy before the directed comparison, and y
+            // itself is left unchanged.
+            if (x.GetDirection().DotProduct(y.GetDirection()) < 0) yCopy = y.DeepCopy().SwitchDirection();
             return x.EqualLineSegments(yCopy).Tolerance(tolerance);
         }
 
