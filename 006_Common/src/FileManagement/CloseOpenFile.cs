@@ -48,10 +48,11 @@ namespace Common.FileManagement
             var result = IoC.UI.ShowVerifyCancelMessage(verifyCancelBox);
 
 
-            // Only Yes triggers an export, using the stored path and file type. No and Cancel are
-            // returned to the caller unchanged.
-            if (result == YesNoCancel.Yes)
-                this.export.ExportFile(this.defaultFileLocations.FilePath, this.defaultProjectInformationRepository.GetFileType());
+            // Only Yes triggers an export, using the stored path and file type; an export that fails
+            // returns Cancel, so the open file is kept. No and Cancel are returned to the caller
+            // unchanged.
+            if (result == YesNoCancel.Yes && !this.export.ExportFile(this.defaultFileLocations.FilePath, this.defaultProjectInformationRepository.GetFileType()))
+                return YesNoCancel.Cancel;
             return result;
         }
     }

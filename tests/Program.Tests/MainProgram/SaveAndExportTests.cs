@@ -1,14 +1,17 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ClosedXML.Excel;
 using Common.DataModels;
+using Common.Enum;
 using Common.FileManagement;
 using Common.Geometry;
 using Common.InversionOfControl.Base;
 using Common.Services;
 using Common.Services.ProjectInformation;
 using Common.Services.Settings;
+using Common.ViewModels.Dialogs.Save;
 using DataStructureDimension.Enums;
 using Domain.Converter;
 using Domain.DataTransferObject.Enums;
@@ -129,6 +132,46 @@ namespace Program.Tests.MainProgram
             // The element's results, their maxima and its point load; sheets with no rows are left out.
             Assert.Equal(new[] { "Shell elements", "Max", "Point loads" }, workbook.Worksheets.Select(x => x.Name));
             Assert.Contains("12", workbook.Worksheet("Point loads").CellsUsed().Select(cell => cell.GetString()));
+        }
+
+        /// <summary>
+        /// The test dialogs as the user answers them when saving: Save to the question whether to
+        /// save the open file, and the first file type in the save dialog.
+        /// </summary>
+        public class SavingDialogs : TestDialogs
+        {
+            public static void Bind(string savePath)
+            {
+                TestDialogs.Bind(savePath);
+                IoC.Kernel.Rebind<IUIManager>().ToConstant(Create<IUIManager, SavingDialogs>());
+            }
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                if (method.Name == nameof(IUIManager.ShowVerifyCancelMessage))
+                    return YesNoCancel.Yes;
+                if (args.FirstOrDefault() is SaveFileDialogViewModel dialog)
+                    dialog.SelectedValue = dialog.Filters.First();
+                return base.Invoke(method, args);
+            }
+        }
+
+        /// <summary>
+        /// A project imported from the analysis program, asked to be saved before another file is
+        /// opened: the user closes the dialog that asks where, so nothing is saved and the project
+        /// stays open.
+        /// </summary>
+        [Fact]
+        public void AnOpenProjectThatIsNotSavedBeforeAnotherFileOpensStaysOpen()
+        {
+            var folder = TheProgram.Start();
+            Licence.BindFull();
+            OpenProject();
+            IoC.Get<IDefaultFileLocations>().FilePath = Path.Combine(folder, "tower.str");
+            IoC.Get<IDefaultProjectInformationRepository>().UpdateFileType(FileTypes.StruXML);
+            SavingDialogs.Bind(null);
+
+            Assert.Equal(YesNoCancel.Cancel, IoC.Get<CloseOpenFile>().SaveOpenFileYesNoCancel());
         }
     }
 }
