@@ -62,12 +62,12 @@ namespace Common.Services
             string filePath = IoC.UI.SaveFileDialog(saveFileDialogViewModel);
             if (!string.IsNullOrEmpty(filePath))
             {
-                // The type comes from the filter chosen in the dialog. It is stored before the
-                // export, but the path is recorded only after the export completes, so a throwing
-                // export keeps the previous path.
+                // The type comes from the filter chosen in the dialog. The type and the path are
+                // recorded only after the export completes, so a throwing export keeps the
+                // previous ones.
                 Common.DataModels.FileTypes fileType = saveFileDialogViewModel.SelectedValue.FileType;
-                defaultProjectInformationRepository.UpdateFileType(fileType);
                 await IoC.Get<IExport>().ExportFileAsync(filePath, fileType);
+                defaultProjectInformationRepository.UpdateFileType(fileType);
                 defaultFileLocations.FilePath = filePath;
                 return true;
             }

@@ -173,5 +173,29 @@ namespace Program.Tests.MainProgram
 
             Assert.Equal(YesNoCancel.Cancel, IoC.Get<CloseOpenFile>().SaveOpenFileYesNoCancel());
         }
+
+        /// <summary>
+        /// A project opened from the analysis program's results file, saved as a project file into a
+        /// folder that is gone: the save fails, and a later Save still treats the open file as the
+        /// results file and does not write a project file over it.
+        /// </summary>
+        [Fact]
+        public async System.Threading.Tasks.Task AFailedSaveAsLeavesTheOpenFileAsItWasForTheNextSave()
+        {
+            var folder = TheProgram.Start();
+            Licence.BindFull();
+            OpenProject();
+            var path = Path.Combine(folder, "tower.strFEM");
+            File.WriteAllText(path, "results");
+            IoC.Get<IDefaultFileLocations>().FilePath = path;
+            IoC.Get<IDefaultProjectInformationRepository>().UpdateFileType(FileTypes.strFEM);
+            SavingDialogs.Bind(Path.Combine(folder, "gone", "tower.prefab"));
+            var save = IoC.Get<ISaveFileService>();
+
+            await Assert.ThrowsAsync<DirectoryNotFoundException>(save.SaveFileAs);
+            await save.SaveFile();
+
+            Assert.Equal("results", File.ReadAllText(path));
+        }
     }
 }
