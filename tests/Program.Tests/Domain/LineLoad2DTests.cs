@@ -55,6 +55,25 @@ namespace Program.Tests.Domain
         }
 
         /// <summary>
+        /// A load rising from 0 to 4 along 4 m with its stretch from 1 m to 2 m taken out: each
+        /// remaining part carries the load's values at its own ends.
+        /// </summary>
+        [Fact]
+        public void PartsLeftAfterRemovingAMiddleStretchTakeTheValuesAtTheirOwnEnds()
+        {
+            var lineLoad = new LineLoad3D
+            {
+                LoadType = LoadType.Force, Start = new Point3D(0, 0, 0), End = new Point3D(4, 0, 0),
+                StartValue = 0, EndValue = 4, Direction = new Point3D(0, 0, -1)
+            };
+
+            var parts = lineLoad.RemovePartOfLineLoad(LineSegment3D.NewLineSegment().Point1(new Point3D(1, 0, 0)).Point2(new Point3D(2, 0, 0)));
+
+            Assert.Equal(new[] { (0d, 0d, 1d, 1d), (2d, 2d, 4d, 4d) },
+                parts.Select(x => (Math.Round(x.Start.X, 6), Math.Round(x.StartValue, 6), Math.Round(x.End.X, 6), Math.Round(x.EndValue, 6))));
+        }
+
+        /// <summary>
         /// A sloped piece overlapped by a shorter one is cut where the shorter one starts and ends;
         /// each cut carries the sloped piece's values at its own ends.
         /// </summary>

@@ -344,8 +344,8 @@ namespace Domain.Models.Dimension.Loads.LineLoad
         }
 
         /// <summary>
-        /// Parts keep this load's StartValue and EndValue, not values re-sampled at the new ends;
-        /// decimalTolerance is not used.
+        /// Each part takes this load's values at its own new ends; decimalTolerance decides how
+        /// closely those ends must lie on the load.
         /// </summary>
         public IEnumerable<ILineLoad3D> RemovePartOfLineLoad(LineSegment3D lineSegment3D, int decimalTolerance)
         {
@@ -356,6 +356,8 @@ namespace Domain.Models.Dimension.Loads.LineLoad
                 var part = this.DeepCopy();
                 part.Start = segment.Point1;
                 part.End = segment.Point2;
+                part.StartValue = GetLoadAtPoint(segment.Point1, decimalTolerance);
+                part.EndValue = GetLoadAtPoint(segment.Point2, decimalTolerance);
                 selectedParts.Add(part);
             }
 
