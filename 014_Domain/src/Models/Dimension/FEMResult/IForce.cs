@@ -32,7 +32,7 @@ namespace Domain.Models.Dimension.FEMResult
         bool IsZero(int decimalTolerance);
 
         /// <summary>
-        /// Add and Subtract return a new force rather than changing this one.
+        /// Add and Subtract change this force in place and return it.
         /// </summary>
         IForce Add(IForce force);
         IForce Subtract(IForce force);
