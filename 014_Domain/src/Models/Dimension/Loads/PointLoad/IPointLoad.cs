@@ -27,7 +27,7 @@ namespace Domain.Models.Dimension.Loads.PointLoad
         double GetRotatedMomentLoad(Quaternion quaternion);
 
         /// <summary>
-        /// Returns a load built from the given force vector instead of modifying this one.
+        /// Sets this load's value and direction from the given force vector and returns this load.
         /// </summary>
         IPointLoad SetForce(Point3D force);
     }
