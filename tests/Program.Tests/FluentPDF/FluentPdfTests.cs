@@ -187,6 +187,29 @@ namespace Program.Tests.FluentPDF
         }
 
         /// <summary>
+        /// A cell array exported from a shape on a table's own layers writes its script, as a
+        /// formatted array does.
+        /// </summary>
+        [Fact]
+        public void CellArrayExportedOnItsOwnLayersWritesItsScript()
+        {
+            var pdfBuilder = NewA4Pdf("cells.pdf", out var path);
+            pdfBuilder.Settings.SetAddExcel(true);
+            var canvas = pdfBuilder.Add.Canvas().HereAt(20);
+            canvas.Layer.Name("Table").Build().Layer.Name("TableExcelClose").HideInView().Build();
+            canvas.AddShape().MoveTo(0, 0).LineTo(10, 0).LineTo(10, 5).Close().Set()
+                .Action.ToExcel().ArrayToExport(new[,] { { "a", "b" }, { "1", "2" } }, "Table", "Table")
+                .Build().Build();
+            pdfBuilder.Close();
+
+            using var document = PdfDocument.Open(path);
+            var scripts = document.Structure.CrossReferenceTable.ObjectOffsets.Keys
+                .Select(x => document.Structure.GetObject(x).Data).OfType<DictionaryToken>()
+                .Where(x => x.ContainsKey(NameToken.Js)).Select(x => x.Data[NameToken.Js.Data]).OfType<HexToken>().Select(x => x.Data);
+            Assert.Contains(scripts, x => x.StartsWith("e([['a',"));
+        }
+
+        /// <summary>
         /// A combo box that opens upward takes as much room on its canvas as one that opens
         /// downward: its header row and its visible options, only the other way.
         /// </summary>

@@ -85,8 +85,10 @@ namespace FluentPDF.Action.Excel
             return this;
         }
 
-        public TBuilder ArrayToExport(string[,] array)
+        public TBuilder ArrayToExport(string[,] array, string layer, string excelLayer)
         {
+            layerName = layer;
+            excelLayerName = excelLayer;
             exportArray = array;
             return builder;
         }

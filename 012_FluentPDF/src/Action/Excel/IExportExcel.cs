@@ -9,7 +9,7 @@ namespace FluentPDF.Action.Excel
     {
         IExportExcel<TBuilder> PopupOffset(PdfPoint point);
         IExportExcel<TBuilder> PopupToLeft();
-        TBuilder ArrayToExport(string[,] array);
+        TBuilder ArrayToExport(string[,] array, string layer, string excelLayer);
         /// <summary>
         /// Takes an already-formatted script array plus the table layer and the Excel layer.
         /// </summary>
