@@ -25,7 +25,10 @@ using Common.ViewModels.Dialogs.VerifyCancelBox;
 using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
 using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 using ForceType = Domain.DataTransferObject.Enums.ForceType;
+using DetachEnum = Domain.DataTransferObject.Enums.DetachEnum;
 using Domain.Language.PlasticOptimization;
+using Domain.Models.Dimension.DimensionResult;
+using Domain.Services.EdgeConnectionReactions;
 using Domain.License;
 using Domain.Models.Dimension.Mark.Covers;
 using Domain.Models.Dimension.Support;
@@ -462,6 +465,36 @@ namespace Program.Tests.MainProgram
             var whole = Assert.Single(divided);
             Assert.Equal(0, whole.Offset);
             Assert.Equal(femResult.LineResults.Count, whole.FEMResult.LineResults.Count);
+        }
+
+        /// <summary>
+        /// The sliding (detach) maximum over several walls is the sliding-worst wall's own, here not
+        /// the wall with the larger shear.
+        /// </summary>
+        [Fact]
+        public void TheMaximumSlidingUtilizationIsTheSlidingWorstWallsOwn()
+        {
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.OtherProjectInformationRepository.SetAutomaticRecalculate(false);
+            ImportFile(WriteWalls()).Close();
+            foreach (var connection in unitOfWork.EdgeConnectionRepository.GetAll())
+            {
+                connection.Detach = DetachEnum.XLocalDirectionCompression;
+                connection.FrictionCoefficient = 0.5;
+            }
+            // Shear 40 on a normal force of 400 slides at 0.2; shear 20 on a normal force of 80 at 0.5.
+            var walls = new[] { ("W2", 10.0, -100.0), ("W3", 5.0, -20.0) }.Select(x =>
+            {
+                var element = unitOfWork.ElementRepository.GetAll().Single(e => e.Name == x.Item1).Guid;
+                unitOfWork.DimensionResultRepository.Add(new DimensionResult { ElementGuid = element, LoadCombinationGuid = Uls, Length = 4,
+                    ForceDistribution = new ForceDistribution { X = new() { new LineDistribution(0, x.Item2, 4, x.Item2) }, Y = new() { new LineDistribution(0, x.Item3, 4, x.Item3) } } });
+                return element;
+            }).ToList();
+
+            var shear = IoC.Get<IDesignEdgeConnectionCapacityUtilizationManager>().GetShear();
+
+            Assert.Equal(walls[0], shear.GetElementMaximumUtilizationNoDetach(walls));
+            Assert.Equal(0.5, shear.GetMaximumUtilizationDetach(walls), 6);
         }
 
         [Fact]

@@ -237,9 +237,9 @@ namespace PREFAB.Services.EdgeConnectionReactions.ForceTypes
 
         public double GetMaximumUtilizationDetach(IEnumerable<Guid> elementGuids)
         {
-            // The element is picked by the non-detach maximum, and its detach utilization is then
-            // returned, so this need not be the element with the highest detach value.
-            var elementGuid = GetElementMaximumUtilizationNoDetach(elementGuids);
+            // The element is picked by the detach maximum, and its detach utilization is then
+            // returned.
+            var elementGuid = GetElementMaximumDetachUtilization(elementGuids);
             return GetMaximumUtilizationDetach(elementGuid);
         }
 
