@@ -302,13 +302,12 @@ namespace PREFAB.PlasticOptimization.Elements
                     lineSupports, anchorages);
             }
 
-            // The second pass uses connectedAnchorages as it was left by the last shell of the
-            // loop above. It is empty when there are no shells.
+            // The second pass splits each shell again with the anchorages connected to that shell.
             foreach (PlasticShellElement plasticShellElement in shellElements)
             {
                 var shellBox = plasticShellElement.GetShell().GetBoundingBox3D();
                 plasticShellElement.SplitEdges(shellElements.Where(x => x.IsBoxIntersecting(shellBox)).ToList(),
-                    lineSupports, connectedAnchorages);
+                    lineSupports, anchorages.Where(x => x.GetAnchorage().IsConnectedToShell(plasticShellElement.GetElementGuid())));
             }
         }
 
