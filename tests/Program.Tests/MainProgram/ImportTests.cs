@@ -31,12 +31,15 @@ using Domain.Models.Dimension.DimensionResult;
 using Domain.Services.EdgeConnectionReactions;
 using Domain.License;
 using Domain.Models.Dimension.Mark.Covers;
+using Domain.Models.Dimension.Mark.Fictitious;
+using Domain.Models.Dimension.Mark.Slabs;
 using Domain.Models.Dimension.Support;
 using Domain.Services.Element;
 using Domain.Services.Paths;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
 using Fluent.StruXML.Loads.LoadCase;
+using PREFAB.PlasticOptimization.Services.Builder.Elements;
 using PribeDex.Interop.StruXml.Data;
 using WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults;
 using WelveTia.Converters.FEMDesignResults.FEMResult;
@@ -495,6 +498,24 @@ namespace Program.Tests.MainProgram
 
             Assert.Equal(walls[0], shear.GetElementMaximumUtilizationNoDetach(walls));
             Assert.Equal(0.5, shear.GetMaximumUtilizationDetach(walls), 6);
+        }
+
+        /// <summary>
+        /// A shell built as a plastic cover is built with the placeholder connection on every edge, on
+        /// a copy: the bottom wall's free edge on the line support stays free in the model.
+        /// </summary>
+        [Fact]
+        public void APlasticCoverHasThePlaceholderConnectionOnEveryEdge()
+        {
+            ImportFile(WriteWalls()).Close();
+            var wall = IoC.Get<IElementJoinedMarkService>().GetFEMShellElements().Single(x => x.Element.Name == "W1");
+
+            var cover = Assert.Single(IoC.Get<PlasticShellBuilder>().GetShells(new List<IElementDefinition<ISlabMark>>(), new[] { wall },
+                new List<IElementDefinition<IFictitiousShellMark>>(), null, true));
+
+            Assert.Equal(4, cover.GetShell().GetAllEdges().Count());
+            Assert.All(cover.GetShell().GetAllEdges(), x => Assert.Equal(new Guid("11111111-1111-1111-1111-111111111111"), x.EdgeConnectionType));
+            Assert.Contains(wall.GetAllEdges(), x => !x.IsEdgeConnection());
         }
 
         [Fact]

@@ -152,15 +152,16 @@ namespace PREFAB.PlasticOptimization.Services.Builder.Elements
 			foreach (var cover in covers)
 			{
 				var spanDirection = cover.Mark.SpanDirection;
-				foreach (var edge in ((ICloneable<IElementDefinition<ICoverMark>>)cover).DeepCopy().GetAllEdges())
+				var coverCopy = ((ICloneable<IElementDefinition<ICoverMark>>)cover).DeepCopy();
+				foreach (var edge in coverCopy.GetAllEdges())
 				{
 					edge.EdgeConnectionType = new Guid("11111111-1111-1111-1111-111111111111");
 				}
 				var defaultMaterial = new PlasticMaterial2D(new LoadCombinationPlasticMaterial2D(100, 100, 100), new LoadCombinationPlasticMaterial2D(100, 100, 100));
 
-				// The cover's own edge connection types are used here, not those of the copy
-				// above.
-				var plasticElement = new PlasticShellElement(cover, loadCaseMaxForce[cover.Element.Guid], defaultMaterial);
+				// The copy's edge connection types are used here, so the cover itself keeps its
+				// own.
+				var plasticElement = new PlasticShellElement(coverCopy, loadCaseMaxForce[cover.Element.Guid], defaultMaterial);
 				AddElementPlasticEdges(plasticElement);
 
 				if (allPlasticElements != null)
