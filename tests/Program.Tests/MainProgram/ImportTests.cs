@@ -26,6 +26,7 @@ using MethodEnum = Domain.DataTransferObject.Enums.MethodEnum;
 using SolutionEnum = Domain.DataTransferObject.Enums.SolutionEnum;
 using ForceType = Domain.DataTransferObject.Enums.ForceType;
 using DetachEnum = Domain.DataTransferObject.Enums.DetachEnum;
+using Domain.Language.ImportStruXML;
 using Domain.Language.PlasticOptimization;
 using Domain.Models.Dimension.DimensionResult;
 using Domain.Services.EdgeConnectionReactions;
@@ -39,6 +40,7 @@ using Domain.Services.Paths;
 using Domain.UnitOfWork;
 using Fluent.StruXML;
 using Fluent.StruXML.Loads.LoadCase;
+using PREFAB.Dialogs.ElementImport;
 using PREFAB.PlasticOptimization.Services.Builder.Elements;
 using PribeDex.Interop.StruXml.Data;
 using WelveTia.Converters.FEMDesignResults.ConvertToDimensionResults;
@@ -516,6 +518,19 @@ namespace Program.Tests.MainProgram
             Assert.Equal(4, cover.GetShell().GetAllEdges().Count());
             Assert.All(cover.GetShell().GetAllEdges(), x => Assert.Equal(new Guid("11111111-1111-1111-1111-111111111111"), x.EdgeConnectionType));
             Assert.Contains(wall.GetAllEdges(), x => !x.IsEdgeConnection());
+        }
+
+        /// <summary>The export's progress dialog shows the step that reads the analysis results.</summary>
+        [Fact]
+        public void TheExportDialogShowsReadingTheResults()
+        {
+            var export = new DialogExportStruXML(IoC.Get<IUnitOfWork>(), "Export");
+            var dialog = dialogs.GetProgressDialogViewModel("ExportStruXML");
+
+            export.ReadFEMDesignResults();
+
+            Assert.Contains(new ImportStruXMLLanguage().FEMDesignResults, dialog.MessageStringBuilder.ToString());
+            export.FinishFEMDesignResults();
         }
 
         [Fact]

@@ -153,11 +153,12 @@ namespace PREFAB.Dialogs.ElementImport
         }
 
         /// <summary>
-        /// Starts "FEMResult", which no method in this class registers.
+        /// Registers "FEMResult", sized from the current model, and starts it at once.
         /// </summary>
         public void ReadFEMDesignResults()
         {
-            dialogProgressBoxViewModel.TimeEstimation.StartIteration("FEMResult");
+            dialogProgressBoxViewModel.TimeEstimation.AddNewTimeEstimates("FEMResult").SetObjectSize(unitOfWork.Size)
+                .SetIterations(1).ReadingMessage(defaultLanguage.Reading.UppercaseFirst() + " " + importStruXMLLanguage.FEMDesignResults).StartIteration("FEMResult");
         }
 
         public void FinishFEMDesignResults()
