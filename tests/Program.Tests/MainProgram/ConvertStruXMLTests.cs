@@ -120,6 +120,64 @@ namespace Program.Tests.MainProgram
         }
 
         /// <summary>
+        /// The self-weight a truss standing on a wall gives the wall at its end acts downward, as
+        /// the element's own self-weight does.
+        /// </summary>
+        [Fact]
+        public void ATrussSelfWeightOnAWallPointsDown()
+        {
+            var folder = Start.TheProgram.Start();
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
+            Start.TestDialogs.Bind(null);
+            Guid material = Guid.NewGuid(), section = Guid.NewGuid(), dead = Guid.NewGuid(), uls = Guid.NewGuid();
+            IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
+            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
+            ImportTests.AddConcrete(fluent, material);
+            fluent.AddSection().SetGuid(section).SetName("R 0.3").MaterialType(Fd_mat_type.Item_1).SectionType(Sectiontype.Rect)
+                .SectionNameCode("Concrete").SectionNameType("R").SectionNameSize("200x300")
+                .OuterGeometry()
+                .AddLine().StartPoint(0, 0).EndPoint(0.2, 0).BuildEdge()
+                .AddLine().StartPoint(0.2, 0).EndPoint(0.2, 0.3).BuildEdge()
+                .AddLine().StartPoint(0.2, 0.3).EndPoint(0, 0.3).BuildEdge()
+                .AddLine().StartPoint(0, 0.3).EndPoint(0, 0).BuildEdge()
+                .BuildContour().BuildGeometry().Build();
+            fluent.AddShell().SetName("W1").SetGuid(Guid.NewGuid()).Wall().SetMaterialGuid(material).SetThickness(0.2)
+                .SetPlacement(0, 0, 0).SetLocalX(1, 0, 0).SetLocalY(0, 0, 1)
+                .OuterGeometry()
+                .AddLine().StartPoint(0, 0).EndPoint(4, 0).BuildEdge()
+                .AddLine().StartPoint(4, 0).EndPoint(4, 3).BuildEdge()
+                .AddLine().StartPoint(4, 3).EndPoint(0, 3).BuildEdge()
+                .AddLine().StartPoint(0, 3).EndPoint(0, 0).BuildEdge()
+                .BuildContour().BuildGeometry().BuildSlab();
+            fluent.AddBar().SetName("B1").SetGuid(Guid.NewGuid())
+                .Truss().StartLocation(2, 0, 1.5).EndLocation(2, 3, 1.5).SetLocalY(1, 0, 0)
+                .SetMaterialGuid(material).SetSectionGuid(section)
+                .CompressionPlasticLimit().SameForAllCalculation(100).TensionPlasticLimit().SameForAllCalculation(100).Build();
+            fluent.AddLoadCase().SetGuid(dead).SetName("Dead load").SetLoadCaseType(LoadCaseType.DeadLoad).DurationClass(Loadcasedurationtype.Permanent).Build();
+            fluent.AddLoadCombination().SetGuid(uls).SetName("ULS").Type(Loadcombtype.ULS_STR).AddLoadCase(dead).GammaFactor(1.35).Build();
+            var path = Path.Combine(folder, "truss-on-wall.struxml");
+            fluent.Save(path);
+            // A bar of one section along its length, start and end, as the analysis program writes it.
+            var database = Database.Load(path);
+            database.Sections.Complex_section.Single(x => x.Guid == section.ToString()).Section
+                .Add(new Complex_section_typeSection { Guid = section.ToString(), Pos = 1, End = new Empty_type() });
+            database.Save(path);
+
+            Assert.True(IoC.Get<IDatabaseStruXML>().Initialize(path));
+            var unitOfWork = IoC.Get<IUnitOfWork>();
+            unitOfWork.ImportData(IoC.Get<IConvertStruXML>().Convert());
+            var marks = IoC.Get<IElementJoinedMarkService>();
+            var wall = marks.GetShellElements().Single();
+
+            var loads = IoC.Get<WelveTia.Converters.FEMDesignResults.LoadBalances.LoadEquilibrium>().SelfWeightTrussesPointLoads(
+                wall.Element.GetPlane(), wall.Element, marks.GetTrussElements().ToList(), unitOfWork.LoadCombinationRepository.GetAll().Single()).ToList();
+
+            var load = Assert.Single(loads);
+            Assert.True(load.Value > 0);
+            Assert.True(load.GetResultantVector().Z < 0);
+        }
+
+        /// <summary>
         /// Curved bars, which the import takes only as lines, bring in no mark rather than one
         /// with no edge or stiffness; a straight fictitious bar beside them comes in whole.
         /// </summary>

@@ -463,7 +463,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                             {
                                 Guid = Guid.NewGuid(),
                                 AssignedToElementGuid = element.Guid,
-                                Direction = new Point3D(0, 0, 1),
+                                Direction = new Point3D(0, 0, -1),
                                 LoadCaseGuid = loadCombination.Guid,
                                 LoadType = LoadType.Force,
                                 Placement = startPoint.DeepCopy(),
@@ -497,7 +497,7 @@ namespace WelveTia.Converters.FEMDesignResults.LoadBalances
                             {
                                 Guid = Guid.NewGuid(),
                                 AssignedToElementGuid = element.Guid,
-                                Direction = new Point3D(0, 0, 1),
+                                Direction = new Point3D(0, 0, -1),
                                 LoadCaseGuid = loadCombination.Guid,
                                 LoadType = LoadType.Force,
                                 Placement = endPoint.DeepCopy(),
