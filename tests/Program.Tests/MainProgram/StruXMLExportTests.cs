@@ -12,6 +12,7 @@ using Domain.DataTransferObject.Enums;
 using Domain.DataTransferObject.LoadCombination;
 using Domain.DataTransferObject.LoadCombination.LoadCase;
 using Domain.Models.Dimension.Loads.LineLoad;
+using Domain.Models.Dimension.Loads.PointLoad;
 using Domain.Services.StruXML;
 using Domain.UnitOfWork;
 using PribeDex.Interop.StruXml.Data;
@@ -108,6 +109,35 @@ namespace Program.Tests.MainProgram
             var last = joined.Single(x => Math.Abs(x.Start.X - 5) < 1e-6);
             Assert.Equal(6, last.StartValue, 6);
             Assert.Equal(6, last.EndValue, 6);
+        }
+
+        /// <summary>
+        /// Two loads that point the same way, their directions differing only in the last
+        /// decimals, are added when they are joined, not netted as opposite loads.
+        /// </summary>
+        [Fact]
+        public void JoinedLoadsWithNearlyEqualDirectionsAreAdded()
+        {
+            Start.TheProgram.Start();
+            var element = Guid.NewGuid();
+            PointLoad Point(Point3D direction, double value) => new PointLoad
+            {
+                Guid = Guid.NewGuid(), AssignedToElementGuid = element, LoadType = LoadType.Force, Direction = direction,
+                Placement = new Point3D(1, 0, 0), Value = value
+            };
+            LineLoad3D Line(Point3D direction, double value) => new LineLoad3D
+            {
+                Guid = Guid.NewGuid(), AssignedToElementGuid = element, LoadType = LoadType.Force, Direction = direction,
+                Start = new Point3D(0, 0, 0), End = new Point3D(4, 0, 0), StartValue = value, EndValue = value
+            };
+
+            var points = IoC.Get<WelveTia.Services.Loads.Join.JoinPointLoads>()
+                .Join(new IPointLoad[] { Point(new Point3D(0, 0, -1), 5), Point(new Point3D(0.001, 0, -1), 3) });
+            var lines = IoC.Get<WelveTia.Services.Loads.Join.JoinLineLoads>()
+                .Join(new ILineLoad3D[] { Line(new Point3D(0, 0, -1), 5), Line(new Point3D(0.002, 0, -1), 3) });
+
+            Assert.Equal(8, Assert.Single(points).Value, 6);
+            Assert.Equal(8, Assert.Single(lines).StartValue, 6);
         }
 
         /// <summary>

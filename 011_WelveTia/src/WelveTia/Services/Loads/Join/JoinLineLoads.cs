@@ -143,10 +143,10 @@ namespace WelveTia.Services.Loads.Join
                 }
 
                 int multiplier = 1;
-                // Any direction that differs is treated as opposite here, which relies on the
-                // group having been filtered to parallel directions. For example, +3 and an
-                // opposite 2 sum to 1.
-                if (!newLineLoad.Direction.Equals(lineLoad.Direction, DecimalTolerance))
+                // A direction pointing against the first one (negative dot product) is opposite
+                // here, which relies on the group having been filtered to parallel directions.
+                // For example, +3 and an opposite 2 sum to 1.
+                if (newLineLoad.Direction.DotProduct(lineLoad.Direction) < 0)
                 {
                     multiplier *= -1;
                 }

@@ -167,10 +167,10 @@ namespace WelveTia.Services.Loads.Join
             foreach (IPointLoad load in loads)
             {
                 int signChange = 1;
-                // Any direction not exactly equal to the first is treated as opposite, since only
-                // parallel loads reach here; a load of 5 down and one of 3 up give 2 in the first
-                // load's direction.
-                if (!joinedLoad.Direction.Equals(load.Direction))
+                // Only parallel loads reach here, so a direction pointing against the first one
+                // (negative dot product) is opposite; a load of 5 down and one of 3 up give 2 in
+                // the first load's direction.
+                if (joinedLoad.Direction.DotProduct(load.Direction) < 0)
                 {
                     signChange *= -1;
                 }
