@@ -8,11 +8,16 @@ using Common.InversionOfControl.Base;
 using DataStructureDimension.Enums;
 using Domain.Converter;
 using Domain.DataTransferObject;
+using Domain.DataTransferObject.ElementDefinition;
 using Domain.DataTransferObject.Enums;
+using Domain.DataTransferObject.GeometryParts;
 using Domain.DataTransferObject.LoadCombination;
 using Domain.DataTransferObject.LoadCombination.LoadCase;
+using Domain.DataTransferObject.Mark.Covers;
+using Domain.Models.Dimension.GeometryParts;
 using Domain.Models.Dimension.Loads.LineLoad;
 using Domain.Models.Dimension.Loads.PointLoad;
+using Domain.Models.Dimension.Loads.SurfaceLoad;
 using Domain.Services.StruXML;
 using Domain.UnitOfWork;
 using PribeDex.Interop.StruXml.Data;
@@ -159,6 +164,50 @@ namespace Program.Tests.MainProgram
                 new[] { load }, new List<global::Domain.Services.Element.IElementDefinition<global::Domain.Models.Dimension.Mark.Covers.ICoverMark>>());
 
             Assert.Same(load, Assert.Single(adjusted));
+        }
+
+        /// <summary>
+        /// A surface load with no part on its element, as the loads are fitted to their elements,
+        /// is kept as it is rather than failing the export, as line and point loads are.
+        /// </summary>
+        [Fact]
+        public void ASurfaceLoadWithNoPartOnItsElementIsKeptUnchanged()
+        {
+            Start.TheProgram.Start();
+            Start.TestDialogs.Bind(null);
+            EdgeDto Edge(double x1, double y1, double x2, double y2) =>
+                new EdgeDto { EdgeType = EdgeType.Line, Points = new List<Point2D> { new Point2D(x1, y1), new Point2D(x2, y2) } };
+            var project = ExcelExportTests.ProjectWithAShell();
+            // A cover thicker than 1 mm elsewhere in the model, so surface loads are fitted.
+            var cover = new CoverMarkDto
+            {
+                Guid = Guid.NewGuid(), Type = ElementType.Cover, Name = "C1", Thickness = 0.2, PhysicalAlignment = new List<Point2D> { new Point2D(0, 0) },
+                SpanDirection = new Point2D(1, 0),
+                Geometry = new GeometryDto { OuterGeometry = new ContourDto { Edges = new List<EdgeDto> { Edge(0, 0, 1, 0), Edge(1, 0, 1, 1), Edge(1, 1, 0, 1), Edge(0, 1, 0, 0) } }, Holes = new List<ContourDto>() }
+            };
+            project.CoverMarks.Add(cover);
+            project.Elements.Add(new ElementDto { Guid = Guid.NewGuid(), Name = "C1", Storey = project.Storeys.Single().Guid, MarkGuid = cover.Guid, Placement = new Point3D(30, 30, 0), Quaternion = new Quaternion(1, 0, 0, 0) });
+            IoC.Get<IUnitOfWork>().ImportData(IoC.Get<IDataTransferObjectConverter>().ConvertDtoToContext(project, false));
+            var wall = IoC.Get<global::Domain.Services.Element.IElementJoinedMarkService>().GetSlabElements().ToList();
+            var geometry = new Geometry { OuterGeometry = new Contour(new List<IEdge>
+            {
+                new Edge { Points = new List<Point2D> { new Point2D(0, 0), new Point2D(1, 0) }, EdgeType = EdgeType.Line },
+                new Edge { Points = new List<Point2D> { new Point2D(1, 0), new Point2D(1, 1) }, EdgeType = EdgeType.Line },
+                new Edge { Points = new List<Point2D> { new Point2D(1, 1), new Point2D(0, 1) }, EdgeType = EdgeType.Line },
+                new Edge { Points = new List<Point2D> { new Point2D(0, 1), new Point2D(0, 0) }, EdgeType = EdgeType.Line }
+            }) };
+            var load = new SurfaceLoad3D
+            {
+                Guid = Guid.NewGuid(), AssignedToElementGuid = wall.Single().Element.Guid, LoadType = LoadType.Force, Direction = new Point3D(0, 0, -1),
+                Geometry = geometry, Quaternion = new Quaternion(1, 0, 0, 0), Placement = new Point3D(20, 20, 0),
+                LocalLoadIntensityPlane = Plane.NewPlane().PointOnPlane(new Point3D(0, 0, 3)).NormalVector(new Point3D(0, 0, 1))
+            };
+
+            var lineLoads = IoC.Get<global::Domain.Converter.StruXML.Loads.ISurfaceLoadAdjustmentService>().AdjustSurfaceLoadsToAssignedStructure(
+                new[] { load }, wall);
+
+            Assert.Empty(lineLoads);
+            Assert.Same(geometry, load.Geometry);
         }
     }
 }

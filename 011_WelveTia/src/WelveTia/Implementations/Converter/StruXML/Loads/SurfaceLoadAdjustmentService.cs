@@ -101,8 +101,11 @@ namespace WelveTia.Implementations.Converter.StruXML.Loads
             var newLineLoads = ConvertCoverLoadsToLineLoads(coverLoads, surfaceLoad).SelectMany(x =>
                 lineLoadAdjustmentService.AdjustLineLoadToAssignedStructure(x, assignedElement)).ToList();
 
-            // Retain any remaining portion of the surface load
-            surfaceLoad.Geometry = surfaceLoad.Geometry.Intersection(transformedElementGeometry).First();
+            // Retain the remaining portion of the surface load on the element; a load with no part
+            // on it, or with several separate parts, is kept unchanged rather than failing or
+            // losing load
+            var remainingGeometries = surfaceLoad.Geometry.Intersection(transformedElementGeometry).ToList();
+            surfaceLoad.Geometry = remainingGeometries.Count == 1 ? remainingGeometries[0] : surfaceLoad.Geometry;
             return newLineLoads;
         }
 
