@@ -55,16 +55,11 @@ namespace Program.Tests.MainProgram
         }
 
         /// <summary>
-        /// A line load along a beam that lies where the plane of a wall meets the plane of a slab
-        /// (both elsewhere on those planes) is given to the beam as the import assigns the loads.
+        /// A model with a 200x300 concrete section and a 4 m by 3 m wall W1 in the XZ plane, on a
+        /// storey at 3 m.
         /// </summary>
-        [Fact]
-        public void ALineLoadAlongABeamWhereTwoPlanesMeetGoesToTheBeam()
+        private static IFluentStruXML NewModelWithAWall(Guid material, Guid section)
         {
-            var folder = Start.TheProgram.Start();
-            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
-            Start.TestDialogs.Bind(null);
-            Guid material = Guid.NewGuid(), section = Guid.NewGuid(), dead = Guid.NewGuid();
             IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
             fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
             ImportTests.AddConcrete(fluent, material);
@@ -84,6 +79,21 @@ namespace Program.Tests.MainProgram
                 .AddLine().StartPoint(4, 3).EndPoint(0, 3).BuildEdge()
                 .AddLine().StartPoint(0, 3).EndPoint(0, 0).BuildEdge()
                 .BuildContour().BuildGeometry().BuildSlab();
+            return fluent;
+        }
+
+        /// <summary>
+        /// A line load along a beam that lies where the plane of a wall meets the plane of a slab
+        /// (both elsewhere on those planes) is given to the beam as the import assigns the loads.
+        /// </summary>
+        [Fact]
+        public void ALineLoadAlongABeamWhereTwoPlanesMeetGoesToTheBeam()
+        {
+            var folder = Start.TheProgram.Start();
+            CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
+            Start.TestDialogs.Bind(null);
+            Guid material = Guid.NewGuid(), section = Guid.NewGuid(), dead = Guid.NewGuid();
+            IFluentStruXML fluent = NewModelWithAWall(material, section);
             fluent.AddShell().SetName("S1").SetGuid(Guid.NewGuid()).Plate().SetMaterialGuid(material).SetThickness(0.2)
                 .SetPlacement(0, 2, 3).SetLocalX(1, 0, 0).SetLocalY(0, 1, 0)
                 .OuterGeometry()
@@ -130,25 +140,7 @@ namespace Program.Tests.MainProgram
             CompositionRoot.BindLicenseSystem(LicenseSystemType.Flex);
             Start.TestDialogs.Bind(null);
             Guid material = Guid.NewGuid(), section = Guid.NewGuid(), dead = Guid.NewGuid(), uls = Guid.NewGuid();
-            IFluentStruXML fluent = new FluentStruXML().NewStruXML().SetGuid(Guid.NewGuid()).SetSourceSoftware("FEM-Design 23.00").SetCountry(Eurocodetype.DK);
-            fluent.AddStorey().SetGuid(Guid.NewGuid()).SetName("Level 1").SetXDimension(10).SetYDimension(10).SetOrigo(0, 0, 3).SetDirection(1, 0).Build();
-            ImportTests.AddConcrete(fluent, material);
-            fluent.AddSection().SetGuid(section).SetName("R 0.3").MaterialType(Fd_mat_type.Item_1).SectionType(Sectiontype.Rect)
-                .SectionNameCode("Concrete").SectionNameType("R").SectionNameSize("200x300")
-                .OuterGeometry()
-                .AddLine().StartPoint(0, 0).EndPoint(0.2, 0).BuildEdge()
-                .AddLine().StartPoint(0.2, 0).EndPoint(0.2, 0.3).BuildEdge()
-                .AddLine().StartPoint(0.2, 0.3).EndPoint(0, 0.3).BuildEdge()
-                .AddLine().StartPoint(0, 0.3).EndPoint(0, 0).BuildEdge()
-                .BuildContour().BuildGeometry().Build();
-            fluent.AddShell().SetName("W1").SetGuid(Guid.NewGuid()).Wall().SetMaterialGuid(material).SetThickness(0.2)
-                .SetPlacement(0, 0, 0).SetLocalX(1, 0, 0).SetLocalY(0, 0, 1)
-                .OuterGeometry()
-                .AddLine().StartPoint(0, 0).EndPoint(4, 0).BuildEdge()
-                .AddLine().StartPoint(4, 0).EndPoint(4, 3).BuildEdge()
-                .AddLine().StartPoint(4, 3).EndPoint(0, 3).BuildEdge()
-                .AddLine().StartPoint(0, 3).EndPoint(0, 0).BuildEdge()
-                .BuildContour().BuildGeometry().BuildSlab();
+            IFluentStruXML fluent = NewModelWithAWall(material, section);
             fluent.AddBar().SetName("B1").SetGuid(Guid.NewGuid())
                 .Truss().StartLocation(2, 0, 1.5).EndLocation(2, 3, 1.5).SetLocalY(1, 0, 0)
                 .SetMaterialGuid(material).SetSectionGuid(section)
