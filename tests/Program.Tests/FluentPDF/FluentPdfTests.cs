@@ -178,10 +178,7 @@ namespace Program.Tests.FluentPDF
                 .Build();
             pdfBuilder.Close();
 
-            using var document = PdfDocument.Open(path);
-            var scripts = document.Structure.CrossReferenceTable.ObjectOffsets.Keys
-                .Select(x => document.Structure.GetObject(x).Data).OfType<DictionaryToken>()
-                .Where(x => x.ContainsKey(NameToken.Js)).Select(x => x.Data[NameToken.Js.Data]).OfType<HexToken>().Select(x => x.Data);
+            var scripts = Scripts(path);
             // The export's first row holds the X values, the next one the series' values.
             Assert.Contains(scripts, x => x.StartsWith("e([['','1','2','3',],['N','10','20','30',]]"));
         }
@@ -202,10 +199,7 @@ namespace Program.Tests.FluentPDF
                 .Build().Build();
             pdfBuilder.Close();
 
-            using var document = PdfDocument.Open(path);
-            var scripts = document.Structure.CrossReferenceTable.ObjectOffsets.Keys
-                .Select(x => document.Structure.GetObject(x).Data).OfType<DictionaryToken>()
-                .Where(x => x.ContainsKey(NameToken.Js)).Select(x => x.Data[NameToken.Js.Data]).OfType<HexToken>().Select(x => x.Data);
+            var scripts = Scripts(path);
             Assert.Contains(scripts, x => x.StartsWith("e([['a',"));
         }
 
@@ -229,6 +223,15 @@ namespace Program.Tests.FluentPDF
             pdfBuilder.Close();
 
             Assert.Equal(downHeight, upHeight, 6);
+        }
+
+        /// <summary>The JavaScript actions written into the PDF.</summary>
+        private static string[] Scripts(string path)
+        {
+            using var document = PdfDocument.Open(path);
+            return document.Structure.CrossReferenceTable.ObjectOffsets.Keys
+                .Select(x => document.Structure.GetObject(x).Data).OfType<DictionaryToken>()
+                .Where(x => x.ContainsKey(NameToken.Js)).Select(x => x.Data[NameToken.Js.Data]).OfType<HexToken>().Select(x => x.Data).ToArray();
         }
 
         private iTextBuilder NewA4Pdf(string name, out string path)
